@@ -1,0 +1,17 @@
+using System.Data;
+
+namespace RemoteObj
+{
+    //定義接口
+    public interface IRemoteObject
+    {
+        /// <summary>
+        /// Passes the whole DataSet across the remoting boundary to the spreadsheet host.
+        /// </summary>
+        void InsertExWinner2(DataSet spData);
+        /// <summary>
+        /// Asks the remote host whether a worksheet is currently active.
+        /// </summary>
+        bool IsExcelActiveSheet();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Velnera.Common.DTO
+{
+   /// <summary>
+   /// Drawer query filter fields; they all default to null or false.
+   /// </summary>
+   public  class QueryFactoryDrawerDTO
+    {
+        public bool IsShow;
+        public string F_Name;
+        public string F_Model;
+        public string F_Manufacturer_Name;
+
+    }
+}
