@@ -39,7 +39,7 @@ namespace ICustomTool
         private static string GetCurrentDirPath()
         {
             string path = Assembly.GetExecutingAssembly().CodeBase;
-            path = path.Substring(8, path.Length - 8);
+            path = new Uri(path).LocalPath;
             path = Path.GetDirectoryName(path);
 
             return path;

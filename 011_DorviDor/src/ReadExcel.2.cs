@@ -7,9 +7,9 @@ using NPOI.SS.UserModel;
 
 namespace DorviDor
 {
-    public class ReadExcel
+    public partial class ReadExcel
     {
-        public DataSet GetData(string filename)
+        public DataSet GetAllSheetData(string filename)
         {
             DataSet data = new DataSet();
             // Only a lowercase ".xlsx" found after the first character picks the XSSF reader;

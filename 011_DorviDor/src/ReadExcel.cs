@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using Color = NPOI.HSSF.Util.HSSFColor;
 namespace DorviDor
 {
-    class ReadExcel
+    partial class ReadExcel
     {
         public struct Cabinet
         {
@@ -559,17 +559,17 @@ namespace DorviDor
             string value = "";
             switch (cell.CellType)
             {
-                case CellType.STRING: //STRING:
+                case CellType.String: //STRING:
                     value = cell.StringCellValue.ToString();
                     break;
                 // A formula gives its cached result. For a cached result that is neither string
                 // nor numeric, the formula text itself is returned.
-                case CellType.FORMULA:
-                    if (cell.CachedFormulaResultType == CellType.STRING)
+                case CellType.Formula:
+                    if (cell.CachedFormulaResultType == CellType.String)
                     {
                         value = cell.StringCellValue.ToString();
                     }
-                    else if (cell.CachedFormulaResultType == CellType.NUMERIC)
+                    else if (cell.CachedFormulaResultType == CellType.Numeric)
                     {
                         value = cell.NumericCellValue.ToString();
                     }
@@ -578,7 +578,7 @@ namespace DorviDor
                         value = cell.CellFormula.ToString();
                     }
                     break;
-                case CellType.NUMERIC: //NUMERIC:
+                case CellType.Numeric: //NUMERIC:
                     // Date-formatted numbers are written as yyyy-MM-dd. Other numbers use the
                     // current culture's default formatting.
                     if (DateUtil.IsCellDateFormatted(cell))
@@ -591,13 +591,13 @@ namespace DorviDor
                     }
                     break;
 
-                case CellType.BLANK: //BLANK:
+                case CellType.Blank: //BLANK:
                     value = "";
                     break;
-                case CellType.ERROR: //ERROR
+                case CellType.Error: //ERROR
                     value = cell.ErrorCellValue.ToString();
                     break;
-                case CellType.BOOLEAN:
+                case CellType.Boolean:
                     value = cell.BooleanCellValue.ToString();
                     break;
                 default:
