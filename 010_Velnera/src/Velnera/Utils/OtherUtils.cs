@@ -765,6 +765,28 @@ namespace Velnera.Utils
             }
         }
         /// <summary>
+        /// The default server address (GlobalDefines.ServerUrl) with its host resolved to an IP
+        /// address; the address itself when it does not resolve.
+        /// </summary>
+        public static string GetRealIp()
+        {
+            try
+            {
+                UriBuilder uri = new UriBuilder(GlobalDefines.ServerUrl);
+                foreach (IPAddress ipaddress in Dns.GetHostAddresses(uri.Host))
+                {
+                    uri.Host = ipaddress.ToString();
+                    return uri.ToString();
+                }
+                return GlobalDefines.ServerUrl;
+            }
+            catch
+            {
+                return GlobalDefines.ServerUrl;
+            }
+        }
+
+        /// <summary>
         /// 打开DQ123的网址
         /// </summary>
         public static void OpenDq123WebUrl()
