@@ -10,7 +10,7 @@ using Velnera.Common.DB;
 
 namespace Velnera.Common
 {
-    public class DataLayer
+    public partial class DataLayer
     {
         const int c_wsTimeout = 30000;
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(DataLayer));
@@ -44,7 +44,7 @@ namespace Velnera.Common
         public DataSet DsPurchasePlanF_BOM_XML = new DataSet();   
         SCAuthWS.AuthService m_WsAuth = new SCAuthWS.AuthService();
         SCDataWS.DataService m_WsData = new SCDataWS.DataService();        
-        public SCAuthWS.MemberDTO CurrentMemberDTO = new SCAuthWS.MemberDTO();        
+        public Velnera.DataCenter.Core.DTO.MemberDTO CurrentMemberDTO = new Velnera.DataCenter.Core.DTO.MemberDTO();        
         private string serverURL = "";
         public DataSet DsOneProject = new DataSet();
         public DataSet DsOneMember = new DataSet();
@@ -391,7 +391,7 @@ namespace Velnera.Common
                     if (tArr.Length == 2)
                     {
                         m_Ticket = tArr[0];
-                        CurrentMemberDTO = (SCAuthWS.MemberDTO)JsonConvert.DeserializeObject(tArr[1], typeof(SCAuthWS.MemberDTO));
+                        CurrentMemberDTO = (Velnera.DataCenter.Core.DTO.MemberDTO)JsonConvert.DeserializeObject(tArr[1], typeof(Velnera.DataCenter.Core.DTO.MemberDTO));
                         CurrentMemberDTO.F_Tenant_Login_ID = TenantId;
                         CurrentMemberDTO.F_Password = Password;
                     }
@@ -801,7 +801,7 @@ namespace Velnera.Common
             }
         }
 
-        public DataLayerResult InsertMember(SCAuthWS.MemberDTO dto)
+        public DataLayerResult InsertMember(Velnera.DataCenter.Core.DTO.MemberDTO dto)
         {
             int result = 0;
             try
@@ -865,7 +865,7 @@ namespace Velnera.Common
             return DataLayerResult.Success;
         }
 
-        public DataLayerResult UpdateMember(SCAuthWS.MemberDTO dto)
+        public DataLayerResult UpdateMember(Velnera.DataCenter.Core.DTO.MemberDTO dto)
         {
             int result = 0;
             try
@@ -1010,7 +1010,7 @@ namespace Velnera.Common
             return DataLayerResult.Success;
         }
 
-        public DataLayerResult ChangeMemberInfo(SCAuthWS.MemberDTO dto)
+        public DataLayerResult ChangeMemberInfo(Velnera.DataCenter.Core.DTO.MemberDTO dto)
         {
             int result = 0;
             try
@@ -4564,7 +4564,7 @@ namespace Velnera.Common
         /// <summary>
         /// Works without a ticket, so there is no renewal. A 0 reply is simply retried once.
         /// </summary>
-        public DataLayerResult InsertBugInfoCollect(SCDataWS.BugInfoCollectDTO dto)
+        public DataLayerResult InsertBugInfoCollect(Velnera.DataCenter.Core.DTO.BugInfoCollectDTO dto)
         {
             int result = 0;
             try
@@ -4604,7 +4604,7 @@ namespace Velnera.Common
             int result = 0;
             try
             {
-                SCDataWS.BugInfoCollectDTO dto = new SCDataWS.BugInfoCollectDTO();
+                Velnera.DataCenter.Core.DTO.BugInfoCollectDTO dto = new Velnera.DataCenter.Core.DTO.BugInfoCollectDTO();
                 dto.F_Info_Type = F_Info_Type; //默认类型
                 dto.F_SoftName = F_SoftName;
                 //构造xml字符串

@@ -8,6 +8,8 @@ using System.Xml.Serialization;
 using System.Web.Services.Protocols;
 using log4net;
 using Velnera.Common.DataWS;
+using SCM.Core.DTO;
+using Velnera.Common.DTO;
 using Utils.SocketAsync;
 
 namespace Velnera.Common

@@ -864,7 +864,7 @@ namespace Velnera.Common
         /// <summary>
         /// 当前制造商
         /// </summary>
-        public AuthWS.FactoryDTO CurrentFactoryDTO = new AuthWS.FactoryDTO();
+        public Velnera.Common.DTO.FactoryDTO CurrentFactoryDTO = new Velnera.Common.DTO.FactoryDTO();
 
         #endregion
 
@@ -874,7 +874,7 @@ namespace Velnera.Common
         /// <summary>
         /// 当前制造商管理人员
         /// </summary>
-        public AuthWS.BaseUserDTO CurrentBaseUserDTO = new AuthWS.BaseUserDTO();
+        public Velnera.Common.DTO.BaseUserDTO CurrentBaseUserDTO = new Velnera.Common.DTO.BaseUserDTO();
 
        
 
@@ -886,7 +886,7 @@ namespace Velnera.Common
         /// <summary>
         /// 客户平台登陆人员
         /// </summary>
-        public SCAuthWS.MemberDTO CurrentMemberDTO = new SCAuthWS.MemberDTO();
+        public Velnera.DataCenter.Core.DTO.MemberDTO CurrentMemberDTO = new Velnera.DataCenter.Core.DTO.MemberDTO();
 
        
 

@@ -459,7 +459,7 @@ namespace Velnera.Common
         /// </summary>
         /// <param name="dto"></param>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult InsertProjectTemplateTree(Velnera.Common.DataWS.ProjectTemplateTreeDTO dto)
+        public Velnera.Utils.DataLayerResult InsertProjectTemplateTree(SCM.Core.DTO.ProjectTemplateTreeDTO dto)
         {
             int result;
             try
@@ -491,7 +491,7 @@ namespace Velnera.Common
         /// 查找重复的层次名称
         /// </summary>
         /// <returns></returns>
-        public string GetSameName(DataWS.ProjectTemplateTreeDTO dto)
+        public string GetSameName(SCM.Core.DTO.ProjectTemplateTreeDTO dto)
         {
             string result="";
             try
@@ -522,7 +522,7 @@ namespace Velnera.Common
         /// 查找层次名称是否存在
         /// </summary>
         /// <returns></returns>
-        public bool ExistName(DataWS.ProjectTemplateTreeDTO dto)
+        public bool ExistName(SCM.Core.DTO.ProjectTemplateTreeDTO dto)
         {
             bool result = false;
             try
@@ -545,7 +545,7 @@ namespace Velnera.Common
         /// </summary>
         /// <param name="dto"></param>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTree(Velnera.Common.DataWS.ProjectTemplateTreeDTO dto)
+        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTree(SCM.Core.DTO.ProjectTemplateTreeDTO dto)
         {
             int result;
             try
@@ -577,7 +577,7 @@ namespace Velnera.Common
         /// </summary>
         /// <param name="dtos"></param>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTrees(Velnera.Common.DataWS.ProjectTemplateTreeDTO[] dtos)
+        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTrees(SCM.Core.DTO.ProjectTemplateTreeDTO[] dtos)
         {
             int result;
             try
@@ -716,7 +716,7 @@ namespace Velnera.Common
         /// 更新模板树BOM勘误
         /// </summary>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTreePrice(DataWS.ProjectTemplateTreeDTO dto)
+        public Velnera.Utils.DataLayerResult UpdateProjectTemplateTreePrice(SCM.Core.DTO.ProjectTemplateTreeDTO dto)
         {
             int result;
             try
@@ -1262,7 +1262,7 @@ namespace Velnera.Common
         /// </summary>
         /// <param name="dto"></param>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult InsertFactory(DataWS.FactoryDTO dto)
+        public Velnera.Utils.DataLayerResult InsertFactory(Velnera.Common.DTO.FactoryDTO dto)
         {
             string result;
             try
@@ -1304,7 +1304,7 @@ namespace Velnera.Common
         /// </summary>
         /// <param name="dto"></param>
         /// <returns></returns>
-        public Velnera.Utils.DataLayerResult UpdateFactory(DataWS.FactoryDTO dto)
+        public Velnera.Utils.DataLayerResult UpdateFactory(Velnera.Common.DTO.FactoryDTO dto)
         {
             string result;
             try

@@ -5,6 +5,8 @@ using System.Text;
 using System.Web.Services;
 using System.Xml.Serialization;
 using Velnera.Common.DataWS;
+using SCM.Core.DTO;
+using Velnera.Common.DTO;
 using Velnera.Utils;
 using log4net;
 using Utils.SocketAsync;
@@ -581,7 +583,7 @@ namespace Velnera.Common
         /// Fetches one page of busbars over the socket channel. Returns the compressed payload, or
         /// null on any non-success reply.
         /// </summary>
-        private byte[] GetPageFactoryBusAsync(string m_Ticket, Velnera.Common.DataWS.QueryFactoryBusDTO dto, int intPageSize, int intPage)
+        private byte[] GetPageFactoryBusAsync(string m_Ticket, Velnera.Common.DTO.QueryFactoryBusDTO dto, int intPageSize, int intPage)
         {
             byte[] result = null;
             using (SocketClient client = new SocketClient(_SocketHost, _SocketPort))
@@ -595,7 +597,7 @@ namespace Velnera.Common
                 // x86/x64.
                 if (dto != null)
                 {
-                    XmlSerializer xmlSer = new XmlSerializer(typeof(Velnera.Common.DataWS.QueryFactoryBusDTO));
+                    XmlSerializer xmlSer = new XmlSerializer(typeof(Velnera.Common.DTO.QueryFactoryBusDTO));
                     MemoryStream ms = new MemoryStream();
                     xmlSer.Serialize(ms, dto);
                     byte[][] bodyParam = new byte[4][];
@@ -912,7 +914,7 @@ namespace Velnera.Common
         /// Socket version of the cabinet page query. Returns null unless the reply's status part
         /// reads 1.
         /// </summary>
-        private byte[] GetPageFactoryCabinetAsync(string m_Ticket, Velnera.Common.DataWS.QueryFactoryCabinetDTO dto, int intPageSize, int intPage)
+        private byte[] GetPageFactoryCabinetAsync(string m_Ticket, Velnera.Common.DTO.QueryFactoryCabinetDTO dto, int intPageSize, int intPage)
         {
             byte[] result = null;
             using (SocketClient client = new SocketClient(_SocketHost, _SocketPort)) 
@@ -925,7 +927,7 @@ namespace Velnera.Common
                 // paged cabinet query.
                 if (dto != null)
                 {
-                    XmlSerializer xmlSer = new XmlSerializer(typeof(Velnera.Common.DataWS.QueryFactoryCabinetDTO));
+                    XmlSerializer xmlSer = new XmlSerializer(typeof(Velnera.Common.DTO.QueryFactoryCabinetDTO));
                     MemoryStream ms = new MemoryStream();
                     xmlSer.Serialize(ms, dto);
                     byte[][] bodyParam = new byte[4][];

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Velnera.Common;
 using Velnera.Common.DataWS;
+using Velnera.Common.DTO;
 using Velnera.Utils;
 using log4net;
 using System.Net;
@@ -432,7 +433,7 @@ namespace Velnera.Common
                 {
                     return DataLayerResult.TokenInvalid;
                 }
-                winnerFilenames = buffer;
+                winnerFilenames = Array.ConvertAll(buffer, name => (string)name);
             }
             catch (Exception ex)
             {

@@ -1,10 +1,6 @@
 #pragma warning disable 1591
 
 namespace Velnera.Common.SCDataWS {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.34209")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="DataServiceSoap", Namespace="http://tempuri.org/")]
     public partial class DataService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public event GetLogsList4JsonByQuery2CompletedEventHandler GetLogsList4JsonByQuery2Completed {

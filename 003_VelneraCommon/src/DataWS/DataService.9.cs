@@ -516,13 +516,13 @@ namespace Velnera.Common.DataWS {
         /// any error, the cancelled flag and the state object for this one call.
         /// </summary>
         private void OnUpdateCategoryOperationCompleted(object arg) {
-            // With no handler on this.i, the outcome of the call is dropped silently, including
+            // With no handler on this.updateCategoryCompleted, the outcome of the call is dropped silently, including
             // any error.
-            if ((this.i != null)) {
+            if ((this.updateCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState pass through unchanged. A failed call
                 // therefore reaches the handler through Error rather than as a thrown exception.
-                this.i(this, new UpdateCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.updateCategoryCompleted(this, new UpdateCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -562,13 +562,13 @@ namespace Velnera.Common.DataWS {
         }
         
         private void OnInsertCategoryOperationCompleted(object arg) {
-            // Nothing is raised when this.j has no handler, so errors from this call go unseen
+            // Nothing is raised when this.insertCategoryCompleted has no handler, so errors from this call go unseen
             // unless a handler is attached.
-            if ((this.j != null)) {
+            if ((this.insertCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are handed over as they arrived, so a failure is read from
                 // the args and is not thrown here.
-                this.j(this, new InsertCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertCategoryCompleted(this, new InsertCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -607,13 +607,13 @@ namespace Velnera.Common.DataWS {
         }
         
         private void OnDeleteCategoryOperationCompleted(object arg) {
-            // With no handler on this.k, the outcome of the delete is dropped, including any
+            // With no handler on this.deleteCategoryCompleted, the outcome of the delete is dropped, including any
             // error.
-            if ((this.k != null)) {
+            if ((this.deleteCategoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The results, error, cancelled flag and state object are forwarded unchanged to
                 // the handler.
-                this.k(this, new DeleteCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteCategoryCompleted(this, new DeleteCategoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

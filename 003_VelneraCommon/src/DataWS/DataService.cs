@@ -6,6 +6,8 @@ namespace Velnera.Common.DataWS {
     using System.ComponentModel;
     using System.Web.Services.Protocols;
     using System.Xml.Serialization;
+    using SCM.Core.DTO;
+    using Velnera.Common.DTO;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
