@@ -1,6 +1,9 @@
 namespace Velnera.Common.SCAuthWS {
     
     /// <summary>The web methods that the data layer calls (SOAP 1.1, document/literal, wrapped).</summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="AuthServiceSoap", Namespace="http://tempuri.org/")]
     public partial class AuthService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
