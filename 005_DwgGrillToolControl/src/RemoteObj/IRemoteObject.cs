@@ -13,5 +13,9 @@ namespace RemoteObj
         /// Asks the remote host whether a worksheet is currently active.
         /// </summary>
         bool IsExcelActiveSheet();
+        /// <summary>
+        /// Hands a workbook file to the remote side to upload.
+        /// </summary>
+        void UploadWinnerFile(string file);
     }
 }
