@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Velnera.Utils;
 using Velnera.Common.SCAuthWS;
+using Velnera.DataCenter.Core.DTO;
 using log4net;
 using Microsoft.Win32;
 using DevComponents.DotNetBar;
@@ -216,7 +217,7 @@ namespace Velnera.Common
             this.uniformLoginUserControl1.txtPassword.Text = this.uniformLoginUserControl1.txtPassword.Text.Trim();
 
             //验证网络
-            if (!OtherUtils.IsConnected())
+            if (!API.IsConnected())
             {
                 MyMessageBox.MessageBoxShowError(this, CommonDefine.ConnectionFailure);
                 return;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Velnera.Utils;
-using DataLayer;
 using System.Reflection;
 using Microsoft.Win32;
 using System.Resources;
