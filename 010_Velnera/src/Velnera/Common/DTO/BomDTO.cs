@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Text;
+using System.Xml;
 
 namespace Velnera.Common.DTO
 {
-    /// <summary>Kind of a BOM line (T_DataType).</summary>
+    /// <summary>
+    /// Kind of a BOM line (T_DataType). The numbers are the ones the project-centre controls
+    /// (012) use: 1 components, 2 busbars (21 copper, 22 aluminium), 3 accessories (31 accessory
+    /// components), 4 cabinets, 5 drawers, 6 fees.
+    /// </summary>
     public enum DataType
     {
         Normal = 0,
@@ -11,24 +18,21 @@ namespace Velnera.Common.DTO
         正常 = 0,
         Product = 1,
         Element = 1,
-        Price = 2,
-        Market = 2,
-        Bus = 3,
-        CopperBus = 4,
-        BusCu = 4,
-        AluminumBus = 5,
-        BusAl = 5,
-        Accessories = 6,
-        辅料 = 6,
-        AccessoriesProduct = 7,
+        Bus = 2,
+        Accessories = 3,
+        辅料 = 3,
+        Cabinet = 4,
+        柜体 = 4,
+        Drawer = 5,
+        Price = 6,
+        Market = 6,
         Part = 8,
         material = 8,
         材料 = 8,
         Description = 9,
         XMLValue = 10,
-        Cabinet = 11,
-        柜体 = 11,
-        Drawer = 12,
+        AccessoryType = 11,
+        服务 = 12,
         PumpType = 13,
         BOM = 14,
         VARIETY = 15,
@@ -37,9 +41,12 @@ namespace Velnera.Common.DTO
         PackageAdd = 18,
         QuoteData = 19,
         Number = 20,
-        AccessoryType = 21,
-        服务 = 22,
+        CopperBus = 21,
+        BusCu = 21,
+        AluminumBus = 22,
+        BusAl = 22,
         商务 = 23,
+        AccessoriesProduct = 31,
     }
 
     /// <summary>Where a BOM line came from (T_DataSourcesType).</summary>
@@ -112,6 +119,22 @@ namespace Velnera.Common.DTO
         public DateTime F_Last_Modify_Time = DateTime.Now;
         public double F_QuoteDiscount;
         public string F_Type = "";
+
+        /// <summary>Summaries (component lists, purchase plans): the F_BOM_IDs merged into this line, comma separated.</summary>
+        public string BomIds = "";
+        /// <summary>Summed quantity per cabinet, and times the cabinet count.</summary>
+        public double TotalNumbers;
+        public double TotalNumbers2;
+        /// <summary>Summed quantity taken from the remark ("text≌quantity") of a line with accessories, per cabinet and times the cabinet count.</summary>
+        public double TotalRemarkNumbers;
+        public double TotalRemarkNumbers2;
+        /// <summary>Marked, cost and market price of the line with its accessories (unit price × quantity, summed).</summary>
+        public double MarkedPrice;
+        public double CostPrice;
+        public double Price;
+        /// <summary>The accessories of this line, and the line an accessory belongs to.</summary>
+        public List<BomDTO> SubBomList = new List<BomDTO>();
+        public BomDTO ParentBOM;
 
         public BomDTO()
         { }
@@ -191,6 +214,249 @@ namespace Velnera.Common.DTO
                 F_Last_Modify_Time = time;
             F_QuoteDiscount = Number(dr, "F_QuoteDiscount");
             F_Type = Text(dr, "F_Type");
+        }
+
+        /// <summary>The columns of a T_BOM table, in order, with their types.</summary>
+        private static readonly KeyValuePair<string, Type>[] Columns =
+        {
+            new KeyValuePair<string, Type>("F_BOM_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_ProjectTree_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_Parent_BOM_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_OrderID", typeof(int)),
+            new KeyValuePair<string, Type>("F_Name", typeof(string)),
+            new KeyValuePair<string, Type>("F_Model", typeof(string)),
+            new KeyValuePair<string, Type>("F_Unit", typeof(string)),
+            new KeyValuePair<string, Type>("F_Numbers", typeof(double)),
+            new KeyValuePair<string, Type>("F_TotalPrice", typeof(double)),
+            new KeyValuePair<string, Type>("F_Manufacturer", typeof(string)),
+            new KeyValuePair<string, Type>("F_Series", typeof(string)),
+            new KeyValuePair<string, Type>("F_Marked_Price", typeof(double)),
+            new KeyValuePair<string, Type>("F_Discount", typeof(double)),
+            new KeyValuePair<string, Type>("F_Cost_Price", typeof(double)),
+            new KeyValuePair<string, Type>("F_Quotation_Factor", typeof(double)),
+            new KeyValuePair<string, Type>("F_Market_Price", typeof(double)),
+            new KeyValuePair<string, Type>("T_Supplier_Discount", typeof(double)),
+            new KeyValuePair<string, Type>("T_Supplier", typeof(string)),
+            new KeyValuePair<string, Type>("T_DataType", typeof(int)),
+            new KeyValuePair<string, Type>("T_DataSourcesType", typeof(int)),
+            new KeyValuePair<string, Type>("T_DqShopping_GoodsId", typeof(string)),
+            new KeyValuePair<string, Type>("F_Other_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_Product_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_IsSecondary", typeof(int)),
+            new KeyValuePair<string, Type>("F_OrderNO", typeof(string)),
+            new KeyValuePair<string, Type>("F_Manufacturer_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_Category_ID", typeof(string)),
+            new KeyValuePair<string, Type>("F_Remark", typeof(string)),
+            new KeyValuePair<string, Type>("F_MD5", typeof(string)),
+            new KeyValuePair<string, Type>("F_Last_Modify_User_Account", typeof(string)),
+            new KeyValuePair<string, Type>("F_Last_Modify_Time", typeof(string)),
+            new KeyValuePair<string, Type>("F_QuoteDiscount", typeof(double)),
+            new KeyValuePair<string, Type>("F_Type", typeof(string)),
+        };
+
+        /// <summary>
+        /// The fields a line's F_MD5 is taken over: every field the submit conflict view shows or
+        /// counts as "other" change. Ids of the line and its place, the order and the last-modify
+        /// stamp are left out, so only a change of the line's content changes the hash.
+        /// </summary>
+        private static readonly string[] MD5Columns =
+        {
+            "F_Name", "F_Model", "F_Unit", "F_Numbers", "F_Marked_Price", "F_TotalPrice", "F_Manufacturer", "F_Series",
+            "F_Discount", "F_Cost_Price", "T_Supplier", "F_OrderNO", "T_DataType", "F_IsSecondary", "F_Remark",
+            "F_Quotation_Factor", "F_Market_Price", "T_DataSourcesType", "T_DqShopping_GoodsId", "F_Other_ID",
+            "F_Product_ID", "F_Manufacturer_ID", "F_Category_ID",
+        };
+
+        /// <summary>
+        /// The fields two lines must share to count as the same item (same goods, prices, supplier
+        /// and kind); quantities, ids and remarks may differ.
+        /// </summary>
+        private static readonly string[] EqualColumns =
+        {
+            "F_Name", "F_Model", "F_Unit", "F_Manufacturer", "F_Series", "F_Marked_Price", "F_Market_Price",
+            "F_Cost_Price", "T_DataSourcesType", "T_Supplier", "F_IsSecondary", "T_DataType",
+        };
+
+        /// <summary>Adds the T_BOM columns to an empty table.</summary>
+        public static void IntDataTableColumns(DataTable dt)
+        {
+            foreach (KeyValuePair<string, Type> column in Columns)
+            {
+                dt.Columns.Add(column.Key, column.Value);
+            }
+        }
+
+        /// <summary>The name a BOM line's kind is shown under.</summary>
+        public static string GetDataTypeName(DataType dataType)
+        {
+            switch (dataType)
+            {
+                case DataType.Normal:
+                    return "正常";
+                case DataType.Product:
+                    return "元件";
+                case DataType.Bus:
+                    return "母排";
+                case DataType.CopperBus:
+                    return "铜排";
+                case DataType.AluminumBus:
+                    return "铝排";
+                case DataType.Accessories:
+                    return "辅料";
+                case DataType.AccessoriesProduct:
+                    return "辅料元件";
+                case DataType.Cabinet:
+                    return "柜体";
+                case DataType.Drawer:
+                    return "抽屉";
+                case DataType.Price:
+                    return "费用";
+                case DataType.Part:
+                    return "材料";
+                case DataType.Description:
+                    return "说明";
+                case DataType.服务:
+                    return "服务";
+                case DataType.商务:
+                    return "商务";
+                default:
+                    return dataType.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Writes a cabinet's BOM lines as &lt;cabinet&gt;&lt;product F_BOM_ID="…" …/&gt;&lt;/cabinet&gt;:
+        /// one product element per row, one attribute per column (empty values as "").
+        /// </summary>
+        public static string DataTable2Xml(DataTable dt)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            XmlElement cabinet = xmlDoc.CreateElement("cabinet");
+            xmlDoc.AppendChild(cabinet);
+            foreach (DataRow dr in dt.Rows)
+            {
+                if (dr.RowState == DataRowState.Deleted)
+                {
+                    continue;
+                }
+                XmlElement product = xmlDoc.CreateElement("product");
+                foreach (DataColumn column in dt.Columns)
+                {
+                    product.SetAttribute(column.ColumnName, dr[column].ToString());
+                }
+                cabinet.AppendChild(product);
+            }
+            return xmlDoc.OuterXml;
+        }
+
+        /// <summary>
+        /// Reads the lines of a cabinet's BOM XML (as DataTable2Xml writes it) into rows of dt, all
+        /// under F_ProjectTree_ID. Attributes without a column are skipped; empty values stay null.
+        /// </summary>
+        public static void Xml2DataTable(string xml, string F_ProjectTree_ID, DataTable dt)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(xml);
+            foreach (XmlNode product in xmlDoc.SelectNodes("cabinet/product"))
+            {
+                DataRow dr = dt.NewRow();
+                foreach (XmlAttribute attribute in product.Attributes)
+                {
+                    if (dt.Columns.Contains(attribute.Name))
+                    {
+                        SetValue(dr, dt.Columns[attribute.Name], attribute.Value);
+                    }
+                }
+                if (dt.Columns.Contains("F_ProjectTree_ID"))
+                {
+                    dr["F_ProjectTree_ID"] = F_ProjectTree_ID;
+                }
+                dt.Rows.Add(dr);
+            }
+        }
+
+        /// <summary>Copies the values of every column the two rows share from source to target.</summary>
+        public static void SetDataRow(DataRow source, DataRow target)
+        {
+            foreach (DataColumn column in target.Table.Columns)
+            {
+                if (source.Table.Columns.Contains(column.ColumnName))
+                {
+                    SetValue(target, column, source[column.ColumnName]);
+                }
+            }
+        }
+
+        /// <summary>Writes the line into the row's T_BOM columns.</summary>
+        public static void DTO2DataRow(BomDTO dto, DataRow dr)
+        {
+            object[] values =
+            {
+                dto.F_BOM_ID, dto.F_ProjectTree_ID, dto.F_Parent_BOM_ID, dto.F_OrderID, dto.F_Name, dto.F_Model, dto.F_Unit,
+                dto.F_Numbers, dto.F_TotalPrice, dto.F_Manufacturer, dto.F_Series, dto.F_Marked_Price, dto.F_Discount,
+                dto.F_Cost_Price, dto.F_Quotation_Factor, dto.F_Market_Price, dto.T_Supplier_Discount, dto.T_Supplier,
+                (int)dto.T_DataType, (int)dto.T_DataSourcesType, dto.T_DqShopping_GoodsId, dto.F_Other_ID, dto.F_Product_ID,
+                (int)dto.F_IsSecondary, dto.F_OrderNO, dto.F_Manufacturer_ID, dto.F_Category_ID, dto.F_Remark, dto.F_MD5,
+                dto.F_Last_Modify_User_Account, dto.F_Last_Modify_Time.ToString("yyyy-MM-dd HH:mm:ss"), dto.F_QuoteDiscount, dto.F_Type,
+            };
+            for (int i = 0; i < Columns.Length; i++)
+            {
+                if (dr.Table.Columns.Contains(Columns[i].Key))
+                {
+                    SetValue(dr, dr.Table.Columns[Columns[i].Key], values[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The hash of a line's content (F_MD5). A line whose hash differs from the F_MD5 it was
+        /// last synchronised with has been changed since.
+        /// </summary>
+        public static string GetMD5(DataRow dr)
+        {
+            StringBuilder text = new StringBuilder();
+            foreach (string column in MD5Columns)
+            {
+                if (dr.Table.Columns.Contains(column))
+                {
+                    text.Append(dr[column].ToString());
+                }
+                text.Append('|');
+            }
+            return global::Utils.MD5.HashString(text.ToString());
+        }
+
+        /// <summary>Whether two lines are the same item (see EqualColumns).</summary>
+        public static bool IsBOMEqual(DataRow dr1, DataRow dr2)
+        {
+            foreach (string column in EqualColumns)
+            {
+                string value1 = dr1.Table.Columns.Contains(column) ? dr1[column].ToString() : "";
+                string value2 = dr2.Table.Columns.Contains(column) ? dr2[column].ToString() : "";
+                if (value1 != value2)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Sets a value into a column of the row; empty text becomes null, other text is converted to the column's type.</summary>
+        private static void SetValue(DataRow dr, DataColumn column, object value)
+        {
+            if (value == null || value == DBNull.Value || (value is string && (string)value == ""))
+            {
+                dr[column] = DBNull.Value;
+            }
+            else if (column.DataType == typeof(string))
+            {
+                dr[column] = value.ToString();
+            }
+            else
+            {
+                dr[column] = Convert.ChangeType(value, column.DataType);
+            }
         }
 
         private static string GuidText(Guid id)
