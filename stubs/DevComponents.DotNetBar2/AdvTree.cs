@@ -203,6 +203,7 @@ namespace DevComponents.AdvTree
         private bool _checked, _expanded, _visible = true, _checkBoxVisible;
         private string _tagString;
         private ElementStyle _style;
+        private Control _hostedControl;
 
         public Node()
         {
@@ -224,13 +225,19 @@ namespace DevComponents.AdvTree
         public string Name { get; set; }
         public object Tag { get; set; }
         public object DataKey { get; set; }
-        public string DataKeyString { get; set; }
+        /// <summary>DataKey as text; setting it sets DataKey.</summary>
+        public string DataKeyString { get { return DataKey?.ToString(); } set { DataKey = value; } }
         public Image Image { get; set; }
         public Image ImageExpanded { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Selectable { get; set; } = true;
         public bool IsSelectionVisible { get; set; } = true;
-        public Control HostedControl { get; set; }
+        /// <summary>A control shown for the node (e.g. a "loading" label); it is visible while the node is.</summary>
+        public Control HostedControl
+        {
+            get { return _hostedControl; }
+            set { _hostedControl = value; if (value != null) value.Visible = _visible; }
+        }
         public eCheckBoxStyle CheckBoxStyle { get; set; }
         public eNodeExpandVisibility ExpandVisibility { get; set; }
         public ColumnHeaderCollection NodesColumns { get; } = new ColumnHeaderCollection();
@@ -301,6 +308,7 @@ namespace DevComponents.AdvTree
             {
                 if (_visible == value) return;
                 _visible = value;
+                if (_hostedControl != null) _hostedControl.Visible = value;
                 var mirror = Collection?.Mirror;
                 if (mirror == null) return;
                 if (value) { mirror.Insert(Collection.VisibleIndex(this), TN); ApplyState(); }

@@ -816,6 +816,7 @@ namespace DevComponents.DotNetBar
         public string NextButtonText { get { return _next.Text; } set { _next.Text = value; } }
         public string FinishButtonText { get { return _finish.Text; } set { _finish.Text = value; } }
         public string CancelButtonText { get { return _cancel.Text; } set { _cancel.Text = value; } }
+        public string HelpButtonText { get { return _help.Text; } set { _help.Text = value; } }
         public int FinishButtonTabIndex { get { return _finish.TabIndex; } set { _finish.TabIndex = value; } }
 
         public event CancelEventHandler FinishButtonClick;
@@ -882,6 +883,29 @@ namespace DevComponents.DotNetBar.Controls
         public eDotNetBarStyle Style { get; set; }
         public object CheckValue { get; set; }
         public bool FocusCuesEnabled { get; set; }
+
+        private eCheckBoxStyle _checkBoxStyle;
+
+        /// <summary>RadioButton: a click only checks it, and checking it unchecks the radio-style boxes beside it.</summary>
+        public eCheckBoxStyle CheckBoxStyle
+        {
+            get { return _checkBoxStyle; }
+            set { _checkBoxStyle = value; AutoCheck = value != eCheckBoxStyle.RadioButton; }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (_checkBoxStyle == eCheckBoxStyle.RadioButton) Checked = true;
+            base.OnClick(e);
+        }
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            if (Checked && _checkBoxStyle == eCheckBoxStyle.RadioButton && Parent != null)
+                foreach (Control c in Parent.Controls)
+                    if (c != this && c is CheckBoxX x && x._checkBoxStyle == eCheckBoxStyle.RadioButton) x.Checked = false;
+            base.OnCheckedChanged(e);
+        }
     }
 
     public class TextBoxX : TextBox

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using Velnera.Base;
 using Velnera.Common;
 using Velnera.Utils;
 using DevComponents.DotNetBar.SuperGrid;
@@ -12,9 +11,6 @@ using System.Xml;
 using System.Data.SqlClient;
 using System.Drawing;
 using Velnera.SuperDataCenter.Components;
-using Velnera.SuperDataCenter.ForSuperSystemWebReference;
-using Velnera.SuperDataCenter.BasicData;
-using Velnera.SuperDataCenter.ForSuperSystemServices;
 using ICSharpCode.SharpZipLib.Zip;
 using System.ComponentModel;
 
@@ -491,7 +487,7 @@ namespace TaskImportControl
                     // When chkShowPrice in the simple view is unchecked, top-level XiaoJi rows are
                     // left out of the grid.
                     if (!this.bomSubmitFromViewControl2.chkShowPrice.Checked)
-                        cond = " and T_DataType<>'" + (int)typeDate.XiaoJi + "'";
+                        cond = " and T_DataType<>'" + (int)Velnera.Common.DTO.DataType.Price + "'";
                     // Only rows with an empty F_Parent_BOM_ID are top-level items. They are
                     // ordered by data type, then by secondary flag, then by model, and xu_hao
                     // numbers them from 1 in that order.
