@@ -411,7 +411,9 @@ namespace DevComponents.DotNetBar
 
         private void TabAdded(BaseItem item)
         {
-            var tab = (SuperTabItem)item;
+            // Other items (a check box, a label) sit in the strip beside the tabs.
+            var tab = item as SuperTabItem;
+            if (tab == null) { Header.Items.Add(item.Strip); return; }
             tab.Owner = this;
             Header.Items.Add(tab.Strip);
             if (_selected == null && (_wantedIndex < 0 || Tabs.IndexOf(tab) == _wantedIndex) && tab.Visible) Select(tab, eEventSource.Code);
