@@ -128,7 +128,7 @@ namespace ExcelAddIn4Scm
 					}
 					Excel.Range folder = null;
 					Velnera.Common.DTO.ProjectTreeDTO project = null;
-					AddFolder(text, activeWorkbook, sheet, (Excel.Range)sheet.Rows[num + num4], null, isPaste: true, out folder, out project);
+					AddFolder(text, activeWorkbook, sheet, (Excel.Range)sheet.Rows[num + num4], null, isCopyPaste: true, out folder, out project);
 					((Excel.Range)folder.Cells[1, ProjectColumn.totalpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.totalpriceColumn]).Formula;
 					((Excel.Range)folder.Cells[1, ProjectColumn.costpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.costpriceColumn]).Formula;
 					for (var i = 1; i < sheet.UsedRange.Column + sheet.UsedRange.Columns.Count; i++)

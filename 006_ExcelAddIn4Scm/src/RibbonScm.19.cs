@@ -34,7 +34,6 @@ using System.Web;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
         public void buttonPasteCabinet_Click(IRibbonControl ribbonControl)

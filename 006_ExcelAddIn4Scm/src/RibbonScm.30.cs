@@ -22,7 +22,6 @@ using ExcelAddIn4Scm.Project.ProjectTotalList;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
         /// <summary>

@@ -15,7 +15,6 @@ using DataTable = System.Data.DataTable;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
         /// <summary>

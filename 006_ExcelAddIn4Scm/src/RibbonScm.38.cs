@@ -44,12 +44,8 @@ using AdinterWebForm = ExcelAddIn4Scm.Ribbon.AdinterWebForm;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
-    public class RibbonScm
+    public partial class RibbonScm
     {
-        private BackgroundWorker _bw;
-        public DataLayer2 m_DataLayer;
-        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
 
         public object GetRangeValue(Excel.Range rangePrice)
         {

@@ -16,7 +16,6 @@ using ExcelAddIn4Scm.Components;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     // 获取功能区的程序
     public partial class RibbonScm 
     {

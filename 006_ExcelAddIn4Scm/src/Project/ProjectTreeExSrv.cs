@@ -17,7 +17,7 @@ namespace ExcelAddIn4Scm.Project
     /// <summary>
     /// Excel中箱柜辅助服务类
     /// </summary>
-    public class ProjectTreeExSrv
+    public partial class ProjectTreeExSrv
     {
         /// <summary>
         /// 根据箱柜行索引，箱柜名称索引，更新到FormulaArray

@@ -12,7 +12,7 @@ namespace ExcelAddIn4Scm.Project
     /// <summary>
     /// 箱柜建模辅助类
     /// </summary>
-    public class ProjectTreeSrv
+    public partial class ProjectTreeSrv
     {
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace ExcelAddIn4Scm.Project
     /// Static helpers for per-tree-section layout rows in T_ProjectTreeEx, keyed by
     /// F_ProjectTree_ID as text.
     /// </summary>
-    public class ProjectTreeExSrv
+    public partial class ProjectTreeExSrv
     {
         /// <summary>
         /// 添加项目树单元行扩展信息

@@ -6,7 +6,7 @@ using Velnera.Common.DTO;
 
 namespace ExcelAddIn4Scm.Project
 {
-    public class ProjectTreeSrv
+    public partial class ProjectTreeSrv
     {
         public static void Insert(ProjectTreeDTO dto, DataSet ds)
         {

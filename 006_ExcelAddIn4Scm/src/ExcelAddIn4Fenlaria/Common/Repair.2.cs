@@ -3,10 +3,9 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using System.Reflection;
 using MyXl = Microsoft.Office.Interop.Excel;
-using ExcelAddIn4Fenlaria.Common;
 using Microsoft.CSharp;
 
-namespace ExcelAddIn4Fenlaria.Common
+namespace ExcelAddIn4Scm.Common
 {
     public partial class Repair : IDisposable
     {

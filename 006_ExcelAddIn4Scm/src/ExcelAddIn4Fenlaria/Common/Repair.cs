@@ -8,25 +8,15 @@ using System.IO;
 using System.Diagnostics;
 using System.Reflection;
 using log4net;
-using ExcelAddIn4Fenlaria.Components.Models;
-using ExcelAddIn4Fenlaria.Project;
-using RangeWinner = ExcelAddIn4Fenlaria.Project.RangeWinner;
-using RangeString = ExcelAddIn4Fenlaria.Project.RangeString;
-using RangeNumber = ExcelAddIn4Fenlaria.Project.RangeNumber;
-using RangeShowColor = ExcelAddIn4Fenlaria.Project.RangeShowColor;
-using RangeList = ExcelAddIn4Fenlaria.Project.RangeList;
-using RangeRemark = ExcelAddIn4Fenlaria.Project.RangeRemark;
-using RangeDivision = ExcelAddIn4Fenlaria.Project.RangeDivision;
-using ExcelAddIn4Fenlaria.Common.EditRange;
-using ExcelAddIn4Fenlaria.Components;
-using ExcelAddIn4Fenlaria.Common.EditRange.Other;
-using Winner = ExcelAddIn4Fenlaria.Components.Winner;
-using ExcelAddIn4Fenlaria.Components.OtherUserControl;
+using ExcelAddIn4Scm.Project;
+using ExcelAddIn4Scm.Components;
+using ExcelAddIn4Scm.Components.OtherUserControl;
 
-namespace ExcelAddIn4Fenlaria.Common
+namespace ExcelAddIn4Scm.Common
 {
 	public partial class Repair:IDisposable
 	{
+		private static readonly ILog log = LogManager.GetLogger(typeof(Repair));
 
 		/// <summary>
 		/// 不需要修复的区域
@@ -129,7 +119,7 @@ namespace ExcelAddIn4Fenlaria.Common
 			_cuohang = false;
             ConfigCache._ExcelHelper.ResetEntryMode();
 			System.Windows.Forms.Application.DoEvents(); 
-			RibbonFenlaria.mInstance.IsUpdataBackground = true;
+			RibbonScm.mInstance.IsUpdataBackground = true;
 			Globals.ThisAddIn.Application.StatusBar = string.Format("{0}", "修复中...");
 
 
@@ -231,7 +221,7 @@ namespace ExcelAddIn4Fenlaria.Common
 				}
 
 
-					_targetWorkbook = RibbonFenlaria.mInstance.OpenTemplate(true);
+					_targetWorkbook = RibbonScm.mInstance.OpenTemplate(true);
                     RepairProjectSheet(workbook, sourceWorkbook, _targetWorkbook); 
 
 					//尝试关闭进度条
@@ -265,7 +255,7 @@ namespace ExcelAddIn4Fenlaria.Common
 			} catch (Exception ex) {
 
 				log.Error(ex);
-				PrivUtilTools.MessageBoxShowWarning(RibbonFenlaria.mInstance, ex.Message);
+				PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, ex.Message);
 
 			} finally {
 
@@ -277,10 +267,10 @@ namespace ExcelAddIn4Fenlaria.Common
 
 				// This runs in finally so the template is closed and background updating is
 				// switched back on even after a failure.
-				RibbonFenlaria.CloseTemplate(_targetWorkbook);
-				RibbonFenlaria.mInstance.IsUpdataBackground = false;
+				RibbonScm.CloseTemplate(_targetWorkbook);
+				RibbonScm.mInstance.IsUpdataBackground = false;
 				//刷新
-				RibbonFenlaria.mInstance.SetExcelStatusBarText();
+				RibbonScm.mInstance.SetExcelStatusBarText();
 			}
 		}
 	}
