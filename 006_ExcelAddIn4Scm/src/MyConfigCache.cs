@@ -2,17 +2,10 @@ using System;
 using log4net;
 
 using ExcelAddIn4Scm.Common;
-using WFSharedLib.WebPageControl;
 using AdjustPriceControl;
-using DataLayer2;
 using ExcelDna.Integration;
 using System.IO;
 using Velnera.Utils;
-using Velnera.Common.OtherApp;
-using DataLayer;
-using ConfigCache = ExcelAddIn4Scm.Common.ConfigCache;
-using Velnera.Utils.OPCAutomation;
-using Velnera.Utils.ExpressionTree;
 using System.Web.Script.Serialization;
 
 namespace ExcelAddIn4Scm

@@ -9,7 +9,6 @@ using Aga.Controls.Tree;
 using Microsoft.Office.Interop.Excel;
 using System.ComponentModel;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Models;
 using ExcelAddIn4Scm.Common;
 using System.Collections.ObjectModel;
 namespace ExcelAddIn4Scm

@@ -11,23 +11,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ExcelAddIn4Scm.Qxcb;
 using Microsoft.Office.Interop.Excel;
 using Velnera.Common;
-using ExcelAddIn4Scm.Common.Enumeration;
-using ExcelAddIn4Scm.FeeType;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using ExcelAddIn4Scm.ExcelAddInPublishedInvoice;
 using Newtonsoft.Json;
-using ExcelAddIn4Scm.FinalAccounts;
-using ExcelAddIn4Scm.AbutmentVender;
-using ExcelAddIn4Scm.CEF_Browser;
 using Xilium.CefGlue.WindowsForms;
 using System.Web;
 using System.Web.Script.Serialization;
-using ExcelAddIn4Scm.AdjustConstructionFee;
-using ExcelAddIn4Scm.Helpers;
 using AdjustPriceControl;
 using log4net;
 

@@ -6,20 +6,10 @@ using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Project.Categoric;
 using ExcelAddIn4Scm.Components;
-using ExcelAddIn4Scm.AttachedFile;
-using ExcelAddIn4Scm.Price.Bid;
 using Microsoft.Office.Core;
-using ExcelAddIn4Scm.ImportWps;
-using ExcelAddIn4Scm.Temp5;
-using ExcelAddIn4Scm.ImportWps.SerialRingPrice;
-using Adjust;
-using ExcelAddIn4Scm.CPM.CPMProject;
-using ExcelAddIn4Scm.CPM.CPMProject.ShipingAmount;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Web.Script.Serialization;
-using ExcelAddIn4Scm.CPM.CPMProject.CooperQuotation;
 
 namespace ExcelAddIn4Scm
 {

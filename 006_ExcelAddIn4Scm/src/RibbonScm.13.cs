@@ -5,7 +5,6 @@ using ExcelAddIn4Scm.Project;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using Velnera.Common.DTO;
 using Velnera.Utils;
 using Microsoft.Office.Core;
@@ -18,7 +17,6 @@ using System.Linq;
 using Excel = Microsoft.Office.Interop.Excel;
 using Spreadsheet = FarPoint.Win.Spread.SheetView;
 using System.Runtime.InteropServices;
-using ExcelAddIn4Scm.Project.POCO;
 namespace ExcelAddIn4Scm
 {
 	public partial class RibbonScm

@@ -9,10 +9,8 @@ using Velnera.Common;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using Microsoft.Office.Core;
-using Velnera.Common.Provider;
 using Velnera.Common.DTO;
 using System.Windows.Forms;
-using Utils.Log;
 using ExcelAddIn4Scm.Project;
 
 namespace ExcelAddIn4Scm

@@ -13,7 +13,6 @@ using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Common;
 using ExcelDna.Integration.CustomUI;
 using ExcelDna.Integration;
-using ExcelAddIn4Scm.Forms;
 using log4net;
 using ExcelAddIn4Scm.Properties;
 

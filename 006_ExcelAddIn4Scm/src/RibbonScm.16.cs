@@ -9,11 +9,9 @@ using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Common;
 using Velnera.Common;
 using Velnera.Common.DTO;
-using DataLayer2;
 using System.Windows.Threading;
 using System.Windows.Forms;
 using NetServ.Net.Json;
-using Velnera.Common.DAO;
 
 namespace ExcelAddIn4Scm
 {

@@ -1,21 +1,12 @@
 using System;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
-using ExcelDna.Logging;
 using System.Windows.Forms;
 using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
 using Excel = Microsoft.Office.Interop.Excel;
-using Velnera.DataLayer;
-using Dq123ProductControl;
 using Velnera.Utils;
-using ExcelAddIn4Scm.Project.Utils;
-using DataLayer.ExWinner;
 using log4net;
-using ExcelAddIn4Scm.ChuangGui;
-using ExcelAddIn4Scm.ImportPartsList;
-using ExcelAddIn4Scm.ManagerConfiguration;
-using ManagerConfiguration;
 namespace ExcelAddIn4Scm
 {
     public partial class RibbonScm

@@ -3,21 +3,10 @@ using System.Windows.Forms;
 
 using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
-using Velnera.Configuration;
 using Velnera.Utils;
 using Velnera;
-using Velnera.CSharp;
 using ExcelDna.Integration.CustomUI;
-using ExcelAddIn4Scm.UI;
-using ExcelAddIn4Scm.Helpers;
-using ExcelAddIn4Scm.UI.ScmValues;
 using Excel = Microsoft.Office.Interop.Excel;
-using ExcelAddIn4Scm.Data.Project;
-using ExcelAddIn4Scm.Data.DataAccess;
-using ExcelAddIn4Scm.Data.Domain;
-using ExcelAddIn4Scm.Project.Business;
-using ExcelAddIn4Scm.Data;
-using ExcelAddIn4Scm.Data.BLL;
 using System.Media;
 using ExcelAddIn4Scm;
 

@@ -7,17 +7,11 @@ using System.Windows.Forms;
 using ExcelDna.Integration.CustomUI;
 using ExcelAddIn4Scm.Components;
 
-using ExcelAddIn4Scm.Common.Report;
 using AdjustPriceControl;
-using Velnera.Common.CommonControl;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.ProductForm;
 using ExcelAddIn4Scm.Adjust;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.ProductForm.Dq123Product;
 using log4net;
-using ExcelAddIn4Scm.ProductForm.BuildBom;
-using ExcelAddIn4Scm.Common.XML;
 
 namespace ExcelAddIn4Scm
 {

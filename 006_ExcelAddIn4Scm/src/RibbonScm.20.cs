@@ -2,7 +2,6 @@ using ExcelDna.Integration.CustomUI;
 using log4net;
 using Velnera.Common;
 using Velnera.Common.DTO;
-using Velnera.DataLayer;
 using Velnera.Utils;
 using System;
 using System.Collections.Generic;

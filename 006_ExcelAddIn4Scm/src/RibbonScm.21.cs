@@ -7,12 +7,9 @@ using Microsoft.Office.Interop.Excel;
 using Velnera.Utils;
 using System.IO;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.LinkDatabase;
-using Velnera.BOM.Common.DTO;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Project;
 using System.Linq;
-using ExcelAddIn4Scm.Common.Scm;
 
 namespace ExcelAddIn4Scm
 {

@@ -28,30 +28,19 @@ namespace ExcelAddIn4Scm
 
     using ExcelAddIn4Scm.Adjust;
 
-    using ExcelAddIn4Scm.Catalog;
 
     using ExcelAddIn4Scm.Common;
 
-    using ExcelAddIn4Scm.FunctionGuide;
 
-    using ExcelAddIn4Scm.FunctionModule;
 
-    using ExcelAddIn4Scm.ImportExport;
 
-    using ExcelAddIn4Scm.InnerSrvUI.Buy;
 
-    using ExcelAddIn4Scm.Price;
     using ExcelAddIn4Scm.Project;
-    using ExcelAddIn4Scm.PublicFunction;
-    using ExcelAddIn4Scm.Sales;
-    using ExcelAddIn4Scm.Sbom;
-    using ExcelAddIn4Scm.WebBrowser;
 
     using ExcelDna.Integration.CustomUI;
 
     using Velnera.Common;
 
-    using Velnera.Common.ProductTable;
 
     using log4net;
 
@@ -62,22 +51,14 @@ namespace ExcelAddIn4Scm
 
     using NDde.Client;
 
-    using SHDocVw;
 
     using ExcelApplication = Microsoft.Office.Interop.Excel.Application;
     using Utils;
-    using ExcelAddIn4Scm.InnerSrvUI.CheckSum;
 
-    using Teltefen.com.isoftools.pdmcweb;
     using Velnera.Utils;
     using System.Xml.Serialization;
     using Application = Microsoft.Office.Interop.Excel.Application;
-    using Binding = ExcelAddIn4Scm.InnerSrvUI.Buy.Binding;
-    using DataLayer;
-    using Velnera.Common.Cabinet;
     using Microsoft.Office.Interop.Excel;
-    using ExcelCommon;
-    using ExcelAddIn4Scm.InnerSrvUI.ThirdBom;
 
     #endregion
 

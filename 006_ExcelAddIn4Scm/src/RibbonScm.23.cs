@@ -5,19 +5,15 @@ using System.Windows.Forms;
 using Velnera.Utils;
 using ExcelAddIn4Scm.Common;
 using Velnera.Common;
-using CBDependencyMctr;
 using ExcelDna.Integration.CustomUI;
 using NetServ.Net.Json;
 using System.Web;
 using ExcelAddIn4Scm.Project;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Components;
-using Dq.ExcelHelper;
 using Microsoft.CSharp.RuntimeBinder;
 using log4net;
 using System.Reflection;
-using Velnera.BLL;
-using Velnera.Common.Log;
 
 
 namespace ExcelAddIn4Scm

@@ -9,43 +9,13 @@ using Microsoft.Office.Interop.Excel;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 
-using ExcelAddIn4Scm.BaseInfo;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Product;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Quotations;
-using ExcelAddIn4Scm.CabQuotations;
-using ExcelAddIn4Scm.Report;
-using ExcelAddIn4Scm.Settings;
-using ExcelAddIn4Scm.TileProductIn;
-using ExcelAddIn4Scm.TileProductOut;
-using ExcelAddIn4Scm.TileProductQuotations;
-using ExcelAddIn4Scm.ClosetProduct;
-using ExcelAddIn4Scm.Procurement;
-using ExcelAddIn4Scm.ContractReceive;
-using ExcelAddIn4Scm.PriceHistory;
-using ExcelAddIn4Scm.ContractProcurement;
-using ExcelAddIn4Scm.StaircaseProduct;
-using ExcelAddIn4Scm.StandardCabinetPr;
-using ExcelAddIn4Scm.BwQuotations;
-using ExcelAddIn4Scm.KcRk;
-using ExcelAddIn4Scm.ProductionOut;
-using ExcelAddIn4Scm.AccessoryProduct;
-using ExcelAddIn4Scm.AddProductOut;
-using ExcelAddIn4Scm.Profile;
 using Excel = Microsoft.Office.Interop.Excel;
 using NetServ.Net.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using ExcelAddIn4Scm.ProfitStatistics;
-using ExcelAddIn4Scm.MachinerySupplies;
-using ExcelAddIn4Scm.GlassSupplies;
-using ExcelAddIn4Scm.MachineryProduct;
-using ExcelAddIn4Scm.GlassProduct;
-using ExcelAddIn4Scm.LaborCost;
-using ExcelAddIn4Scm.AddBackProduct;
-using ExcelAddIn4Scm.BJGL;
 
 namespace ExcelAddIn4Scm
 {

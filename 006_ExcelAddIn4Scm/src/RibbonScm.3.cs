@@ -5,30 +5,14 @@ using ExcelDna.Integration.CustomUI;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
 using Velnera.Utils;
-using Velnera.Widgets;
-using Velnera.Widgets.FlashMsgBox;
 using System.Windows.Forms;
-using DataLayer.SCM;
 using ExcelAddIn4Scm.Project;
 using log4net.Config;
-using Velnera.WinClient.UI;
 using Aga.Controls.Tree;
 using Velnera.Common.DTO;
 using System.Data;
-using ExcelAddIn4Scm.SysParameters;
-using Velnera.Net.Json;
-using Velnera.WinClient.UI.InfoRelease;
-using Velnera.WinClient.CorrectorHelper;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using ZALLATO.Common;
-using ExcelAddIn4Scm.InfoRelease;
-using ExcelAddIn4Scm.Bom.WinForm.SkinSample;
-using MouldStructToken;
 using System.Diagnostics;
-using MouldEntryUtilitiesToken;
-using Velnera.WinClient.Tools.UI;
-using Velnera.WinClient.Tools.Backup4Excel;
 
 namespace ExcelAddIn4Scm
 {

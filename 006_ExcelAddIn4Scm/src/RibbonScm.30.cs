@@ -11,14 +11,9 @@ using ExcelAddIn4Scm.Components;
 using Microsoft.Office.Core;
 using ExcelDna.Integration;
 using Newtonsoft.Json;
-using ExcelAddIn4Scm.Project.Dtos;
 using Utils;
 using System.Timers;
-using ExcelDna.Integration.Taskpanes;
 using AdjustPriceControl;
-using ExcelAddIn4Scm.Project.Helper;
-using ExcelAddIn4Scm.M_Partner;
-using ExcelAddIn4Scm.Project.ProjectTotalList;
 
 namespace ExcelAddIn4Scm
 {

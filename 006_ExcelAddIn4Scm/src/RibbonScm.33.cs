@@ -7,11 +7,9 @@ namespace ExcelAddIn4Scm
     using ExcelDna.Integration.CustomUI;
     using Microsoft.Office.Interop.Excel;
     using NDde.Client;
-    using Project.Context;
     using System;
     using System.Reflection;
     using System.Windows.Forms;
-    using Xilium.CefGlue.WindowsForms.Browser;
 
     public partial class RibbonScm
     {

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using ExcelDna.Integration.CustomUI;
-using Microsoft.Vbe.Interop;
 using Microsoft.Office.Interop.Excel;
 using System.Security.Cryptography;
 using log4net;
-using ExWinner;
 using ExcelAddIn4Scm.Components;
 
 namespace ExcelAddIn4Scm  

@@ -7,9 +7,6 @@ using System.ComponentModel;
 using ScmClient.Components;
 using SCM.Core.DTO;
 using ExcelAddIn4Scm.Components;
-using Velnera.Web.Core.Utils;
-using FarPoint.Win.Spread.CellType;
-using Velnera.Common.Extension;
 using log4net;
 using FarPoint.Win.Spread.Model;
 

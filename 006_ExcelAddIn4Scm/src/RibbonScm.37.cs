@@ -10,7 +10,6 @@ using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using common = DataLayer.common;
 using DataTable = System.Data.DataTable;
 
 namespace ExcelAddIn4Scm

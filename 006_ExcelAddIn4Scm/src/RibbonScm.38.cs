@@ -14,32 +14,22 @@ using NDde;
 using Microsoft.Office.Interop;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools;
-using Microsoft.Office.Tools.Excel;
 using Microsoft.CSharp;
 using Microsoft.Office.Tools.Ribbon;
 
 using l = Velnera.Utils;
 using Velnera.Utils;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Common.Forms;
-using ExcelAddIn4Scm.ExpInfo;
-using ExcelAddIn4Scm.ExpOrder;
-using ExcelAddIn4Scm.ExpQuotation;
 using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Properties;
 using Velnera.Common;
 using AdjustPriceControl;
 using Excel = Microsoft.Office.Interop.Excel;
 
-using Velnera.Scm.AdminTool;
-using ExcelAddIn4Scm.Common.Forms.AdjustPriceTool;
 using ScmClient.Components;
 using Xilium.CefGlue.WindowsForms;
-using ProductListForm = ExcelAddIn4Scm.Common.ProductListForm;
 using System.Net.NetworkInformation;
-using Spreadsheet;
 using ResultStatus = ScmClient.Components.ResultStatus;
-using AdinterWebForm = ExcelAddIn4Scm.Ribbon.AdinterWebForm;
 
 
 namespace ExcelAddIn4Scm

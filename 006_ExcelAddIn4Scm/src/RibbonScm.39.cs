@@ -8,7 +8,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using ExcelSrv = ExcelAddIn4Scm.Common.ExcelSrv;
 using CommonClass = ExcelAddIn4Scm.Common.CommonClass;
 using Excel = Microsoft.Office.Interop.Excel;
 

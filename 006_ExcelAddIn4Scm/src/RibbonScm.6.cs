@@ -11,7 +11,6 @@ using ExcelDna.Integration;
 using System.Reflection;
 using System.Security.Cryptography;
 using ExcelAddIn4Scm.Project;
-using static ExcelAddIn4Scm.Common.GlobalValue;
 namespace ExcelAddIn4Scm
 {
     public partial class RibbonScm

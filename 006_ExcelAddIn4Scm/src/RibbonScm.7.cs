@@ -1,5 +1,3 @@
-using Velnera.Common.Utils;
-using DataLayer;
 using System;
 using System.Web;
 using System.Runtime.Remoting;
@@ -8,26 +6,14 @@ using log4net;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using Excel = Microsoft.Office.Interop.Excel;
-using DataLayer.MdbCommon;
-using EasyMeshWinnerExcelAddIn;
 using System.Reflection;
 using Xilium.CefGlue;
 using Xilium.CefGlue.WindowsForms;
-using CefControl;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
-using DataLayer2;
-using Velnera.Common.Quote;
-using WSKITCHEN;
-using Velnera.Common.ComparerHelper;
 using ExcelAddIn4Scm.Project;
-using DocsPaVO.documento;
-using Velnera.Common.CommonAPI.View;
-using Velnera.Common.CommonFee;
 using Velnera.Common.DTO;
 using Newtonsoft.Json;
-using Dq123ProductControl;
-using Velnera.DqDataHelper;
 
 namespace ExcelAddIn4Scm
 {

@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 using AdjustPriceControl;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using Velnera.Common.DAL;
-using Velnera.Common.DataLayer;
 using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;

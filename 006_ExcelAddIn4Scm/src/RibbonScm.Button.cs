@@ -8,7 +8,6 @@ using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Common;
 using ExcelDna.Integration.CustomUI;
 using Utils;
-using DataLayer;
 
 namespace ExcelAddIn4Scm
 {

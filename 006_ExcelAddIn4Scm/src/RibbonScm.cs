@@ -22,7 +22,6 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using ScmClient.Components.OtherUserControl;
 using ExcelRange = Microsoft.Office.Interop.Excel.Range;
 using SCM.Core.DTO;
 

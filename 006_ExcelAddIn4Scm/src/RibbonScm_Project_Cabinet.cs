@@ -1,15 +1,10 @@
 using System;
 using Microsoft.Office.Interop.Excel;
-using DataLayer;
-using _Core._Core;
-using _Core._System._InputDevice._Keyboard._Device;
 using ExcelAddIn4Scm.Adjust;
-using ExcelAddIn4Scm.CostReport;
 using ExcelAddIn4Scm.Project;
 
 using SortColumn = System.Tuple<int, System.Windows.Forms.SortOrder>;
 using ExcelAddIn4Scm.Common;
-using _Core._Core._Text;
 using log4net;
 using System.Linq;
 

@@ -1,4 +1,3 @@
-using Common.Data;
 using ExcelAddIn4Scm.Common;
 using Velnera.Common.DTO;
 using log4net;
@@ -13,7 +12,7 @@ using System.Windows.Forms;
 using Utils.cef;
 using Utils;
 using Xilium.CefGlue;
-using RibbonScm;
+using static ExcelAddIn4Scm.RibbonScm;
 
 namespace ExcelAddIn4Scm
 {

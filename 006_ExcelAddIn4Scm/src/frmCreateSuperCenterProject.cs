@@ -14,7 +14,6 @@ using ExcelAddIn4Scm.Project;
 using Velnera.Common;
 using Microsoft.Office.Interop.Excel;
 using Velnera.Utils;
-using Velnera.Utils.IO;
 
 namespace ExcelAddIn4Scm
 {

@@ -4,15 +4,8 @@ using System.Windows.Forms;
 using Velnera.Utils;
 using ScmClient.Components;
 using Newtonsoft.Json.Linq;
-using Velnera.CabEditor;
 using NetServ.Net.Json;
 using System.Data.Common;
-using ScmClient.Tools;
-using Velnera.CmnBomEdit;
-using ScmClient.Components.Utils;
-using ScmClient.Components.XUiElement;
-using ScmClient.Components.XEngine;
-using CSharp4ExcelDna;
 
 namespace ExcelAddIn4Scm
 {

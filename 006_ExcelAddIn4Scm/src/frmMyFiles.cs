@@ -18,10 +18,7 @@ using ExcelAddIn4Scm.Common;
 using ScmClient.Components;
 using Velnera.Utils.Components;
 using DevComponents.DotNetBar.SuperGrid;
-using ScmClient.Controls;
-using Velnera.Common.DataContract;
 using System.Reflection;
-using ExcelAddIn4Scm.Common.Log;
 namespace ExcelAddIn4Scm
 {
     /// <summary>

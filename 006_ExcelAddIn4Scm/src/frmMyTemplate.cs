@@ -11,7 +11,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.AdvTree;
 using ExcelAddIn4Scm.Components.OtherUserControl;
 using Velnera.Common.DTO;
-using Microsoft.Office.Tools.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using DevComponents.Editors.DateTimeAdv;
 using Velnera.Common.DataWS;

@@ -5,20 +5,10 @@ using ExcelAddIn4Scm.Common;
 using Excel = Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Components;
-using Velnera.Utils.CommonDefine;
+using static Velnera.Utils.CommonDefine;
 using System.Linq;
-using ExcelAddIn4Scm.Authorization;
 using System.Data;
-using OfficeOpenXml;
 using System.Xml;             // C-S中添加对System.Xml.dll的引用DataLayer
-using Velnera.DataLayer;
-using Velnera.DataLayer.ClientModule;
-using Velnera.DataLayer.Commands;
-using Velnera.DataLayer.DataAccess;
-using Velnera.DataLayer.Entity;
-using Velnera.DataLayer.Interface;
-using Velnera.Utils.CommonDefine;
-using Velnera.Nec2012Helpers;
 
 namespace ExcelAddIn4Scm
 {

@@ -6,18 +6,13 @@ using System.IO;
 using ExcelDna.Integration;
 using ExcelAddIn4Scm.Common;
 using Excel = Microsoft.Office.Interop.Excel;
-using DataLayer;
-using Dq123ProductControl;
 using ExcelAddIn4Scm.Components.OtherUserControl;
 using AdjustPriceControl;
 using DevComponents.DotNetBar;
-using DataLayer2;
-using ExcelAddIn4Scm.Components.RibbonForm_SCM;
 using Utils;
 using log4net;
 using System.Reflection;
 using System.Collections.Concurrent;
-using Interop_AdjustPriceService;
 using ExcelAddIn4Scm.Components;
 using Xilium.CefGlue;
 

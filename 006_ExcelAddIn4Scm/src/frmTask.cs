@@ -8,11 +8,9 @@ using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using Velnera.Common.DTO;
-using Velnera.Common.SCMSrv;
 using Velnera.Utils;
 using Microsoft.Office.Interop.Excel;
 using ScmClient.Components;
-using ScmClient.Components.Dql;
 using TaskImportControl;
 using ExcelAddIn4Scm.Project;
 
@@ -20,7 +18,6 @@ using SCM = Velnera.SCMDS;
 using Velnera.Common.AuthWS;
 using Excel = Microsoft.Office.Interop.Excel;
 using BLL = ExcelAddIn4Scm.Project;
-using Velnera.BusinessEntity.BLL.SCM;
 using DataTable = System.Data.DataTable;
 
 namespace ExcelAddIn4Scm

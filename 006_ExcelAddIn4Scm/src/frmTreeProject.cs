@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using ExcelAddIn4Scm.TreeProject;
 using ExcelAddIn4Scm.Common;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Project;

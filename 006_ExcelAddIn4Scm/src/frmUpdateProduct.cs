@@ -7,12 +7,10 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 using Velnera.Common.DTO;
-using Velnera.Common.Utility;
 
 using ExcelAddIn4Scm.Project;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.WebReference;
 
 using DataTable = System.Data.DataTable;
 

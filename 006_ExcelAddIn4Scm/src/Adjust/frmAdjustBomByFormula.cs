@@ -1,10 +1,7 @@
-using DbAccess.domain.DQ;
-using DbAccess.file;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using Velnera.Utils;
 using System;
 using System.Collections.Generic;
@@ -16,10 +13,8 @@ using System.Runtime;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
 using FarPoint.Win.Spread.Model;
-using ExcelAddIn4Scm.Project.Components;
 using AdjustPriceControl;
 using System.Reflection;
-using DbAccess;
 
 namespace ExcelAddIn4Scm.Adjust
 {

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
-using ExcelAddIn4Scm.Quote.DataAccess;
-using DataLayer;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Microsoft.Office.Interop.Excel;

@@ -11,17 +11,11 @@ using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using ExcelDna.Integration;
-using ExcelOperLib;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using AdjustPriceControl;
 using System.Runtime.InteropServices;
-using Velnera.Xml.XmlHelper;
 using System.Resources;
-using DataLayer;
 using ExcelAddIn4Scm.Components;
-using Velnera.Json;
-using Velnera.Xml.Interface;
 using log4net;
 using DataTable = System.Data.DataTable;
 

@@ -1,16 +1,8 @@
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Reflection;
-using DataLayer;
 using ExcelAddIn4Scm.Project;
 using Aga.Controls.Tree;
-using ExcelAddIn4Scm.AddInAndDataBaseHelper;
-using ExcelAddIn4Scm.MyServices;
-using DataLayer.DTO;
-using ExcelAddIn4Scm.MyUserControls;
-using DataLayer.Entity;
-using ExcelAddIn4Scm.SeachTree;
-using DataLayer.Utility;
 using System.Windows.Forms;
 
 namespace ExcelAddIn4Scm.Components

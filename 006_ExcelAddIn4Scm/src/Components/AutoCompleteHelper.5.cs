@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ExcelAddIn4Scm.winForm;
 using NDde.Client;
 using log4net;
 // ReSharper disable ConvertClosureToMethodGroup

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using Velnera.Common.DTO;
-using Velnera.Common.DTO.Common;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
 using log4net;

@@ -2,21 +2,11 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Procedure;
-using ExcelAddIn4Scm.EntityDAO;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Common.Interface;
-using ExcelAddIn4Scm.BomExcel;
 using log4net;
 using Velnera.Utils;
 using Velnera.Common.DTO;
 using System.Data;
-using Velnera.Common.BLL;
-using Velnera.DB.DataAccess;
-using Velnera.EntityFW.Framework;
-using MouseKeyboardActivityMonitor;
-using MouseKeyboardActivityMonitor.WinApi;
-using ExcelAddIn4Scm.Components.Dq123Product;
 namespace ExcelAddIn4Scm.Components
 {
     /// <summary>

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using Velnera.Common.DAO;
 using Velnera.Common.DTO;
 using Excel = Microsoft.Office.Interop.Excel;
 

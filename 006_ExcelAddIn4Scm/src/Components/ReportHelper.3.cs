@@ -5,8 +5,6 @@ using System.Globalization;
 using Excel = Microsoft.Office.Interop.Excel;
 using Velnera.Common.DTO;
 using System.Windows.Forms;
-using Velnera.Common.Business;
-using Velnera.Common.BusinessLogic;
 using System.Data;
 using System.IO;
 using ExcelAddIn4Scm.Project;

@@ -7,7 +7,6 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using VstoExcelAddIn;
 using ExcelAddIn4Scm.Common;
 using stdole;
 using Velnera.Common.DTO;
@@ -16,7 +15,6 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Project;
 
-using ExcelAddIn4Scm.GetData;
 
 namespace ExcelAddIn4Scm.Components
 {

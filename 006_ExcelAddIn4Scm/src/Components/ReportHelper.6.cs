@@ -1,8 +1,5 @@
-using Velnera.Common.Frame;
-using Velnera.Common.XMLCommon;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.UI.Dialogs;
 using Excel2 = Microsoft.Office.Interop.Excel;
 
 
@@ -11,12 +8,10 @@ using System.IO;
 using Velnera.Common.DTO;
 using System.Collections.Generic;
 using System.Data;
-using Velnera.Common.Model.BomXml;
 using System.Drawing;
 using ExcelAddIn4Scm.Project;
 using System.Windows.Forms;
 using ExcelAddIn4Scm.Components;
-using Velnera.Common.Frame.Utility;
 
 namespace ExcelAddIn4Scm.Components
 {

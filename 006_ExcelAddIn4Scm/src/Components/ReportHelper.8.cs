@@ -11,7 +11,6 @@ using Office = Microsoft.Office.Interop.Excel;
 using System.Data;
 using System.Reflection;
 using Velnera.Common.DTO;
-using ExcelAddIn4Scm.Utils;
 using log4net;
 
 namespace ExcelAddIn4Scm.Components

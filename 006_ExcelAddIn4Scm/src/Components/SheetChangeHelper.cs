@@ -6,7 +6,6 @@ using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Project;
 using log4net;
-using RibbonScm;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Properties;
 using System.Windows.Forms;

@@ -4,17 +4,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using DataLayer;
 using Aga.Controls.Tree;
-using ScmClient.bll;
-using ExcelAddIn4Scm.Dao.Defaults;
-using Utils.Common;
-using ScmClient.model;
-using DataLayer.model;
-using ExcelAddIn4Scm.Properity;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Web;
 using log4net;
 
 namespace ExcelAddIn4Scm.Components {

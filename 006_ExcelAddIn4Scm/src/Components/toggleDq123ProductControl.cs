@@ -8,18 +8,9 @@ using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Project;
 using Velnera.Utils;
-using ExcelAddIn4Scm.Bom;
 using System.Windows.Forms;
-using ScmClient.SCM;
-using ScmClient.Class;
-using SCM.Core.Enum;
-using Velnera.Common.Helpers;
-using DataLayer;
-using ScmClient.OneKeyWorkLoad;
 using ScmClient;
 using ScmClient.Components;
-using ScmClient.Dialogs;
-using SCM.Core.Helper;
 using ExcelDna.Integration.CustomUI;
 
 namespace ExcelAddIn4Scm.Components

@@ -1,5 +1,4 @@
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Sale;
 using Microsoft.Office.Interop.Excel;
 using System;
 

@@ -4,12 +4,8 @@ using System.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Common;
-using Velnera.DTO;
-using Velnera.Scm.BLL;
-using Velnera.Scm.DTO;
 using ExcelAddIn4Scm.Components;
 using System.Linq.Expressions;
-using DataLayer;
 
 namespace ExcelAddIn4Scm.Project
 {

@@ -1,8 +1,5 @@
 using System.Data;
-using Velnera.Common.DAO;
 using Velnera.Common.DTO;
-using Velnera.Project;
-using Dq123ProductControl;
 
 namespace ExcelAddIn4Scm.Project
 {

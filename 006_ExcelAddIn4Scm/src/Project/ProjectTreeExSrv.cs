@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Velnera.Common.DTO;
-using Velnera.Common.WinClient;
 using Microsoft.Office.Interop.Excel;
-using Velnera.Project;
-using Velnera.Common.DAO;
 using ExcelAddIn4Scm.Common;
 using System.Windows.Forms;
-using Dq123ProductControl;
 using System.Linq;
-using Velnera.Common.Workflow;
 using Utils;
 
 namespace ExcelAddIn4Scm.Project

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Velnera.Common.DAO;
-using Velnera.Common.WinClient;
 using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
-using Velnera.Project;
 using ExcelAddIn4Scm.Common;
 
 namespace ExcelAddIn4Scm.Project

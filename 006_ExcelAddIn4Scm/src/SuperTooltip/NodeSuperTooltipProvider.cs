@@ -7,10 +7,7 @@ using System.Drawing;
 using System.ComponentModel;
 using ExcelAddIn4Scm.Common;
 using Velnera.Utils;
-using Velnera.Common.BLL;
 using Velnera.Common.DTO;
-using Velnera.Excel;
-using ExcelAddIn4Scm.Common.ImageManage;
 
 
 namespace SuperTooltip

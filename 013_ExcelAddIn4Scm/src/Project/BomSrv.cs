@@ -1,5 +1,4 @@
 using System.Data;
-using DataLayer;
 using Velnera.Common.DTO;
 
 namespace ExcelAddIn4Scm.Project

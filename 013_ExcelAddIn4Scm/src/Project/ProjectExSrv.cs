@@ -1,5 +1,4 @@
 using System.Data;
-using DataLayer;
 
 namespace ExcelAddIn4Scm.Project
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using DataLayer;
 
 namespace ExcelAddIn4Scm.Project
 {
