@@ -19,6 +19,8 @@ namespace ExcelAddIn4Scm
 {
     public partial class RibbonScm
     {
+        // The formula helpers of this part pass it for Excel's optional arguments, as RibbonScm.cs does oMissing.
+        private object missing = Type.Missing;
         /// <summary>
         /// 取得公式字符串
         /// </summary>
