@@ -85,6 +85,7 @@ namespace DevComponents.AdvTree
         public string ColumnName { get; set; }
         public string DataFieldName { get; set; }
         public bool Visible { get; set; } = true;
+        public bool IsVisible { get { return Visible; } set { Visible = value; } }
         public ColumnWidth Width { get; } = new ColumnWidth();
     }
 

@@ -162,6 +162,7 @@ namespace DevComponents.Instrumentation
 
         public KnobControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Controls.Add(_box);
             _box.ValueChanged += (s, e) => { var old = _old; _old = _box.Value; ValueChanged?.Invoke(this, new ValueChangedEventArgs(old, _old)); };
             _box.Click += (s, e) => OnClick(e);
