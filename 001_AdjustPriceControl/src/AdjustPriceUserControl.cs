@@ -10,6 +10,7 @@ using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.DotNetBar.SuperGrid;
 using ColumnHeader = DevComponents.AdvTree.ColumnHeader;
+using Velnera.Common.DTO;
 
 
 
@@ -57,6 +58,14 @@ namespace AdjustPriceControl
         /// </summary>
         private DataSet _AdditionInfoDATA;
         private int _numberdecimal = 3;
+
+        /// <summary>
+        /// 成本、原材料、成套费、调价后成套费列（精简模式下隐藏）
+        /// </summary>
+        public ColumnHeader colCostPrice { get { return costPriceColumn; } }
+        public ColumnHeader colMarketPrice { get { return marketPriceColumn; } }
+        public ColumnHeader colFeeOld { get { return feeOldColumn; } }
+        public ColumnHeader colFeeNew { get { return feeNewColumn; } }
 
         public AdjustPriceUserControl()
         {
@@ -124,6 +133,75 @@ namespace AdjustPriceControl
             else {
                 BtnOk.Enabled = false;
             }
+        }
+
+        /// <summary>
+        /// 数据初始化
+        /// </summary>
+        /// <param name="T_ProjectInfoRow">工程信息</param>
+        /// <param name="T_ProjectExRow">工程扩展信息（取费）</param>
+        /// <param name="dtBom">BOM</param>
+        /// <param name="additionInfoDATA">附加文件</param>
+        /// <param name="numberdecimal">小数位数</param>
+        /// <param name="folderAndCabinetDTO">文件夹及其箱柜</param>
+        public void Initi(DataRow T_ProjectInfoRow, DataRow T_ProjectExRow, DataTable dtBom, DataSet additionInfoDATA, int numberdecimal, List<ProjectTreeDTO> folderAndCabinetDTO)
+        {
+            // The rows, the BOM and the folder and cabinet list are put into the tables that the
+            // DataSet form reads, so both forms build the same tree.
+            DataTable projectInfo = T_ProjectInfoRow.Table.Clone();
+            projectInfo.ImportRow(T_ProjectInfoRow);
+            DataTable projectEx = T_ProjectExRow.Table.Clone();
+            projectEx.ImportRow(T_ProjectExRow);
+            DataTable projectTree = new DataTable("T_ProjectTree");
+            ProjectTreeDTO.IntDataTableColumns(projectTree);
+            AddProjectTreeRows(projectTree, folderAndCabinetDTO, projectInfo.Rows[0]["F_Project_ID"].ToString());
+            DataTable bom = dtBom.Copy();
+            bom.TableName = "T_BOM";
+            DataSet ds = new DataSet();
+            ds.Tables.AddRange(new DataTable[] { projectInfo, projectEx, projectTree, bom });
+            Initi(ds, additionInfoDATA, numberdecimal);
+        }
+
+        /// <summary>
+        /// 文件夹及箱柜写入工程树表
+        /// </summary>
+        private static void AddProjectTreeRows(DataTable dtProjectTree, List<ProjectTreeDTO> treeList, string F_ParentID)
+        {
+            foreach (ProjectTreeDTO dto in treeList)
+            {
+                DataRow dr = dtProjectTree.NewRow();
+                ProjectTreeDTO.DTO2DataRow(dto, dr);
+                // Folders carry no parent of their own; they hang under the project.
+                dr["F_ParentID"] = F_ParentID;
+                dr["F_Price"] = dto.F_Price;
+                dr["F_Price2"] = dto.F_Price2;
+                dtProjectTree.Rows.Add(dr);
+                AddProjectTreeRows(dtProjectTree, dto.subTreeNodeList, dto.F_ProjectTree_ID);
+            }
+        }
+
+        /// <summary>
+        /// 只加载取费设置，不建工程树（系统取费设置）
+        /// </summary>
+        protected void InitiFee(FeeTypeRoot feeType, List<FeeSection> feeSectionList)
+        {
+            // Old and new settings are the caller's objects, so the tabs and inputs change them
+            // in place.
+            this._feeTypeOld = feeType;
+            this._feeTypeNew = feeType;
+            this._feeSectionListOld = feeSectionList;
+            this._feeSectionListNew = feeSectionList;
+            this._feeSectionListNew.Sort(Compare);
+            doubleInputScale_D.Value = double.Parse(_feeTypeOld.FeeType.FeeValue);
+            set_knobControl_Value();
+            SelectProjectFeeType();
+            SelectDataGridView();
+            BtnIniti();
+            superTabControl1.SelectedTabChanged += new EventHandler<DevComponents.DotNetBar.SuperTabStripSelectedTabChangedEventArgs>(superTabControl1_SelectedTabChanged);
+            doubleInputScale_D.ValueChanged += new EventHandler(doubleInputScale_D_ValueChanged);
+            // There is no project to show or submit; the holding form saves on close.
+            splitContainer1.Panel1Collapsed = true;
+            panel1.Visible = false;
         }
 
 

@@ -93,10 +93,10 @@ namespace AdjustPriceControl
         {
             string filePath = Path.Combine(basePath, fileName);
             // A missing file yields an empty list, never null, so callers can iterate without a
-            // null check.
+            // null check. It is a FeeSectionList, so once saved it reads back under that root.
             if (!File.Exists(filePath))
             {
-                return new List<FeeSection>();
+                return new FeeSectionList();
             }
             // Deserializing as FeeSectionList requires the root element "FeeSectionList". The
             // result is returned as its List<FeeSection> base type.
@@ -235,6 +235,43 @@ namespace AdjustPriceControl
         public static List<FormulaGroup> GetFormulaGroupList()
         {
             return GetFormulaGroupList("FormulaGroup.xml");
+        }
+
+        /// <summary>
+        /// 获取云端合并公式分组
+        /// </summary>
+        /// <returns></returns>
+        public static List<FormulaGroup> GetFormulaGroupList_X()
+        {
+            return GetFormulaGroupList("FormulaGroup_X.xml");
+        }
+
+        /// <summary>
+        /// 保存云端合并公式分组
+        /// </summary>
+        /// <param name="formulaGroupList"></param>
+        public static void SaveFormulaGroupList_X(List<FormulaGroup> formulaGroupList)
+        {
+            string filePath = Path.Combine(basePath, "FormulaGroup_X.xml");
+            XmlHelper.XmlSerializeToFile(formulaGroupList, filePath, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// 获取备份前本地公式分组
+        /// </summary>
+        /// <returns></returns>
+        public static List<FormulaGroup> GetFormulaGroupList_S()
+        {
+            return GetFormulaGroupList("FormulaGroup_S.xml");
+        }
+
+        /// <summary>
+        /// 获取待添加公式分组
+        /// </summary>
+        /// <returns></returns>
+        public static List<FormulaGroup> GetFormulaGroupList_AddX()
+        {
+            return GetFormulaGroupList("FormulaGroup_AddX.xml");
         }
 
         /// <summary>
@@ -537,6 +574,10 @@ namespace AdjustPriceControl
         /// 是否默认分组
         /// </summary>
         private string isdefault;
+        /// <summary>
+        /// 公式分组类型
+        /// </summary>
+        private string isformula;
 
         /// <summary>
         /// 组名
@@ -603,6 +644,22 @@ namespace AdjustPriceControl
             set
             {
                 this.isdefault = value;
+            }
+        }
+
+        /// <summary>
+        /// 公式分组类型
+        /// </summary>
+        [System.Xml.Serialization.XmlAttributeAttribute("IsFormula")]
+        public string IsFormula
+        {
+            get
+            {
+                return this.isformula;
+            }
+            set
+            {
+                this.isformula = value;
             }
         }
     }
