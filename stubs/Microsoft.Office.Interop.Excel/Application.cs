@@ -397,7 +397,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range ActiveCell => wb.activeSheet?.ActiveCellRange;
 
         /// <summary>The cells a 40-row, 20-column window shows from the scroll position.</summary>
-        public Range VisibleRange => wb.activeSheet.get_Range(wb.activeSheet.Cells[ScrollRow, ScrollColumn], wb.activeSheet.Cells[ScrollRow + 39, ScrollColumn + 19]);
+        public Range VisibleRange => new Range(wb.activeSheet, new Area(ScrollRow, ScrollColumn, ScrollRow + 39, ScrollColumn + 19));
 
         /// <summary>Freezes the rows above and the columns left of the active cell.</summary>
         public bool FreezePanes

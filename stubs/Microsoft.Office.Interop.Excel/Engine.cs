@@ -160,7 +160,7 @@ namespace Microsoft.Office.Interop.Excel
                     change?.Invoke(style);
                     if (fontChange != null)
                     {
-                        IFont font = CloneFont(wb, wb.Book.GetFontAt(old.FontIndex));
+                        IFont font = CloneFont(wb, wb.Book.GetFontAt(old.FontIndex), !key.StartsWith("font|fc"));
                         fontChange(font);
                         style.SetFont(font);
                     }
@@ -195,7 +195,8 @@ namespace Microsoft.Office.Interop.Excel
             wb.Edited();
         }
 
-        private static IFont CloneFont(Workbook wb, IFont f)
+        /// <summary>A new font like f; its colour is left unset when a new one follows (NPOI keeps an indexed colour over an RGB one).</summary>
+        private static IFont CloneFont(Workbook wb, IFont f, bool withColor)
         {
             IFont n = wb.Book.CreateFont();
             n.FontName = f.FontName;
@@ -206,10 +207,21 @@ namespace Microsoft.Office.Interop.Excel
             n.IsStrikeout = f.IsStrikeout;
             n.TypeOffset = f.TypeOffset;
             n.Charset = f.Charset;
-            n.Color = f.Color;
-            if (f is XSSFFont xf && xf.GetXSSFColor() is XSSFColor color)
+            if (!withColor)
             {
-                ((XSSFFont)n).SetColor(color);
+                return n;
+            }
+            if (!(f is XSSFFont xf))
+            {
+                n.Color = f.Color;
+            }
+            else if (xf.GetXSSFColor()?.RGB is byte[] rgb)
+            {
+                ((XSSFFont)n).SetColor(new XSSFColor(rgb));
+            }
+            else if (xf.GetXSSFColor() != null)
+            {
+                n.Color = f.Color;
             }
             return n;
         }
@@ -377,7 +389,7 @@ namespace Microsoft.Office.Interop.Excel
             comment.String = helper.CreateRichTextString(text);
             comment.Author = Environment.UserName;
             cell.CellComment = comment;
-            ws.wb.Edited();
+            ws.wb.Touch();
         }
 
         internal static void SetHyperlink(Worksheet ws, int r, int c, string address, string subAddress, string tip)
@@ -518,7 +530,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             (float w, float h) = PictureSize(shape);
             IPictureData data = shape.picture.PictureData;
-            AddPicture(target.ws, data.Data, data.SuggestFileExtension(), (float)target.Left, (float)target.Top, w, h);
+            AddPicture(target.ws, data.Data, data.SuggestFileExtension(), (float)target.LeftPoints, (float)target.TopPoints, w, h);
         }
 
         // ---- copying cells ----
@@ -905,7 +917,10 @@ namespace Microsoft.Office.Interop.Excel
                     ws.Sh.RemoveRow(row);
                 }
             }
-            ShiftRows(ws, at + n, ws.wb.MaxRows - 1, -n);
+            if (at + n <= ws.wb.MaxRows - 1)
+            {
+                ShiftRows(ws, at + n, ws.wb.MaxRows - 1, -n);
+            }
         }
 
         /// <summary>Moves the cells from index at onwards (rows or columns, 1-based) by n within the span lo..hi
@@ -994,7 +1009,7 @@ namespace Microsoft.Office.Interop.Excel
             Worksheet ws = range.ws;
             Application app = ws.wb.app;
             Range clip = app.clip;
-            if (clip != null && clip.ws.wb == ws.wb)
+            if (clip != null)
             {
                 Area s = clip.A;
                 int at = range.Row;
@@ -1008,16 +1023,16 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     InsertRows(ws, at, s.Rows);
                     int from = clip.ws == ws && s.R1 >= at ? s.R1 + s.Rows : s.R1;
-                    Range shifted = new Range(clip.ws, new Area(from, 1, from + s.Rows - 1, ws.wb.MaxColumns), RangeKind.Rows);
+                    Range shifted = new Range(clip.ws, new Area(from, 1, from + s.Rows - 1, clip.wb.MaxColumns), RangeKind.Rows);
                     if (app.clipCut)
                     {
-                        Move(shifted, ws.Rows[at]);
+                        Move(shifted, ws.Rows.Item(at));
                         DeleteRows(clip.ws, from, s.Rows);
                         app.clip = null;
                     }
                     else
                     {
-                        Paste(shifted, ws.Rows[at], XlPasteType.xlPasteAll);
+                        Paste(shifted, ws.Rows.Item(at), XlPasteType.xlPasteAll);
                         app.clip = shifted;
                     }
                     return;
@@ -1028,13 +1043,13 @@ namespace Microsoft.Office.Interop.Excel
                 Range source = new Range(clip.ws, moved);
                 if (app.clipCut)
                 {
-                    Move(source, range.ws.Cells[at, range.Column]);
+                    Move(source, range.ws.Cells.Item(at, range.Column));
                     DeleteBlock(clip.ws, moved, !right);
                     app.clip = null;
                 }
                 else
                 {
-                    Paste(source, range.ws.Cells[at, range.Column], XlPasteType.xlPasteAll);
+                    Paste(source, range.ws.Cells.Item(at, range.Column), XlPasteType.xlPasteAll);
                     app.clip = source;
                 }
                 return;
@@ -1254,8 +1269,8 @@ namespace Microsoft.Office.Interop.Excel
                 Shape shape = new Shape(src, p);
                 (float w, float h) = PictureSize(shape);
                 IPictureData data = p.PictureData;
-                Range at = dst.Cells[p.ClientAnchor.Row1 + 1, p.ClientAnchor.Col1 + 1];
-                AddPicture(dst, data.Data, data.SuggestFileExtension(), (float)at.Left, (float)at.Top, w, h);
+                Range at = dst.Cells.Item(p.ClientAnchor.Row1 + 1, p.ClientAnchor.Col1 + 1);
+                AddPicture(dst, data.Data, data.SuggestFileExtension(), (float)at.LeftPoints, (float)at.TopPoints, w, h);
             }
             if (s.PaneInformation is PaneInformation pane && pane.IsFreezePane())
             {

@@ -141,7 +141,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value
         {
             get => Read(false);
-            set => Write(value, false);
+            set => Write((object)value, false);
         }
 
         /// <summary>Value spelt as some callers write it (Excel's late binding ignores case).</summary>
@@ -154,17 +154,17 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value2
         {
             get => Read(true);
-            set => Write(value, false);
+            set => Write((object)value, false);
         }
 
         public dynamic get_Value(object RangeValueDataType = null) => Read(false);
 
-        public void set_Value(object RangeValueDataType, object value) => Write(value, false);
+        public void set_Value(object RangeValueDataType, object value) => Write((object)value, false);
 
         public dynamic Formula
         {
             get => IsSingle(this) ? (object)ws.FormulaAt(Row, Column) : Grid((r, c) => ws.FormulaAt(r, c));
-            set => Write(value, true);
+            set => Write((object)value, true);
         }
 
         public dynamic FormulaLocal
@@ -477,7 +477,7 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     for (int r = a.R1; r <= a.R2; r++)
                     {
-                        (ws.Sh.GetRow(r - 1) ?? ws.Sh.CreateRow(r - 1)).HeightInPoints = (float)Convert.ToDouble(value);
+                        (ws.Sh.GetRow(r - 1) ?? ws.Sh.CreateRow(r - 1)).HeightInPoints = (float)Convert.ToDouble((object)value);
                     }
                 }
                 wb.Touch();
@@ -497,15 +497,17 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     for (int c = a.C1; c <= a.C2; c++)
                     {
-                        ws.Sh.SetColumnWidth(c - 1, (int)Math.Round(Math.Min(255, Convert.ToDouble(value)) * 256));
+                        ws.Sh.SetColumnWidth(c - 1, (int)Math.Round(Math.Min(255, Convert.ToDouble((object)value)) * 256));
                     }
                 }
                 wb.Touch();
             }
         }
 
-        public dynamic Left => Enumerable.Range(1, A.C1 - 1).Sum(c => ws.ColumnPoints(c));
-        public dynamic Top => Enumerable.Range(1, A.R1 - 1).Sum(r => ws.RowHeight(r));
+        internal double LeftPoints => Enumerable.Range(1, A.C1 - 1).Sum(c => ws.ColumnPoints(c));
+        internal double TopPoints => Enumerable.Range(1, A.R1 - 1).Sum(r => ws.RowHeight(r));
+        public dynamic Left => LeftPoints;
+        public dynamic Top => TopPoints;
         public dynamic Width => Enumerable.Range(A.C1, A.Cols).Sum(c => ws.ColumnPoints(c));
         public dynamic Height => Enumerable.Range(A.R1, A.Rows).Sum(r => ws.RowHeight(r));
 
@@ -658,6 +660,7 @@ namespace Microsoft.Office.Interop.Excel
                 throw new COMException("Application-defined or object-defined error", unchecked((int)0x800A03EC));
             }
             Engine.AddComment(ws, Row, Column, Text as string ?? "");
+            wb.Edited();
             return new Comment(ws, Row, Column);
         }
 
@@ -688,11 +691,12 @@ namespace Microsoft.Office.Interop.Excel
             {
                 cells.Reverse();
             }
-            int start = 0;
-            if (After is Range after)
-            {
-                start = cells.FindIndex(p => p.r == after.Row && p.c == after.Column) + 1;
-            }
+            // The search starts after After, or after the top left cell, which so comes last.
+            bool backwards = SearchDirection is XlSearchDirection back && back == XlSearchDirection.xlPrevious;
+            bool byCols = SearchOrder is XlSearchOrder o && o == XlSearchOrder.xlByColumns;
+            (int r0, int c0) = After is Range after ? (after.Row, after.Column) : (Row, Column);
+            int Order((int r, int c) p) => byCols ? (p.c != c0 ? p.c.CompareTo(c0) : p.r.CompareTo(r0)) : (p.r != r0 ? p.r.CompareTo(r0) : p.c.CompareTo(c0));
+            int start = Math.Max(0, cells.FindIndex(p => backwards ? Order(p) < 0 : Order(p) > 0));
             for (int k = 0; k < cells.Count; k++)
             {
                 (int r, int c) = cells[(start + k) % cells.Count];

@@ -417,7 +417,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application Application => wb.app;
         public dynamic Parent => wb;
-        public int Count => wb.Book.NumberOfNames;
+        public int Count => All().Count();
 
         private IEnumerable<Name> All()
         {

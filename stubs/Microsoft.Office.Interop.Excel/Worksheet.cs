@@ -483,7 +483,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value
         {
             get => value;
-            set => this.value = Convert.ToString(value, CultureInfo.InvariantCulture);
+            set => this.value = Convert.ToString((object)value, CultureInfo.InvariantCulture);
         }
 
         public void Delete() => owner?.Remove(this);
@@ -708,7 +708,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Size
         {
             get => Current.FontHeightInPoints;
-            set => Engine.RestyleFont(r, "fsize:" + (object)value, f => f.FontHeightInPoints = Convert.ToDouble(value));
+            set => Engine.RestyleFont(r, "fsize:" + (object)value, f => f.FontHeightInPoints = Convert.ToDouble((object)value));
         }
 
         public dynamic Bold
@@ -727,12 +727,12 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Color
         {
             get => Engine.FontColor(r.wb, Current);
-            set => Engine.RestyleFont(r, "fcolor:" + (object)value, f => Engine.SetFontColor(r.wb, f, Convert.ToInt32(value)));
+            set => Engine.RestyleFont(r, "fcolor:" + (object)value, f => Engine.SetFontColor(r.wb, f, Convert.ToInt32((object)value)));
         }
 
         public dynamic ColorIndex
         {
-            set => Engine.RestyleFont(r, "fci:" + (object)value, f => f.Color = (short)(Convert.ToInt32(value) + 7));
+            set => Engine.RestyleFont(r, "fci:" + (object)value, f => f.Color = (short)(Convert.ToInt32((object)value) + 7));
         }
     }
 
@@ -748,14 +748,14 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Color
         {
             get => Engine.FillColor(r.wb, r.ws.CellAt(r.Row, r.Column)?.CellStyle);
-            set => Engine.Restyle(r, "fill:" + (object)value, s => Engine.SetFillColor(r.wb, s, Convert.ToInt32(value)));
+            set => Engine.Restyle(r, "fill:" + (object)value, s => Engine.SetFillColor(r.wb, s, Convert.ToInt32((object)value)));
         }
 
         public dynamic ColorIndex
         {
             set => Engine.Restyle(r, "fillci:" + (object)value, s =>
             {
-                int ci = Convert.ToInt32(value);
+                int ci = Convert.ToInt32((object)value);
                 if (ci < 0)
                 {
                     s.FillPattern = FillPattern.NoFill;
@@ -770,7 +770,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Pattern
         {
-            set => Engine.Restyle(r, "pattern:" + (object)value, s => s.FillPattern = Convert.ToInt32(value) == (int)XlPattern.xlPatternNone ? FillPattern.NoFill : FillPattern.SolidForeground);
+            set => Engine.Restyle(r, "pattern:" + (object)value, s => s.FillPattern = Convert.ToInt32((object)value) == (int)XlPattern.xlPatternNone ? FillPattern.NoFill : FillPattern.SolidForeground);
         }
     }
 
@@ -788,10 +788,10 @@ namespace Microsoft.Office.Interop.Excel
         {
             set
             {
-                BorderStyle b = Convert.ToInt32(value) == (int)XlLineStyle.xlLineStyleNone ? BorderStyle.None
-                    : Convert.ToInt32(value) == (int)XlLineStyle.xlDouble ? BorderStyle.Double
-                    : Convert.ToInt32(value) == (int)XlLineStyle.xlDash ? BorderStyle.Dashed
-                    : Convert.ToInt32(value) == (int)XlLineStyle.xlDot ? BorderStyle.Dotted : BorderStyle.Thin;
+                BorderStyle b = Convert.ToInt32((object)value) == (int)XlLineStyle.xlLineStyleNone ? BorderStyle.None
+                    : Convert.ToInt32((object)value) == (int)XlLineStyle.xlDouble ? BorderStyle.Double
+                    : Convert.ToInt32((object)value) == (int)XlLineStyle.xlDash ? BorderStyle.Dashed
+                    : Convert.ToInt32((object)value) == (int)XlLineStyle.xlDot ? BorderStyle.Dotted : BorderStyle.Thin;
                 Engine.Restyle(r, "border:" + b, s => s.BorderTop = s.BorderBottom = s.BorderLeft = s.BorderRight = b);
             }
         }
