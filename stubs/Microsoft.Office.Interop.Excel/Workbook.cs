@@ -1,14 +1,18 @@
 // Stand-in for Excel's Workbook, Sheets and Names objects. A workbook is an NPOI workbook (XSSF for .xlsx,
 // HSSF for .xls): Open reads the file with NPOI, Save/SaveAs write it with NPOI. The worksheets' custom
-// properties (Excel keeps them inside each sheet) are stored in the file's custom document properties as
-// "XLSHEETPROP:<sheet>:<order>:<name>" and given back to the sheets when the file is opened.
+// properties go where Excel keeps them in an .xlsx file (a customPr entry in the sheet pointing at a
+// customProperty part holding the text), so files of and for Excel keep them; in an .xls file they go to
+// the file's custom document properties as "XLSHEETPROP:<sheet>:<order>:<name>".
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
 using NPOI.HPSF;
+using NPOI.OpenXml4Net.OPC;
+using NPOI.OpenXmlFormats.Spreadsheet;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Formula;
 using NPOI.SS.UserModel;
@@ -63,12 +67,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 wb.sheets.Add(new Worksheet(wb, book.GetSheetAt(i)));
             }
-            // Names read "XLSHEETPROP:<sheet>:<order>:<name>"; sheet names cannot hold ':'.
-            foreach (var p in wb.ReadDocumentProperties().Select(p => (parts: p.Key.Substring(SheetPropPrefix.Length).Split(new[] { ':' }, 3), p.Value))
-                .OrderBy(p => int.Parse(p.parts[1], System.Globalization.CultureInfo.InvariantCulture)))
-            {
-                wb.sheets.FirstOrDefault(s => s.Name == p.parts[0])?.CustomProperties.list.Add(new CustomProperty(p.parts[2], p.Value));
-            }
+            wb.ReadSheetProperties();
             for (int i = 0; i < book.NumberOfSheets; i++)
             {
                 foreach (IRow row in book.GetSheetAt(i))
@@ -241,7 +240,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             path = System.IO.Path.GetFullPath(path);
             calc.StoreResults();
-            WriteDocumentProperties();
+            WriteSheetProperties();
             Book.SetActiveSheet(sheets.IndexOf(activeSheet));
             using (MemoryStream ms = new MemoryStream())
             {
@@ -256,45 +255,94 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        private IEnumerable<KeyValuePair<string, string>> ReadDocumentProperties()
-        {
-            var found = new List<KeyValuePair<string, string>>();
-            if (Book is XSSFWorkbook x)
-            {
-                List<NPOI.OpenXmlFormats.CT_Property> list = x.GetProperties().CustomProperties.GetUnderlyingProperties().GetPropertyList();
-                found.AddRange(list.Where(p => p.name.StartsWith(SheetPropPrefix)).Select(p => new KeyValuePair<string, string>(p.name, Convert.ToString(p.Item))));
-                list.RemoveAll(p => p.name.StartsWith(SheetPropPrefix));
-            }
-            else if (Book is HSSFWorkbook h && h.DocumentSummaryInformation?.CustomProperties != null)
-            {
-                NPOI.HPSF.CustomProperties props = h.DocumentSummaryInformation.CustomProperties;
-                foreach (string key in props.NameSet().Cast<string>().Where(k => k.StartsWith(SheetPropPrefix)).ToList())
-                {
-                    found.Add(new KeyValuePair<string, string>(key, Convert.ToString(props[key])));
-                    props.Remove(key);
-                }
-            }
-            return found;
-        }
+        private const string CustomPropertyType = "application/vnd.openxmlformats-officedocument.spreadsheetml.customProperty";
+        private const string CustomPropertyRelation = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/customProperty";
 
-        private void WriteDocumentProperties()
+        /// <summary>Reads the sheets' custom properties from the file.</summary>
+        private void ReadSheetProperties()
         {
-            if (Book is XSSFWorkbook x)
+            if (Book is XSSFWorkbook)
             {
-                NPOI.CustomProperties props = x.GetProperties().CustomProperties;
-                props.GetUnderlyingProperties().GetPropertyList().RemoveAll(p => p.name.StartsWith(SheetPropPrefix));
-                int n = 0;
                 foreach (Worksheet ws in sheets)
                 {
-                    foreach (CustomProperty cp in ws.CustomProperties.list)
+                    XSSFSheet x = (XSSFSheet)ws.Sh;
+                    PackagePart part = x.GetPackagePart();
+                    foreach (CT_CustomProperty cp in Worksheet.CT(x).customProperties?.customPr ?? new List<CT_CustomProperty>())
                     {
-                        // The running number keeps the order, and two properties of the same name apart.
-                        props.AddProperty(SheetPropPrefix + ws.Name + ":" + (n++) + ":" + cp.Name, Convert.ToString(cp.Value));
+                        PackageRelationship rel = part.GetRelationship(cp.id);
+                        if (rel == null)
+                        {
+                            continue;
+                        }
+                        using (Stream data = part.GetRelatedPart(rel).GetInputStream())
+                        using (MemoryStream ms = new MemoryStream())
+                        {
+                            data.CopyTo(ms);
+                            ws.CustomProperties.list.Add(new CustomProperty(cp.name, Encoding.Unicode.GetString(ms.ToArray()).TrimEnd('\0')));
+                        }
                     }
                 }
             }
-            else if (Book is HSSFWorkbook h)
+            else if (Book is HSSFWorkbook h && h.DocumentSummaryInformation?.CustomProperties is NPOI.HPSF.CustomProperties props)
             {
+                // Names read "XLSHEETPROP:<sheet>:<order>:<name>"; sheet names cannot hold ':'.
+                foreach (var p in props.NameSet().Cast<string>().Where(k => k.StartsWith(SheetPropPrefix)).ToList()
+                    .Select(k => (key: k, parts: k.Substring(SheetPropPrefix.Length).Split(new[] { ':' }, 3)))
+                    .OrderBy(p => int.Parse(p.parts[1], System.Globalization.CultureInfo.InvariantCulture)))
+                {
+                    sheets.FirstOrDefault(s => s.Name == p.parts[0])?.CustomProperties.list.Add(new CustomProperty(p.parts[2], Convert.ToString(props[p.key])));
+                    props.Remove(p.key);
+                }
+            }
+        }
+
+        /// <summary>Writes the sheets' custom properties into the workbook before it is saved.</summary>
+        private void WriteSheetProperties()
+        {
+            if (Book is XSSFWorkbook)
+            {
+                int n = 0;
+                foreach (Worksheet ws in sheets)
+                {
+                    XSSFSheet x = (XSSFSheet)ws.Sh;
+                    PackagePart part = x.GetPackagePart();
+                    CT_Worksheet ct = Worksheet.CT(x);
+                    foreach (CT_CustomProperty cp in ct.customProperties?.customPr ?? new List<CT_CustomProperty>())
+                    {
+                        PackageRelationship rel = part.GetRelationship(cp.id);
+                        if (rel != null)
+                        {
+                            part.Package.RemovePart(part.GetRelatedPart(rel).PartName);
+                            part.RemoveRelationship(cp.id);
+                        }
+                    }
+                    ct.customProperties = null;
+                    if (ws.CustomProperties.list.Count == 0)
+                    {
+                        continue;
+                    }
+                    ct.customProperties = new CT_CustomProperties { customPr = new List<CT_CustomProperty>() };
+                    foreach (CustomProperty cp in ws.CustomProperties.list)
+                    {
+                        PackagePartName name;
+                        do
+                        {
+                            name = PackagingUriHelper.CreatePartName("/xl/customProperty" + (++n) + ".bin");
+                        }
+                        while (part.Package.ContainPart(name));
+                        PackagePart data = part.Package.CreatePart(name, CustomPropertyType);
+                        using (Stream stream = data.GetOutputStream())
+                        {
+                            byte[] bytes = Encoding.Unicode.GetBytes(Convert.ToString(cp.Value));
+                            stream.Write(bytes, 0, bytes.Length);
+                        }
+                        ct.customProperties.customPr.Add(new CT_CustomProperty { name = cp.Name, id = part.AddRelationship(name, TargetMode.Internal, CustomPropertyRelation).Id });
+                    }
+                }
+            }
+            else
+            {
+                HSSFWorkbook h = (HSSFWorkbook)Book;
                 if (h.DocumentSummaryInformation == null)
                 {
                     h.CreateInformationProperties();
@@ -309,6 +357,7 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     foreach (CustomProperty cp in ws.CustomProperties.list)
                     {
+                        // The running number keeps the order, and two properties of the same name apart.
                         props.Put(SheetPropPrefix + ws.Name + ":" + (n++) + ":" + cp.Name, Convert.ToString(cp.Value));
                     }
                 }
