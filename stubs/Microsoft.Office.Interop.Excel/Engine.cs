@@ -1037,7 +1037,8 @@ namespace Microsoft.Office.Interop.Excel
                     }
                     return;
                 }
-                bool right = direction == XlInsertShiftDirection.xlShiftToRight;
+                bool right = direction == XlInsertShiftDirection.xlShiftToRight || clip.IsWholeColumns;
+                at = clip.IsWholeColumns ? 1 : at;
                 InsertBlank(ws, new Area(at, range.Column, at + s.Rows - 1, range.Column + s.Cols - 1), right);
                 Area moved = clip.ws == ws ? MovedBy(s, new Area(at, range.Column, at + s.Rows - 1, range.Column + s.Cols - 1), right) : s;
                 Range source = new Range(clip.ws, moved);

@@ -679,21 +679,21 @@ namespace Microsoft.Office.Interop.Excel
 
         // ---- searching ----
 
-        /// <summary>The first cell after After (going on from the start) whose formula or value text matches What; null if none.</summary>
+        /// <summary>The next cell after After (wrapping round) whose formula or value text matches What; null if none.</summary>
         public Range Find(object What, object After = null, object LookIn = null, object LookAt = null, object SearchOrder = null,
             object SearchDirection = null, object MatchCase = null, object MatchByte = null, object SearchFormat = null)
         {
             string what = Convert.ToString(What, CultureInfo.InvariantCulture);
             bool whole = LookAt is XlLookAt la && la == XlLookAt.xlWhole, matchCase = MatchCase is bool mc && mc;
             bool formulas = !(LookIn is XlFindLookIn li) || li == XlFindLookIn.xlFormulas;
-            List<(int r, int c)> cells = Engine.ExistingCells(ws, areas, SearchOrder is XlSearchOrder so && so == XlSearchOrder.xlByColumns);
-            if (SearchDirection is XlSearchDirection sd && sd == XlSearchDirection.xlPrevious)
+            bool backwards = SearchDirection is XlSearchDirection sd && sd == XlSearchDirection.xlPrevious;
+            bool byCols = SearchOrder is XlSearchOrder so && so == XlSearchOrder.xlByColumns;
+            List<(int r, int c)> cells = Engine.ExistingCells(ws, areas, byCols);
+            if (backwards)
             {
                 cells.Reverse();
             }
             // The search starts after After, or after the top left cell, which so comes last.
-            bool backwards = SearchDirection is XlSearchDirection back && back == XlSearchDirection.xlPrevious;
-            bool byCols = SearchOrder is XlSearchOrder o && o == XlSearchOrder.xlByColumns;
             (int r0, int c0) = After is Range after ? (after.Row, after.Column) : (Row, Column);
             int Order((int r, int c) p) => byCols ? (p.c != c0 ? p.c.CompareTo(c0) : p.r.CompareTo(r0)) : (p.r != r0 ? p.r.CompareTo(r0) : p.c.CompareTo(c0));
             int start = Math.Max(0, cells.FindIndex(p => backwards ? Order(p) < 0 : Order(p) > 0));
