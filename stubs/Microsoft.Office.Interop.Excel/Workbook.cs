@@ -31,6 +31,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Worksheet activeSheet;
         internal readonly Dictionary<string, ICellStyle> styleCache = new Dictionary<string, ICellStyle>();
         internal Calc calc;
+        internal readonly DataFormatter formatter = new DataFormatter(System.Globalization.CultureInfo.CurrentCulture);
         private string fullName;
         private string name;
 

@@ -265,7 +265,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 return "";
             }
-            DataFormatter formatter = new DataFormatter(CultureInfo.CurrentCulture);
+            DataFormatter formatter = wb.formatter;
             if (cell.CellType != CellType.Formula)
             {
                 return formatter.FormatCellValue(cell);
