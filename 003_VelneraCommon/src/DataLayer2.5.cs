@@ -597,6 +597,10 @@ namespace Velnera.Common
         public DataSet DsMyManufacturerList = new DataSet();
 
         public DataSet DsFactoryProductOne = new DataSet();
+        /// <summary>
+        /// 智能输入按型号找到的我的产品（GetFactoryProductOne）
+        /// </summary>
+        public DataTable dtFactoryProductOne = new DataTable();
 
         public DataSet DsFactoryPartProduct = new DataSet();
         public DataSet DsFactoryProductAllModel = new DataSet();

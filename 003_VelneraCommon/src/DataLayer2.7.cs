@@ -292,6 +292,27 @@ namespace Velnera.Common
             return Velnera.Utils.DataLayerResult.Success;
         }
 
+        /// <summary>
+        /// 获取我的方案中该名称的根分类（文件夹）ID，没有时返回""
+        /// </summary>
+        /// <param name="folderName">分类名称</param>
+        /// <returns></returns>
+        public string GetTempfoderId(string folderName)
+        {
+            if (GetProjectTemplateTreeList(false) != Velnera.Utils.DataLayerResult.Success || DsProjectTemplateTreeList.Tables.Count == 0)
+            {
+                return "";
+            }
+            foreach (DataRow dr in DsProjectTemplateTreeList.Tables[0].Rows)
+            {
+                if (dr["F_Name"].ToString() == folderName && dr["F_Style"].ToString() == "100" && dr["F_ParentID"].ToString() == "")
+                {
+                    return dr["F_ProjectTemplateTree_ID"].ToString();
+                }
+            }
+            return "";
+        }
+
         #endregion
 
         #region ProjectTemplateBom

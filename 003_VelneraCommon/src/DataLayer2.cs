@@ -56,6 +56,73 @@ namespace Velnera.Common
         }
 
         /// <summary>
+        /// Looks up the member's product for the text typed or picked in the smart input (a model,
+        /// or an entry "model 【manufacturer】 ￥price") and keeps its rows in dtFactoryProductOne
+        /// (an empty table when nothing matches).
+        /// </summary>
+        public DataLayerResult GetFactoryProductOne(string F_Model)
+        {
+            DataSet ds;
+            try
+            {
+                byte[] buffer = m_WsData.GetFactoryProductOne(m_Ticket, F_Model);
+                if (buffer == null)
+                {
+                    DataLayerResult result = GetAuthorizationTicket();
+                    if (result != DataLayerResult.Success)
+                        return result;
+
+                    buffer = m_WsData.GetFactoryProductOne(m_Ticket, F_Model);
+                    if (buffer == null)
+                    {
+                        return DataLayerResult.DataNotFound;
+                    }
+                }
+                ds = ZipUtils.UnZipbuffer(buffer);
+            }
+            catch (Exception ex)
+            {
+                return HandleException(ex);
+            }
+
+            dtFactoryProductOne = ds.Tables.Count > 0 ? ds.Tables[0].Copy() : new DataTable();
+            return DataLayerResult.Success;
+        }
+
+        /// <summary>
+        /// Loads the member's product with this name, model and manufacturer into
+        /// DsFactoryProductOne (its purchase and quoting discounts).
+        /// </summary>
+        public DataLayerResult GetFactoryProductOne2(QueryFactoryProductDTO dto)
+        {
+            DataSet ds;
+            try
+            {
+                byte[] buffer = m_WsData.GetFactoryProductOne2(m_Ticket, dto);
+                if (buffer == null)
+                {
+                    DataLayerResult result = GetAuthorizationTicket();
+                    if (result != DataLayerResult.Success)
+                        return result;
+
+                    buffer = m_WsData.GetFactoryProductOne2(m_Ticket, dto);
+                    if (buffer == null)
+                    {
+                        return DataLayerResult.DataNotFound;
+                    }
+                }
+                ds = ZipUtils.UnZipbuffer(buffer);
+            }
+            catch (Exception ex)
+            {
+                return HandleException(ex);
+            }
+
+            DsFactoryProductOne = ds.Copy();
+            return DataLayerResult.Success;
+        }
+
+        /// <summary>
         /// Loads every factory product model into DsFactoryProductAllModel, with the same
         /// retry-once-after-sign-in rule.
         /// </summary>

@@ -96,7 +96,7 @@ namespace ExcelAddIn4Scm
                 {
                     foreach (Worksheet sheet in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
                     {
-                        string sc_id = sheet.GetSCMID();
+                        string sc_id = CommonClass.GetSCMID(sheet);
                         if (!String.IsNullOrEmpty(sc_id))
                         {
                             BaseItem item = new BaseItem() { Id = sc_id, Name = sheet.Name, CabinetName = "", Number = "", NodeType = "folder", Icon = Image_folder_Close, Parent = node };
@@ -116,7 +116,7 @@ namespace ExcelAddIn4Scm
                 {
                     foreach (Worksheet sheet in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
                     {
-                        if (sheet.GetSCMID() == node.Id)
+                        if (CommonClass.GetSCMID(sheet) == node.Id)
                             break;
                     }
                     // Folder lookup is keyed by the SCM id that was stored as the folder node's

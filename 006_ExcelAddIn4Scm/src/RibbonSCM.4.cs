@@ -12,6 +12,7 @@ using Aga.Controls.Tree;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
 using Application = Microsoft.Office.Interop.Excel.Application;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using DataTable = System.Data.DataTable;
 using Exception = System.Exception;
 using ExcelAddIn4Scm;
@@ -135,7 +136,7 @@ namespace ExcelAddIn4Scm
                 ConfigCache._ExcelHelper.ResetEntryMode();
                 // The versions are compared as integers, which relies on the ExcelVersion values
                 // rising with each release.
-                if ((int)Globals.ThisAddIn.OfficeVersion < (int)ExcelVersion.Excel2013)
+                if ((int)Globals.ThisAddIn.OfficeVersion < (int)OfficeVersion.Office2013)
                 {
                     if (Directory.Exists(MyConfigCache.LastRecFilePath))
                     {

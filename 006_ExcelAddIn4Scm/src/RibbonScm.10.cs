@@ -27,7 +27,7 @@ namespace ExcelAddIn4Scm
             {
                 // Versions below 15 select the target cell first; the existing comment gives this
                 // as the fix for pictures landing in the wrong place.
-                if ((int)ExcelAddIn4Scm.Globals.ThisAddIn.OfficeVersion < 15)
+                if ((int)Globals.ThisAddIn.OfficeVersion < 15)
                 {
                     rng.Select(); //解决非Excel2013插入图片到指定位置Bug
                 }
@@ -269,7 +269,7 @@ namespace ExcelAddIn4Scm
             Velnera.Common.UserActionLog.InsertUserActionLog("天下选型", 1);
             // The pane is rebuilt when the active workbook differs from the one it was last built
             // for, and only on Office 15 or later. Otherwise the existing pane is just toggled.
-            if (ExcelAddIn4Scm.Globals.ThisAddIn.Application.ActiveWorkbook != OneWorkbook && (int)ExcelAddIn4Scm.Globals.ThisAddIn.OfficeVersion >= 15)
+            if (Globals.ThisAddIn.Application.ActiveWorkbook != OneWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
             {
                 try
                 {
@@ -303,7 +303,7 @@ namespace ExcelAddIn4Scm
                             _toggleDq123ProductControl.BusControl = null;
                         }
                     }
-                    ExcelAddIn4Scm.Globals.ThisAddIn.HiddenPane("1");
+                    Globals.ThisAddIn.HiddenPane("1");
                     _toggleDq123ProductControl.UserTabContol = new ScmClient.UserTabControl(m_DataLayer.CurrentMemberDTO.F_Tenant_Login_ID, m_DataLayer.CurrentMemberDTO.F_Login_ID, m_DataLayer.CurrentMemberDTO.F_Password, m_DataLayer.CurrentMemberDTO.F_Member_ID.ToString(), 0, "", "", "");
                     // Removing the handler before adding it keeps it attached once, even if this
                     // control already had it.

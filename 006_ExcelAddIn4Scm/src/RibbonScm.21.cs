@@ -150,7 +150,7 @@ namespace ExcelAddIn4Scm
                 // On Office 15 or later, a different active workbook always gets a fresh form. The
                 // old reference is dropped, not closed. Otherwise a visible form is brought
                 // forward, and a closed one is rebuilt.
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeFormulaWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeFormulaWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmProjectFeeFormula != null)
                     {
@@ -293,7 +293,7 @@ namespace ExcelAddIn4Scm
                
                 // The same per-workbook form rule as the reverse pricing dialog applies here,
                 // keyed on formulaWorkbook.
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.formulaWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.formulaWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmAdjustBomByFormula != null)
                     {
@@ -381,7 +381,7 @@ namespace ExcelAddIn4Scm
                 CommonClass.GetT_BOM(SCMData.GetSCMDATA(), table);
                 List<ProjectTreeDTO> listProjectTreeDTO = ProjectTreeExSrv.GetFolderAndCabinetDTO(workbook);
                 var mProject = ProjectExSrv.GetAdditionInfo(workbook);
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmProjectFee != null)
                     {

@@ -108,7 +108,7 @@ namespace ExcelAddIn4Scm
                 // Activations raised while a background update is running are ignored entirely,
                 // including the cleanup and push start below.
                 if (IsUpdataBackground) return;
-                DataSet SCMDATA = ExcelAddIn4Scm.Project.SCMData.GetSCMDATA(Wb);
+                ExcelAddIn4Scm.Project.SCMData SCMDATA = ExcelAddIn4Scm.Project.SCMData.GetSCMDATA(Wb);
                 if (SCMDATA != null)
                 {
                     CurOpenFileName = Wb.FullName;

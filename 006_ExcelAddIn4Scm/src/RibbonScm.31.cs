@@ -75,11 +75,11 @@ namespace ExcelAddIn4Scm
             // part is left out when it is empty.
             col0 += " ￥" + newInfo[4];
 
-            DataRow[] dr = m_DataLayer.DsFactoryProductAll.Tables[0].Select(StrFilter);
+            DataRow[] dr = m_DataLayer.DsFactoryProductAllModel.Tables[0].Select(StrFilter);
             if (dr.Length == 0)
             {
                 AutoCompleteHelper.AutoCompleteStringCollection.Add(col0);
-                DataRow NewDr = m_DataLayer.DsFactoryProductAll.Tables[0].NewRow();
+                DataRow NewDr = m_DataLayer.DsFactoryProductAllModel.Tables[0].NewRow();
                 NewDr["F_Model"] = newInfo[0];
                 NewDr["F_Name"] = newInfo[1];
                 NewDr["F_Manufacturer_Name"] = newInfo[2];
@@ -91,7 +91,7 @@ namespace ExcelAddIn4Scm
                 NewDr["F_Purchase_Discount"] = newInfo[5];
                 NewDr["F_Quoting_Discount"] = newInfo[6];
 
-                m_DataLayer.DsFactoryProductAll.Tables[0].Rows.Add(NewDr);
+                m_DataLayer.DsFactoryProductAllModel.Tables[0].Rows.Add(NewDr);
             }
         }
         /// <summary>
@@ -112,11 +112,11 @@ namespace ExcelAddIn4Scm
 
             col0 += " ￥" + newInfo[4];
 
-            DataRow[] dr = m_DataLayer.DsFactoryProductAll.Tables[0].Select(StrFilter);
+            DataRow[] dr = m_DataLayer.DsFactoryProductAllModel.Tables[0].Select(StrFilter);
             if (dr.Length == 0)
             {
                 AutoCompleteHelper.AutoCompleteStringCollection.Add(col0);
-                DataRow NewDr = m_DataLayer.DsFactoryProductAll.Tables[0].NewRow();
+                DataRow NewDr = m_DataLayer.DsFactoryProductAllModel.Tables[0].NewRow();
                 NewDr["F_Model"] = newInfo[0];
                 NewDr["F_Name"] = newInfo[1];
                 NewDr["F_Manufacturer_Name"] = newInfo[2];
@@ -126,7 +126,7 @@ namespace ExcelAddIn4Scm
                 NewDr["F_Purchase_Discount"] = newInfo[6];
                 NewDr["F_Quoting_Discount"] = newInfo[7];
 
-                m_DataLayer.DsFactoryProductAll.Tables[0].Rows.Add(NewDr);
+                m_DataLayer.DsFactoryProductAllModel.Tables[0].Rows.Add(NewDr);
             }
         }
 

@@ -254,7 +254,7 @@ namespace ExcelAddIn4Scm
                         }
                         // Selecting and scrolling to the cabinet happens only on Office versions
                         // before 2013.
-                        if ((int)Globals.ThisAddIn.OfficeVersion < (int)version.Office2013)
+                        if ((int)Globals.ThisAddIn.OfficeVersion < (int)OfficeVersion.Office2013)
                         {
                             if (lastCabinet != null)
                             {

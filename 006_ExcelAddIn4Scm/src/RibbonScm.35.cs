@@ -313,7 +313,7 @@ namespace ExcelAddIn4Scm
                 // new folder after the existing ones.
                 dto.F_OrderID = (_Nodecount + 1) * 10;// 越小越排前面，越大越排后面
                 dto.F_TemplateTypeName = "箱柜方案";
-                DataLayerResult result = m_DataLayer.InsertMyTemplateTree(dto, dto.F_TemplateTypeName);
+                DataLayerResult result = m_DataLayer.InsertProjectTemplateTree(dto);
                 // The node is added to the open plan window only after the server insert succeeds.
                 // This call needs _frmMyTemplateNew to exist; otherwise the exception is logged.
                 if (ScmClient.Components.GlobalDefine.CheckResult(result) == ScmClient.Components.ResultStatus.Success)

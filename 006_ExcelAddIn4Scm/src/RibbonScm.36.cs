@@ -42,12 +42,12 @@ namespace ExcelAddIn4Scm
                 model.F_TemplateTypeName = templateTypeName;
                 // The name is replaced before the BOM is built, so CreateBomds and the insert both
                 // use the unique name.
-                model.F_Name = m_DataLayer.GetSameCabietName(model);//生成方案名称            
+                model.F_Name = m_DataLayer.GetSameName(model);//生成方案名称            
                 CreateBomds(dt, F_ProjectTree_ID, _bw, model, ref ds, ref price, sender,isInCabinetRow);//生成ds
                 model.F_Price = price;//获取方案价格
                 // On a failed insert nothing else runs: dto keeps its old name and price, and the
                 // model is not submitted or added to _cabinetList.
-                var result = m_DataLayer.InsertMyTemplateTree(model, templateTypeName);//保存方案数据
+                var result = m_DataLayer.InsertProjectTemplateTree(model);//保存方案数据
                 if (GlobalDefine.CheckResult(result) == ResultStatus.SUCCESS)
                 {
                     dto.F_Price = price;

@@ -53,7 +53,7 @@ namespace ExcelAddIn4Scm
         {
             try
             {
-                DataLayerResult result = m_DataLayer.UpdateMyTemplateBomDataSet(ds);
+                DataLayerResult result = m_DataLayer.UpdateProjectTemplateBomDataSet(ds);
                 if (ScmClient.Components.GlobalDefine.CheckResult(result) != ScmClient.Components.ResultStatus.Successful)
                 {
                     l.MyMessageBox.MessageBoxShowWarning("报错模板失败！");

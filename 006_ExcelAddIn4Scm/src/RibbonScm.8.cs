@@ -113,7 +113,7 @@ namespace ExcelAddIn4Scm
                         {
                             sLogo = sheet.Shapes.Item(2);
 
-                            if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                            if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                             {
                                 try
                                 {
@@ -137,7 +137,7 @@ namespace ExcelAddIn4Scm
                                     {
                                         try
                                         {
-                                            if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                                            if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                                             {
                                                 // Worksheet.Paste pastes at the active selection.
                                                 // The workbook and sheet must be activated and the
@@ -170,7 +170,7 @@ namespace ExcelAddIn4Scm
                             {
                                 try
                                 {
-                                    if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                                    if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                                     {
                                         sheet.Parent.Activate();
                                         sheet.Activate();

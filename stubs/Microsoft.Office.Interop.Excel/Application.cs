@@ -55,6 +55,7 @@ namespace Microsoft.Office.Interop.Excel
         public bool IgnoreRemoteRequests { get; set; }
         public bool EditDirectlyInCell { get; set; } = true;
         public XlCalculation Calculation { get; set; } = XlCalculation.xlCalculationAutomatic;
+        public XlMousePointer Cursor { get; set; } = XlMousePointer.xlDefault;
         public XlReferenceStyle ReferenceStyle { get; set; } = XlReferenceStyle.xlA1;
         public XlFileFormat DefaultSaveFormat { get; set; } = XlFileFormat.xlOpenXMLWorkbook;
         public int DataEntryMode { get; set; } = -4146;

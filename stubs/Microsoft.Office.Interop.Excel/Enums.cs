@@ -16,6 +16,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlVAlign { xlVAlignCenter = -4108, xlVAlignTop = -4160, xlVAlignBottom = -4107, xlVAlignJustify = -4130 }
     public enum XlLineStyle { xlContinuous = 1, xlDash = -4115, xlDot = -4118, xlDouble = -4119, xlLineStyleNone = -4142 }
     public enum XlLookAt { xlWhole = 1, xlPart = 2 }
+    public enum XlMousePointer { xlDefault = -4143, xlWait = 2, xlNorthwestArrow = 1, xlIBeam = 3 }
     public enum XlPasteSpecialOperation { xlPasteSpecialOperationNone = -4142, xlPasteSpecialOperationAdd = 2, xlPasteSpecialOperationSubtract = 3, xlPasteSpecialOperationMultiply = 4, xlPasteSpecialOperationDivide = 5 }
     public enum XlPasteType { xlPasteAll = -4104, xlPasteAllExceptBorders = 7, xlPasteFormats = -4122, xlPasteFormulas = -4123, xlPasteValues = -4163, xlPasteColumnWidths = 8 }
     public enum XlPattern { xlPatternNone = -4142, xlPatternSolid = 1, xlPatternAutomatic = -4105 }

@@ -560,6 +560,24 @@ namespace Velnera.Common.DataWS {
         }
         
         /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetFactoryProductOne", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public byte[] GetFactoryProductOne(string ticket, string F_Model) {
+            object[] results = this.Invoke("GetFactoryProductOne", new object[] {
+                        ticket,
+                        F_Model});
+            return ((byte[])(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetFactoryProductOne2", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public byte[] GetFactoryProductOne2(string ticket, Velnera.Common.DTO.QueryFactoryProductDTO dto) {
+            object[] results = this.Invoke("GetFactoryProductOne2", new object[] {
+                        ticket,
+                        dto});
+            return ((byte[])(results[0]));
+        }
+        
+        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetFactoryProductOne4", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public byte[] GetFactoryProductOne4(string ticket, System.Guid F_Dq123_ID) {
             object[] results = this.Invoke("GetFactoryProductOne4", new object[] {

@@ -777,6 +777,32 @@ namespace ExcelAddIn4Scm.Common
             return GetRange(p_rowIndex, p_colIndex, p_rowIndex, p_colIndex);
         }
 
+        /// <summary>
+        /// 得到单元格
+        /// </summary>
+        /// <param name="cell">单元格比如:A1,D1..或区域A1:D5</param>
+        public Range GetRange(string cell)
+        {
+            return ((Worksheet)_xlApp.ActiveSheet).Range[cell];
+        }
+
+        /// <summary>
+        /// 得到区域
+        /// </summary>
+        public Range GetRange(int p_startRowIndex, int p_startColIndex, int p_endRowIndex, int p_endColIndex)
+        {
+            Worksheet sheet = (Worksheet)_xlApp.ActiveSheet;
+            return sheet.Range[sheet.Cells[p_startRowIndex, p_startColIndex], sheet.Cells[p_endRowIndex, p_endColIndex]];
+        }
+
+        /// <summary>
+        /// 得到区域
+        /// </summary>
+        public Range GetRange(int p_startRowIndex, string p_startColIndex, int p_endRowIndex, string p_endColIndex)
+        {
+            return GetRange(p_startColIndex + p_startRowIndex.ToString() + ":" + p_endColIndex + p_endRowIndex.ToString());
+        }
+
 
 
 

@@ -220,7 +220,7 @@ namespace ExcelAddIn4Scm.Components
                 var dde = new NDde.Client.DdeClient("EXCEL", "System");
                 // Remote requests are set to be ignored before connecting to Excel's DDE System
                 // topic.
-                ExcelAddIn4Scm.Project.ConfigCache._ExcelHelper.SetIgnoreRemoteRequests();
+                ExcelAddIn4Scm.ConfigCache._ExcelHelper.SetIgnoreRemoteRequests();
 
                 dde.Connect();
                 // R1C1 addressing selects the original cell, since the selection may have moved.
@@ -232,7 +232,7 @@ namespace ExcelAddIn4Scm.Components
             {
                 // Empty text clears the cell through the same DDE route.
                 var dde = new NDde.Client.DdeClient("EXCEL", "System");
-                ExcelAddIn4Scm.Project.ConfigCache._ExcelHelper.SetIgnoreRemoteRequests();
+                ExcelAddIn4Scm.ConfigCache._ExcelHelper.SetIgnoreRemoteRequests();
 
                 dde.Connect();
                 dde.TryExecute("[SELECT(\"R" + _lastRange.Row + "C" + _lastRange.Column + "\")][clear][APP.Activate]", 5);

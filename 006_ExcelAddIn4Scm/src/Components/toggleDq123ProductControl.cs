@@ -1934,7 +1934,7 @@ namespace ExcelAddIn4Scm.Components
                             {
                                 // MarkedFormulaType "1" applies the purchase discount on top of
                                 // the quoting discount in the quote price.
-                                if (ExcelAddIn4Scm.Common.MyConfigCache.MarkedFormulaType == "1")
+                                if (ExcelAddIn4Scm.MyConfigCache.MarkedFormulaType == "1")
                                 {
                                     MaterialQuotePrice = address(markedPriceCell) + "*" + address(quotingDiscountCell) + "*" + address(discountCell);
                                 }

@@ -344,7 +344,7 @@ namespace ExcelAddIn4Scm.Project
 			Excel.Worksheet projectSheet;
 			string projectid;
 			string sheetScmid;
-			FolderCollection folders;
+			Dictionary<string, Folder> folders;
 			Folder folder;
 			int reserveStart;
 			int reserveEnd;

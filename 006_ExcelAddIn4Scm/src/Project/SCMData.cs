@@ -112,7 +112,7 @@ namespace ExcelAddIn4Scm.Project
             {
                 return null;
             }
-            if (Wb.GetSCMDATA2() == null)
+            if (GetSCMDATA2(Wb) == null)
             {
                 return null;
             }

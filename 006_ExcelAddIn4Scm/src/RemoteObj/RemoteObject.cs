@@ -96,7 +96,7 @@ namespace RemoteObj
                             Guid F_FolderID = new System.Guid(SCMID);
                             bool F_IsCabinetTitle = true;
                             string F_LineColor = "";
-                            double F_LineNo = curId;
+                            int F_LineNo = curId;
                             double F_LineWidth = 0;
                             string F_Memo = "";
                             string F_Number = "1";
