@@ -81,7 +81,7 @@ namespace ExcelAddIn4Scm
             {
                 activeWorksheet.AutoFilterMode = false;
             }
-            int row = GetActiveCabinetRow();
+            int row = GetActiveCabinetRow() - (_insertCabinetBefore ? 1 : 0);
             ConfigCache._ExcelHelper.ResetEntryMode();
             CabinetInfoArgs frmInput = new CabinetInfoArgs();
 

@@ -272,7 +272,7 @@ namespace ExcelAddIn4Scm
             {
                 using (frmUpdateProduct frm = new frmUpdateProduct())
                 {
-                    if (frm.Init(frmUpdateProduct.UpdateArea.All, frmUpdateProduct.UpdateFrom.Dalritec, null))
+                    if (frm.Init(frmUpdateProduct.UpdateArea.All, frmUpdateProduct.UpdateFrom.Dq123, null))
                     {
                         frm.ShowDialog();
                     }
@@ -300,7 +300,7 @@ namespace ExcelAddIn4Scm
 
             using (frmUpdateProduct frm = new frmUpdateProduct())
             {
-                if (frm.Init(frmUpdateProduct.UpdateArea.Select, frmUpdateProduct.UpdateFrom.Dalritec, (Range)Globals.ThisAddIn.Application.Selection))
+                if (frm.Init(frmUpdateProduct.UpdateArea.Select, frmUpdateProduct.UpdateFrom.Dq123, (Range)Globals.ThisAddIn.Application.Selection))
                 {
                     frm.ShowDialog();
                 }

@@ -19,7 +19,7 @@ namespace ExcelAddIn4Scm
         /// is "loop" and cabinet otherwise. Any exception is logged and swallowed, so callers never
         /// see a failure.
         /// </summary>
-        public void NewNode(string parentId, OtherUserControl.TreeNodeDto dto, DataTable dt,
+        public void NewNode(string parentId, Components.OtherUserControl.TreeNodeDto dto, DataTable dt,
           string F_ProjectTree_ID, BackgroundWorker _bw, string sender,bool isInCabinetRow )
         {
             try

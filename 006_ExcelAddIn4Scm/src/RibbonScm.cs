@@ -48,7 +48,8 @@ namespace ExcelAddIn4Scm
                 mInstance = this;
 
                 //1.添加JS与C#的交互事件对象
-                CefHelper.JsEventDic.Add("LoginUserControl2", new LoginUserControl2.JsEvent());
+                // The sign-in control (LoginUserControl2) is made of controls and shows no page.
+                CefHelper.JsEventDic.Add("LoginUserControl2", new MainFrameEvent());
                 CefHelper.JsEventDic.Add("Dq123ProductControl", new Dq123ProductControl.JsEvent());
                 CefHelper.JsEventDic.Add("frmMyTemplateNew", new frmMyTemplateNew.JsEvent());
                 CefHelper.JsEventDic.Add("frmTemplateViewPic", new frmTemplateViewPic.JsEvent());

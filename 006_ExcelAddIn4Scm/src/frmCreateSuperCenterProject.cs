@@ -799,7 +799,7 @@ namespace ExcelAddIn4Scm
                 bool hided = false;
                 // The new workbook is saved to _newpath through the ribbon's save routine before
                 // the sheets are copied in.
-                Globals.Ribbons.RibbonScm.Application_WorkbookBeforeSave(Globals.ThisAddIn.Application.ActiveWorkbook, false, ref hided, _newpath);
+                RibbonScm.mInstance.Application_WorkbookBeforeSave(Globals.ThisAddIn.Application.ActiveWorkbook, false, ref hided, _newpath);
                 if (appDisplayAlerts)
                 {
                     Globals.ThisAddIn.Application.DisplayAlerts = true;

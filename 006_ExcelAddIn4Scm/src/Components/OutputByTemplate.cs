@@ -129,7 +129,7 @@ namespace ExcelAddIn4Scm.Components
                 bool cancel = false;
                 // Called with the target name so the active workbook's data is handled as a save
                 // to the "_新" file first. The cancel flag it returns is not checked.
-                Globals.Ribbons.RibbonScm.Application_WorkbookBeforeSave(Globals.ThisAddIn.Application.ActiveWorkbook, false, ref cancel, newFullFileName);
+                RibbonScm.mInstance.Application_WorkbookBeforeSave(Globals.ThisAddIn.Application.ActiveWorkbook, false, ref cancel, newFullFileName);
 
                 // projectBook is closed in the finally block on every path, including when the
                 // open fails and it is still null.

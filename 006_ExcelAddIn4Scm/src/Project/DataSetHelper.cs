@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using ExcelAddIn4Scm.Common;
+using Microsoft.Office.Interop.Excel;
+using DataTable = System.Data.DataTable;
 
 namespace ExcelAddIn4Scm.Project
 {
@@ -205,6 +208,13 @@ namespace ExcelAddIn4Scm.Project
 			dataTable.Columns.Add("F_Project_Type_Cell", typeof(string));
 			dataTable.Columns.Add("F_FeeType", typeof(string));
 			dataTable.Columns.Add("F_FeeFormula", typeof(string));
+			// Read by ProjectExDTO; the layout itself is kept in the workbook's range names, so
+			// these stay 0 and "".
+			dataTable.Columns.Add("F_Data_Start", typeof(int)).DefaultValue = 0;
+			dataTable.Columns.Add("F_Data_End", typeof(int)).DefaultValue = 0;
+			dataTable.Columns.Add("F_OtherFee_Start", typeof(int)).DefaultValue = 0;
+			dataTable.Columns.Add("F_OtherFee_End", typeof(int)).DefaultValue = 0;
+			dataTable.Columns.Add("F_FormulaTemplate", typeof(string)).DefaultValue = "";
 			ds.Tables.Add(dataTable);
 		}
 		/// <summary>
@@ -256,6 +266,95 @@ namespace ExcelAddIn4Scm.Project
 			dataTable.Columns.Add("F_Value", typeof(string));
 			ds.Tables.Add(dataTable);
 		}
+		/// <summary>
+		/// 旧版本（1.6.0之前）的工程数据把版面行号记在T_ProjectEx和T_ProjectTreeEx中：工作簿里还没有的
+		/// 项目、分类、箱柜区域名称按这些行号补上，版本号改为当前版本
+		/// </summary>
+		public static void DataSetUpgrade(DataSet ds, Workbook Wb)
+		{
+			if (!ds.Tables.Contains("T_SysSet"))
+			{
+				return;
+			}
+			DataRow[] versions = ds.Tables["T_SysSet"].Select("F_Keyword='F_Version'");
+			Version version;
+			if (versions.Length == 0 || !Version.TryParse(versions[0]["F_Value"].ToString(), out version) || version >= new Version("1.6.0"))
+			{
+				return;
+			}
+			Worksheet projectSheet = CommonClass.GetProjectSheet(Wb);
+			if (projectSheet != null && !HasName(Wb, CommonClass.RangeNameType.projectData.ToString())
+				&& ds.Tables.Contains("T_ProjectEx") && ds.Tables["T_ProjectEx"].Rows.Count > 0 && ds.Tables["T_ProjectEx"].Columns.Contains("F_Data_Start"))
+			{
+				DataRow dr = ds.Tables["T_ProjectEx"].Rows[0];
+				CommonClass.NameProject(projectSheet, int.Parse(dr["F_Data_Start"].ToString()), int.Parse(dr["F_Data_End"].ToString()),
+					dr.Table.Columns.Contains("F_OtherFee_End") ? int.Parse(dr["F_OtherFee_End"].ToString()) : 0);
+			}
+			if (ds.Tables.Contains("T_ProjectTree") && ds.Tables.Contains("T_ProjectTreeEx"))
+			{
+				foreach (Worksheet sheet in Wb.Worksheets)
+				{
+					string folderId = CommonClass.GetSCMID(sheet);
+					if (string.IsNullOrEmpty(folderId))
+					{
+						continue;
+					}
+					DataRow folderEx = ProjectTreeExSrv.GetOne(folderId, ds);
+					if (folderEx != null && !HasName(Wb, CommonClass.GetRangeName(folderId, CommonClass.RangeNameType.folderTable)))
+					{
+						ProjectTreeExDTO dto = new ProjectTreeExDTO(folderEx);
+						CommonClass.NameFolder(sheet, folderId, null, dto.F_Table_Start, dto.F_Table_End, dto.F_Data_Start, dto.F_Data_End, dto.F_Reserve_End);
+					}
+					Folder folder = new Folder(sheet, folderId, null);
+					foreach (DataRow dr in ProjectTreeSrv.GetProjectTree(folderId, ds))
+					{
+						string cabinetId = dr["F_ProjectTree_ID"].ToString();
+						DataRow cabinetEx = ProjectTreeExSrv.GetOne(cabinetId, ds);
+						if (cabinetEx != null && !HasName(Wb, CommonClass.GetRangeName(cabinetId, CommonClass.RangeNameType.cabinetTable)))
+						{
+							ProjectTreeExDTO dto = new ProjectTreeExDTO(cabinetEx);
+							CommonClass.NameCabinet(folder, cabinetId, dto.F_Table_Start, dto.F_Table_End, dto.F_Data_Start, dto.F_Data_End, dto.F_Reserve_End);
+						}
+					}
+				}
+			}
+			// The tables are rebuilt in the current column order (matched by name), since the
+			// caller copies the rows over by position.
+			foreach (DataTable dt in DataSetHelper.Init().Tables)
+			{
+				if (ds.Tables.Contains(dt.TableName))
+				{
+					foreach (DataRow source in ds.Tables[dt.TableName].Rows)
+					{
+						DataRow row = dt.NewRow();
+						foreach (DataColumn column in dt.Columns)
+						{
+							if (source.Table.Columns.Contains(column.ColumnName) && source[column.ColumnName].ToString() != "")
+							{
+								row[column.ColumnName] = source[column.ColumnName];
+							}
+						}
+						dt.Rows.Add(row);
+					}
+					ds.Tables.Remove(dt.TableName);
+					ds.Tables.Add(dt.Copy());
+				}
+			}
+			ds.Tables["T_SysSet"].Select("F_Keyword='F_Version'")[0]["F_Value"] = DataSetHelper.DBVer;
+		}
+
+		private static bool HasName(Workbook Wb, string name)
+		{
+			foreach (Name n in Wb.Names)
+			{
+				if (n.Name == name)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		/// <summary>
 		/// Writes the version row only when none exists, so a data set that already holds a version
 		/// keeps it. Requires T_SysSet to be present, which Init or Replenish ensures.

@@ -27,6 +27,18 @@ namespace ExcelAddIn4Scm.Project
                 this.F_Number_Cell = Number_Cell;
         }
 
+
+        /// <summary>
+        /// 带CAD图号等的扩展信息；版面行号以外只保存CAD图号和数量单元格
+        /// </summary>
+        public ProjectTreeExDTO(string projectTree_ID, int table_Start, int data_Start, int data_End, int table_End, int reserve_Start, int reserve_End,
+            string CAD_No_1, string CAD_No_2, string formulaTemplate, string formulaTemplate2, string name_Cell, string model_Cell, string Number_Cell,
+            string name2_Cell, string size_Cell, string unit_Cell, string CAD_No_1_Cell, string CAD_No_2_Cell, string remark_Cell, int priceType)
+            : this(projectTree_ID, table_Start, data_Start, data_End, table_End, reserve_Start, reserve_End, Number_Cell)
+        {
+            this.F_CAD_No_1 = CAD_No_1;
+            this.F_CAD_No_2 = CAD_No_2;
+        }
         #endregion
         #region  构建实体
         /// <summary>
@@ -61,6 +73,40 @@ namespace ExcelAddIn4Scm.Project
         public int F_Reserve_Start;
         public int F_Reserve_End;
         public string F_Number_Cell = "";
+        public string F_CAD_No_1 = "";
+        public string F_CAD_No_2 = "";
+        #endregion
+
+        #region 表格列
+        /// <summary>
+        /// 箱柜表的列（各工程的箱柜表列位置相同，见Project.CabinetColumn）
+        /// </summary>
+        public class CabinetColumnClass
+        {
+            public int nameColumn = ExcelAddIn4Scm.Project.CabinetColumn.nameColumn;
+            public int unitColumn = ExcelAddIn4Scm.Project.CabinetColumn.unitColumn;
+            public int numbersColumn = ExcelAddIn4Scm.Project.CabinetColumn.numbersColumn;
+            public int totalPriceColumn = ExcelAddIn4Scm.Project.CabinetColumn.totalPriceColumn;
+            public int totalCostPriceColumn = ExcelAddIn4Scm.Project.CabinetColumn.totalCostPriceColumn;
+        }
+
+        /// <summary>
+        /// 分类表的列（见Project.FolderColumn）
+        /// </summary>
+        public class FolderColumnClass
+        {
+            public int priceColumn = ExcelAddIn4Scm.Project.FolderColumn.priceColumn;
+        }
+
+        public CabinetColumnClass CabinetColumn
+        {
+            get { return new CabinetColumnClass(); }
+        }
+
+        public FolderColumnClass FolderColumn
+        {
+            get { return new FolderColumnClass(); }
+        }
         #endregion
 
     }

@@ -245,5 +245,67 @@ namespace ExcelAddIn4Scm.Project
             }
             return cabinetDTO;
         }
+
+        /// <summary>
+        /// 分类（F_ParentID）中该行所在箱柜的版面行号；不在任何箱柜表内时为null。
+        /// 版面行号取自活动工作簿的区域名称（当前版本不再记在工程数据ds中）
+        /// </summary>
+        public static ProjectTreeExDTO GetByRowIndex(int rowIndex, System.Data.DataSet ds, string F_ParentID)
+        {
+            SCMData scmData = SCMData.GetSCMDATA();
+            if (scmData == null || !scmData.Folders.ContainsKey(F_ParentID))
+            {
+                return null;
+            }
+            foreach (Cabinet c in scmData.Folders[F_ParentID].Cabinets)
+            {
+                if (rowIndex >= c.Table_Start && rowIndex <= c.Table_End)
+                {
+                    return new ProjectTreeExDTO(c.F_ProjectTree_ID, c.Table_Start, c.Data_Start, c.Data_End, c.Table_End, c.Reserve_Start, c.Reserve_End, "");
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 把分类表中分类及其箱柜的价格（单价、成本单价）写回工程数据的T_ProjectTree
+        /// </summary>
+        public static void UpdateTreeNodePrice(RibbonScm ribbonScm, Worksheet sheet)
+        {
+            string id = ribbonScm.GetSCMID(sheet);
+            System.Data.DataSet ds = ribbonScm.GetSCMDATA((Workbook)sheet.Parent);
+            if (string.IsNullOrEmpty(id) || ds == null || !ds.Tables.Contains("T_ProjectTree"))
+            {
+                return;
+            }
+            Dictionary<string, double[]> prices = GetFolderCabinetPrice((Workbook)sheet.Parent);
+            foreach (System.Data.DataRow dr in ds.Tables["T_ProjectTree"].Select("F_ProjectTree_ID='" + id + "' or F_ParentID='" + id + "'"))
+            {
+                double[] price;
+                if (prices.TryGetValue(dr["F_ProjectTree_ID"].ToString(), out price))
+                {
+                    dr["F_Price"] = price[0];
+                    dr["F_Price2"] = price[1];
+                }
+            }
+        }
+
+        /// <summary>
+        /// 箱柜的成套费：各元件行费用单价列之和
+        /// </summary>
+        public static double GetFee(Worksheet sheet, ProjectTreeExDTO cabinetEx)
+        {
+            double fee = 0;
+            for (int row = cabinetEx.F_Data_Start; row <= cabinetEx.F_Data_End; row++)
+            {
+                object value = ((Range)sheet.Cells[row, CabinetColumn.feePriceColumn]).Value2;
+                double d;
+                if (value != null && double.TryParse(value.ToString(), out d))
+                {
+                    fee += d;
+                }
+            }
+            return fee;
+        }
     }
 }

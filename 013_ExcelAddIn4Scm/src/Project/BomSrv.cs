@@ -27,9 +27,27 @@ namespace ExcelAddIn4Scm.Project
         /// <param name="needResetOrderID">是否需要重置后面的OrderID</param>
         public static void Insert(BomDTO dto, DataSet ds, bool needResetOrderID)
         {
+            Insert(dto, ds.Tables["T_BOM"], needResetOrderID);
+        }
+
+        /// <summary>
+        /// 插入一条数据到T_BOM表，与排在后面的行的OrderID+1
+        /// </summary>
+        public static void Insert(BomDTO dto, DataTable dtBom)
+        {
+            Insert(dto, dtBom, true);
+        }
+
+        /// <summary>
+        /// 插入一条数据到T_BOM表（DataSetHelper.InitT_BOM()）
+        /// </summary>
+        /// <param name="dto">数据传输对象</param>
+        /// <param name="dtBom">T_BOM表</param>
+        /// <param name="needResetOrderID">是否需要重置后面的OrderID</param>
+        public static void Insert(BomDTO dto, DataTable dtBom, bool needResetOrderID)
+        {
             // Lines are numbered per tree section through F_OrderID, and this method keeps those
             // numbers in step when a line is placed between others.
-            DataTable dtBom = ds.Tables["T_BOM"];
 
             //需要更正后面的顺序号
             if (needResetOrderID)
@@ -88,6 +106,18 @@ namespace ExcelAddIn4Scm.Project
             dtBom.Rows.Add(dr);
         }
         
+        /// <summary>
+        /// 更新物资BOM的项目树标识
+        /// </summary>
+        public static void UpdateF_ProjectTree_ID2(string oldF_ProjectTree_ID, string newF_ProjectTree_ID, DataSet ds)
+        {
+            DataRow[] drs = ds.Tables["T_BOM"].Select("F_ProjectTree_ID='" + oldF_ProjectTree_ID + "'");
+            for (int i = 0; i < drs.Length; i++)
+            {
+                drs[i]["F_ProjectTree_ID"] = newF_ProjectTree_ID;
+            }
+        }
+
         /// <summary>
         /// 提供插入多行数据的方法，为了解决批量导入时的速度问题。
         /// </summary>

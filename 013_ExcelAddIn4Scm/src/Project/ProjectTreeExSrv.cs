@@ -73,6 +73,19 @@ namespace ExcelAddIn4Scm.Project
         }
 
         /// <summary>
+        /// 更新项目树单元行扩展信息的项目树标识
+        /// </summary>
+        public static void UpdateF_ProjectTree_ID(string oldF_ProjectTree_ID, string newF_ProjectTree_ID, DataSet ds)
+        {
+            DataTable dt = ds.Tables["T_ProjectTreeEx"];
+            DataRow[] drs = dt.Select("F_ProjectTree_ID='" + oldF_ProjectTree_ID + "'");
+            for (int i = 0; i < drs.Length; i++)
+            {
+                drs[i]["F_ProjectTree_ID"] = newF_ProjectTree_ID;
+            }
+        }
+
+        /// <summary>
         /// 根据ID删除项目树单元行扩展信息
         /// </summary>
         /// <param name="F_ProjectTree_ID">项目树标识</param>

@@ -145,6 +145,17 @@ namespace ExcelAddIn4Scm.Project
 
         }
 
+        public static void UpdateF_ProjectTree_ID(string oldF_ProjectTree_ID, string newF_ProjectTree_ID, DataSet ds)
+        {
+            DataTable dt = ds.Tables["T_ProjectTree"];
+
+            DataRow[] drs = dt.Select("F_ProjectTree_ID='" + oldF_ProjectTree_ID + "'");
+
+            foreach (DataRow dr in drs)
+            {
+                dr["F_ProjectTree_ID"] = newF_ProjectTree_ID;
+            }
+        }
         public static void UpdateF_ParentID(string oldF_ParentID, string newF_ParentID, DataSet ds)
         {
             DataTable dt = ds.Tables["T_ProjectTree"];
