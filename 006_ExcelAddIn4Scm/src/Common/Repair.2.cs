@@ -448,5 +448,59 @@ namespace ExcelAddIn4Scm.Common
                 }
             }
         }
+    
+
+        /// <summary>
+        /// Finds the cabinet tables copied below the folder table from startRow on: a "序号" header in
+        /// column A with at least one row above it, "小计" in column B with at least one item row
+        /// between, and "总计" in column A at least two rows below 小计; the table ends three rows
+        /// after 总计, as in the template. Each table found gets its range names and is put into the
+        /// folder at position order; rows that do not make up such a table are left for
+        /// _noRepairLine.
+        /// </summary>
+        private void RepairCabinet(Worksheet sheet, string sCMID, object[,] values, object[,] formulas, int startRow, int order)
+        {
+            int lastRow = values.GetUpperBound(0);
+            if (startRow > lastRow)
+            {
+                return;
+            }
+            Folder folder = SCMData.GetSCMDATA((Workbook)sheet.Parent).Folders[sCMID];
+            int header = 0;
+            int subtotal = 0;
+            int total = 0;
+            for (int i = startRow; i <= lastRow && total == 0; i++)
+            {
+                string a = values[i, 1] == null ? "" : values[i, 1].ToString().Trim();
+                string b = values[i, 2] == null ? "" : values[i, 2].ToString().Trim();
+                if (header == 0 || (subtotal == 0 && a.StartsWith("序号")))
+                {
+                    header = a.StartsWith("序号") ? i : 0;
+                }
+                else if (subtotal == 0)
+                {
+                    subtotal = b.StartsWith("小计") ? i : 0;
+                }
+                else if (a.StartsWith("总计"))
+                {
+                    total = i;
+                }
+            }
+            if (total == 0)
+            {
+                AddNoRepairLine(startRow, lastRow);
+                return;
+            }
+            int tableEnd = total + 3;
+            if (header - startRow < 1 || subtotal - header < 2 || total - subtotal < 2)
+            {
+                AddNoRepairLine(startRow, tableEnd);
+                RepairCabinet(sheet, sCMID, values, formulas, tableEnd + 1, order);
+                return;
+            }
+            Cabinet cabinet = CommonClass.NameCabinet(folder, Guid.NewGuid().ToString(), startRow, tableEnd, header + 1, subtotal - 1, total);
+            folder.InsertCabinet(order - 1, cabinet);
+            RepairCabinet(sheet, sCMID, values, formulas, tableEnd + 1, order + 1);
+        }
     }
 }
