@@ -87,7 +87,7 @@ namespace ExcelAddIn4Scm
                 _MyFilesControl = new MyFilesControl(m_DataLayer);
                 _MyFilesControl.Dock = DockStyle.Fill;
                 panel1.Controls.Add(_MyFilesControl);
-        
+                _MyFilesControl.ShowListFirstTime();
             }
 
             try
