@@ -10,6 +10,7 @@ using DevComponents.DotNetBar;
 using Excel = Microsoft.Office.Interop.Excel;
 using Velnera.Common;
 using Velnera.Common.DataWS;
+using Velnera.Common.DTO;
 using Velnera.Utils;
 
 using ScmClient.Components;
@@ -39,7 +40,7 @@ namespace ExcelAddIn4Scm
         private DataSet ds;
 
         private IContainer components;
-        private SaveFileDialog saveFileDialog1;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private Bar bar1;
         private ProgressBarItem progressBarItem1;
         private Bar bar2;
@@ -808,7 +809,7 @@ namespace ExcelAddIn4Scm
             GridColumn colFileSize = new GridColumn();
             GridColumn colUploadTime = new GridColumn();
             GridColumn colProjectID = new GridColumn();
-            this.saveFileDialog1 = new SaveFileDialog();
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.bar1 = new Bar();
             this.progressBarItem1 = new ProgressBarItem();
             this.bar2 = new Bar();
@@ -850,7 +851,7 @@ namespace ExcelAddIn4Scm
             this.bar1.Dock = DockStyle.Bottom;
             this.bar1.Font = new Font("Segoe UI", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.bar1.GrabHandleStyle = eGrabHandleStyle.ResizeHandle;
-            this.bar1.Items.AddRange(new BaseItem[] {
+            this.bar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.progressBarItem1});
             this.bar1.ItemSpacing = 2;
             this.bar1.Location = new Point(0, 489);
@@ -879,7 +880,7 @@ namespace ExcelAddIn4Scm
             this.bar2.Controls.Add(this.datePickerControl1);
             this.bar2.Dock = DockStyle.Top;
             this.bar2.Font = new Font("宋体", 9F);
-            this.bar2.Items.AddRange(new BaseItem[] {
+            this.bar2.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.buttonItem1,
             this.btnDownLoad,
             this.btnDelete,
@@ -972,7 +973,7 @@ namespace ExcelAddIn4Scm
             this.superTabStripSwitch.ControlBox.CloseBox.Name = "";
             this.superTabStripSwitch.ControlBox.MenuBox.Name = "";
             this.superTabStripSwitch.ControlBox.Name = "";
-            this.superTabStripSwitch.ControlBox.SubItems.AddRange(new BaseItem[] {
+            this.superTabStripSwitch.ControlBox.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.superTabStripSwitch.ControlBox.MenuBox,
             this.superTabStripSwitch.ControlBox.CloseBox});
             this.superTabStripSwitch.ControlBox.Visible = false;
@@ -987,7 +988,7 @@ namespace ExcelAddIn4Scm
             this.superTabStripSwitch.TabCloseButtonHot = null;
             this.superTabStripSwitch.TabFont = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.superTabStripSwitch.TabIndex = 14;
-            this.superTabStripSwitch.Tabs.AddRange(new BaseItem[] {
+            this.superTabStripSwitch.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.superTabItem1,
             this.superTabItem2});
             this.superTabStripSwitch.Text = "ddj";
@@ -1063,13 +1064,14 @@ namespace ExcelAddIn4Scm
             this.superGridControl1.Size = new Size(925, 408);
             this.superGridControl1.TabIndex = 15;
             this.superGridControl1.Text = "superGridControl1";
+            this.superGridControl1.RowDoubleClick += new EventHandler<GridRowDoubleClickEventArgs>(this.superGridControl1_RowDoubleClick);
             // 
             // bar3
             // 
             this.bar3.AntiAlias = true;
             this.bar3.Dock = DockStyle.Bottom;
             this.bar3.Font = new Font("宋体", 9F);
-            this.bar3.Items.AddRange(new BaseItem[] {
+            this.bar3.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.lbPageTotalInfo,
             this.cbPageSize,
             this.labelItem1,

@@ -668,7 +668,7 @@ namespace ExcelAddIn4Scm
 				dtTree.Columns.Add("F_ProjectTemplateTree_ID", typeof(string));
 
 				MyAdvTreeNode currNode = (MyAdvTreeNode)(myTreeViewControl1.treeView.SelectedNode);
-				ProjectTemplateTreeDTO treeDTO = this.GetProjectTemplateTreeDTO(currNode);
+				SCM.Core.DTO.ProjectTemplateTreeDTO treeDTO = this.GetProjectTemplateTreeDTO(currNode);
 				
 				DataRow row = dtTree.NewRow();
 				row["F_ProjectTemplateTree_ID"] = currNode.F_ProjectTemplateTree_ID;
@@ -903,9 +903,9 @@ namespace ExcelAddIn4Scm
 		/// 得到对应节点
 		/// </summary>
 		/// <param name="node"></param>
-		private Velnera.Common.DataWS.ProjectTemplateTreeDTO GetProjectTemplateTreeDTO(MyAdvTreeNode node)
+		private SCM.Core.DTO.ProjectTemplateTreeDTO GetProjectTemplateTreeDTO(MyAdvTreeNode node)
 		{
-			Velnera.Common.DataWS.ProjectTemplateTreeDTO treeDTO = new Velnera.Common.DataWS.ProjectTemplateTreeDTO();
+			SCM.Core.DTO.ProjectTemplateTreeDTO treeDTO = new SCM.Core.DTO.ProjectTemplateTreeDTO();
 			treeDTO.F_ProjectTemplateTree_ID = node.F_ProjectTemplateTree_ID;
 			if (node.Parent != null)
 			{
@@ -966,7 +966,7 @@ namespace ExcelAddIn4Scm
 						//当父节点不为空且父节点不为自根节点时
 						if (node.Parent != null && node.Parent.Tag != TreeNodeStyle.Root)
 						{
-							Velnera.Common.DataWS.ProjectTemplateTreeDTO treeDTO = new Velnera.Common.DataWS.ProjectTemplateTreeDTO();
+							SCM.Core.DTO.ProjectTemplateTreeDTO treeDTO = new SCM.Core.DTO.ProjectTemplateTreeDTO();
 							treeDTO.F_ProjectTemplateTree_ID = node.F_ProjectTemplateTree_ID;
 							treeDTO.F_Name = node.Text;
 							treeDTO.F_ParentID = node.Parent.DataKey.ToString();
@@ -1050,7 +1050,7 @@ namespace ExcelAddIn4Scm
 						//当父节点不为空
 						if (node.Parent != null)
 						{
-							Velnera.Common.DataWS.ProjectTemplateTreeDTO treeDTO = new Velnera.Common.DataWS.ProjectTemplateTreeDTO();
+							SCM.Core.DTO.ProjectTemplateTreeDTO treeDTO = new SCM.Core.DTO.ProjectTemplateTreeDTO();
 							treeDTO.F_ProjectTemplateTree_ID = node.F_ProjectTemplateTree_ID;
 							treeDTO.F_Name = node.Text;
 							if (node.Parent != null)

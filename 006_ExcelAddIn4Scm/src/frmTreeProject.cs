@@ -57,7 +57,7 @@ namespace ExcelAddIn4Scm
                                 string SCMID = CommonClass.GetSCMID(workSheet);
                                 if (!String.IsNullOrEmpty(SCMID) && SCMID == node.DataKey.ToString())
                                 {
-                                    Folder Folder = new Folder(workSheet, SCMID);
+                                    Folder Folder = new Folder(workSheet, SCMID, SCMData.GetSCMDATA(thisWorkbook));
                                     //如果当前sheet不是写入环境,选择之前可以强制到对应sheet
                                     if (Globals.ThisAddIn.Application.ActiveSheet != workSheet)
                                     {
@@ -87,7 +87,7 @@ namespace ExcelAddIn4Scm
                                 string SCMID = CommonClass.GetSCMID(workSheet);
                                 if (!String.IsNullOrEmpty(SCMID) && SCMID == node.Parent.DataKey.ToString())
                                 {
-                                    Folder Folder = new Folder(workSheet, SCMID);
+                                    Folder Folder = new Folder(workSheet, SCMID, SCMData.GetSCMDATA(thisWorkbook));
                                     var proj = ProjectTreeSrv.GetOneDTO(node.DataKey.ToString(), SCMDATA);
 
                                     // A cabinet's row is Data_Start + F_OrderID - 1. For example,
@@ -105,7 +105,7 @@ namespace ExcelAddIn4Scm
                                     else
                                     {
                                         //不跟踪箱柜时使用
-                                        Cabinet Cabint = new Cabinet(workSheet, node.DataKey.ToString());
+                                        Cabinet Cabint = new Cabinet(Folder, node.DataKey.ToString());
                                         // For an untracked cabinet the row comes from the
                                         // Cabinet's own Data_Start. The jump is skipped only when
                                         // the cursor is already on that exact row of the active
@@ -203,7 +203,7 @@ namespace ExcelAddIn4Scm
             thisWorkbook = Globals.ThisAddIn.Application.ActiveWorkbook;
             if (thisWorkbook != null)
             {
-                SCMDATA = CommonClass.GetSCMDATA();
+                SCMDATA = CommonClass.GetSCMDATA2();
                 if (SCMDATA != null)
                 {
                     //项目概要中的项目名称
@@ -286,7 +286,7 @@ namespace ExcelAddIn4Scm
         //刷新树
         public void CreateTree(string SCMID, Node curNode, Worksheet sheet, DataSet SCMDATA)
         {
-            Folder Folder = new Folder(sheet, SCMID);
+            Folder Folder = new Folder(sheet, SCMID, SCMData.GetSCMDATA(thisWorkbook));
             object[,] cellNameValues = Folder.DataName.RefersToRange.Value2;
             foreach (DataRow dr in ProjectTreeSrv.GetProjectTree(SCMID, SCMDATA))
             {

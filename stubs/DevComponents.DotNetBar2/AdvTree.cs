@@ -352,6 +352,12 @@ namespace DevComponents.AdvTree
             Nodes = new NodeCollection(null, this);
             Controls.Add(View);
             View.AfterCheck += (s, e) => ((Node)e.Node.Tag).CheckedByUser(e.Node.Checked, e.Action == TreeViewAction.ByKeyboard ? eTreeAction.Keyboard : e.Action == TreeViewAction.ByMouse ? eTreeAction.Mouse : eTreeAction.Code);
+            View.BeforeSelect += (s, e) =>
+            {
+                var args = new AdvTreeNodeCancelEventArgs(e.Action == TreeViewAction.ByMouse ? eTreeAction.Mouse : e.Action == TreeViewAction.ByKeyboard ? eTreeAction.Keyboard : eTreeAction.Code, (Node)e.Node?.Tag);
+                BeforeNodeSelect?.Invoke(this, args);
+                e.Cancel = args.Cancel;
+            };
             View.AfterSelect += (s, e) => AfterNodeSelect?.Invoke(this, new AdvTreeNodeEventArgs(e.Action == TreeViewAction.ByMouse ? eTreeAction.Mouse : e.Action == TreeViewAction.ByKeyboard ? eTreeAction.Keyboard : eTreeAction.Code, (Node)e.Node.Tag));
             View.BeforeCollapse += (s, e) =>
             {
@@ -414,6 +420,7 @@ namespace DevComponents.AdvTree
         public bool DoubleClickTogglesNode { get; set; } = true;
 
         public event AdvTreeCellEventHandler AfterCheck;
+        public event AdvTreeNodeCancelEventHandler BeforeNodeSelect;
         public event AdvTreeNodeEventHandler AfterNodeSelect;
         public event TreeNodeMouseEventHandler NodeClick;
         public event TreeNodeMouseEventHandler NodeDoubleClick;

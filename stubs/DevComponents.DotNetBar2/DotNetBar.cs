@@ -281,7 +281,7 @@ namespace DevComponents.DotNetBar
         public ProgressBarItem() : base(new ToolStripProgressBar()) { }
 
         public ElementStyle BackStyle { get; } = new ElementStyle();
-        public int ChunkGradientAngle { get; set; }
+        public float ChunkGradientAngle { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
         public bool RecentlyUsed { get; set; }
     }

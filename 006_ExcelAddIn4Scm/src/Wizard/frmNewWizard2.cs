@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using ScmClient.Components;
 using ExcelAddIn4Scm.Project;
+using Velnera.Common;
 using Velnera.Utils;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Common;
