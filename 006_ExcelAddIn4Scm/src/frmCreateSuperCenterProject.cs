@@ -71,7 +71,7 @@ namespace ExcelAddIn4Scm
                 this._F_Password = F_Password;
                 this.m_DataLayer = Velnera.Common.DataLayer.getInstance("", GlobalDefines.SoftwareSubmitFrom.EXWINNER, "");
                 this._SCMDATA = _ribbonScm.GetSCMDATA(Globals.ThisAddIn.Application.ActiveWorkbook);
-                this._AdditionDATA = ProjectExSrv.GetAdditionInfo(Globals.ThisAddIn.Application.ActiveWorkbook, this._SCMDATA);
+                this._AdditionDATA = ProjectExSrv.GetAdditionInfo(Globals.ThisAddIn.Application.ActiveWorkbook);
                 // If the workbook holds no SCM data, no worker is started, and the Load handler
                 // closes the form with a warning.
                 if (_SCMDATA != null)
@@ -170,7 +170,7 @@ namespace ExcelAddIn4Scm
             // 
             // label4
             // 
-            this.label4.Image = global::ExcelAddIn4Scm.Properties.Resources.loading2;
+            this.label4.Image = global::ExcelAddIn4Scm.Properties.Resources.loading21;
             this.label4.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.label4.Location = new System.Drawing.Point(28, 24);
             this.label4.Name = "label4";
@@ -1301,7 +1301,7 @@ namespace ExcelAddIn4Scm
                                                 BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                                     F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                                     F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                                 DataRow row = ds.Tables["T_BOM"].NewRow();
                                                 BomDTO.DTO2DataRow(newDTO, row);
                                                 ds.Tables["T_BOM"].Rows.Add(row);
@@ -1343,7 +1343,7 @@ namespace ExcelAddIn4Scm
                                         BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                             F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                             F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                            F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                            F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                         DataRow row = ds.Tables["T_BOM"].NewRow();
                                         BomDTO.DTO2DataRow(newDTO, row);
                                         ds.Tables["T_BOM"].Rows.Add(row);
@@ -1383,7 +1383,7 @@ namespace ExcelAddIn4Scm
                                     BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                         F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                         F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                        F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                        F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                     DataRow row = ds.Tables["T_BOM"].NewRow();
                                     BomDTO.DTO2DataRow(newDTO, row);
                                     ds.Tables["T_BOM"].Rows.Add(row);
@@ -1421,7 +1421,7 @@ namespace ExcelAddIn4Scm
                                 BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                     F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                     F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                 DataRow row = ds.Tables["T_BOM"].NewRow();
                                 BomDTO.DTO2DataRow(newDTO, row);
                                 ds.Tables["T_BOM"].Rows.Add(row);
@@ -1431,8 +1431,8 @@ namespace ExcelAddIn4Scm
                         }
                         // Folder totals count each cabinet once per unit. Example: price 2000,
                         // number 3 → 6000.
-                        dto.F_Price += dtoCabinet.F_Price * dtoCabinet.F_Number;
-                        dto.F_Price2 += dtoCabinet.F_Price2 * dtoCabinet.F_Number;
+                        dto.F_Price += dtoCabinet.F_Price * Convert.ToDouble(dtoCabinet.F_Number);
+                        dto.F_Price2 += dtoCabinet.F_Price2 * Convert.ToDouble(dtoCabinet.F_Number);
 
                     }
                     //添加增量功能
@@ -1489,12 +1489,12 @@ namespace ExcelAddIn4Scm
                                     BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                         F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                         F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                        F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                        F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                     DataRow row = ds.Tables["T_BOM"].NewRow();
                                     BomDTO.DTO2DataRow(newDTO, row);
                                     ds.Tables["T_BOM"].Rows.Add(row);
-                                    dto.F_Price += child.F_Price * child.F_Number;
-                                    dto.F_Price2 += child.F_Price2 * child.F_Number;
+                                    dto.F_Price += child.F_Price * Convert.ToDouble(child.F_Number);
+                                    dto.F_Price2 += child.F_Price2 * Convert.ToDouble(child.F_Number);
                                 }
                             }
                         }
@@ -1567,7 +1567,7 @@ namespace ExcelAddIn4Scm
                                 BomDTO newDTO = new BomDTO(F_BOM_ID, F_ProjectTree_ID, F_Parent_BOM_ID, F_OrderID, F_Name, F_Model, F_Unit,
                                     F_BOM_Number, F_Reserve_2, F_Reserve_3, F_Price, F_Numbers, F_Price * F_Numbers, F_Agio, F_Total,
                                     F_Total_Std, F_Reserve_8, F_Type, F_Data_Sources, F_Reserve_9, F_Reserve_10, F_PROD_STD_GRP,
-                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status);
+                                    F_Is_Secondary, F_MD5, F_Uncertain_Group, F_Parent_BOM_ID_List, F_List_Price_Status, "");
                                 DataRow row = ds.Tables["T_BOM"].NewRow();
                                 BomDTO.DTO2DataRow(newDTO, row);
                                 ds.Tables["T_BOM"].Rows.Add(row);
@@ -1740,7 +1740,7 @@ namespace ExcelAddIn4Scm
         }
 
         #region treeNode提示
-        SuperTooltip superTooltip1;
+        DevComponents.DotNetBar.SuperTooltip superTooltip1;
         private Timer tooltipDisplayDelay;
         private DevComponents.AdvTree.Node m_LastMouseOverNode = null;
 

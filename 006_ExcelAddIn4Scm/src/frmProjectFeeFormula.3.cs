@@ -161,6 +161,50 @@ namespace ExcelAddIn4Scm
             return NewFileName; 
         }
         /// <summary>
+        /// 逆调价: backs the saved workbook up beside it ("…出价n"), then spreads the gap between the
+        /// target price F_Price and the present total M_Price over the categories whose share box
+        /// (TxtBox1 元件, 2 母排, 3 辅料, 4 箱体, 5 费用) is filled in, and shows the new total.
+        /// </summary>
+        public void ButOK_Click(string F_Price, string TxtBox1, string TxtBox2, string TxtBox3, string TxtBox4, string TxtBox5, bool ChxBoxFormula, string M_Price)
+        {
+            Excel.Workbook workbook = Globals.ThisAddIn.Application.ActiveWorkbook;
+            bool showWindowsInTaskbar = Globals.ThisAddIn.Application.ShowWindowsInTaskbar;
+            try
+            {
+                PrivUtilTools.SetApplicationCursorWait(true);
+                FilePath = BackupBeforeAdjust_Price(workbook);
+                if (string.IsNullOrEmpty(FilePath))
+                {
+                    PrivUtilTools.MessageBoxShowWarning(this, "请打开报价工程");
+                    return;
+                }
+                if (UpdateFeeFormula(workbook, !string.IsNullOrEmpty(TxtBox1), !string.IsNullOrEmpty(TxtBox2), !string.IsNullOrEmpty(TxtBox3),
+                    !string.IsNullOrEmpty(TxtBox4), !string.IsNullOrEmpty(TxtBox5), TxtBox1, TxtBox2, TxtBox3, TxtBox4, TxtBox5, F_Price, M_Price))
+                {
+                    PrivUtilTools.MessageBoxShowInformation(this, "调价完成，工程总价：" + Sum_ProjectPrice + "\r\n调价前的文件已备份为：" + FilePath);
+                    this.Close();
+                }
+                else
+                {
+                    PrivUtilTools.MessageBoxShowWarning(this, "所选类别没有可调整的价格");
+                }
+            }
+            catch (Exception e)
+            {
+                log.Error(null, e);
+                PrivUtilTools.MessageBoxShowError(this, e.Message);
+            }
+            finally
+            {
+                // UpdateFeeFormula turns these off for its writes.
+                Globals.ThisAddIn.Application.EnableEvents = true;
+                Globals.ThisAddIn.Application.ScreenUpdating = true;
+                Globals.ThisAddIn.Application.ShowWindowsInTaskbar = showWindowsInTaskbar;
+                PrivUtilTools.SetApplicationCursorWait(false);
+            }
+        }
+
+        /// <summary>
         /// Saves the user's fee settings to
         /// &lt;userInfoPath&gt;\&lt;tenant&gt;\&lt;member&gt;\MySetting\MySetting.ini, creating
         /// each folder level as needed. Note TxtBox5 comes first and is stored as Fee.

@@ -925,7 +925,7 @@ namespace ExcelAddIn4Scm
                 finally
                 {
                     // The template is closed whether or not the insert succeeded.
-                    _ribbonScm.CloseTemplate(thisWorkbook);
+                    RibbonScm.CloseTemplate(thisWorkbook);
                 }
 
                 e.Result = true;
@@ -1264,7 +1264,7 @@ namespace ExcelAddIn4Scm
             string F_Project_BOM_Price = "";
             string F_Project_BOM_Numbers = "";
             new Velnera.Common.DTO.ProjectTreeDTO(F_Project_BOM_Folder_ID, F_Project_BOM_Name, F_Project_ID_Guid, isExpand,
-                F_Shipping_Mark, F_Project_BOM_Is_Show_Level, F_Project_BOM_Sort, F_Project_BOM_Remark, F_Project_BOM_Order,
+                F_Shipping_Mark, F_Project_BOM_Is_Show_Level, F_Project_BOM_Sort, F_Project_BOM_Remark, F_Project_BOM_Order.ToString(),
                 F_Project_BOM_Material_No, F_Project_BOM_Contract_No, F_Project_BOM_Depth, F_Project_BOM_Specification,
                 F_Project_BOM_Price, F_Project_BOM_Numbers, 0);
         }
@@ -1772,7 +1772,7 @@ namespace ExcelAddIn4Scm
             {
                 dto.F_IsSecondary = (Velnera.Common.DTO.IsSecondary)int.Parse(dr["F_IsSecondary"].ToString());
             }
-            dto.F_Last_Modify_Time = dr["F_Last_Modify_Time"].ToString();
+            DateTime.TryParse(dr["F_Last_Modify_Time"].ToString(), out dto.F_Last_Modify_Time);
             dto.F_Last_Modify_User_Account = dr["F_Last_Modify_User_Account"].ToString();
             
             dto.F_Remark = dr["F_Remark"].ToString();

@@ -14,7 +14,6 @@ using ScmClient.Components;
 using TaskImportControl;
 using ExcelAddIn4Scm.Project;
 
-using SCM = Velnera.SCMDS;
 using Velnera.Common.AuthWS;
 using Excel = Microsoft.Office.Interop.Excel;
 using BLL = ExcelAddIn4Scm.Project;
@@ -303,7 +302,7 @@ namespace ExcelAddIn4Scm
                         thisWorkbook = Globals.ThisAddIn.Application.ActiveWorkbook;
 
                         //打开模板
-                        sourceWorkbook = this._frmMain.OpenTemplate();
+                        sourceWorkbook = this._frmMain.OpenTemplate(true);
 
                         //导入项目信息
                         this._frmMain.AddProject(this._projectInfoDTO, projectExDTO, thisWorkbook, sourceWorkbook);
@@ -331,7 +330,7 @@ namespace ExcelAddIn4Scm
                     finally
                     {
                         //关闭模板
-                        this._frmMain.CloseTemplate(sourceWorkbook);
+                        RibbonScm.CloseTemplate(sourceWorkbook);
 
                         //导入结束
                         this._frmMain.IsUpdataBackground = false;
@@ -435,9 +434,9 @@ namespace ExcelAddIn4Scm
                         {
                             //如果为空，则自定义目录为”未分类“
                             ProjectTreeDTO folderInfoDTO = new ProjectTreeDTO(F_Parent_ID, "未分类屏柜", new Guid(this._projectInfoDTO.F_Project_ID),
-                                true, "", 0, 0, "", 1, "", "", CabinetStyle.文件夹, "", "", "", 0);
+                                true, "", 0, 0, "", "1", "", "", CabinetStyle.文件夹, "", "", "", 0);
 
-                            this._frmMain.AddStructure(projectExDTO, folderInfoDTO, thisWorkbook, template, SCMDATA);
+                            this._frmMain.AddStructure(folderInfoDTO, thisWorkbook, template, false, out Range pasteStructureRow);
 
                             //打开最后一个纪录
                             sheet = (Worksheet)thisWorkbook.Worksheets[thisWorkbook.Worksheets.Count];
@@ -478,13 +477,13 @@ namespace ExcelAddIn4Scm
 
 
                     ProjectTreeDTO projectTreeDTO = new ProjectTreeDTO(F_TreeInfo_ID, cabinetName,
-                        F_Parent_ID, isParent, F_Decription, F_OrderID, F_Rebate, F_CabinetModel, F_Parent_RowIndex, F_Brand, F_Color,
+                        F_Parent_ID, isParent, F_Decription, F_OrderID, F_Rebate, F_CabinetModel, F_Parent_RowIndex.ToString(), F_Brand, F_Color,
                         F_CabType, F_ConnectrType, F_Size, F_Unit, F_Price);
 
                     ProjectTreeExDTO projectTreeExDTO = new ProjectTreeExDTO(F_TreeInfo_ID.ToString(),
                         0, 0, 0, 0, 0, 0,
                         row["F_CAD_No_1"].ToString(), row["F_CAD_No_2"].ToString(), "", "", "", "", "", "", "", "", "", "", "", 1);
-                    this._frmMain.AddCabinet(projectTreeDTO, projectTreeExDTO, thisWorkbook, sheet, template, SCMDATA, true, ref templateCabinetExDTO, ref templateSheetNew);
+                    this._frmMain.AddCabinet(projectTreeDTO, sheet, template, projectExDTO.F_FeeType, projectExDTO.F_FeeFormula, true);
 
                     // A cabinet with an empty F_BOM_XML gets its sheet but no material rows.
                     if (row["F_BOM_XML"].ToString() != "")
@@ -569,7 +568,7 @@ namespace ExcelAddIn4Scm
                                 baseBomextDTO.F_OrderID = F_OrderID1;
                                 F_OrderID1++;
 
-                                this._frmMain.AddBOM(SCMDATA, baseBomextDTO, projectTreeDTO, projectTreeExDTO, listProjectTree, thisWorkbook, sheet, false, RibbonScm.AddType.Add, 1, false, null);
+                                this._frmMain.AddBOM(baseBomextDTO, SCMData.GetSCMDATA(thisWorkbook).CabinetsDic[projectTreeDTO.F_ProjectTree_ID], sheet, 1, null, F_OrderID1 - 2);
                             }
                         }
                     }
@@ -639,9 +638,9 @@ namespace ExcelAddIn4Scm
 
                     //当前名称
                     string cabinetName1 = string.IsNullOrEmpty(parentName) ? folderName : parentName + "_" + folderName;
-                    ProjectTreeDTO projectTreeDTO1 = new ProjectTreeDTO(F_TreeInfo_ID1, cabinetName1, F_Project_ID, isParent1, F_Decription1, F_OrderID1, F_Rebate1, F_CabinetModel1, F_Parent_RowIndex1, F_Brand1, F_Color1, F_CabType1, F_ConnectrType1, F_Unit1, "", F_Price1);
+                    ProjectTreeDTO projectTreeDTO1 = new ProjectTreeDTO(F_TreeInfo_ID1, cabinetName1, F_Project_ID, isParent1, F_Decription1, F_OrderID1, F_Rebate1, F_CabinetModel1, F_Parent_RowIndex1.ToString(), F_Brand1, F_Color1, F_CabType1, F_ConnectrType1, F_Unit1, "", F_Price1);
 
-                    this._frmMain.AddStructure(projectExDTO, projectTreeDTO1, thisWorkbook, template, SCMDATA);
+                    this._frmMain.AddStructure(projectTreeDTO1, thisWorkbook, template, false, out Range pasteStructureRow);
 
                     //打开最后一个纪录
                     sheet = (Worksheet)thisWorkbook.Worksheets[thisWorkbook.Worksheets.Count];

@@ -237,6 +237,75 @@ namespace ExcelAddIn4Scm
         }
 
         /// <summary>
+        /// Looks the listed rows up (model and manufacturer) in my products or in the online
+        /// catalogue in one call, then writes the price found into each row (the unit price column of
+        /// the component summary sheet); from my products the purchase and quoting discounts too. Rows
+        /// whose model is not found keep their values.
+        /// </summary>
+        private void _bgWorkerDoWork()
+        {
+            Velnera.Common.DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
+            List<string> keys = new List<string>();
+            foreach (Data data in _DataList)
+            {
+                string key = data.DataRow["F_Model"].ToString().Trim() + "≌" + data.DataRow["F_Manufacturer"].ToString().Trim();
+                if (!keys.Contains(key)) keys.Add(key);
+            }
+            Velnera.Utils.DataLayerResult result = _updateFrom == UpdateFrom.My
+                ? dataLayer.GetMyProductAndAppendixs(keys, dataLayer.CurrentFactoryDTO.guid.ToString())
+                : dataLayer.GetProductAndAppendixs(keys);
+            connectionFinish = true;
+            if (result != Velnera.Utils.DataLayerResult.Success || dataLayer.DsProductAndAppendix == null || dataLayer.DsProductAndAppendix.Tables.Count == 0)
+            {
+                PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, "获取元件价格失败！");
+                return;
+            }
+            if (InvokeRequired) Invoke(new EventHandler(ShowUpdatingText), this, EventArgs.Empty);
+            else ShowUpdatingText(this, EventArgs.Empty);
+
+            DataTable products = dataLayer.DsProductAndAppendix.Tables[0];
+            bool withDiscount = _updateFrom == UpdateFrom.My && products.Columns.Contains("F_Purchase_Discount") && products.Columns.Contains("F_Quoting_Discount");
+            SCMData scmData = SCMData.GetSCMDATA();
+            int progress = 0;
+            RibbonScm.mInstance.IsUpdataBackground = true;
+            try
+            {
+                foreach (Data data in _DataList)
+                {
+                    if (_backgroundWorker != null && _backgroundWorker.CancellationPending) break;
+                    ReportProgress(ref progress);
+                    string model = data.DataRow["F_Model"].ToString().Trim();
+                    // The catalogue answers "model≌manufacturer" keys for my products, plain models otherwise.
+                    DataRow[] found = products.Select("F_Model='" + (model + "≌" + data.DataRow["F_Manufacturer"].ToString().Trim()).Replace("'", "''") + "'");
+                    if (found.Length == 0) found = products.Select("F_Model='" + model.Replace("'", "''") + "'");
+                    if (found.Length == 0 || found[0]["F_Price"].ToString() == "") continue;
+                    double price = object2double(found[0]["F_Price"]);
+                    if (ConfigCache.IsRound)
+                    {
+                        price = Math.Round(price, MyConfigCache.NumberDecimal, MidpointRounding.AwayFromZero);
+                    }
+                    if (data.SCMID == "")
+                    {
+                        Worksheet summary = (Worksheet)Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets["元件汇总表"];
+                        summary.Cells[data.RowIndex, 11].Value = price;
+                        continue;
+                    }
+                    Worksheet sheet = scmData.Folders[data.SCMID]._worksheet;
+                    sheet.Cells[data.RowIndex, CabinetColumn.marked_PriceColumn].Value = price;
+                    if (withDiscount)
+                    {
+                        sheet.Cells[data.RowIndex, CabinetColumn.discountColumn].Value = object2double(found[0]["F_Purchase_Discount"]);
+                        sheet.Cells[data.RowIndex, CabinetColumn.quotingDiscountColumn].Value = object2double(found[0]["F_Quoting_Discount"]);
+                    }
+                }
+            }
+            finally
+            {
+                RibbonScm.mInstance.IsUpdataBackground = false;
+            }
+        }
+
+        /// <summary>
         /// A null or unparsable value gives 0.
         /// </summary>
         private double object2double(object obj)
