@@ -1,0 +1,1 @@
+<%@ WebService Class="ScmServer.Center.AuthService, ScmServer" %>

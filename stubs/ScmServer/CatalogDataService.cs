@@ -1,0 +1,314 @@
+// Stands in for the cloud server's catalogue data service (WebService/DataService.asmx), which
+// DataLayer2 (003) calls: this part serves the product search and the templates (schemes).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web.Services;
+using System.Xml.Serialization;
+using SCM.Core.DTO;
+using Velnera.Utils;
+
+namespace ScmServer.Catalog
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [XmlInclude(typeof(BaseFactoryPrivateDTO))]
+    [XmlInclude(typeof(Velnera.Common.DTO.BaseUserDTO))]
+    public partial class DataService : System.Web.Services.WebService
+    {
+        #region 产品
+        /// <summary>Products with the names of their class, manufacturer and category.</summary>
+        private static DataTable Products(Func<DataRow, bool> match)
+        {
+            DataTable products = Store.Rows(Store.Table("T_Product", "F_Product_ID", typeof(string), "F_Product_Name", typeof(string), "F_Model", typeof(string),
+                "F_Class_ID", typeof(string), "F_Manufacturer_ID", typeof(string), "F_Category_ID", typeof(string)), match);
+            products.TableName = "T_Product";
+            products.Columns.Add("F_Class_Name", typeof(string));
+            products.Columns.Add("F_Manufacturer_Name", typeof(string));
+            products.Columns.Add("F_Category_Name", typeof(string));
+            foreach (DataRow row in products.Rows)
+            {
+                row["F_Class_Name"] = Name("T_Class", "F_Class_ID", row["F_Class_ID"]);
+                row["F_Manufacturer_Name"] = Name("T_Manufacturer", "F_Manufacturer_ID", row["F_Manufacturer_ID"]);
+                row["F_Category_Name"] = Name("T_Category", "F_Category_ID", row["F_Category_ID"]);
+            }
+            return products;
+        }
+
+        private static string Name(string table, string key, object id)
+        {
+            DataRow row = Store.Table(table, key, typeof(string), "F_Name", typeof(string)).Rows.Cast<DataRow>().FirstOrDefault(r => Store.Same(r[key], id));
+            return row == null ? "" : Store.Value(row["F_Name"]);
+        }
+
+        /// <summary>
+        /// The products, their appendices, the factory's own entries for them and the supplier
+        /// discounts of their classes in the member's factory.
+        /// </summary>
+        private static byte[] ProductsAndAppendices(DataRow member, DataTable products)
+        {
+            List<string> ids = products.Rows.Cast<DataRow>().Select(r => Store.Value(r["F_Product_ID"])).ToList();
+            List<string> classes = products.Rows.Cast<DataRow>().Select(r => Store.Value(r["F_Class_ID"])).ToList();
+            DataTable appendices = Store.Rows(Store.Table("T_ProductAppendix", "F_Appendix_ID", typeof(string), "F_Product_ID", typeof(string), "F_Model", typeof(string),
+                "F_Price", typeof(double), "F_Unit", typeof(string)), r => ids.Contains(Store.Value(r["F_Product_ID"])));
+            DataTable factoryProducts = Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && ids.Contains(Store.Value(r["F_Dq123_ID"])));
+            DataTable discounts = Store.Rows(Store.Table("T_ClassDiscount", "F_Factory_ID", typeof(string), "F_Class_ID", typeof(string), "F_Name", typeof(string),
+                "F_Discount", typeof(double), "F_Discount4Appendix", typeof(double)), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && classes.Contains(Store.Value(r["F_Class_ID"])));
+            return Store.Pack(products, appendices, factoryProducts, discounts);
+        }
+
+        private static DataTable FactoryProducts()
+        {
+            return Store.Table("T_Factory_Product", "F_Other_ID", typeof(string), "F_Factory_ID", typeof(string), "F_Dq123_ID", typeof(string),
+                "F_Name", typeof(string), "F_Model", typeof(string), "F_Unit", typeof(string), "F_Manufacturer_Name", typeof(string),
+                "F_Price", typeof(double), "F_PriceDetail", typeof(string), "F_Purchase_Discount", typeof(double), "F_Quoting_Discount", typeof(double));
+        }
+
+        private static bool Contains(DataRow row, string column, string text)
+        {
+            return Store.Value(row[column]).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>Products whose name, model, manufacturer or class contains the text.</summary>
+        private static DataTable SearchProducts(string queryString)
+        {
+            string text = (queryString ?? "").Trim();
+            return Store.Rows(Products(r => true), r => Contains(r, "F_Product_Name", text) || Contains(r, "F_Model", text)
+                || Contains(r, "F_Manufacturer_Name", text) || Contains(r, "F_Class_Name", text));
+        }
+
+        /// <summary>One page of the products found (see SearchProducts), the number found in Tables[1].</summary>
+        [WebMethod]
+        public byte[] GetPageProductList(string ticket, string queryString, int intPageSize, int intPage)
+        {
+            if (Store.Member(ticket) == null) return null;
+            return Store.Page(Store.Sorted(SearchProducts(queryString), "F_Model", false), intPageSize, intPage);
+        }
+
+        [WebMethod]
+        public int GetProductListCount(string ticket, string queryString)
+        {
+            if (Store.Member(ticket) == null) return -1;
+            return SearchProducts(queryString).Rows.Count;
+        }
+
+        [WebMethod]
+        public byte[] GetProductAndAppendixByID(string ticket, Guid F_Product_ID)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            return ProductsAndAppendices(member, Products(r => Store.Same(r["F_Product_ID"], F_Product_ID)));
+        }
+
+        /// <summary>The products of this model (the first only, unless multi).</summary>
+        [WebMethod]
+        public byte[] GetProductAndAppendix(string ticket, string F_Model, bool multi)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            DataTable products = Products(r => Store.Same(r["F_Model"], F_Model));
+            while (!multi && products.Rows.Count > 1)
+            {
+                products.Rows.RemoveAt(products.Rows.Count - 1);
+            }
+            return ProductsAndAppendices(member, products);
+        }
+
+        /// <summary>The products of each model and manufacturer in the list sent (F_Model, F_Manufacturer; no manufacturer matches any).</summary>
+        [WebMethod]
+        public byte[] GetProductAndAppendixs(string ticket, byte[] buffercompress)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            DataRow[] wanted = ZipUtils.UnZipbuffer(buffercompress).Tables[0].Rows.Cast<DataRow>().ToArray();
+            DataTable all = Products(r => true);
+            return ProductsAndAppendices(member, Store.Rows(all, r => wanted.Any(w => Store.Same(w["F_Model"], r["F_Model"])
+                && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"])))));
+        }
+
+        /// <summary>The member's factory's own products.</summary>
+        [WebMethod]
+        public byte[] GetFactoryProductAllModel(string ticket)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))));
+        }
+
+        /// <summary>The factory's own entry for a catalogue product.</summary>
+        [WebMethod]
+        public byte[] GetFactoryProductOne4(string ticket, Guid F_Dq123_ID)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && Store.Same(r["F_Dq123_ID"], F_Dq123_ID)));
+        }
+        #endregion
+
+        #region 方案模板
+        private static DataTable TemplateTrees()
+        {
+            return Store.Table("T_ProjectTemplate_Tree", "F_ProjectTemplateTree_ID", typeof(string), "F_Factory_ID", typeof(string), "F_Name", typeof(string),
+                "F_ParentID", typeof(string), "F_isShow", typeof(int), "F_Name_PinYin", typeof(string), "F_OrderID", typeof(int), "F_Price", typeof(double),
+                "F_Style", typeof(int), "F_TemplateTypeName", typeof(string), "F_IsShare", typeof(int));
+        }
+
+        private static DataTable TemplateBoms()
+        {
+            return Store.Table("T_ProjectTemplate_BOM", "F_BOM_ID", typeof(string), "F_ProjectTemplateTree_ID", typeof(string), "F_Parent_BOM_ID", typeof(string),
+                "F_OrderID", typeof(int));
+        }
+
+        /// <summary>A factory's template trees; with no factory, the shared ones.</summary>
+        [WebMethod]
+        public byte[] GetProjectTemplateTreeListByFactoryId(string ticket, string FactoryId)
+        {
+            if (Store.Member(ticket) == null) return null;
+            return Store.Pack(Store.Sorted(Store.Rows(TemplateTrees(), r => FactoryId == null ? Store.Same(r["F_IsShare"], 1) : Store.Same(r["F_Factory_ID"], FactoryId)),
+                "F_OrderID", false));
+        }
+
+        [WebMethod]
+        public byte[] GetProjectTemplateBomList(string ticket, string F_ProjectTemplateTree_ID)
+        {
+            if (Store.Member(ticket) == null) return null;
+            return Store.Pack(Store.Sorted(Store.Rows(TemplateBoms(), r => Store.Same(r["F_ProjectTemplateTree_ID"], F_ProjectTemplateTree_ID)), "F_OrderID", false));
+        }
+
+        /// <summary>Adds a template tree node to the member's factory (unless the node names another factory).</summary>
+        [WebMethod]
+        public int InsertProjectTemplateTree(string ticket, ProjectTemplateTreeDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return -1;
+            DataRow row = TemplateTrees().NewRow();
+            row.Table.Rows.Add(row);
+            foreach (System.Reflection.FieldInfo field in typeof(ProjectTemplateTreeDTO).GetFields())
+            {
+                Store.Set(row, field.Name, field.GetValue(dto));
+            }
+            if (string.IsNullOrEmpty(dto.F_ProjectTemplateTree_ID)) row["F_ProjectTemplateTree_ID"] = Guid.NewGuid().ToString();
+            if (string.IsNullOrEmpty(dto.F_Factory_ID)) row["F_Factory_ID"] = Store.TenantOf(member);
+            row["F_IsShare"] = 0;
+            Store.Save();
+            return 1;
+        }
+
+        /// <summary>Replaces the BOM of each tree in T_ProjectTemplate_Tree with the rows of T_ProjectTemplate_BOM.</summary>
+        [WebMethod]
+        public int UpdateProjectTemplateBomDataSet(string ticket, DataSet ds)
+        {
+            if (Store.Member(ticket) == null) return -1;
+            DataTable boms = TemplateBoms();
+            foreach (DataRow tree in ds.Tables["T_ProjectTemplate_Tree"].Rows)
+            {
+                foreach (DataRow old in boms.Rows.Cast<DataRow>().Where(r => Store.Same(r["F_ProjectTemplateTree_ID"], tree["F_ProjectTemplateTree_ID"])).ToList())
+                {
+                    boms.Rows.Remove(old);
+                }
+            }
+            foreach (DataRow row in ds.Tables["T_ProjectTemplate_BOM"].Rows)
+            {
+                Store.AddCopy(boms, row);
+            }
+            Store.Save();
+            return 1;
+        }
+
+        /// <summary>
+        /// Sets the tree's price from its BOM: the total price of each top-level row (marked price
+        /// x numbers x discount x quotation factor where the row has no total). 1 when the price
+        /// changed, 0 when not.
+        /// </summary>
+        [WebMethod]
+        public int UpdateProjectTemplateTreePrice(string ticket, ProjectTemplateTreeDTO dto)
+        {
+            if (Store.Member(ticket) == null) return 0;
+            double price = 0;
+            foreach (DataRow bom in TemplateBoms().Rows.Cast<DataRow>().Where(r => Store.Same(r["F_ProjectTemplateTree_ID"], dto.F_ProjectTemplateTree_ID) && Store.Text(r, "F_Parent_BOM_ID") == ""))
+            {
+                price += Store.Text(bom, "F_TotalPrice") != "" ? Number(bom, "F_TotalPrice", 0)
+                    : Number(bom, "F_Marked_Price", 0) * Number(bom, "F_Numbers", 0) * Number(bom, "F_Discount", 1) * Number(bom, "F_Quotation_Factor", 1);
+            }
+            DataRow tree = TemplateTrees().Rows.Cast<DataRow>().FirstOrDefault(r => Store.Same(r["F_ProjectTemplateTree_ID"], dto.F_ProjectTemplateTree_ID));
+            if (tree == null || Store.Same(tree["F_Price"], price)) return 0;
+            tree["F_Price"] = price;
+            Store.Save();
+            return 1;
+        }
+
+        private static double Number(DataRow row, string column, double none)
+        {
+            string text = Store.Text(row, column);
+            return text == "" ? none : double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Deletes a template tree node, the nodes under it and their BOMs.</summary>
+        [WebMethod]
+        public int DeleteProjectTemplateTree(string ticket, string projectTemplateTreeId)
+        {
+            if (Store.Member(ticket) == null) return -1;
+            DataTable trees = TemplateTrees();
+            DataTable boms = TemplateBoms();
+            List<string> ids = new List<string> { projectTemplateTreeId };
+            for (int i = 0; i < ids.Count; i++)
+            {
+                ids.AddRange(trees.Rows.Cast<DataRow>().Where(r => Store.Same(r["F_ParentID"], ids[i])).Select(r => Store.Value(r["F_ProjectTemplateTree_ID"])));
+            }
+            foreach (DataRow row in trees.Rows.Cast<DataRow>().Where(r => ids.Any(id => Store.Same(id, r["F_ProjectTemplateTree_ID"]))).ToList())
+            {
+                trees.Rows.Remove(row);
+            }
+            foreach (DataRow row in boms.Rows.Cast<DataRow>().Where(r => ids.Any(id => Store.Same(id, r["F_ProjectTemplateTree_ID"]))).ToList())
+            {
+                boms.Rows.Remove(row);
+            }
+            Store.Save();
+            return 1;
+        }
+
+        /// <summary>Shares a template tree node: it is then among the shared ones.</summary>
+        [WebMethod]
+        public int ShareProjectTemplateTree(string ticket, string projectTemplateTreeId)
+        {
+            if (Store.Member(ticket) == null) return -1;
+            foreach (DataRow row in TemplateTrees().Rows.Cast<DataRow>().Where(r => Store.Same(r["F_ProjectTemplateTree_ID"], projectTemplateTreeId)))
+            {
+                row["F_IsShare"] = 1;
+            }
+            Store.Save();
+            return 1;
+        }
+
+        private static bool NameTaken(string factoryId, string parentId, string name)
+        {
+            return TemplateTrees().Rows.Cast<DataRow>().Any(r => Store.Same(r["F_Factory_ID"], factoryId)
+                && Store.Same(r["F_ParentID"], parentId) && Store.Same(r["F_Name"], name));
+        }
+
+        /// <summary>The node's name, or when a node beside it has that name, the name with the first free "(n)" added.</summary>
+        [WebMethod]
+        public string GetSameName(string ticket, ProjectTemplateTreeDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return "";
+            string factoryId = string.IsNullOrEmpty(dto.F_Factory_ID) ? Store.TenantOf(member) : dto.F_Factory_ID;
+            string name = dto.F_Name;
+            for (int n = 1; NameTaken(factoryId, dto.F_ParentID, name); n++)
+            {
+                name = dto.F_Name + "(" + n + ")";
+            }
+            return name;
+        }
+
+        /// <summary>Whether a node beside this one has its name.</summary>
+        [WebMethod]
+        public bool ExistName(string ticket, ProjectTemplateTreeDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return false;
+            return NameTaken(string.IsNullOrEmpty(dto.F_Factory_ID) ? Store.TenantOf(member) : dto.F_Factory_ID, dto.F_ParentID, dto.F_Name);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,1 @@
+<%@ WebService Class="ScmServer.Catalog.AuthService, ScmServer" %>
