@@ -5,15 +5,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.Services;
-using System.Xml.Serialization;
 using SCM.Core.DTO;
 using Velnera.Utils;
 
 namespace ScmServer.Catalog
 {
     [WebService(Namespace = "http://tempuri.org/")]
-    [XmlInclude(typeof(BaseFactoryPrivateDTO))]
-    [XmlInclude(typeof(Velnera.Common.DTO.BaseUserDTO))]
     public partial class DataService : System.Web.Services.WebService
     {
         #region 产品

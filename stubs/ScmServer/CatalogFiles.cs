@@ -2,7 +2,6 @@
 // DataLayer2 (003) calls: this part serves "my files" (uploaded project workbooks and the projects
 // read from them), the template workbooks, the settings files kept by type, and the upload tools.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.Services;

@@ -2,10 +2,8 @@
 // server's root), which DataLayer (002) calls: members, settings, projects, their trees and BOM
 // versions, journals, purchase plans and bug reports, kept in the server's tables.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Text;
 using System.Web.Services;
 using System.Xml;
 using Velnera.DataCenter.Core.DTO;
