@@ -11,8 +11,6 @@ using ExcelDna.Integration.CustomUI;
 using Microsoft.Office.Interop.Excel;
 using NetServ.Net.Json;
 using Newtonsoft.Json.Linq;
-using SCM.Core.DTO;
-using Velnera.Common;
 using Velnera.Utils;
 
 namespace ExcelAddIn4Scm
