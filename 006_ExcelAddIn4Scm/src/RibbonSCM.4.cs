@@ -2,59 +2,22 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Json;
 using System.Reflection;
 using System.Windows.Forms;
 using log4net;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
-using Microsoft.Vbe.Interop;
 using Microsoft.Win32;
 using Aga.Controls.Tree;
-using Dq123Product.Sales;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
-using Velnera.InfoClient;
-using Velnera.ProductMgr;
-using Velnera.ReadyQuoteClient;
-using Velnera.SCM.OptionBom.Model;
-using Velnera.SCM.OptionBom.ServiceRef;
-using Velnera.SCM.OptionBom.Services;
-using Velnera.SCM.OptionBom.Services.Strategy;
-using Velnera.SCM.OptionBom.Services.Strategy.DiscountSetting;
-using Velnera.SCM.Pub;
-using Velnera.SCM.Pub.Bizz;
-using Velnera.SCM.Pub.Model;
-using Velnera.SCM.Pub.Services;
-using Velnera.SCM.QuoteSheet.Model;
-using Velnera.SCM.Winner.AdjustPriceControl;
-using Velnera.Sales.Web.PSScmService;
-using Velnera.Sales.Web.RetailShimentSvrRef;
-using Velnera.TotalQuantityApproval.Dto;
-using Velnera.TotalQuantityApproval.ServiceRef;
-using Velnera.TotalQuantityApproval.Services;
-using Velnera.WB.SynSCM;
-using Velnera.WB.SynSCM.WbStrategy;
-using Microsoft.Win32.TaskScheduler;
-using Action = Microsoft.Office.Core.Action;
 using Application = Microsoft.Office.Interop.Excel.Application;
-using Button = Microsoft.Office.Core.Button;
-using ComboBox = Microsoft.Office.Core.ComboBox;
-using CustButton = ExcelDna.Integration.CustomUI.CustUIButton;
-using CustMenu = ExcelDna.Integration.CustomUI.CustUIMenu;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using DataTable = System.Data.DataTable;
-using Exceptions = Velnera.TotalQuantityApproval.Utilities.Exceptions;
-using Util = Dq123Product.Common.PrivUtilTools;
 using Exception = System.Exception;
-using ExcelAddIn4Scm.PMMapping;
 using ExcelAddIn4Scm;
 using ExcelDna.Integration;
 using Velnera.Common;
-using Velnera.DataLayer;
-using Velnera.DataLayer.GDBModel;
-using Velnera.Sales.Web.UserCenterCogsService;
-using Velnera.SCM.OptionBom;
-using ExcelAddIn4Scm.Components.Views;
 namespace ExcelAddIn4Scm
 
 {
@@ -173,7 +136,7 @@ namespace ExcelAddIn4Scm
                 ConfigCache._ExcelHelper.ResetEntryMode();
                 // The versions are compared as integers, which relies on the ExcelVersion values
                 // rising with each release.
-                if ((int)Globals.ThisAddIn.OfficeVersion < (int)ExcelVersion.Excel2013)
+                if ((int)Globals.ThisAddIn.OfficeVersion < (int)OfficeVersion.Office2013)
                 {
                     if (Directory.Exists(MyConfigCache.LastRecFilePath))
                     {

@@ -5,7 +5,6 @@ using ExcelAddIn4Scm.Project;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using Velnera.Common.DTO;
 using Velnera.Utils;
 using Microsoft.Office.Core;
@@ -18,7 +17,6 @@ using System.Linq;
 using Excel = Microsoft.Office.Interop.Excel;
 using Spreadsheet = FarPoint.Win.Spread.SheetView;
 using System.Runtime.InteropServices;
-using ExcelAddIn4Scm.Project.POCO;
 namespace ExcelAddIn4Scm
 {
 	public partial class RibbonScm
@@ -128,7 +126,7 @@ namespace ExcelAddIn4Scm
 					}
 					Excel.Range folder = null;
 					Velnera.Common.DTO.ProjectTreeDTO project = null;
-					AddFolder(text, activeWorkbook, sheet, (Excel.Range)sheet.Rows[num + num4], null, isPaste: true, out folder, out project);
+					AddFolder(text, activeWorkbook, sheet, (Excel.Range)sheet.Rows[num + num4], null, isCopyPaste: true, out folder, out project);
 					((Excel.Range)folder.Cells[1, ProjectColumn.totalpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.totalpriceColumn]).Formula;
 					((Excel.Range)folder.Cells[1, ProjectColumn.costpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.costpriceColumn]).Formula;
 					for (var i = 1; i < sheet.UsedRange.Column + sheet.UsedRange.Columns.Count; i++)

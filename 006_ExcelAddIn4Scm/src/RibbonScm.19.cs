@@ -6,19 +6,11 @@ using System.Runtime.InteropServices;
 using System.Transactions;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
-using Dq123ProductControl;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Forms;
-using ExcelAddIn4Scm.Modules;
 using ExcelAddIn4Scm.Project;
 using log4net;
 using Velnera.Common.DTO;
-using Velnera.Service.IServices;
-using Velnera.WinForm.DirectControls;
 using Velnera.Utils;
-using ExcelAddIn4Scm.Services;
-using DataLayer2.BLL;
-using Talvovan.LEndUI.MessageBox;
 using System.Windows.Documents;
 using NetServ.Net.Json;
 using Utils;
@@ -27,14 +19,12 @@ using FarPoint.Win.Spread;
 using System.Management;
 using ExcelDna.Integration.CustomUI;
 using Microsoft.Office.Interop.Excel;
-using Log = Utils.Log;
 using ExcelAddIn4Scm.Components;
 using System.Web;
 
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
         public void buttonPasteCabinet_Click(IRibbonControl ribbonControl)

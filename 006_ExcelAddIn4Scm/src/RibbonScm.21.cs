@@ -7,12 +7,9 @@ using Microsoft.Office.Interop.Excel;
 using Velnera.Utils;
 using System.IO;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.LinkDatabase;
-using Velnera.BOM.Common.DTO;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Project;
 using System.Linq;
-using ExcelAddIn4Scm.Common.Scm;
 
 namespace ExcelAddIn4Scm
 {
@@ -153,7 +150,7 @@ namespace ExcelAddIn4Scm
                 // On Office 15 or later, a different active workbook always gets a fresh form. The
                 // old reference is dropped, not closed. Otherwise a visible form is brought
                 // forward, and a closed one is rebuilt.
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeFormulaWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeFormulaWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmProjectFeeFormula != null)
                     {
@@ -296,7 +293,7 @@ namespace ExcelAddIn4Scm
                
                 // The same per-workbook form rule as the reverse pricing dialog applies here,
                 // keyed on formulaWorkbook.
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.formulaWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.formulaWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmAdjustBomByFormula != null)
                     {
@@ -384,7 +381,7 @@ namespace ExcelAddIn4Scm
                 CommonClass.GetT_BOM(SCMData.GetSCMDATA(), table);
                 List<ProjectTreeDTO> listProjectTreeDTO = ProjectTreeExSrv.GetFolderAndCabinetDTO(workbook);
                 var mProject = ProjectExSrv.GetAdditionInfo(workbook);
-                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeWorkbook && Globals.ThisAddIn.OfficeVersion >= 15)
+                if (Globals.ThisAddIn.Application.ActiveWorkbook != this.projectFeeWorkbook && (int)Globals.ThisAddIn.OfficeVersion >= 15)
                 {
                     if (this._frmProjectFee != null)
                     {

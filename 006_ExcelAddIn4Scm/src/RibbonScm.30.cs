@@ -11,20 +11,16 @@ using ExcelAddIn4Scm.Components;
 using Microsoft.Office.Core;
 using ExcelDna.Integration;
 using Newtonsoft.Json;
-using ExcelAddIn4Scm.Project.Dtos;
 using Utils;
 using System.Timers;
-using ExcelDna.Integration.Taskpanes;
 using AdjustPriceControl;
-using ExcelAddIn4Scm.Project.Helper;
-using ExcelAddIn4Scm.M_Partner;
-using ExcelAddIn4Scm.Project.ProjectTotalList;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
+        // The formula helpers of this part pass it for Excel's optional arguments, as RibbonScm.cs does oMissing.
+        private object missing = Type.Missing;
         /// <summary>
         /// 取得公式字符串
         /// </summary>

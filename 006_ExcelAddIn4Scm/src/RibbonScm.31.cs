@@ -12,9 +12,7 @@ using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Common;
 using Velnera.Common.DTO;
-using Microsoft.Vbe.Interop;
 using log4net;
-using TreeViewLib;
 using Velnera.Utils;
 using System.Diagnostics;
 using IRibbonControl = ExcelDna.Integration.CustomUI.IRibbonControl;
@@ -77,11 +75,11 @@ namespace ExcelAddIn4Scm
             // part is left out when it is empty.
             col0 += " ￥" + newInfo[4];
 
-            DataRow[] dr = m_DataLayer.DsFactoryProductAll.Tables[0].Select(StrFilter);
+            DataRow[] dr = m_DataLayer.DsFactoryProductAllModel.Tables[0].Select(StrFilter);
             if (dr.Length == 0)
             {
                 AutoCompleteHelper.AutoCompleteStringCollection.Add(col0);
-                DataRow NewDr = m_DataLayer.DsFactoryProductAll.Tables[0].NewRow();
+                DataRow NewDr = m_DataLayer.DsFactoryProductAllModel.Tables[0].NewRow();
                 NewDr["F_Model"] = newInfo[0];
                 NewDr["F_Name"] = newInfo[1];
                 NewDr["F_Manufacturer_Name"] = newInfo[2];
@@ -93,7 +91,7 @@ namespace ExcelAddIn4Scm
                 NewDr["F_Purchase_Discount"] = newInfo[5];
                 NewDr["F_Quoting_Discount"] = newInfo[6];
 
-                m_DataLayer.DsFactoryProductAll.Tables[0].Rows.Add(NewDr);
+                m_DataLayer.DsFactoryProductAllModel.Tables[0].Rows.Add(NewDr);
             }
         }
         /// <summary>
@@ -114,11 +112,11 @@ namespace ExcelAddIn4Scm
 
             col0 += " ￥" + newInfo[4];
 
-            DataRow[] dr = m_DataLayer.DsFactoryProductAll.Tables[0].Select(StrFilter);
+            DataRow[] dr = m_DataLayer.DsFactoryProductAllModel.Tables[0].Select(StrFilter);
             if (dr.Length == 0)
             {
                 AutoCompleteHelper.AutoCompleteStringCollection.Add(col0);
-                DataRow NewDr = m_DataLayer.DsFactoryProductAll.Tables[0].NewRow();
+                DataRow NewDr = m_DataLayer.DsFactoryProductAllModel.Tables[0].NewRow();
                 NewDr["F_Model"] = newInfo[0];
                 NewDr["F_Name"] = newInfo[1];
                 NewDr["F_Manufacturer_Name"] = newInfo[2];
@@ -128,7 +126,7 @@ namespace ExcelAddIn4Scm
                 NewDr["F_Purchase_Discount"] = newInfo[6];
                 NewDr["F_Quoting_Discount"] = newInfo[7];
 
-                m_DataLayer.DsFactoryProductAll.Tables[0].Rows.Add(NewDr);
+                m_DataLayer.DsFactoryProductAllModel.Tables[0].Rows.Add(NewDr);
             }
         }
 
@@ -274,7 +272,7 @@ namespace ExcelAddIn4Scm
             {
                 using (frmUpdateProduct frm = new frmUpdateProduct())
                 {
-                    if (frm.Init(frmUpdateProduct.UpdateArea.All, frmUpdateProduct.UpdateFrom.Dalritec, null))
+                    if (frm.Init(frmUpdateProduct.UpdateArea.All, frmUpdateProduct.UpdateFrom.Dq123, null))
                     {
                         frm.ShowDialog();
                     }
@@ -302,7 +300,7 @@ namespace ExcelAddIn4Scm
 
             using (frmUpdateProduct frm = new frmUpdateProduct())
             {
-                if (frm.Init(frmUpdateProduct.UpdateArea.Select, frmUpdateProduct.UpdateFrom.Dalritec, (Range)Globals.ThisAddIn.Application.Selection))
+                if (frm.Init(frmUpdateProduct.UpdateArea.Select, frmUpdateProduct.UpdateFrom.Dq123, (Range)Globals.ThisAddIn.Application.Selection))
                 {
                     frm.ShowDialog();
                 }

@@ -5,51 +5,22 @@ using System.Data;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
-using Velnera.RuleEngine.RuleContainer;
 using Utils;
-using Velnera.RuleEngine.DTO;
 using System.Web.UI;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using ExcelAddIn4Scm.Project;
-using ExcelAddIn4Scm.Sheet;
-using ExcelAddIn4Scm.BLL;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Dal;
-using ExcelAddIn4Scm.Forms;
-using ExcelAddIn4Scm.UserControls;
 using Velnera.Common.DTO;
-using ExcelAddIn4Scm.WinUI.Quote;
-using ExcelAddIn4Scm.Customer;
-using ExcelAddIn4Scm.Rod;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json;
-using DQ123PrintTool;
-using ExcelAddIn4Scm._3DCabinet;
-using Dq123ProductControl;
-using Outlook = Microsoft.Office.Interop.Outlook;
-using ExcelAddIn4Scm.Security;
 using System.Web;
 using System.Security.Policy;
-using NetOffice.Extensions;
-using ExcelAddIn4Scm.Company;
-using SpreadsheetGear;
-using ExcelAddIn4Scm.BLL._2020;
-using Velnera.RuleEngine.Cookies;
-using DQ123.MessageBoxExs;
-using ExcelAddIn4Scm.Structures;
-using ExcelAddIn4Scm.Structures.Model;
-using ExcelAddIn4Scm.Component;
 using System.Runtime.Serialization.Json;
 using System.Xml.Serialization;
-using DataLayer2.Components;
 using System.Xml.XPath;
 using log4net;
-using DQ123.ExWinner.ConfigSrv;
-using ExcelAddIn4Scm.Common.DBHelper;
-using ExcelAddIn4Scm.Common.Rod;
-using ExcelAddIn4Scm.Net;
 
 namespace ExcelAddIn4Scm
 {
@@ -283,7 +254,7 @@ namespace ExcelAddIn4Scm
                         }
                         // Selecting and scrolling to the cabinet happens only on Office versions
                         // before 2013.
-                        if ((int)Globals.ThisAddIn.OfficeVersion < (int)version.Office2013)
+                        if ((int)Globals.ThisAddIn.OfficeVersion < (int)OfficeVersion.Office2013)
                         {
                             if (lastCabinet != null)
                             {

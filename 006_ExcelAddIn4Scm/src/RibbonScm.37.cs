@@ -10,12 +10,10 @@ using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using common = DataLayer.common;
 using DataTable = System.Data.DataTable;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     public partial class RibbonScm
     {
         /// <summary>

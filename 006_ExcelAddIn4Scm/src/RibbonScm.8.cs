@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 using AdjustPriceControl;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using Velnera.Common.DAL;
-using Velnera.Common.DataLayer;
 using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
@@ -16,7 +14,6 @@ using ExcelAddIn4Scm.Components;
 
 namespace ExcelAddIn4Scm
 {
-    [ComVisible(true)]
     // 获取功能区的程序
     public partial class RibbonScm 
     {
@@ -116,7 +113,7 @@ namespace ExcelAddIn4Scm
                         {
                             sLogo = sheet.Shapes.Item(2);
 
-                            if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                            if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                             {
                                 try
                                 {
@@ -140,7 +137,7 @@ namespace ExcelAddIn4Scm
                                     {
                                         try
                                         {
-                                            if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                                            if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                                             {
                                                 // Worksheet.Paste pastes at the active selection.
                                                 // The workbook and sheet must be activated and the
@@ -173,7 +170,7 @@ namespace ExcelAddIn4Scm
                             {
                                 try
                                 {
-                                    if (Globals.ThisAddIn.OfficeVersion < Office.Version.V15)
+                                    if (Globals.ThisAddIn.OfficeVersion < OfficeVersion.Office2013)
                                     {
                                         sheet.Parent.Activate();
                                         sheet.Activate();

@@ -8,18 +8,9 @@ using Velnera.Common.DTO;
 using Microsoft.Office.Interop.Excel;
 using ExcelAddIn4Scm.Project;
 using Velnera.Utils;
-using ExcelAddIn4Scm.Bom;
 using System.Windows.Forms;
-using ScmClient.SCM;
-using ScmClient.Class;
-using SCM.Core.Enum;
-using Velnera.Common.Helpers;
-using DataLayer;
-using ScmClient.OneKeyWorkLoad;
 using ScmClient;
 using ScmClient.Components;
-using ScmClient.Dialogs;
-using SCM.Core.Helper;
 using ExcelDna.Integration.CustomUI;
 
 namespace ExcelAddIn4Scm.Components
@@ -1943,7 +1934,7 @@ namespace ExcelAddIn4Scm.Components
                             {
                                 // MarkedFormulaType "1" applies the purchase discount on top of
                                 // the quoting discount in the quote price.
-                                if (ExcelAddIn4Scm.Common.MyConfigCache.MarkedFormulaType == "1")
+                                if (ExcelAddIn4Scm.MyConfigCache.MarkedFormulaType == "1")
                                 {
                                     MaterialQuotePrice = address(markedPriceCell) + "*" + address(quotingDiscountCell) + "*" + address(discountCell);
                                 }

@@ -4,12 +4,8 @@ using System.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 using Velnera.Common.DTO;
 using ExcelAddIn4Scm.Common;
-using Velnera.DTO;
-using Velnera.Scm.BLL;
-using Velnera.Scm.DTO;
 using ExcelAddIn4Scm.Components;
 using System.Linq.Expressions;
-using DataLayer;
 
 namespace ExcelAddIn4Scm.Project
 {
@@ -348,7 +344,7 @@ namespace ExcelAddIn4Scm.Project
 			Excel.Worksheet projectSheet;
 			string projectid;
 			string sheetScmid;
-			FolderCollection folders;
+			Dictionary<string, Folder> folders;
 			Folder folder;
 			int reserveStart;
 			int reserveEnd;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using DataLayer;
 
 namespace ExcelAddIn4Scm.Project
 {
@@ -8,7 +7,7 @@ namespace ExcelAddIn4Scm.Project
     /// Static helpers for per-tree-section layout rows in T_ProjectTreeEx, keyed by
     /// F_ProjectTree_ID as text.
     /// </summary>
-    public class ProjectTreeExSrv
+    public partial class ProjectTreeExSrv
     {
         /// <summary>
         /// 添加项目树单元行扩展信息
@@ -71,6 +70,19 @@ namespace ExcelAddIn4Scm.Project
                 return drs[0];
             }
             return null;
+        }
+
+        /// <summary>
+        /// 更新项目树单元行扩展信息的项目树标识
+        /// </summary>
+        public static void UpdateF_ProjectTree_ID(string oldF_ProjectTree_ID, string newF_ProjectTree_ID, DataSet ds)
+        {
+            DataTable dt = ds.Tables["T_ProjectTreeEx"];
+            DataRow[] drs = dt.Select("F_ProjectTree_ID='" + oldF_ProjectTree_ID + "'");
+            for (int i = 0; i < drs.Length; i++)
+            {
+                drs[i]["F_ProjectTree_ID"] = newF_ProjectTree_ID;
+            }
         }
 
         /// <summary>
