@@ -17,9 +17,9 @@ namespace TaskImportControl
         {
             DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnName = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnState = new DevComponents.DotNetBar.SuperGrid.GridColumn();
+            DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnNumber = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnCustom = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnCreator = new DevComponents.DotNetBar.SuperGrid.GridColumn();
-            DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnCreateTime = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             DevComponents.DotNetBar.SuperGrid.GridColumn gridColumnProjectID = new DevComponents.DotNetBar.SuperGrid.GridColumn();
             this.superGridControl1 = new DevComponents.DotNetBar.SuperGrid.SuperGridControl();
             this.panelPage = new System.Windows.Forms.Panel();
@@ -39,22 +39,22 @@ namespace TaskImportControl
             gridColumnState.Name = "F_State";
             gridColumnState.HeaderText = "状态";
             gridColumnState.Width = 70;
+            gridColumnNumber.Name = "F_QuotationNumber";
+            gridColumnNumber.HeaderText = "报价单号";
+            gridColumnNumber.Width = 120;
             gridColumnCustom.Name = "F_Custom_Name";
             gridColumnCustom.HeaderText = "客户";
             gridColumnCustom.Width = 180;
-            gridColumnCreator.Name = "F_Create_User_Account";
+            gridColumnCreator.Name = "F_Submit";
             gridColumnCreator.HeaderText = "创建人";
             gridColumnCreator.Width = 90;
-            gridColumnCreateTime.Name = "F_Create_Time";
-            gridColumnCreateTime.HeaderText = "创建时间";
-            gridColumnCreateTime.Width = 140;
             gridColumnProjectID.Name = "F_Project_ID";
             gridColumnProjectID.Visible = false;
             this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnName);
             this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnState);
+            this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnNumber);
             this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnCustom);
             this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnCreator);
-            this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnCreateTime);
             this.superGridControl1.PrimaryGrid.Columns.Add(gridColumnProjectID);
             this.superGridControl1.PrimaryGrid.MultiSelect = false;
             this.superGridControl1.PrimaryGrid.ReadOnly = true;

@@ -53,7 +53,7 @@ namespace TaskImportControl
         }
 
         /// <summary>
-        /// Loads the current page of the member's task list (GetTaskList) into the grid. Column 1
+        /// Loads the current page of the member's task list (GetTaskList: rows of F_Project_ID, F_Name, F_State, F_QuotationNumber, F_Custom_Name, F_Submit) into the grid. Column 1
         /// shows "(锁定)" for projects whose F_State is 3 or more, which may not be imported.
         /// </summary>
         public void ShowTaskList4Page()
@@ -77,9 +77,9 @@ namespace TaskImportControl
                     GridRow row = new GridRow(
                         dr["F_Name"].ToString(),
                         state >= 3 ? "(锁定)" : "正常",
+                        dr["F_QuotationNumber"].ToString(),
                         dr["F_Custom_Name"].ToString(),
-                        GetNickNameByMemberID(dr["F_Create_User_Account"].ToString()),
-                        dr["F_Create_Time"].ToString(),
+                        GetNickNameByMemberID(dr["F_Submit"].ToString()),
                         dr["F_Project_ID"].ToString());
                     superGridControl1.PrimaryGrid.Rows.Add(row);
                 }
