@@ -45,5 +45,67 @@ namespace Velnera.Utils
                 return HttpUtility.UrlEncode(Convert.ToBase64String(result));
             }
         }
+
+        /// <summary>Whether the text can be used in a file name (no character Windows forbids there).</summary>
+        public static bool isValidFileName(string name)
+        {
+            return name.IndexOfAny(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }) < 0;
+        }
+
+        /// <summary>The text cut to at most the given length, with "..." where it was cut.</summary>
+        public static string ConvertShortStr(string text, int length)
+        {
+            return text.Length <= length ? text : text.Substring(0, length) + "...";
+        }
+
+        /// <summary>An amount with thousands separators and two decimals, e.g. 1234.5 gives "1,234.50".</summary>
+        public static string ConvertInt4Fomat(double value)
+        {
+            return value.ToString("#,##0.00");
+        }
+
+        /// <summary>An amount written out in Chinese capital numerals, as on invoices, e.g. "1234.5" gives "壹仟贰佰叁拾肆元伍角".</summary>
+        public static string CmycurD(string amount)
+        {
+            const string digits = "零壹贰叁肆伍陆柒捌玖";
+            const string units = "分角元拾佰仟万拾佰仟亿拾佰仟万";
+            long cents = (long)Math.Round(Math.Abs(decimal.Parse(amount)) * 100);
+            if (cents == 0)
+            {
+                return "零元整";
+            }
+            string text = cents.ToString();
+            StringBuilder result = new StringBuilder();
+            bool zero = false;
+            for (int i = 0; i < text.Length; i++)
+            {
+                int digit = text[i] - '0';
+                int place = text.Length - 1 - i;
+                char unit = units[place];
+                if (digit == 0)
+                {
+                    zero = true;
+                    // The yuan, wan and yi units are written even when their digit is zero.
+                    if (unit == '元' || unit == '万' || unit == '亿')
+                    {
+                        result.Append(unit);
+                        zero = false;
+                    }
+                    continue;
+                }
+                if (zero && result.Length > 0)
+                {
+                    result.Append('零');
+                }
+                zero = false;
+                result.Append(digits[digit]).Append(unit);
+            }
+            string written = result.ToString().Replace("亿万", "亿");
+            if (written.EndsWith("元"))
+            {
+                written += "整";
+            }
+            return written.StartsWith("元") ? written.Substring(1) : written;
+        }
     }
 }

@@ -135,6 +135,19 @@ namespace Velnera.Common.DTO
         /// <summary>The accessories of this line, and the line an accessory belongs to.</summary>
         public List<BomDTO> SubBomList = new List<BomDTO>();
         public BomDTO ParentBOM;
+        /// <summary>Accessories of merged lines that this line's accessories did not match.</summary>
+        public List<BomDTO> SubBomList2 = new List<BomDTO>();
+        /// <summary>The lines merged into this one (summaries), or a cabinet's lines (reports).</summary>
+        public List<BomDTO> BomList = new List<BomDTO>();
+        /// <summary>The cabinet the line belongs to (reports).</summary>
+        public ProjectTreeDTO ParentProjectTree;
+        /// <summary>Category summaries: the model shown for merged lines, the cabinet's name, and the "$"-marked order numbers.</summary>
+        public string F_OrinignalModel = "";
+        public string F_ProductName = "";
+        public string OrderNO = "";
+        /// <summary>Marks set while lines are compared or re-priced.</summary>
+        public bool hasPriceModify;
+        public bool compareTag;
 
         public BomDTO()
         { }
@@ -284,6 +297,32 @@ namespace Velnera.Common.DTO
             {
                 dt.Columns.Add(column.Key, column.Value);
             }
+        }
+
+        /// <summary>The kind whose name (GetDataTypeName) is the given text; other text gives Normal.</summary>
+        public static DataType GetDataType(string name)
+        {
+            foreach (DataType dataType in Enum.GetValues(typeof(DataType)))
+            {
+                if (GetDataTypeName(dataType) == name)
+                {
+                    return dataType;
+                }
+            }
+            return DataType.Normal;
+        }
+
+        /// <summary>The kind of a product told by its name: busbars, cabinets and drawers by name, else a component.</summary>
+        public static DataType GetBOMDataTypeFromString(string name)
+        {
+            foreach (DataType dataType in new[] { DataType.CopperBus, DataType.AluminumBus, DataType.Bus, DataType.Cabinet, DataType.Drawer })
+            {
+                if (name.Contains(GetDataTypeName(dataType)))
+                {
+                    return dataType;
+                }
+            }
+            return DataType.Product;
         }
 
         /// <summary>The name a BOM line's kind is shown under.</summary>
