@@ -731,7 +731,7 @@ namespace ExcelAddIn4Scm.Adjust
                     if (!string.IsNullOrEmpty(PrivUtilTools.userFilePath) && File.Exists(PrivUtilTools.userFilePath))
                     {
                         string imageTitleFileName = PrivUtilTools.userFilePath; //第一个样式
-                        RibbonScm.mInstance.InsertPicture(newShtSumary, newShtSumary.Range[newShtSumary.Cells[1, 1], newShtSumary.Cells[2, 2]], imageTitleFileName);
+                        RibbonScm.mInstance.InsertPicture(newShtSumary.Range[newShtSumary.Cells[1, 1], newShtSumary.Cells[2, 2]], newShtSumary, imageTitleFileName);
                     }
 
                     // A new workbook gets no editing note in I1.

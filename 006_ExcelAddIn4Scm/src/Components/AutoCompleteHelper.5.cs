@@ -59,5 +59,17 @@ namespace ExcelAddIn4Scm.Components
             }
         }
 
+        /// <summary>
+        /// Hides the box once its text box no longer has the focus, that is once the LostFocus
+        /// handlers have taken the typed result.
+        /// </summary>
+        private static void CheckResult(object sender, EventArgs e)
+        {
+            if (_autoCompleteForm != null && !_autoCompleteForm.textBox1.Focused)
+            {
+                _autoCompleteForm.Hide();
+            }
+        }
+
     }
 }

@@ -391,6 +391,75 @@ namespace ExcelAddIn4Scm.Components
             }
         }
 
+        /// <summary>
+        /// Moves a part row inside its cabinet's data block, among the rows up to the last one
+        /// holding a part; rows below that, and moves past either end, do nothing. The row
+        /// formulas are relative, so they follow the rows.
+        /// </summary>
+        public void MoveBOMRow(CommandBarButton Ctrl, Excel.Worksheet thisWorksheet, Range target, Cabinet cabinet)
+        {
+            RibbonScm.mInstance.IsUpdataBackground = true;
+            try
+            {
+                string tag = Ctrl.Tag.ToString();
+                int columnStart = target.Column;
+                int columnEnd = target.Column + target.Columns.Count - 1;
+                int rowIndex = target.Row;
+                int start = cabinet.Data_Start;
+                object[,] names = thisWorksheet.Range[thisWorksheet.Cells[start, CabinetColumn.nameColumn], thisWorksheet.Cells[cabinet.Data_End, CabinetColumn.modelColumn]].Value2;
+                int count = 0;
+                for (int i = 1; i <= names.GetUpperBound(0); i++)
+                {
+                    for (int j = 1; j <= names.GetUpperBound(1); j++)
+                    {
+                        if (names[i, j] != null && names[i, j].ToString().Trim() != "")
+                        {
+                            count = i;
+                        }
+                    }
+                }
+                if (rowIndex < start || rowIndex > start + count - 1)
+                {
+                    return;
+                }
+                int newRow;
+                if ((tag == "commandBarbtnMoveTop1" || tag == "commandBarbtnMoveTop2") && rowIndex > start)
+                {
+                    MoveRowTop(rowIndex, thisWorksheet, start, cabinet.Data_End, count);
+                    newRow = start;
+                }
+                else if ((tag == "commandBarbtnMoveUp1" || tag == "commandBarbtnMoveUp2") && rowIndex > start)
+                {
+                    MoveRowUp(rowIndex, thisWorksheet, start, cabinet.Data_End, count);
+                    newRow = rowIndex - 1;
+                }
+                else if ((tag == "commandBarbtnMoveDown1" || tag == "commandBarbtnMoveDown2") && rowIndex < start + count - 1)
+                {
+                    MoveRowDown(rowIndex, thisWorksheet, start, cabinet.Data_End, count);
+                    newRow = rowIndex + 1;
+                }
+                else if ((tag == "commandBarbtnMoveBottom1" || tag == "commandBarbtnMoveBottom2") && rowIndex < start + count - 1)
+                {
+                    MoveRowBottom(rowIndex, thisWorksheet, start, cabinet.Data_End, count);
+                    newRow = start + count - 1;
+                }
+                else
+                {
+                    return;
+                }
+                thisWorksheet.Range[thisWorksheet.Cells[newRow, columnStart], thisWorksheet.Cells[newRow, columnEnd]].Select();
+            }
+            catch (Exception ex)
+            {
+                RibbonScm.mInstance.IsUpdataBackground = false;
+                MyMessageBox.MessageBoxShowWarning(ex.Message);
+            }
+            finally
+            {
+                RibbonScm.mInstance.IsUpdataBackground = false;
+            }
+        }
+
         //BOM行移动
         public void MoveCabinetRow(string tag, Excel.Worksheet thisWorksheet, Range target, Folder folder)
         {

@@ -257,7 +257,26 @@ namespace ExcelAddIn4Scm.Components
                 catch (Exception)
                 {
                 }
-                RibbonScm.mInstance.InsertPicture(sheet, sheet.Range[sheet.Cells[2, 1], sheet.Cells[3, 3]], sheet, strPic);
+                RibbonScm.mInstance.InsertPicture(sheet.Range[sheet.Cells[2, 1], sheet.Cells[3, 3]], sheet, strPic);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Removes the pictures (the user's logo over each cabinet) from a sheet before it goes into
+        /// a report; a failure leaves them and raises no error.
+        /// </summary>
+        private void DeletePic(Microsoft.Office.Interop.Excel.Worksheet sheet)
+        {
+            try
+            {
+                sheet.Unprotect(null);
+                foreach (Microsoft.Office.Interop.Excel.Shape shape in sheet.Shapes)
+                {
+                    shape.Delete();
+                }
             }
             catch
             {

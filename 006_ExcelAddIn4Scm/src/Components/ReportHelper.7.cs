@@ -604,7 +604,7 @@ namespace ExcelAddIn4Scm.Components
                 using (frmAdjustBomProjectClass frm = new frmAdjustBomProjectClass())
                 {
                     frm._projectWorkbook=Globals.ThisAddIn.Application.ActiveWorkbook;
-                    frm.CreateBomSummaryMethod(true, true);
+                    frm.CreateBomSummaryMethod(true, true, null, null);
                 }
             }
             else if (ribbonControl.Id == "SummaryBomByNumber") //元件分布汇总表

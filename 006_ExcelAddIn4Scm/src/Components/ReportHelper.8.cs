@@ -28,15 +28,15 @@ namespace ExcelAddIn4Scm.Components
                 Office.Workbook workbook = Globals.ThisAddIn.Application.ActiveWorkbook;
                 if (!File.Exists(workbook.FullName))
                 {
-                    PrivUtilTools.MessageBoxShowInformation(LanguageManager.GetLanguageValByKey("请先保存该文件，然后进行操作！"));
+                    PrivUtilTools.MessageBoxShowInformation("请先保存该文件，然后进行操作！");
                     return;
                 }
                 DataSet dataSet = CommonClass.GetSCMDATA2();
-                ProjectInfoDTO projectInfoDTO = new ProjectInfoDTO(dataSet.Tables[Constant.T_ProjectInfo].Rows[0]);
+                ProjectInfoDTO projectInfoDTO = new ProjectInfoDTO(dataSet.Tables["T_ProjectInfo"].Rows[0]);
                 CommonClass.SyncProjectSheet(CommonClass.GetProjectSheet(workbook), dataSet);
                 string addtitle = "(配置清单)";
-                string newpath =  (this).reNameExcel(workbook.FullName, projectInfoDTO, false, 0, addtitle);
-                CommonClass.OtherSaveWinnerFile(workbook, newpath);
+                string newpath =  reNameExcel(workbook.FullName, projectInfoDTO, false, 0, addtitle);
+                CommonClass.OtherSaveWinnerFile(workbook, newpath, true);
                 Office.Workbook workbook2 = Globals.ThisAddIn.Application.Workbooks.Open(newpath);
                 SCMData sCMDATA = SCMData.GetSCMDATA(workbook2);
                 // Each sheet is handled on its own: sheets with a project tag get the project

@@ -111,6 +111,36 @@ namespace ExcelAddIn4Scm.Components
         }
 
         /// <summary>
+        /// Carries the values typed into the cabinet's reserve rows over to the template rows of the
+        /// same item (the name cell, else the row's first filled cell), cell by cell by the rule
+        /// below. value2 column j is sheet column j + 1, as Update writes it.
+        /// </summary>
+        private static void ReplaceWithOldValue(object[,] value2, Cabinet cabinet)
+        {
+            Dictionary<string, List<string>> oldValues = GetCabinetFormula(cabinet);
+            for (int i = 0; i <= value2.GetUpperBound(0); i++)
+            {
+                object nameCell = value2[i, CabinetColumn.nameColumn - 1];
+                string name = nameCell == null || nameCell.ToString().Trim() == "" ? "" : nameCell.ToString();
+                for (int j = 0; name == "" && j <= value2.GetUpperBound(1); j++)
+                {
+                    name = value2[i, j] == null ? "" : value2[i, j].ToString().Trim();
+                }
+                if (name == "" || !oldValues.ContainsKey(name))
+                {
+                    continue;
+                }
+                List<string> old = oldValues[name];
+                for (int j = 0; j <= value2.GetUpperBound(1) && j < old.Count; j++)
+                {
+                    object newValue = value2[i, j];
+                    ReplaceWithOldValue(old[j], ref newValue);
+                    value2[i, j] = newValue;
+                }
+            }
+        }
+
+        /// <summary>
         /// Keeps the old cell text only when it is non-blank and not a formula, and the new value
         /// is null or not a formula.
         /// </summary>

@@ -125,7 +125,7 @@ namespace ExcelAddIn4Scm.Components {
                 // Under Office 15 and later, a cabinet window that belongs to a different workbook
                 // is dropped before a new one is made.
                 if (Globals.ThisAddIn.Application.ActiveWorkbook != projectCabinetWorkbook
-                    && Globals.ThisAddIn.OfficeVersion >= 15 && _frmProjectCabinet != null) {
+                    && (int)Globals.ThisAddIn.OfficeVersion >= 15 && _frmProjectCabinet != null) {
                     _frmProjectCabinet = null;
                 }
                 PrivUtilTools.SetApplicationCursorWait(true);
@@ -171,7 +171,7 @@ namespace ExcelAddIn4Scm.Components {
                             // The workbook is remembered so that the next call can tell whether
                             // the active workbook has changed.
                             if (Globals.ThisAddIn.Application.ActiveWorkbook != projectCabinetWorkbook
-                                && Globals.ThisAddIn.OfficeVersion >= 15) {
+                                && (int)Globals.ThisAddIn.OfficeVersion >= 15) {
                                 projectCabinetWorkbook = Globals.ThisAddIn.Application.ActiveWorkbook;
                             }
                         } else {
