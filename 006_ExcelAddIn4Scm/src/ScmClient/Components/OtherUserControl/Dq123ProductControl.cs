@@ -8,9 +8,9 @@ using Velnera.Utils;
 namespace ScmClient.Components.OtherUserControl
 {
     /// <summary>
-    /// The catalogue tab of the product picker: looks a model up in the cloud catalogue
-    /// (GetProductAndAppendix), and the picked row becomes CurrentProductDto with the quantity
-    /// set below the list; "插入"/"替换" (or a double-click) hand it to the sheet.
+    /// The catalogue tab of the product picker: searches the cloud catalogue (GetProductList: name,
+    /// model or manufacturer), and the picked row becomes CurrentProductDto with the quantity set
+    /// below the list; "插入"/"替换" (or a double-click) hand it to the sheet.
     /// </summary>
     public class Dq123ProductControl : UserControl
     {
@@ -57,21 +57,20 @@ namespace ScmClient.Components.OtherUserControl
             };
         }
 
-        /// <summary>Looks the model up in the catalogue and lists every product found for it.</summary>
-        public void QueryDx2ByExWinner(string model)
+        /// <summary>Searches the catalogue for the text and lists the first 100 products found.</summary>
+        public void QueryDx2ByExWinner(string key)
         {
-            txtKey.Text = model;
-            if (string.IsNullOrEmpty(model.Trim()))
+            txtKey.Text = key;
+            if (string.IsNullOrEmpty(key.Trim()))
             {
                 return;
             }
-            if (GlobalDefine.m_DataLayer.GetProductAndAppendix(model.Trim(), true) != DataLayerResult.Success)
+            if (GlobalDefine.m_DataLayer.GetProductList(key.Trim(), 100, 1) != DataLayerResult.Success)
             {
                 MyMessageBox.MessageBoxShowWarning("查询失败，请检查网络后再试！");
                 return;
             }
-            DataSet ds = GlobalDefine.m_DataLayer.DsProductAndAppendix;
-            grid.DataSource = ds != null && ds.Tables.Contains("T_Product") ? ds.Tables["T_Product"].Copy() : null;
+            UserTabControl.Fill(grid, GlobalDefine.m_DataLayer.DsProduct);
             CurrentProductDto = GetProduct();
         }
 
