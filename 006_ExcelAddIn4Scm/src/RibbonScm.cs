@@ -49,7 +49,7 @@ namespace ExcelAddIn4Scm
 
                 //1.添加JS与C#的交互事件对象
                 CefHelper.JsEventDic.Add("LoginUserControl2", new LoginUserControl2.JsEvent());
-                CefHelper.JsEventDic.Add("Dq123ProductControl", new Dq123ProductControl.JsEvent());
+                CefHelper.JsEventDic.Add("Dq123ProductControl", new ScmClient.Components.OtherUserControl.Dq123ProductControl.JsEvent());
                 CefHelper.JsEventDic.Add("frmMyTemplateNew", new frmMyTemplateNew.JsEvent());
                 CefHelper.JsEventDic.Add("frmTemplateViewPic", new frmTemplateViewPic.JsEvent());
                 CefHelper.JsEventDic.Add("frmProjectFeeFormula", new frmProjectFeeFormula.JsEvent());
