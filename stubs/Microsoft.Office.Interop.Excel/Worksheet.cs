@@ -298,6 +298,12 @@ namespace Microsoft.Office.Interop.Excel
                 return;
             }
             ICell cell = MakeCell(r, c);
+            // A value written over a formula replaces it, as in Excel (NPOI would keep the formula
+            // and take the value as its cached result).
+            if (cell.CellType == CellType.Formula && !(value is string f && f.Length > 1 && f.StartsWith("=")))
+            {
+                cell.SetCellType(CellType.Blank);
+            }
             switch (value)
             {
                 case string s when s.Length > 1 && s.StartsWith("="):
