@@ -19,11 +19,12 @@ namespace Tests
     public class AddInPricingTests
     {
         /// <summary>
-        /// A project workbook with folder sheet "分类1" holding cabinet C1: table rows 11-19, part rows
+        /// A project workbook with folder sheet "分类1" holding one cabinet: table rows 11-19, part rows
         /// 13-15 (two parts: 2 × 100 and 3 × 50), reserve rows 16-19 (小计, 运费 with 300 typed, 柜体, 合计).
         /// </summary>
         private static Cabinet Project()
         {
+            string projectId = Guid.NewGuid().ToString(), folderId = Guid.NewGuid().ToString(), cabinetId = Guid.NewGuid().ToString();
             if (!(ExcelDnaUtil.Application is Application))
             {
                 ExcelDnaUtil.Application = new Application();
@@ -37,8 +38,8 @@ namespace Tests
             Worksheet sheet = (Worksheet)workbook.Worksheets.Add(After: projectSheet);
             sheet.Name = "分类1";
             DataSet project = new DataSet();
-            project.Tables.Add("T_ProjectInfo").Columns.AddRange(new[] { new DataColumn("F_Project_ID"), new DataColumn("F_Name") });
-            project.Tables["T_ProjectInfo"].Rows.Add("P1", "配电工程");
+            project.Tables.Add("T_ProjectInfo").Columns.AddRange(new[] { new DataColumn("F_Project_ID"), new DataColumn("F_Name"), new DataColumn("F_QuotationTime", typeof(DateTime)) });
+            project.Tables["T_ProjectInfo"].Rows.Add(projectId, "配电工程", new DateTime(2024, 3, 5));
             // T_ProjectEx in the add-in's column order, a fee rate of 0.1 for every row.
             DataTable ex = project.Tables.Add("T_ProjectEx");
             foreach (string column in ("F_Description F_QuotationNumber F_Custom_Address F_Custom_ZipCode F_Custom_URL F_Custom_Email F_Quotation_Auditor "
@@ -55,12 +56,12 @@ namespace Tests
             ex.Rows.Add(exRow);
             project.Tables.Add("T_SysSet").Columns.AddRange(new[] { new DataColumn("F_Keyword"), new DataColumn("F_Value") });
             project.Tables["T_SysSet"].Rows.Add("F_Version", "1.6.1");
-            projectSheet.CustomProperties.Add("SCMPROJECTID", "P1");
+            projectSheet.CustomProperties.Add("SCMPROJECTID", projectId);
             projectSheet.CustomProperties.Add("SCMDATA", project.GetXml());
-            sheet.CustomProperties.Add("SCMID", "F1");
+            sheet.CustomProperties.Add("SCMID", folderId);
             CommonClass.NameProject(projectSheet, 20, 49, 54);
-            Folder folder = CommonClass.NameFolder(sheet, "F1", null, 1, 10, 3, 6, 8);
-            Cabinet cabinet = CommonClass.NameCabinet(folder, "C1", 11, 19, 13, 15, 19);
+            Folder folder = CommonClass.NameFolder(sheet, folderId, null, 1, 10, 3, 6, 8);
+            Cabinet cabinet = CommonClass.NameCabinet(folder, cabinetId, 11, 19, 13, 15, 19);
             sheet.Range[sheet.Cells[13, 2], sheet.Cells[14, 8]].Formula = new object[,]
             {
                 { "断路器", "NM1-63", "", "个", 2, 100, "=F13*G13" },

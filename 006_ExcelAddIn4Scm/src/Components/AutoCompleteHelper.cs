@@ -28,16 +28,12 @@ namespace ExcelAddIn4Scm.Components
         {
             get
             {
-                // One screen device context fills both DPI values. -1 means not yet read, so
-                // whichever getter runs first sets both.
+                // One reading of the screen fills both DPI values. -1 means not yet read, so
+                // whichever getter runs first sets both. The screen's resolution is read through
+                // GDI+, which has it on every platform (user32's GetDC exists only on Windows).
                 if (__dpi_x == -1)
                 {
-                    IntPtr screenDc = GetDC(IntPtr.Zero);
-                    __dpi_x = GetDeviceCaps(screenDc, LOGPIXELSX);
-                    __dpi_y = GetDeviceCaps(screenDc, LOGPIXELSY);
-                    // The DC taken with GetDC is released right after reading, since it is only
-                    // needed for the two queries.
-                    ReleaseDC(IntPtr.Zero, screenDc);
+                    ReadScreenDpi();
                 }
                 return __dpi_x;
             }
@@ -48,12 +44,18 @@ namespace ExcelAddIn4Scm.Components
             {
                 if (__dpi_y == -1)
                 {
-                    IntPtr screenDc = GetDC(IntPtr.Zero);
-                    __dpi_x = GetDeviceCaps(screenDc, LOGPIXELSX);
-                    __dpi_y = GetDeviceCaps(screenDc, LOGPIXELSY);
-                    ReleaseDC(IntPtr.Zero, screenDc);
+                    ReadScreenDpi();
                 }
                 return __dpi_y;
+            }
+        }
+
+        private static void ReadScreenDpi()
+        {
+            using (System.Drawing.Graphics screen = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+            {
+                __dpi_x = (int)screen.DpiX;
+                __dpi_y = (int)screen.DpiY;
             }
         }
 
