@@ -39,7 +39,7 @@ namespace ScmClient.Components.OtherUserControl
         public Dq123ProductControl()
         {
             Controls.Add(grid);
-            Controls.Add(UserTabControl.NewBar(DockStyle.Top, new Label { Text = "型号", AutoSize = true }, txtKey,
+            Controls.Add(UserTabControl.NewBar(DockStyle.Top, new Label { Text = "名称/型号/厂家", AutoSize = true }, txtKey,
                 UserTabControl.NewButton("查询", delegate { QueryDx2ByExWinner(txtKey.Text); })));
             Controls.Add(UserTabControl.NewBar(DockStyle.Bottom, new Label { Text = "数量", AutoSize = true }, numNumber,
                 UserTabControl.NewButton("插入", delegate { Raise(InsertExWinnerClick); }),
