@@ -30,13 +30,13 @@ namespace Tests
         /// app settings are gone once a SOAP client exists, so the test reads the file (through
         /// CommonDefine.Configuration) and hands the address to getInstance.
         /// </summary>
-        private static DataLayer2 DataLayer()
+        internal static DataLayer2 DataLayer()
         {
             string url = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
             return DataLayer2.getInstance(true, url, url, url, GlobalDefines.SoftwareSubmitFrom.Excel, "", "test");
         }
 
-        private static DataLayer2 SignIn()
+        internal static DataLayer2 SignIn()
         {
             DataLayer2 dataLayer = DataLayer();
             Assert.Equal(DataLayerResult.Successful, dataLayer.NewLogin(Tenant, "admin", "admin888"));

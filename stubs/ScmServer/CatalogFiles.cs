@@ -209,11 +209,11 @@ namespace ScmServer.Catalog
             AddWinnerProject(ZipUtils.UnZipbuffer(data), Store.TenantOf(member), Store.Value(member["F_Login_ID"]), DateTime.Now);
         }
 
-        /// <summary>The same for the import tool, which names the tenant, the account and the workbook's time.</summary>
+        /// <summary>The same for the import tool (with its service ticket), which names the tenant, the account and the workbook's time.</summary>
         [WebMethod]
         public void InsertFactoryProducts3(string ticket, byte[] data, string F_Tenant_ID, string F_Create_User_Account, DateTime F_Last_Modify_Time)
         {
-            if (Store.Member(ticket) == null) return;
+            if (ticket != Store.ServiceTicket && Store.Member(ticket) == null) return;
             AddWinnerProject(ZipUtils.UnZipbuffer(data), F_Tenant_ID, F_Create_User_Account, F_Last_Modify_Time);
         }
 
@@ -265,11 +265,11 @@ namespace ScmServer.Catalog
             Store.Save();
         }
 
-        /// <summary>How many projects of this tenant, quotation number, name, bidder and account are kept.</summary>
+        /// <summary>How many projects of this tenant, quotation number, name, bidder and account are kept (asked by the import tool with its service ticket).</summary>
         [WebMethod]
         public int ExistWinnerProjects(string ticket, string F_Tenant_ID, string F_QuotationNumber, string F_Name, string F_Factory_Bidder, string F_Create_User_Account)
         {
-            if (Store.Member(ticket) == null) return 0;
+            if (ticket != Store.ServiceTicket && Store.Member(ticket) == null) return 0;
             return WinnerProjects().Rows.Cast<DataRow>().Count(p => Store.Same(p["F_Tenant_ID"], F_Tenant_ID) && Store.Same(p["F_QuotationNumber"], F_QuotationNumber)
                 && Store.Same(p["F_Name"], F_Name) && Store.Same(p["F_Factory_Bidder"], F_Factory_Bidder) && Store.Same(p["F_Create_User_Account"], F_Create_User_Account));
         }

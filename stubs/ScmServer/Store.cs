@@ -233,6 +233,13 @@ namespace ScmServer
             return ticket;
         }
 
+        /// <summary>
+        /// The fixed ticket the import tool (009) sends through DataLayer2 instead of signing in: a
+        /// service's ticket, no member's. Only the two calls that tool makes take it
+        /// (InsertFactoryProducts3, ExistWinnerProjects, which name the tenant themselves).
+        /// </summary>
+        public const string ServiceTicket = "YOUR_SERVICE_TICKET";
+
         /// <summary>The member a ticket was given to; null for a ticket the server never gave.</summary>
         public static DataRow Member(string ticket)
         {

@@ -55,11 +55,11 @@ namespace ImportExWinnerProducts
                     {
                         // Subfolder paths end with "\\", so that di + file name below forms a full
                         // path.
-                        FindFile(di + d.ToString() + "\\");
+                        FindFile(di + d.Name + "\\");
                     }
                     else
                     {
-                        FindFile(di + "\\" + d.ToString() + "\\");
+                        FindFile(di + "\\" + d.Name + "\\");
                     }
                 }
                 #endregion
@@ -69,14 +69,18 @@ namespace ImportExWinnerProducts
                 foreach (FileInfo fi in di.GetFiles("*.*"))
                 {
                     // Skips the lock files that Excel creates for workbooks that are open.
-                    if (fi.ToString().StartsWith("~$"))
+                    if (fi.Name.StartsWith("~$"))
                     {
                         continue;
                     }
-                    strSingleFileFullName = di + fi.ToString();
+                    // Name, not ToString(): under Mono ToString() of a listed file or folder is
+                    // its full path, not its name as on Windows.
+                    strSingleFileFullName = di + fi.Name;
 
                     //判断上传文件是否已存在
-                    bool b = File.Exists(strSingleFileFullName);
+                    // The file itself (fi), not its built path: under Mono File.Exists, File.Delete
+                    // and FileInfo take a backslash path as one name and find nothing.
+                    bool b = fi.Exists;
                     if (b)
                     {
                         string[] arr = strSingleFileFullName.Split('\\');
@@ -92,7 +96,7 @@ namespace ImportExWinnerProducts
                         // The name is split at the first dot. For example, "A12-2020-3.xlsx" gives
                         // code A12, year 2020 and period 3. Names without exactly three
                         // dash-separated parts leave all three values empty.
-                        string[] arr1 = fi.ToString().Split('.');
+                        string[] arr1 = fi.Name.Split('.');
                         string[] arr2 = arr1[0].Split('-');
                         if (arr2.Length == 3)
                         {
@@ -107,7 +111,7 @@ namespace ImportExWinnerProducts
                         {
                             try
                             {
-                                File.Delete(strSingleFileFullName);
+                                fi.Delete();
                                 Console.WriteLine(fi.ToString() + "已存在，结束修复");
                             }
                             catch (Exception ee)
@@ -125,7 +129,7 @@ namespace ImportExWinnerProducts
                         Excel.Workbook Wb = excelApp.Workbooks.Open(strSingleFileFullName,
                             Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                             Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-                        System.IO.FileInfo fileinfo = new System.IO.FileInfo(strSingleFileFullName);
+                        System.IO.FileInfo fileinfo = fi;
                         DateTime ts = fileinfo.LastWriteTime;
                         DataSet ds = CommonClass.GetSCMDATA(Wb);
 
@@ -143,7 +147,7 @@ namespace ImportExWinnerProducts
                             // The file is deleted after the insert so that it is not handled
                             // again. A failed delete is logged, and the next run will find the
                             // file through ExistWinnerProjects.
-                            File.Delete(strSingleFileFullName);
+                            fi.Delete();
                         }
                         catch (Exception ee)
                         {
