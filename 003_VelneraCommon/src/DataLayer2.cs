@@ -191,6 +191,16 @@ namespace Velnera.Common
         }
 
         /// <summary>
+        /// The same, as UploadFiles calls it with its SaveWinnerFile argument ("True" when the
+        /// workbook is uploaded too, which UploadFiles does itself through UploadWinnerFile); the
+        /// web method takes the data only.
+        /// </summary>
+        public void InsertFactoryProducts2(byte[] data, string SaveWinnerFile)
+        {
+            InsertFactoryProducts2(data);
+        }
+
+        /// <summary>
         /// Compresses the DataSet and sends it along with the tenant, the creating account and the
         /// modification time. Errors are logged, not returned.
         /// </summary>

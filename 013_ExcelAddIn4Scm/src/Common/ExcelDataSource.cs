@@ -9,7 +9,7 @@ using ExcelAddIn4Scm.Project;
 
 namespace ExcelAddIn4Scm.Common
 {
-    class ExcelDataSource
+    public class ExcelDataSource
     {
         static readonly  log4net.ILog log = log4net.LogManager.GetLogger(typeof(ExcelDataSource));
         public static bool IsNotAutoGet = true;
