@@ -109,7 +109,7 @@ namespace Tests
             Assert.Equal("admin", projects.Rows[0]["F_Create_User_Account"]);
             Directory.Delete(work, true);
         }
-        [Fact(Skip = "UploadFiles builds once the add-in (ExWinner) builds; then Tests.csproj references UploadFiles.csproj as it does ImportExWinnerProducts.csproj")]
+        [Fact(Skip = "UploadFiles needs the add-in, which the solution does not build yet; then Tests.csproj references UploadFiles.csproj")]
         public void UploadFilesUploadsTheProjectAndTheWorkbookHandedToItAndDeletesThem()
         {
             string number = "BJ" + Guid.NewGuid().ToString("N").Substring(0, 8);
