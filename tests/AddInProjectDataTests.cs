@@ -76,6 +76,7 @@ namespace Tests
         {
             Workbook wb = Excel().Workbooks.Add();
             Worksheet sheet = (Worksheet)wb.Worksheets[1];
+            ((Range)sheet.Cells[5, 1]).Value2 = "工程名称";
             ((Range)sheet.Cells[5, 2]).Value2 = "配电工程";
             sheet.CustomProperties.Add("SCMPROJECTID", project.Tables["T_ProjectInfo"].Rows[0]["F_Project_ID"]);
             sheet.CustomProperties.Add("SCMDATA", zipped ? ZipUtils.Compress(project.GetXml()) : project.GetXml());
