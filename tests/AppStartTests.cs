@@ -27,11 +27,9 @@ namespace Tests
             Directory.CreateDirectory(app);
             Directory.CreateDirectory(office);
             Directory.CreateDirectory(feed);
-            foreach (string file in new[] { "AppStart.exe", "FSLib.App.SimpleUpdater.dll", "Velnera.dll", "ExWinner.dll.config" })
+            foreach (string file in new[] { "AppStart.exe", "FSLib.App.SimpleUpdater.dll", "Velnera.dll", "ExWinner.dll", "ExWinner.dll.config" })
                 File.Copy(Path.Combine(bin, file), Path.Combine(app, file));
-            // Until the add-in and its Excel host build: an ExWinner.dll of the add-in's version, and an
-            // Excel.exe that notes it was started.
-            Compile(Path.Combine(app, "ExWinner.dll"), false, "[assembly: System.Reflection.AssemblyFileVersion(\"3.5.17.0117\")] class ExWinner { }");
+            // Until the Excel host is built here: an Excel.exe that notes it was started.
             Compile(Path.Combine(office, "Excel.exe"), true, "class Excel { static void Main() { System.IO.File.WriteAllText(System.AppDomain.CurrentDomain.BaseDirectory + \"started.txt\", \"\"); } }");
             string started = Path.Combine(office, "started.txt");
 
