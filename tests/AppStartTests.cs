@@ -81,7 +81,7 @@ namespace Tests
                 if (!p.WaitForExit(60000))
                 {
                     p.Kill();
-                    Assert.True(false, "the launcher did not end");
+                    Assert.Fail("the launcher did not end");
                 }
             }
         }
