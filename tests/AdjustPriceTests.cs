@@ -39,8 +39,8 @@ namespace Tests
             bom.Rows.Add("C1", "断路器", "NM1-63", "个", 1, 3, 150, 200);
             bom.Rows.Add("C1", "框架", "GGD", "台", 2, 1, 1200, 1500);
 
-            ProjectTreeDTO folder = new ProjectTreeDTO { F_ProjectTree_ID = "F1", F_Name = "低压", F_Style = CabinetStyle.Box, F_Price = 4620 };
-            folder.subTreeNodeList.Add(new ProjectTreeDTO { F_ProjectTree_ID = "C1", F_ParentID = "F1", F_Name = "1#", F_Style = CabinetStyle.Cabinet, F_Number = "2", F_OrderID = 1, F_Price = 2310, F_Price2 = 1650 });
+            ProjectTreeDTO folder = new ProjectTreeDTO { F_ProjectTree_ID = "F1", F_Name = "低压", F_Style = CabinetStyle.folder, F_Price = 4620 };
+            folder.subTreeNodeList.Add(new ProjectTreeDTO { F_ProjectTree_ID = "C1", F_ParentID = "F1", F_Name = "1#", F_Style = CabinetStyle.undefine, F_Number = "2", F_OrderID = 1, F_Price = 2310, F_Price2 = 1650 });
 
             AdjustPriceUserControl control = new AdjustPriceUserControl();
             control.Initi(info.Rows[0], ex.Rows[0], bom, null, 2, new List<ProjectTreeDTO> { folder });

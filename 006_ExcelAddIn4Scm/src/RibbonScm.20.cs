@@ -297,7 +297,7 @@ namespace ExcelAddIn4Scm
                         String number = e.Number;
                         String remark = e.Remark;
                         String configure = "";
-                        CabinetStyle cabinetStyle = CabinetStyle.Common;
+                        CabinetStyle cabinetStyle = CabinetStyle.undefine;
                         String modelDescName = e.Name;
                         String dimension = e.Size;
                         String unit = e.Unit;

@@ -132,7 +132,7 @@ namespace ExcelAddIn4Scm
                             string LastDescription = "";
                             double LastQty = 0;
                             string LastFeeType = "";
-                            CabinetStyle LastType = CabinetStyle.StandardCabinet;
+                            CabinetStyle LastType = CabinetStyle.undefine;
                             string LastName = l_ProjectRow["F_Name2"].ToString().Trim();
                             LastTPJ = LastName;
                             string LastModel = "";

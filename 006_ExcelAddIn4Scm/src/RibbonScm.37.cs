@@ -234,14 +234,14 @@ namespace ExcelAddIn4Scm
                                     Range costRange = worksheet.Cells[i, CabinetColumn.costPriceColumn];
                                     dr["F_Cost_Price"] = costRange.Value == null ? 0 : GetRangeValue(costRange);//成本单价
                                     Range typeRange = worksheet.Cells[i, CabinetColumn.typeColumn];
-                                    // An empty type cell defaults the row to DataType.material.
+                                    // An empty type cell defaults the row to DataType.Part.
                                     if (!string.IsNullOrEmpty(typeRange.Value))
                                     {
                                         dr["T_DataType"] = BomDTO.GetDataType(typeRange.Value);
                                     }
                                     else
                                     {
-                                        dr["T_DataType"] = DataType.material;
+                                        dr["T_DataType"] = DataType.Part;
                                     }
                                     dr["F_OrderID"] = orderid;
                                     // F_OrderNO takes the raw discount cell value, which may be

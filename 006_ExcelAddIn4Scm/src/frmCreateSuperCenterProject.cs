@@ -561,7 +561,7 @@ namespace ExcelAddIn4Scm
         {
             // A row is treated as a folder only when F_Style equals FOLDER. Every other style is
             // built as a cabinet.
-            if (int.Parse(drFolder["F_Style"].ToString()) == (int)CabinetStyle.FOLDER)
+            if (int.Parse(drFolder["F_Style"].ToString()) == (int)CabinetStyle.folder)
             {
                 Node node = new Node();
                 node.Name = drFolder["F_ProjectTree_ID"].ToString();
@@ -1019,13 +1019,13 @@ namespace ExcelAddIn4Scm
             dr["F_Model"] = dto.F_Model;
             dr["F_Number"] = dto.F_Number;
             // Every non-folder style is sent as CABINET.
-            if (dto.F_Style == CabinetStyle.FOLDER)
+            if (dto.F_Style == CabinetStyle.folder)
             {
-                dr["F_Style"] = ((int)CabinetStyle.FOLDER).ToString();
+                dr["F_Style"] = ((int)CabinetStyle.folder).ToString();
             }
             else
             {
-                dr["F_Style"] = ((int)CabinetStyle.CABINET).ToString();
+                dr["F_Style"] = ((int)CabinetStyle.undefine).ToString();
             }
             dr["F_OrderID"] = dto.F_OrderID;
             dr["F_Unit"] = dto.F_Unit;
@@ -1148,7 +1148,7 @@ namespace ExcelAddIn4Scm
             // below can find them under F_ProjectTree_ID_new.
             ProjectTreeSrv.UpdateF_ParentID(F_ProjectTree_ID, F_ProjectTree_ID_new, ds);
             //递归更新
-            if (int.Parse(dr["F_Style"].ToString()) == (int)CabinetStyle.FOLDER)
+            if (int.Parse(dr["F_Style"].ToString()) == (int)CabinetStyle.folder)
             {
                 DataRow[] drs = ProjectTreeSrv.GetProjectTree(F_ProjectTree_ID_new, ds);
                 foreach (DataRow drSub in drs)
@@ -1282,7 +1282,7 @@ namespace ExcelAddIn4Scm
                                                 DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                                 Guid F_PROD_STD_GRP = System.Guid.Empty;
                                                 IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                                DataType F_Type = DataType.GENERAL;
+                                                DataType F_Type = DataType.Normal;
                                                 // A count other than 1 makes the line VARIETY. A
                                                 // name containing "母排" overrides that and makes it
                                                 // MATERIALNO.
@@ -1335,7 +1335,7 @@ namespace ExcelAddIn4Scm
                                         DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                         Guid F_PROD_STD_GRP = System.Guid.Empty;
                                         IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                        DataType F_Type = DataType.GENERAL;
+                                        DataType F_Type = DataType.Normal;
                                         string F_MD5 = "";
                                         Guid F_Uncertain_Group = System.Guid.Empty;
                                         Guid F_Parent_BOM_ID_List = System.Guid.Empty;
@@ -1375,7 +1375,7 @@ namespace ExcelAddIn4Scm
                                     DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                     Guid F_PROD_STD_GRP = System.Guid.Empty;
                                     IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                    DataType F_Type = DataType.GENERAL;
+                                    DataType F_Type = DataType.Normal;
                                     string F_MD5 = "";
                                     Guid F_Uncertain_Group = System.Guid.Empty;
                                     Guid F_Parent_BOM_ID_List = System.Guid.Empty;
@@ -1413,7 +1413,7 @@ namespace ExcelAddIn4Scm
                                 DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                 Guid F_PROD_STD_GRP = System.Guid.Empty;
                                 IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                DataType F_Type = DataType.GENERAL;
+                                DataType F_Type = DataType.Normal;
                                 string F_MD5 = "";
                                 Guid F_Uncertain_Group = System.Guid.Empty;
                                 Guid F_Parent_BOM_ID_List = System.Guid.Empty;
@@ -1481,7 +1481,7 @@ namespace ExcelAddIn4Scm
                                     DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                     Guid F_PROD_STD_GRP = System.Guid.Empty;
                                     IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                    DataType F_Type = DataType.GENERAL;
+                                    DataType F_Type = DataType.Normal;
                                     string F_MD5 = "";
                                     Guid F_Uncertain_Group = System.Guid.Empty;
                                     Guid F_Parent_BOM_ID_List = System.Guid.Empty;
@@ -1559,7 +1559,7 @@ namespace ExcelAddIn4Scm
                                 DataSourcesType F_Data_Sources = DataSourcesType.EXWINNER_CUSTOM;
                                 Guid F_PROD_STD_GRP = System.Guid.Empty;
                                 IsSecondary F_Is_Secondary = IsSecondary.FALSE;
-                                DataType F_Type = DataType.GENERAL;
+                                DataType F_Type = DataType.Normal;
                                 string F_MD5 = "";
                                 Guid F_Uncertain_Group = System.Guid.Empty;
                                 Guid F_Parent_BOM_ID_List = System.Guid.Empty;

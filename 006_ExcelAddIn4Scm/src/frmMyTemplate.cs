@@ -433,18 +433,18 @@ namespace ExcelAddIn4Scm
 			}
 
 			GridRow gridRow = new GridRow();
-			DataType dataType = DataType.Element;
+			DataType dataType = DataType.Product;
 			ButtonItem m_item = (ButtonItem)sender;
 			switch (m_item.Name)
 			{
 				case "btnProduct":
-					dataType = DataType.Element;
+					dataType = DataType.Product;
 					break;
 				case "btnBusCu":
-					dataType = DataType.BusCu;
+					dataType = DataType.CopperBus;
 					break;
 				case "btnBusAl":
-					dataType = DataType.BusAl;
+					dataType = DataType.AluminumBus;
 					break;
 				case "btnAccessoriesProduct":
 					dataType = DataType.Accessories;
@@ -480,7 +480,7 @@ namespace ExcelAddIn4Scm
 
 			switch (dataType)
 			{
-				case DataType.Element:
+				case DataType.Product:
 					//模式
 					gridRow.Cells.Add(new GridCell("元件"));
 					//型号
@@ -576,7 +576,7 @@ namespace ExcelAddIn4Scm
                     //订货号
                     gridRow.Cells.Add(new GridCell(""));
                     break;
-                case DataType.BusCu:
+                case DataType.CopperBus:
                     //模式
                     gridRow.Cells.Add(new GridCell("铜排 TMY"));
                     //型号
@@ -604,7 +604,7 @@ namespace ExcelAddIn4Scm
                     //订货号
                     gridRow.Cells.Add(new GridCell(""));
                     break;
-                case DataType.BusAl:
+                case DataType.AluminumBus:
 					 //模式
                     gridRow.Cells.Add(new GridCell("铝排 LMY"));
                     //型号

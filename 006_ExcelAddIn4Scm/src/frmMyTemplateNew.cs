@@ -241,7 +241,7 @@ namespace ExcelAddIn4Scm
                 double price;
                 double.TryParse(treeRows[0]["F_Price"].ToString(), out price);
                 ProjectTreeDTO cabinet = new ProjectTreeDTO(cabinetId, name, new Guid(SCMID), true, "", data.Folders[SCMID].Cabinets.Count + 1, price,
-                    "", "1", "", "", CabinetStyle.StandardCabinet, name, "", "台", 0);
+                    "", "1", "", "", CabinetStyle.undefine, name, "", "台", 0);
                 cabinet.F_Name = ProjectTreeSrv.GetSameName(sheet, name);
                 m_ribbonScm.AddCabinet(cabinet, sheet, tempWb, projectEx.F_FeeType, projectEx.F_FeeFormula, true);
                 Cabinet target = data.CabinetsDic[cabinetId.ToString()];

@@ -434,7 +434,7 @@ namespace ExcelAddIn4Scm
                         {
                             //如果为空，则自定义目录为”未分类“
                             ProjectTreeDTO folderInfoDTO = new ProjectTreeDTO(F_Parent_ID, "未分类屏柜", new Guid(this._projectInfoDTO.F_Project_ID),
-                                true, "", 0, 0, "", "1", "", "", CabinetStyle.文件夹, "", "", "", 0);
+                                true, "", 0, 0, "", "1", "", "", CabinetStyle.folder, "", "", "", 0);
 
                             this._frmMain.AddStructure(folderInfoDTO, thisWorkbook, template, false, out Range pasteStructureRow);
 
@@ -630,7 +630,7 @@ namespace ExcelAddIn4Scm
                     Guid F_TreeInfo_ID1 = (Guid)node.Tag;
                     int F_Parent_RowIndex1 = 1;
                     string F_CabinetModel1 = "";
-                    CabinetStyle F_CabType1 = CabinetStyle.文件夹;
+                    CabinetStyle F_CabType1 = CabinetStyle.folder;
                     string F_ConnectrType1 = "";
                     string F_Unit1 = "";
                     double F_Price1 = 0;

@@ -162,7 +162,7 @@ namespace ExcelAddIn4Scm
                                 if (model != "" && model != null)
                                 {
                                     string F_BomDesc = "";
-                                    Velnera.Common.DTO.BomDTO bomDTO = new Velnera.Common.DTO.BomDTO(Guid.Empty, Guid.Empty, Guid.Empty, 0, cabinetName, model, supplier, 0, version, "", unitPrice, 0, 0, 0, 0, 0, "", DataType.正常, DataSourcesType.手工完成, "", "", Guid.Empty, IsSecondary.非常用料, "", Guid.Empty, Guid.Empty, "", F_BomDesc);
+                                    Velnera.Common.DTO.BomDTO bomDTO = new Velnera.Common.DTO.BomDTO(Guid.Empty, Guid.Empty, Guid.Empty, 0, cabinetName, model, supplier, 0, version, "", unitPrice, 0, 0, 0, 0, 0, "", DataType.Normal, DataSourcesType.手工完成, "", "", Guid.Empty, IsSecondary.非常用料, "", Guid.Empty, Guid.Empty, "", F_BomDesc);
 
                                     BomSrv.Insert(bomDTO, t_BOM);
                                     // The last row of t_BOM is taken as the one BomSrv.Insert just

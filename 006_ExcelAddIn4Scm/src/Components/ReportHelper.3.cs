@@ -299,7 +299,7 @@ namespace ExcelAddIn4Scm.Components
             foreach (DataRow dr in dtBom.Rows)
             {
                 dto = new BomDTO(dr);
-                if (dto.T_DataType != DataType.材料)
+                if (dto.T_DataType != DataType.Part)
                     continue;
                 #region 获取对应的系列名
                 drSerie = null;
@@ -400,7 +400,7 @@ namespace ExcelAddIn4Scm.Components
 
             // Material and accessory totals are built the same way. Each type produces at most one
             // row, and no row when it has no BOM lines.
-            DataRow[] drs = dtBom.Select("T_DataType =" + (int)DataType.材料);
+            DataRow[] drs = dtBom.Select("T_DataType =" + (int)DataType.Part);
             if (drs.Length > 0)
             {
                 DataRow drNew = table.NewRow();
@@ -432,7 +432,7 @@ namespace ExcelAddIn4Scm.Components
 
 
 
-            drs = dtBom.Select("T_DataType =" + (int)DataType.辅料);
+            drs = dtBom.Select("T_DataType =" + (int)DataType.Accessories);
             if (drs.Length > 0)
             {
                 DataRow drNew = table.NewRow();
@@ -456,7 +456,7 @@ namespace ExcelAddIn4Scm.Components
                 }
                 drNew["F_SumTotalPrice"] = Price;
                 drNew["F_SumCostPrice"] = System.Convert.ToDouble(cPrice);
-                drNew["T_DataType"] = (int)DataType.辅料;
+                drNew["T_DataType"] = (int)DataType.Accessories;
                 table.Rows.Add(drNew);
             }
 
@@ -524,7 +524,7 @@ namespace ExcelAddIn4Scm.Components
                         {
                             // Both material and accessory lines count. Each cabinet's BOM subtotal
                             // is multiplied by that cabinet's quantity.
-                            if (dto.T_DataType == DataType.材料 || dto.T_DataType == DataType.辅料)
+                            if (dto.T_DataType == DataType.Part || dto.T_DataType == DataType.Accessories)
                             {
                                 cailiaoPrice += dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount * dto.F_Numbers;
                                 cailiaoCostPrice += dto.F_Cost_Price*dto.F_Numbers;
@@ -539,7 +539,7 @@ namespace ExcelAddIn4Scm.Components
                 case "其他":
                     // Rows that are neither material nor accessory are summed straight from dtBom,
                     // with no discounts and no cabinet quantity multiplier.
-                    DataRow[] dr2 = dtBom.Select("T_DataType<>" + (int)DataType.材料 + " and T_DataType<>" + (int)DataType.辅料);
+                    DataRow[] dr2 = dtBom.Select("T_DataType<>" + (int)DataType.Part + " and T_DataType<>" + (int)DataType.Accessories);
                     foreach (DataRow dr in dr2)
                     {
                         BomDTO dto = new BomDTO(dr);
@@ -603,7 +603,7 @@ namespace ExcelAddIn4Scm.Components
                     break;
                 #endregion
                 #region 材料
-                case DataType.材料:
+                case DataType.Part:
                     // Manufacturer and supplier keys are trimmed, so "ABB " and "ABB" group
                     // together. A null manufacturer or supplier throws here.
                     if (_manufacturerDict.ContainsKey(dto.F_Manufacturer.Trim()))
@@ -656,7 +656,7 @@ namespace ExcelAddIn4Scm.Components
                     break;
                 #endregion
                 #region 柜体
-                case DataType.柜体:
+                case DataType.Cabinet:
                     // Lines without a parent cabinet are grouped under the common-part style.
                     string styleName = ProjectTreeDTO.GetCabinetStyleName(dto.ParentProjectTree == null ? CabinetStyle.公共件 : dto.ParentProjectTree.F_Style);
 
@@ -684,7 +684,7 @@ namespace ExcelAddIn4Scm.Components
                     break;
                 #endregion
                 #region 辅料
-                case DataType.辅料:
+                case DataType.Accessories:
                     // Accessories also match on manufacturer, unlike the other groups.
                     BomDTO accDto = _accessoriesProduct.Find(productDto =>
                         productDto.F_Name == dto.F_Name && productDto.F_Model == dto.F_Model

@@ -1155,7 +1155,7 @@ namespace ExcelAddIn4Scm.Components
             numbers = 1;
             // Data-source code "4" forces the accessory type; any other value gets its type
             // inferred from the product name.
-            if (F_DataTyype == "4") { F_DataType = DataType.AccessoryType; return; }
+            if (F_DataTyype == "4") { F_DataType = DataType.Accessories; return; }
             F_DataType = BomDTO.GetBOMDataTypeFromString(F_Name);
             #endregion
 
@@ -1722,24 +1722,24 @@ namespace ExcelAddIn4Scm.Components
                     switch (type)
                     {
                         case "铜排":
-                            dataType = Velnera.Common.DTO.DataType.CopperBusType;
+                            dataType = Velnera.Common.DTO.DataType.CopperBus;
                             break;
                         case "铝排":
-                            dataType = Velnera.Common.DTO.DataType.LaminumBusType;
+                            dataType = Velnera.Common.DTO.DataType.AluminumBus;
                             break;
                         case "柜体":
-                            dataType = Velnera.Common.DTO.DataType.CabinetType;
+                            dataType = Velnera.Common.DTO.DataType.Cabinet;
                             bomType = "箱体";
                             break;
                         case "抽屉":
-                            dataType = Velnera.Common.DTO.DataType.DrawerType;
+                            dataType = Velnera.Common.DTO.DataType.Drawer;
                             bomType = "箱体";
                             break;
                         case "辅料":
-                            dataType = Velnera.Common.DTO.DataType.AccessoryType;
+                            dataType = Velnera.Common.DTO.DataType.Accessories;
                             break;
                         case "费用":
-                            dataType = Velnera.Common.DTO.DataType.ExpenseType;
+                            dataType = Velnera.Common.DTO.DataType.Price;
                             break;
                     }
                     BomDTO cabinetDto = new BomDTO(F_Cabinet_ID, F_Primary_ID, F_Secondary_ID, isSecondary, codeName, model2, unit, numbers, manufacturer, change,

@@ -154,7 +154,7 @@ namespace ExcelAddIn4Scm.Project
                     ProjectTreeDTO folderDTO = new ProjectTreeDTO();
                     folderDTO.F_ProjectTree_ID = id;
                     folderDTO.F_Name = sheet.Name;
-                    folderDTO.F_Style = CabinetStyle.Box;
+                    folderDTO.F_Style = CabinetStyle.folder;
                     double price, price2;
                     object obj = sheet.Cells[(int)folder.Reserve_End + 1, 8].Value2;
                     price = 0;
@@ -207,7 +207,7 @@ namespace ExcelAddIn4Scm.Project
             {
                 cabinetDTO.F_Size = Value2[cabIndex + 2, FolderColumn.sizeColumn] != null ? Value2[cabIndex + 2, FolderColumn.sizeColumn].ToString().Trim() : "";
             }
-            cabinetDTO.F_Style = CabinetStyle.Cabinet;
+            cabinetDTO.F_Style = CabinetStyle.undefine;
             cabinetDTO.F_OrderID = cabIndex + 1;
             double num = 0;
             if (Value2[cabIndex + 2, FolderColumn.numColumn] != null)

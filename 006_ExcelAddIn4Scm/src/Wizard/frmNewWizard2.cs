@@ -472,7 +472,7 @@ namespace ExcelAddIn4Scm.Wizard
                     string _mAttribute = "";
                     string _httpPic = "";
 
-                    CabinetStyle _cabinetStyle = CabinetStyle.Normal;
+                    CabinetStyle _cabinetStyle = CabinetStyle.undefine;
                     string _CabinetName = "";
                     string _sRemark = "";
                     string _F_Unit = "台";

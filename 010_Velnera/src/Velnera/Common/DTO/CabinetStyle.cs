@@ -1,18 +1,11 @@
 namespace Velnera.Common.DTO
 {
     /// <summary>
-    /// Type of a project tree node (F_Style). Cabinet kinds are 0..8, a folder is 100; the other
-    /// names are the spellings that callers use for the same values.
+    /// Type of a project tree node (F_Style). Cabinet kinds are 0..8, a folder is 100.
     /// </summary>
     public enum CabinetStyle
     {
         undefine = 0,
-        Cabinet = 0,
-        CABINET = 0,
-        Common = 0,
-        Normal = 0,
-        StandardCabinet = 0,
-        主件 = 0,
         LowPCabinet = 1,
         PowerDCabinet = 2,
         NonSCabinet = 3,
@@ -24,10 +17,8 @@ namespace Velnera.Common.DTO
         加工件 = 10,
         公共件 = 11,
         左右开门 = 12,
+        主件 = 13,
         folder = 100,
-        FOLDER = 100,
-        Box = 100,
-        文件夹 = 100,
         Project = 200,
     }
 }
