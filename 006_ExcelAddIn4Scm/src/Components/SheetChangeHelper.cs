@@ -32,6 +32,45 @@ namespace ExcelAddIn4Scm.Components
         #region 方法
 
         /// <summary>
+        /// 单元格修改（Application.SheetChange）：工程表的分类行新增或改名，分类表箱柜列表下新填的行新增柜体；
+        /// 插件自己在后台写表时不处理
+        /// </summary>
+        public static void Application_SheetChange(object Sh, Range Target)
+        {
+            if (RibbonScm.mInstance.IsUpdataBackground)
+            {
+                return;
+            }
+            try
+            {
+                Worksheet sheet = Sh as Worksheet;
+                SCMData data = SCMData.GetSCMDATA();
+                if (sheet == null || data == null)
+                {
+                    return;
+                }
+                string scmId = CommonClass.GetSCMID(sheet);
+                if (!string.IsNullOrEmpty(CommonClass.GetSCMPROJECTID(sheet)))
+                {
+                    ProjectSheetChangeMutiRow(sheet, Target);
+                }
+                else if (!string.IsNullOrEmpty(scmId) && data.Folders.ContainsKey(scmId))
+                {
+                    Folder folder = data.Folders[scmId];
+                    if (Target.Row >= folder.Data_Start + folder.Cabinets.Count && Target.Row + Target.Rows.Count - 1 <= folder.Data_End)
+                    {
+                        ProjectExDTO projectExDTO = new ProjectExDTO(CommonClass.GetSCMDATA2().Tables["T_ProjectEx"].Rows[0]);
+                        AddCabinetFromRowData(sheet, Target, projectExDTO.F_FeeType, projectExDTO.F_FeeFormula);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex);
+            }
+        }
+
+        /// <summary>
         /// 新增行新增柜体-信息同步修改
         /// </summary>
         /// <param name="Sh">当前工作表</param>
