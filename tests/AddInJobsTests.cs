@@ -1,0 +1,328 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ExcelAddIn4Scm;
+using ExcelAddIn4Scm.Project;
+using ExcelAddIn4Scm.Wizard;
+using ExcelDna.Integration;
+using ExcelHost;
+using Newtonsoft.Json.Linq;
+using Utils.cef;
+using Velnera.Common;
+using Velnera.Utils;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Tests
+{
+    /// <summary>
+    /// The add-in's jobs as a user runs them in ExcelHost: the host loads the add-in from its .dna (as Excel-DNA
+    /// does) and presses ribbon controls; the dialogs the jobs open are answered through their own controls, as
+    /// the user (or, for the wizard, its page) would. Needs the cloud server's replacement on the port
+    /// App.config names (seeded account: factory example, user admin, password admin888).
+    /// </summary>
+    public class AddInJobsTests : IClassFixture<AddInJobsTests.AddIn>
+    {
+        /// <summary>Excel with the add-in, loaded once by ExcelHost; closed when the tests are done.</summary>
+        public class AddIn : IDisposable
+        {
+            public AddIn()
+            {
+                // In the test runner's application domain under Mono the app settings are gone once a SOAP
+                // client exists (see ServerTests): the data layer the add-in shares is made first, at the
+                // server App.config names.
+                log4net.Config.BasicConfigurator.Configure();
+                string url = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
+                DataLayer2.getInstance(true, url, url, url, GlobalDefines.SoftwareSubmitFrom.Excel, "", "test");
+                Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
+            }
+
+            public Host Host { get; }
+
+            public void Dispose()
+            {
+                Host.Shutdown();
+                // Later tests get an Excel of their own, without the add-in's event handlers.
+                ExcelDnaUtil.Application = new Excel.Application();
+            }
+        }
+
+        private readonly Host host;
+
+        public AddInJobsTests(AddIn addIn)
+        {
+            host = addIn.Host;
+        }
+
+        private string Label(string id) => host.Label(host.Find(id));
+
+        private bool Enabled(string id) => host.Enabled(host.Find(id));
+
+        // ---- the user at the screen ----
+
+        /// <summary>
+        /// Runs the steps one after the other on the window thread (from a timer that the open dialogs' message
+        /// loops run), each until it returns true; after a minute the dialogs still open are closed.
+        /// </summary>
+        private static void User(params Func<bool>[] steps)
+        {
+            Queue<Func<bool>> queue = new Queue<Func<bool>>(steps);
+            DateTime deadline = DateTime.Now.AddMinutes(1);
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                while (queue.Count > 0 && queue.Peek()())
+                {
+                    queue.Dequeue();
+                }
+                if (queue.Count > 0 && DateTime.Now > deadline)
+                {
+                    queue.Clear();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        f.Close();
+                    }
+                }
+                if (queue.Count > 0)
+                {
+                    timer.Start();
+                }
+                else
+                {
+                    timer.Dispose();
+                }
+            };
+            timer.Start();
+        }
+
+        private static Form Window(string typeName) =>
+            Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == typeName);
+
+        private static IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>Clicks the button of a message box.</summary>
+        private static Func<bool> Answer(DialogResult result) => () =>
+        {
+            Form box = Window("MessageBoxForm");
+            Button button = box == null ? null : All(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == result);
+            button?.PerformClick();
+            return button != null;
+        };
+
+        private static UniformLoginUserControl LoginControls() =>
+            Window("frmLogin") == null ? null : All(Window("frmLogin")).OfType<UniformLoginUserControl>().First();
+
+        /// <summary>
+        /// Signs in through the login window with the seeded company account; returns the note the window shows
+        /// when it refuses, or null when it closed signed in.
+        /// </summary>
+        private string SignIn(string password)
+        {
+            string refused = null;
+            UniformLoginUserControl login = null;
+            User(() => (login = LoginControls()) != null,
+                () =>
+                {
+                    // The company account: the "公司" link, then the three boxes and 登录.
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(login.linkLabelCompany, new object[] { new LinkLabelLinkClickedEventArgs(login.linkLabelCompany.Links[0]) });
+                    login.txtTenantName.Text = "example";
+                    login.txtUserName.Text = "admin";
+                    login.txtPassword.Text = password;
+                    login.btnOK.PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    if (Window("frmLogin") == null)
+                    {
+                        return true;
+                    }
+                    if (login.btnOK.Text != "登录")
+                    {
+                        return false;
+                    }
+                    // Still open: the refusal is shown over the window; the user gives up.
+                    refused = login.Parent.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault();
+                    login.linkLabelCancel.PerformClick();
+                    return true;
+                });
+            Assert.True(host.Press("toggleButtonLogin"));
+            return refused;
+        }
+
+        private void SignedIn()
+        {
+            if (Label("toggleButtonLogin").Contains("登录"))
+            {
+                Assert.Null(SignIn("admin888"));
+            }
+        }
+
+        /// <summary>New project through the wizard; its page fills in the project and presses OK. Returns the file.</summary>
+        private string NewProject(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "exwinner-" + Guid.NewGuid().ToString("N"));
+            User(() => Window("frmNewWizard2") != null,
+                () =>
+                {
+                    // What the page does: asks C# for the defaults, lets the user name the project, hands it back.
+                    frmNewWizard2.JsEvent page = (frmNewWizard2.JsEvent)CefHelper.JsEventDic["frmNewWizard"];
+                    JObject info = (JObject)JObject.Parse(page.SetProjectInfo())["KEY_ProjectInfo"][0];
+                    JObject project = new JObject
+                    {
+                        ["F_Name"] = name,
+                        ["F_QuotationTime"] = DateTime.Today,
+                        ["F_QuotationNumber"] = info["QuotationNumber"],
+                        ["F_Factory_Bidder"] = info["FactoryBidder"],
+                        ["F_FileName"] = info["QuotationNumber"] + "-" + name,
+                        ["FilePath"] = folder,
+                    };
+                    page.ButOK_Click(project.ToString());
+                    return true;
+                });
+            Assert.True(host.Press("buttonNewWizard"));
+            return Directory.GetFiles(folder, "*.xlsx").Single();
+        }
+
+        private Excel.Workbook Book => host.Application.ActiveWorkbook;
+
+        private static string Cell(Excel.Worksheet sheet, int row, int column) => Convert.ToString(((Excel.Range)sheet.Cells[row, column]).Text);
+
+        /// <summary>The folder names the project sheet lists, as the sheet shows them.</summary>
+        private List<string> FolderRows()
+        {
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            SCMData data = SCMData.GetSCMDATA(Book);
+            return Enumerable.Range(data.Data_Start, data.Folders.Count).Select(r => Cell(project, r, 2)).ToList();
+        }
+
+        private Folder FolderOf(string sheetName) =>
+            SCMData.GetSCMDATA(Book).Folders.Values.Single(f => f.TableName.RefersToRange.Worksheet.Name == sheetName);
+
+        // ---- the jobs ----
+
+        [Fact]
+        public void SignInRefusesAWrongPasswordThenSignsInAndOut()
+        {
+            if (!Label("toggleButtonLogin").Contains("登录"))
+            {
+                User(Answer(DialogResult.Yes));
+                host.Press("toggleButtonLogin");
+            }
+            Assert.False(Enabled("buttonNewWizard"));
+
+            Assert.Equal(CommonDefine.AuthenticationFailure, SignIn("admin999"));
+            Assert.Contains("登录", Label("toggleButtonLogin"));
+            Assert.Equal("离线", Label("menu_State__btn"));
+
+            Assert.Null(SignIn("admin888"));
+            Assert.Equal("退出", Label("toggleButtonLogin"));
+            Assert.True(Enabled("buttonNewWizard"));
+            Assert.NotEqual("离线", Label("menu_State__btn"));
+
+            // Signing out asks first.
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("toggleButtonLogin"));
+            Assert.Contains("登录", Label("toggleButtonLogin"));
+            Assert.False(Enabled("buttonNewWizard"));
+        }
+
+        [Fact]
+        public void NewProjectIsMadeFromTheEmbeddedTemplate()
+        {
+            SignedIn();
+            string file = NewProject("配电工程");
+
+            Assert.Equal(file, Book.FullName);
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            Assert.Equal("配电工程", ExcelAddIn4Scm.Common.CommonClass.GetSCMDATA2(Book).Tables["T_ProjectInfo"].Rows[0]["F_Name"]);
+            Assert.Contains(Enumerable.Range(1, 10).Select(r => Cell(project, r, 2)), t => t == "配电工程");
+            // One folder sheet with one cabinet, listed on the project sheet.
+            Assert.Equal(new[] { "分类1" }, FolderRows());
+            Folder folder = SCMData.GetSCMDATA(Book).Folders.Values.Single();
+            Assert.Equal("分类1", folder.TableName.RefersToRange.Worksheet.Name);
+            Assert.Single(folder.Cabinets);
+            Assert.True(Enabled("buttonReport"));
+        }
+
+        [Fact]
+        public void FoldersAndCabinetsAreAddedDeletedSavedAndOpenedAgain()
+        {
+            SignedIn();
+            string file = NewProject("厂房配电");
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            project.Activate();
+
+            // Two folders: each at the row below the folders listed.
+            ((Excel.Range)project.Cells[SCMData.GetSCMDATA(Book).Data_Start + 1, 2]).Select();
+            Assert.True(host.Press("buttonAddFolder"));
+            project.Activate();
+            ((Excel.Range)project.Cells[SCMData.GetSCMDATA(Book).Data_Start + 2, 2]).Select();
+            Assert.True(host.Press("buttonAddFolder"));
+            Assert.Equal(new[] { "分类1", "分类2", "分类3" }, FolderRows());
+            Assert.Contains("分类3", Book.Worksheets.Cast<Excel.Worksheet>().Select(s => s.Name));
+            Folder folder3 = FolderOf("分类3");
+            Assert.Single(folder3.Cabinets);
+
+            // A second cabinet in folder 3, from its first cabinet's row.
+            Excel.Worksheet sheet3 = folder3.TableName.RefersToRange.Worksheet;
+            sheet3.Activate();
+            ((Excel.Range)sheet3.Cells[folder3.Data_Start, 2]).Select();
+            Assert.True(host.Press("buttonAddCabinet"));
+            Assert.Equal(2, FolderOf("分类3").Cabinets.Count);
+
+            // Delete it again: its row in the folder's cabinet list, then 是.
+            ((Excel.Range)sheet3.Cells[FolderOf("分类3").Data_Start + 1, 2]).Select();
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("buttonDelCabinet"));
+            Assert.Single(FolderOf("分类3").Cabinets);
+
+            // Delete folder 2: its row on the project sheet, then 是.
+            project.Activate();
+            ((Excel.Range)project.Cells[SCMData.GetSCMDATA(Book).Data_Start + 1, 2]).Select();
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("buttonDelFolder"));
+            Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
+            Assert.DoesNotContain("分类2", Book.Worksheets.Cast<Excel.Worksheet>().Select(s => s.Name));
+
+            // Excel's save.
+            Book.Save();
+
+            // 本地项目: the user picks the saved file; the add-in opens it in a new Excel (ExcelHost.exe "file").
+            User(() =>
+            {
+                Form dialog = Window("DialogForm");
+                if (dialog == null)
+                {
+                    return false;
+                }
+                object fileDialog = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
+                ((ComboBox)field("fileNameComboBox")).Text = file;
+                ((Button)field("openSaveButton")).PerformClick();
+                return true;
+            });
+            Assert.True(host.Press("buttonOpenFile"));
+            Assert.Equal(file, ExcelAddIn4Scm.Common.PrivUtilTools.getConfigFileValue("MySection", "LastOpenFile"));
+
+            Process excel = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelHost.exe") + "\" \"" + file + "\" --press \"\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            string shown = excel.StandardOutput.ReadToEnd();
+            excel.WaitForExit();
+            Assert.Contains("sheets: ", shown);
+            Assert.Contains("分类1", shown);
+            Assert.Contains("分类3", shown);
+            Assert.DoesNotContain("分类2", shown);
+        }
+    }
+}
