@@ -33,11 +33,9 @@ namespace Tests
             public AddIn()
             {
                 // In the test runner's application domain under Mono the app settings are gone once a SOAP
-                // client exists (see ServerTests): the data layer the add-in shares is made first, at the
-                // server App.config names.
-                log4net.Config.BasicConfigurator.Configure();
-                string url = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
-                DataLayer2.getInstance(true, url, url, url, GlobalDefines.SoftwareSubmitFrom.Excel, "", "test");
+                // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
+                // which is pointed at the server App.config names.
+                GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
                 Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
             }
 
@@ -106,11 +104,11 @@ namespace Tests
         private static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
-        /// <summary>Clicks the button of a message box.</summary>
+        /// <summary>Clicks the button of a message box (Yes, No, OK ...).</summary>
         private static Func<bool> Answer(DialogResult result) => () =>
         {
             Form box = Window("MessageBoxForm");
-            Button button = box == null ? null : All(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == result);
+            Button button = box == null ? null : All(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == result || b.Text.Replace("&", "") == result.ToString());
             button?.PerformClick();
             return button != null;
         };

@@ -177,9 +177,23 @@ namespace ExcelAddIn4Scm.Common
                             {
                                 foreach (DataRow dr in dstemp.Tables[dt.TableName].Rows)
                                 {
+                                    // Columns are matched by name: the stored XML holds only the
+                                    // columns that had values, in its own order.
+                                    Func<DataRow, DataRow> byName = delegate (DataRow src)
+                                    {
+                                        DataRow row = dt.NewRow();
+                                        foreach (DataColumn c in src.Table.Columns)
+                                        {
+                                            if (dt.Columns.Contains(c.ColumnName) && src[c] != DBNull.Value && !(src[c] is string && (string)src[c] == "" && dt.Columns[c.ColumnName].DataType != typeof(string)))
+                                            {
+                                                row[c.ColumnName] = src[c];
+                                            }
+                                        }
+                                        return row;
+                                    };
                                     try
                                     {
-                                        dt.Rows.Add(dr.ItemArray);
+                                        dt.Rows.Add(byName(dr));
                                     }
                                     catch (ArgumentException)
                                     {
@@ -190,7 +204,7 @@ namespace ExcelAddIn4Scm.Common
                                                 dr[j] = 0;
                                             }
                                         }
-                                        dt.Rows.Add(dr.ItemArray);
+                                        dt.Rows.Add(byName(dr));
                                     }
                                 }
                             }
