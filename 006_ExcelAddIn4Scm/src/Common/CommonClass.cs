@@ -177,9 +177,23 @@ namespace ExcelAddIn4Scm.Common
                             {
                                 foreach (DataRow dr in dstemp.Tables[dt.TableName].Rows)
                                 {
+                                    // Columns are matched by name: the stored XML holds only the
+                                    // columns that had values, in its own order.
+                                    Func<DataRow, DataRow> byName = delegate (DataRow src)
+                                    {
+                                        DataRow row = dt.NewRow();
+                                        foreach (DataColumn c in src.Table.Columns)
+                                        {
+                                            if (dt.Columns.Contains(c.ColumnName) && src[c] != DBNull.Value && !(src[c] is string && (string)src[c] == "" && dt.Columns[c.ColumnName].DataType != typeof(string)))
+                                            {
+                                                row[c.ColumnName] = src[c];
+                                            }
+                                        }
+                                        return row;
+                                    };
                                     try
                                     {
-                                        dt.Rows.Add(dr.ItemArray);
+                                        dt.Rows.Add(byName(dr));
                                     }
                                     catch (ArgumentException)
                                     {
@@ -190,7 +204,7 @@ namespace ExcelAddIn4Scm.Common
                                                 dr[j] = 0;
                                             }
                                         }
-                                        dt.Rows.Add(dr.ItemArray);
+                                        dt.Rows.Add(byName(dr));
                                     }
                                 }
                             }
@@ -699,7 +713,7 @@ namespace ExcelAddIn4Scm.Common
             try
             {
                 // Insert failures are swallowed, so a bad item is dropped without a log entry.
-                BomSrv.Insert(new BomDTO(data.F_BOM_ID, data.F_ProjectTree_ID, Guid.Empty, data.F_OrderID, data.F_Name, data.F_Model, data.F_Unit, data.F_Numbers, data.F_Manufacturer, "", data.F_Marked_Price, data.F_Discount, data.F_Cost_Price, 0.0, data.F_Market_Price, 0.0, "", DataType.Market, DataSourcesType.Manual, "", "", Guid.Empty, Velnera.Common.DTO.IsSecondary.否, data.F_OrderNO, Guid.Empty, Guid.Empty, data.F_Remark, data.F_Type)
+                BomSrv.Insert(new BomDTO(data.F_BOM_ID, data.F_ProjectTree_ID, Guid.Empty, data.F_OrderID, data.F_Name, data.F_Model, data.F_Unit, data.F_Numbers, data.F_Manufacturer, "", data.F_Marked_Price, data.F_Discount, data.F_Cost_Price, 0.0, data.F_Market_Price, 0.0, "", DataType.Price, DataSourcesType.Manual, "", "", Guid.Empty, Velnera.Common.DTO.IsSecondary.否, data.F_OrderNO, Guid.Empty, Guid.Empty, data.F_Remark, data.F_Type)
                 {
                     F_QuoteDiscount = data.F_QuoteDiscount,
                     F_Type = data.F_Type
