@@ -25,30 +25,9 @@ namespace Tests
     /// the user (or, for the wizard, its page) would. Needs the cloud server's replacement on the port
     /// App.config names (seeded account: factory example, user admin, password admin888).
     /// </summary>
-    public class AddInJobsTests : IClassFixture<AddInJobsTests.AddIn>
+    [Collection("AddIn")]
+    public class AddInJobsTests
     {
-        /// <summary>Excel with the add-in, loaded once by ExcelHost; closed when the tests are done.</summary>
-        public class AddIn : IDisposable
-        {
-            public AddIn()
-            {
-                // In the test runner's application domain under Mono the app settings are gone once a SOAP
-                // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
-                // which is pointed at the server App.config names.
-                GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
-                Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
-            }
-
-            public Host Host { get; }
-
-            public void Dispose()
-            {
-                Host.Shutdown();
-                // Later tests get an Excel of their own, without the add-in's event handlers.
-                ExcelDnaUtil.Application = new Excel.Application();
-            }
-        }
-
         private readonly Host host;
 
         public AddInJobsTests(AddIn addIn)

@@ -7,7 +7,6 @@ using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
-using ExcelDna.Integration;
 using Microsoft.Office.Interop.Excel;
 using ScmClient.Components.ProductSelect;
 using Velnera.Common.DTO;
@@ -16,8 +15,16 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Pricing rules of the add-in on the Excel stand-in.</summary>
+    [Collection("AddIn")]
     public class AddInPricingTests
     {
+        private static Application excel;
+
+        public AddInPricingTests(AddIn addIn)
+        {
+            excel = addIn.Host.Application;
+        }
+
         /// <summary>
         /// A project workbook with folder sheet "分类1" holding one cabinet: table rows 11-19, part rows
         /// 13-15 (two parts: 2 × 100 and 3 × 50), reserve rows 16-19 (小计, 运费 with 300 typed, 柜体, 合计).
@@ -25,15 +32,7 @@ namespace Tests
         private static Cabinet Project()
         {
             string projectId = Guid.NewGuid().ToString(), folderId = Guid.NewGuid().ToString(), cabinetId = Guid.NewGuid().ToString();
-            if (!(ExcelDnaUtil.Application is Application))
-            {
-                ExcelDnaUtil.Application = new Application();
-            }
-            if (RibbonScm.mInstance == null)
-            {
-                new RibbonScm();
-            }
-            Workbook workbook = ((Application)ExcelDnaUtil.Application).Workbooks.Add();
+            Workbook workbook = excel.Workbooks.Add();
             Worksheet projectSheet = (Worksheet)workbook.Worksheets[1];
             Worksheet sheet = (Worksheet)workbook.Worksheets.Add(After: projectSheet);
             sheet.Name = "分类1";

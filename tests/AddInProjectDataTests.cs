@@ -5,7 +5,6 @@ using AdjustPriceControl;
 using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
-using ExcelDna.Integration;
 using Microsoft.Office.Interop.Excel;
 using Velnera.Utils;
 using Xunit;
@@ -17,20 +16,19 @@ namespace Tests
     /// The project data the add-in keeps in the workbook (the SCMDATA property of the project sheet) and
     /// the folder and cabinet rows it keeps in range names, on the Excel stand-in.
     /// </summary>
+    [Collection("AddIn")]
     public class AddInProjectDataTests
     {
         private static Application app;
 
-        /// <summary>Excel and the add-in, started once as the host starts them.</summary>
+        public AddInProjectDataTests(AddIn addIn)
+        {
+            app = addIn.Host.Application;
+        }
+
+        /// <summary>Excel with the add-in, loaded once by ExcelHost.</summary>
         private static Application Excel()
         {
-            if (app == null)
-            {
-                app = new Application();
-                ExcelDnaUtil.Application = app;
-                new RibbonScm();
-                ConfigCache._ExcelHelper = new ExcelHelper();
-            }
             return app;
         }
 

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using ExcelDna.Integration;
+using ExcelHost;
+using Velnera.Common;
+using Velnera.Utils;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Tests
+{
+    /// <summary>
+    /// Excel with the add-in, loaded once per test run by ExcelHost (the add-in's ribbon class can be created only
+    /// once in a process: it registers its page bridges by name); closed when the collection's tests are done.
+    /// </summary>
+    public class AddIn : IDisposable
+    {
+        public AddIn()
+        {
+            // In the test runner's application domain under Mono the app settings are gone once a SOAP
+            // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
+            // which is pointed at the server App.config names.
+            GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
+            Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
+        }
+
+        public Host Host { get; }
+
+        public void Dispose()
+        {
+            Host.Shutdown();
+            // Later tests get an Excel of their own, without the add-in's event handlers.
+            ExcelDnaUtil.Application = new Excel.Application();
+        }
+    }
+
+    /// <summary>The tests that run on the add-in, all on the one loaded add-in.</summary>
+    [CollectionDefinition("AddIn")]
+    public class AddInCollection : ICollectionFixture<AddIn>
+    {
+    }
+}
