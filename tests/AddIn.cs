@@ -21,6 +21,8 @@ namespace Tests
             // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
             // which is pointed at the server App.config names.
             GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
+            // The data layers are one per process; tests run before may have pointed them elsewhere.
+            ServerTests.DataLayer();
             Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
         }
 
