@@ -211,7 +211,7 @@ namespace Tests
             Assert.False(Enabled("buttonNewWizard"));
         }
 
-        [Fact(Skip = "AddCabinet (RibbonScm.8.cs:86) inserts the template's cabinet table at a row past the sheet's end in the new project, then CreateFile stops on a missing folder id")]
+        [Fact]
         public void NewProjectIsMadeFromTheEmbeddedTemplate()
         {
             SignedIn();
@@ -229,7 +229,7 @@ namespace Tests
             Assert.True(Enabled("buttonReport"));
         }
 
-        [Fact(Skip = "needs a new project (see NewProjectIsMadeFromTheEmbeddedTemplate)")]
+        [Fact]
         public void FoldersAndCabinetsAreAddedDeletedSavedAndOpenedAgain()
         {
             SignedIn();
@@ -300,6 +300,14 @@ namespace Tests
             Assert.Contains("分类1", shown);
             Assert.Contains("分类3", shown);
             Assert.DoesNotContain("分类2", shown);
+
+            // The project data read back from the saved file (the add-in's caches of it dropped, as a fresh Excel has none).
+            Book.Close(false);
+            RibbonScm.mInstance.SCMDATADic.Remove(file);
+            SCMData.SCMDATADic.Remove(file);
+            host.Application.Workbooks.Open(file);
+            Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
+            Assert.Single(FolderOf("分类3").Cabinets);
         }
     }
 }

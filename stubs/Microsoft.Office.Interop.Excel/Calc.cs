@@ -135,6 +135,8 @@ namespace Microsoft.Office.Interop.Excel
             {
                 case AbstractFunctionPtg fp when fp.FunctionIndex == 255:
                     return External(args, row, col);
+                case AbstractFunctionPtg fp when fp.FunctionIndex == 125:
+                    return CellInfo(args, row, col);
                 case AbstractFunctionPtg fp:
                     f = FunctionEval.GetBasicFunction(fp.FunctionIndex);
                     break;
@@ -180,6 +182,21 @@ namespace Microsoft.Office.Interop.Excel
                 return v is ErrorEval ? args[2] : args[1];
             }
             return ErrorEval.NAME_INVALID;
+        }
+
+        /// <summary>
+        /// CELL (not in NPOI's library), for the kind of information the workbooks ask, "filename": the folder, the
+        /// file name in brackets and the sheet of the reference; empty while the workbook has no file.
+        /// </summary>
+        private ValueEval CellInfo(ValueEval[] args, int row, int col)
+        {
+            string kind = OperandResolver.CoerceValueToString(OperandResolver.GetSingleValue(args[0], row, col));
+            if (!kind.Equals("filename", StringComparison.OrdinalIgnoreCase) || args.Length < 2 || !(args[1] is RefEval || args[1] is AreaEval))
+            {
+                return ErrorEval.VALUE_INVALID;
+            }
+            int sheet = args[1] is RefEval r ? r.FirstSheetIndex : ((AreaEval)args[1]).FirstSheetIndex;
+            return new StringEval(wb.Path == "" ? "" : System.IO.Path.Combine(wb.Path, "[" + wb.Name + "]" + wb.Book.GetSheetName(sheet)));
         }
 
         private ValueEval Operand(Ptg ptg, int sheet, int row, int col)
@@ -341,6 +358,21 @@ namespace Microsoft.Office.Interop.Excel
                         a.FirstColumn = p1;
                         a.LastColumn = p2;
                     }
+                    changed = true;
+                }
+            }
+            return changed;
+        }
+
+        /// <summary>Turns the references of parsed tokens to a sheet that is deleted into #REF!; true if any changed.</summary>
+        internal bool DeletedSheet(Ptg[] ptgs, int formulaSheet, int sheet)
+        {
+            bool changed = false;
+            for (int i = 0; i < ptgs.Length; i++)
+            {
+                if ((ptgs[i] is RefPtgBase || ptgs[i] is AreaPtgBase) && SheetOf(ptgs[i], formulaSheet) == sheet)
+                {
+                    ptgs[i] = ErrPtg.REF_INVALID;
                     changed = true;
                 }
             }

@@ -1155,6 +1155,42 @@ namespace Microsoft.Office.Interop.Excel
                 throw new COMException("A workbook must contain at least one visible worksheet.", unchecked((int)0x800A03EC));
             }
             int i = ws.Index - 1;
+            // References to the sheet, in the other sheets' formulas and in the names, become #REF!.
+            for (int s = 0; s < wb.Book.NumberOfSheets; s++)
+            {
+                foreach (IRow row in wb.Book.GetSheetAt(s))
+                {
+                    foreach (ICell cell in row.Cells.Where(c => s != i && c.CellType == CellType.Formula))
+                    {
+                        try
+                        {
+                            Ptg[] ptgs = wb.calc.Parse(cell.CellFormula, s);
+                            if (wb.calc.DeletedSheet(ptgs, s, i))
+                            {
+                                cell.SetCellFormula(wb.calc.Render(ptgs));
+                            }
+                        }
+                        catch (FormulaParseException)
+                        {
+                        }
+                    }
+                }
+            }
+            for (int k = 0; k < wb.Book.NumberOfNames; k++)
+            {
+                IName name = wb.Book.GetNameAt(k);
+                try
+                {
+                    Ptg[] ptgs = name.SheetIndex == i ? new Ptg[0] : wb.calc.Parse(name.RefersToFormula, name.SheetIndex, FormulaType.NamedRange);
+                    if (wb.calc.DeletedSheet(ptgs, -1, i))
+                    {
+                        name.RefersToFormula = wb.calc.Render(ptgs);
+                    }
+                }
+                catch (FormulaParseException)
+                {
+                }
+            }
             wb.Book.RemoveSheetAt(i);
             wb.sheets.RemoveAt(i);
             if (wb.app.clip?.ws == ws)

@@ -475,6 +475,17 @@ namespace Microsoft.Office.Interop.Excel
             {
                 foreach (Area a in areas)
                 {
+                    if (a.R1 == 1 && a.R2 == wb.MaxRows)
+                    {
+                        // Every row of the sheet (a whole column): the sheet's standard height, which the rows in use
+                        // take too; no rows are added to it.
+                        ws.Sh.DefaultRowHeightInPoints = (float)Convert.ToDouble((object)value);
+                        foreach (IRow row in ws.Sh)
+                        {
+                            row.HeightInPoints = ws.Sh.DefaultRowHeightInPoints;
+                        }
+                        continue;
+                    }
                     for (int r = a.R1; r <= a.R2; r++)
                     {
                         (ws.Sh.GetRow(r - 1) ?? ws.Sh.CreateRow(r - 1)).HeightInPoints = (float)Convert.ToDouble((object)value);

@@ -253,6 +253,7 @@ namespace Microsoft.Office.Interop.Excel
                 fullName = path;
                 name = System.IO.Path.GetFileName(path);
                 Saved = true;
+                calc.Clear();
             }
         }
 
