@@ -223,17 +223,22 @@ namespace ExcelHost
             FlowLayoutPanel ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             foreach (XElement group in host.Groups)
             {
-                FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = true, MaximumSize = new Size(0, 130) };
+                // Columns of four buttons; the group takes the size of its columns.
+                FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Location = new Point(3, 16) }, column = null;
                 foreach (XElement control in group.Descendants().Where(e => e.Attribute("onAction") != null))
                 {
+                    if (column == null || column.Controls.Count == 4)
+                    {
+                        column = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = false };
+                        panel.Controls.Add(column);
+                    }
                     Button button = new Button { AutoSize = true, Tag = control };
                     button.Click += (s, e) => Press((string)control.Attribute("id"));
                     buttons[control] = button;
-                    panel.Controls.Add(button);
+                    column.Controls.Add(button);
                 }
-                GroupBox box = new GroupBox { Text = host.Label(group), AutoSize = true, Tag = group };
+                GroupBox box = new GroupBox { Text = host.Label(group), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Tag = group };
                 box.Controls.Add(panel);
-                panel.Dock = DockStyle.Fill;
                 ribbon.Controls.Add(box);
             }
             ToolStripButton saveButton = new ToolStripButton("保存");
@@ -245,8 +250,9 @@ namespace ExcelHost
             grid.CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) RightClick(e.RowIndex, e.ColumnIndex); };
             sheetTabs.SelectedIndexChanged += (s, e) =>
             {
-                if (!showingSheets && sheetTabs.SelectedTab != null)
-                    ((Excel.Worksheet)sheetTabs.SelectedTab.Tag).Activate();
+                if (showingSheets || sheetTabs.SelectedTab == null)
+                    return;
+                ((Excel.Worksheet)sheetTabs.SelectedTab.Tag).Activate();
                 ShowSheet();
             };
             Controls.Add(grid);
