@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using ExcelDna.Integration;
 using ExcelHost;
+using Microsoft.Win32;
 using Velnera.Common;
 using Velnera.Utils;
 using Xunit;
@@ -21,6 +22,13 @@ namespace Tests
             // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
             // which is pointed at the server App.config names.
             GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
+            // Internet Explorer's proxy setting points at this machine, so the add-in's network check
+            // (API.IsConnected) takes the network as there and pings no outside address.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
+            {
+                key.SetValue("ProxyEnable", 1);
+                key.SetValue("ProxyServer", "127.0.0.1:8585");
+            }
             // The data layers are one per process; tests run before may have pointed them elsewhere.
             ServerTests.DataLayer();
             Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
