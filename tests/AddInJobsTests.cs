@@ -25,30 +25,9 @@ namespace Tests
     /// the user (or, for the wizard, its page) would. Needs the cloud server's replacement on the port
     /// App.config names (seeded account: factory example, user admin, password admin888).
     /// </summary>
-    public class AddInJobsTests : IClassFixture<AddInJobsTests.AddIn>
+    [Collection("AddIn")]
+    public class AddInJobsTests
     {
-        /// <summary>Excel with the add-in, loaded once by ExcelHost; closed when the tests are done.</summary>
-        public class AddIn : IDisposable
-        {
-            public AddIn()
-            {
-                // In the test runner's application domain under Mono the app settings are gone once a SOAP
-                // client exists (see ServerTests); the data layers then fall back to GlobalDefines.ServerUrl,
-                // which is pointed at the server App.config names.
-                GlobalDefines.ServerUrl = CommonDefine.Configuration.AppSettings.Settings["ServerURL"].Value;
-                Host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExcelAddIn4Scm.dna"));
-            }
-
-            public Host Host { get; }
-
-            public void Dispose()
-            {
-                Host.Shutdown();
-                // Later tests get an Excel of their own, without the add-in's event handlers.
-                ExcelDnaUtil.Application = new Excel.Application();
-            }
-        }
-
         private readonly Host host;
 
         public AddInJobsTests(AddIn addIn)
@@ -232,7 +211,7 @@ namespace Tests
             Assert.False(Enabled("buttonNewWizard"));
         }
 
-        [Fact(Skip = "AddCabinet (RibbonScm.8.cs:86) inserts the template's cabinet table at a row past the sheet's end in the new project, then CreateFile stops on a missing folder id")]
+        [Fact]
         public void NewProjectIsMadeFromTheEmbeddedTemplate()
         {
             SignedIn();
@@ -250,7 +229,7 @@ namespace Tests
             Assert.True(Enabled("buttonReport"));
         }
 
-        [Fact(Skip = "needs a new project (see NewProjectIsMadeFromTheEmbeddedTemplate)")]
+        [Fact]
         public void FoldersAndCabinetsAreAddedDeletedSavedAndOpenedAgain()
         {
             SignedIn();
@@ -321,6 +300,14 @@ namespace Tests
             Assert.Contains("分类1", shown);
             Assert.Contains("分类3", shown);
             Assert.DoesNotContain("分类2", shown);
+
+            // The project data read back from the saved file (the add-in's caches of it dropped, as a fresh Excel has none).
+            Book.Close(false);
+            RibbonScm.mInstance.SCMDATADic.Remove(file);
+            SCMData.SCMDATADic.Remove(file);
+            host.Application.Workbooks.Open(file);
+            Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
+            Assert.Single(FolderOf("分类3").Cabinets);
         }
     }
 }
