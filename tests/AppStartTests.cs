@@ -1,10 +1,9 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Threading;
-using Microsoft.CSharp;
 using Microsoft.Win32;
 using Xunit;
 
@@ -23,15 +22,15 @@ namespace Tests
         {
             string bin = Path.GetDirectoryName(typeof(AppStartTests).Assembly.Location);
             string root = Path.Combine(Path.GetTempPath(), "AppStartTests-" + Guid.NewGuid().ToString("N"));
-            string app = Path.Combine(root, "app"), office = Path.Combine(root, "office"), feed = Path.Combine(root, "feed");
+            string app = Path.Combine(root, "app"), feed = Path.Combine(root, "feed");
             Directory.CreateDirectory(app);
-            Directory.CreateDirectory(office);
             Directory.CreateDirectory(feed);
             foreach (string file in new[] { "AppStart.exe", "FSLib.App.SimpleUpdater.dll", "Velnera.dll", "ExWinner.dll", "ExWinner.dll.config" })
                 File.Copy(Path.Combine(bin, file), Path.Combine(app, file));
-            // Until the Excel host is built here: an Excel.exe that notes it was started.
-            Compile(Path.Combine(office, "Excel.exe"), true, "class Excel { static void Main() { System.IO.File.WriteAllText(System.AppDomain.CurrentDomain.BaseDirectory + \"started.txt\", \"\"); } }");
-            string started = Path.Combine(office, "started.txt");
+            // Excel: the host under Excel's name, beside the add-in it loads.
+            string excel = Path.Combine(bin, "Excel.exe");
+            File.Copy(Path.Combine(bin, "ExcelHost.exe"), excel, true);
+            File.Copy(Path.Combine(bin, "ExcelHost.exe.config"), excel + ".config", true);
 
             // Connected through a proxy on this machine (no ping), and Excel where the Office keys say.
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings"))
@@ -40,15 +39,14 @@ namespace Tests
                 key.SetValue("ProxyServer", "127.0.0.1:8585");
             }
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallRoot))
-                key.SetValue("Path", office + Path.DirectorySeparatorChar);
+                key.SetValue("Path", bin + Path.DirectorySeparatorChar);
             try
             {
                 // The published version is the installed one: Excel is started, nothing installed.
                 RunLauncher(app);
-                Assert.True(WaitFor(started), "Excel was not started");
+                Assert.True(ExcelRunsAddIn(excel), "Excel was not started with the add-in");
 
                 // A newer version: its package is unpacked over the add-in folder, then Excel is started.
-                File.Delete(started);
                 Directory.CreateDirectory(Path.Combine(root, "package"));
                 File.WriteAllText(Path.Combine(root, "package", "ExWinner.txt"), "99.0.0.0");
                 ZipFile.CreateFromDirectory(Path.Combine(root, "package"), Path.Combine(feed, "ExWinner-99.0.0.0.zip"));
@@ -56,20 +54,16 @@ namespace Tests
                 File.WriteAllText(Path.Combine(app, "ExWinner.dll.config"), "<configuration><appSettings><add key=\"UpdateUrl\" value=\"" + new Uri(Path.Combine(feed, "update.xml")).AbsoluteUri + "\" /></appSettings></configuration>");
                 RunLauncher(app);
                 Assert.Equal("99.0.0.0", File.ReadAllText(Path.Combine(app, "ExWinner.txt")));
-                Assert.True(WaitFor(started), "Excel was not started after the update");
+                Assert.True(ExcelRunsAddIn(excel), "Excel was not started after the update");
             }
             finally
             {
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallRoot))
                     key.DeleteValue("Path", false);
+                File.Delete(excel);
+                File.Delete(excel + ".config");
                 Directory.Delete(root, true);
             }
-        }
-
-        private static void Compile(string output, bool exe, string source)
-        {
-            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { OutputAssembly = output, GenerateExecutable = exe }, source);
-            Assert.Empty(results.Errors);
         }
 
         /// <summary>Runs AppStart.exe in the add-in folder; it ends once it has handed over to Excel.</summary>
@@ -86,11 +80,29 @@ namespace Tests
             }
         }
 
-        private static bool WaitFor(string file)
+        /// <summary>
+        /// Whether the Excel at excel is running with the add-in (ExWinner.dll loaded) within 30 s; every Excel
+        /// run from there is ended after.
+        /// </summary>
+        private static bool ExcelRunsAddIn(string excel)
         {
-            for (int i = 0; i < 300 && !File.Exists(file); i++)
-                Thread.Sleep(100);
-            return File.Exists(file);
+            bool loaded = false;
+            for (int i = 0; i < 300 && !loaded; i++, Thread.Sleep(100))
+                loaded = Processes(excel).Any(p => ReadProc(p, "maps").Contains("/ExWinner.dll"));
+            foreach (string p in Processes(excel))
+                try { Process.GetProcessById(int.Parse(p)).Kill(); } catch (Exception) { }
+            return loaded;
+        }
+
+        /// <summary>The ids of the processes whose command line names the program.</summary>
+        private static string[] Processes(string program)
+        {
+            return Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(p => p.All(char.IsDigit) && ReadProc(p, "cmdline").Contains(program)).ToArray();
+        }
+
+        private static string ReadProc(string id, string file)
+        {
+            try { return File.ReadAllText("/proc/" + id + "/" + file); } catch (Exception) { return ""; }
         }
     }
 }
