@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ExcelAddIn4Scm;
+using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
 using ExcelAddIn4Scm.Wizard;
 using ExcelDna.Integration;
@@ -203,6 +204,12 @@ namespace Tests
             Assert.Equal("退出", Label("toggleButtonLogin"));
             Assert.True(Enabled("buttonNewWizard"));
             Assert.NotEqual("离线", Label("menu_State__btn"));
+            // Signed in, the models of my products come in the background, as the candidates of smart input.
+            for (int i = 0; i < 100 && AutoCompleteHelper.DsFactoryProduct == null; i++, System.Threading.Thread.Sleep(100))
+            {
+                Application.DoEvents();
+            }
+            Assert.Equal("施耐德", AutoCompleteHelper.DsFactoryProduct.Tables[0].Select("F_Model='LC1D25M7C'")[0]["F_Manufacturer_Name"]);
 
             // Signing out asks first.
             User(Answer(DialogResult.Yes));
@@ -308,6 +315,29 @@ namespace Tests
             host.Application.Workbooks.Open(file);
             Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
             Assert.Single(FolderOf("分类3").Cabinets);
+        }
+
+        /// <summary>
+        /// 按我的产品更新价格: a part of the new project's cabinet (LC1D25M7C by 施耐德) gets the price and the purchase
+        /// and quoting discounts of the factory's own entry for it (356, 0.45, 0.6).
+        /// </summary>
+        [Fact]
+        public void PricesAreRefreshedFromMyProducts()
+        {
+            SignedIn();
+            NewProject("泵房配电");
+            Folder folder = FolderOf("分类1");
+            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
+            int row = folder.Cabinets[0].Data_Start;
+            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
+                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
+            sheet.Activate();
+
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("btnUpdateAll2MyProduct"));
+            Assert.Equal(356.0, ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2);
+            Assert.Equal(0.45, ((Excel.Range)sheet.Cells[row, CabinetColumn.discountColumn]).Value2);
+            Assert.Equal(0.6, ((Excel.Range)sheet.Cells[row, CabinetColumn.quotingDiscountColumn]).Value2);
         }
     }
 }

@@ -167,6 +167,10 @@ namespace Tests
             Assert.Equal(DataLayerResult.OK, dataLayer.GetProductAndAppendixs(new List<string> { "LC1D25M7C≌施耐德" }));
             Assert.Equal(356.0, dataLayer.DsProductAndAppendix.Tables["T_Product"].Rows[0]["F_Price"]);
             Assert.Equal(0.45, dataLayer.DsProductAndAppendix.Tables["T_Factory_Product"].Rows[0]["F_Purchase_Discount"]);
+
+            // My products, for a model asked without its manufacturer: one entry, found under "model≌".
+            Assert.Equal(DataLayerResult.OK, dataLayer.GetMyProductAndAppendixs(new List<string> { "LC1D25M7C≌" }, TenantId));
+            Assert.Single(dataLayer.DsProductAndAppendix.Tables[0].Select("F_Model='LC1D25M7C≌'"));
         }
 
         [Fact]

@@ -123,6 +123,27 @@ namespace ScmServer.Catalog
                 && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"])))));
         }
 
+        /// <summary>
+        /// The factory's own products of each model and manufacturer in the list sent (no manufacturer
+        /// matches any), with their prices and discounts and the manufacturer's short name.
+        /// </summary>
+        [WebMethod]
+        public byte[] GetMyProductAndAppendixs(string ticket, byte[] bufferbase, string F_Factory_ID)
+        {
+            if (Store.Member(ticket) == null) return null;
+            DataRow[] wanted = ZipUtils.UnZipbuffer(bufferbase).Tables[0].Rows.Cast<DataRow>().ToArray();
+            DataTable mine = Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], F_Factory_ID) && wanted.Any(w => Store.Same(w["F_Model"], r["F_Model"])
+                && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"]))));
+            mine.Columns.Add("F_Manufacturer_ShortName", typeof(string));
+            DataTable makers = Store.Table("T_Manufacturer", "F_Manufacturer_ID", typeof(string), "F_Name", typeof(string), "F_ShortName", typeof(string));
+            foreach (DataRow row in mine.Rows)
+            {
+                DataRow maker = makers.Rows.Cast<DataRow>().FirstOrDefault(m => Store.Same(m["F_Name"], row["F_Manufacturer_Name"]));
+                row["F_Manufacturer_ShortName"] = maker == null ? "" : Store.Value(maker["F_ShortName"]);
+            }
+            return Store.Pack(mine);
+        }
+
         /// <summary>The member's factory's own products.</summary>
         [WebMethod]
         public byte[] GetFactoryProductAllModel(string ticket)
@@ -130,6 +151,16 @@ namespace ScmServer.Catalog
             DataRow member = Store.Member(ticket);
             if (member == null) return null;
             return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))));
+        }
+
+        /// <summary>The models of the member's factory's own products, with their manufacturers and prices.</summary>
+        [WebMethod]
+        public byte[] GetFactoryProductAllModelAndProducer(string ticket)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            return Store.Pack(new DataView(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))))
+                .ToTable("T_Factory_Product", false, "F_Model", "F_Manufacturer_Name", "F_Price"));
         }
 
         /// <summary>The factory's own entry for a catalogue product.</summary>
