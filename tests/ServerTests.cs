@@ -171,6 +171,12 @@ namespace Tests
             // My products, for a model asked without its manufacturer: one entry, found under "model≌".
             Assert.Equal(DataLayerResult.OK, dataLayer.GetMyProductAndAppendixs(new List<string> { "LC1D25M7C≌" }, TenantId));
             Assert.Single(dataLayer.DsProductAndAppendix.Tables[0].Select("F_Model='LC1D25M7C≌'"));
+
+            // My own entry, for a candidate picked in the smart input and for a product added from the catalogue.
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetFactoryProductOne("LC1D25M7C 【施耐德】 ￥356"));
+            Assert.Equal(0.45, Assert.Single(dataLayer.dtFactoryProductOne.Rows.Cast<DataRow>())["F_Purchase_Discount"]);
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetFactoryProductOne2(new QueryFactoryProductDTO { F_Name = "交流接触器", F_Model = "LC1D25M7C", F_Manufacturer_Name = "施耐德" }));
+            Assert.Equal(0.6, Assert.Single(dataLayer.DsFactoryProductOne.Tables[0].Rows.Cast<DataRow>())["F_Quoting_Discount"]);
         }
 
         [Fact]

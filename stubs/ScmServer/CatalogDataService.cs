@@ -163,6 +163,33 @@ namespace ScmServer.Catalog
                 .ToTable("T_Factory_Product", false, "F_Model", "F_Manufacturer_Name", "F_Price"));
         }
 
+        /// <summary>
+        /// The member's factory's own products for a text of the smart input: a model, or a candidate
+        /// "model 【manufacturer】 ￥price" (the model and, when given, the manufacturer must match).
+        /// </summary>
+        [WebMethod]
+        public byte[] GetFactoryProductOne(string ticket, string F_Model)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            string text = F_Model ?? "";
+            string[] parts = text.Split(new[] { " 【", "】", " ￥" }, StringSplitOptions.None);
+            string manufacturer = text.Contains(" 【") ? parts[1] : "";
+            return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && Store.Same(r["F_Model"], parts[0].Trim())
+                && (manufacturer == "" || Store.Same(r["F_Manufacturer_Name"], manufacturer))));
+        }
+
+        /// <summary>The member's factory's own products of this name, model and manufacturer (those given).</summary>
+        [WebMethod]
+        public byte[] GetFactoryProductOne2(string ticket, Velnera.Common.DTO.QueryFactoryProductDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))
+                && (string.IsNullOrEmpty(dto.F_Name) || Store.Same(r["F_Name"], dto.F_Name)) && (string.IsNullOrEmpty(dto.F_Model) || Store.Same(r["F_Model"], dto.F_Model))
+                && (string.IsNullOrEmpty(dto.F_Manufacturer_Name) || Store.Same(r["F_Manufacturer_Name"], dto.F_Manufacturer_Name))));
+        }
+
         /// <summary>The factory's own entry for a catalogue product.</summary>
         [WebMethod]
         public byte[] GetFactoryProductOne4(string ticket, Guid F_Dq123_ID)
