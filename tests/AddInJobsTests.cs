@@ -339,5 +339,22 @@ namespace Tests
             Assert.Equal(0.45, ((Excel.Range)sheet.Cells[row, CabinetColumn.discountColumn]).Value2);
             Assert.Equal(0.6, ((Excel.Range)sheet.Cells[row, CabinetColumn.quotingDiscountColumn]).Value2);
         }
+
+        /// <summary>天下选型: the product picker's 柜体抽屉 and 母排 tabs list the factory's own cabinets, drawers and busbars.</summary>
+        [Fact]
+        public void PickerListsMyCabinetsDrawersAndBusbars()
+        {
+            SignedIn();
+            NewProject("配电室");
+            Assert.True(host.Press("toggleDq123Product__btn"));
+            ScmClient.UserTabControl picker = RibbonScm.mInstance._toggleDq123ProductControl.UserTabContol;
+            picker.superTabControl1.SelectedIndex = 2;
+            Application.DoEvents();
+            Assert.Equal("800*2200*600", Assert.Single(picker.cabinetControl1.dataGridViewX1.Rows.Cast<DataGridViewRow>()).Cells["F_Model"].Value);
+            Assert.Equal("8E/4", Assert.Single(picker.cabinetControl1.dataGridViewX2.Rows.Cast<DataGridViewRow>()).Cells["F_Model2"].Value);
+            picker.superTabControl1.SelectedIndex = 3;
+            Application.DoEvents();
+            Assert.Equal("TMY-80*8", Assert.Single(picker.busControl1.dataGridViewX1.Rows.Cast<DataGridViewRow>()).Cells["F_Model"].Value);
+        }
     }
 }

@@ -200,6 +200,40 @@ namespace ScmServer.Catalog
         }
         #endregion
 
+        #region 我的柜体、抽屉、母排
+        /// <summary>
+        /// One page of the member's factory's own items of one kind (table, its id column) whose name, model and
+        /// manufacturer contain those of the filter (those given), by model.
+        /// </summary>
+        private static byte[] FactoryItems(string ticket, string table, string id, string name, string model, string manufacturer, int intPageSize, int intPage)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            DataTable items = Store.Table(table, id, typeof(string), "F_Other_ID", typeof(string), "F_Factory_ID", typeof(string), "F_Name", typeof(string),
+                "F_Model", typeof(string), "F_Manufacturer_Name", typeof(string), "F_Unit", typeof(string), "F_Price", typeof(double), "F_Remark", typeof(string));
+            return Store.Page(Store.Sorted(Store.Rows(items, r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && Contains(r, "F_Name", name ?? "")
+                && Contains(r, "F_Model", model ?? "") && Contains(r, "F_Manufacturer_Name", manufacturer ?? "")), "F_Model", false), intPageSize, intPage);
+        }
+
+        [WebMethod]
+        public byte[] GetPageFactoryCabinet(string ticket, Velnera.Common.DTO.QueryFactoryCabinetDTO dto, int intPageSize, int intPage)
+        {
+            return FactoryItems(ticket, "T_Factory_Cabinet", "F_Cabinet_ID", dto.F_Name, dto.F_Model, dto.F_Manufacturer_Name, intPageSize, intPage);
+        }
+
+        [WebMethod]
+        public byte[] GetPageFactoryDrawer(string ticket, Velnera.Common.DTO.QueryFactoryDrawerDTO dto, int intPageSize, int intPage)
+        {
+            return FactoryItems(ticket, "T_Factory_Drawer", "F_Drawer_ID", dto.F_Name, dto.F_Model, dto.F_Manufacturer_Name, intPageSize, intPage);
+        }
+
+        [WebMethod]
+        public byte[] GetPageFactoryBus(string ticket, Velnera.Common.DTO.QueryFactoryBusDTO dto, int intPageSize, int intPage)
+        {
+            return FactoryItems(ticket, "T_Factory_Bus", "F_Bus_ID", dto.F_Name, dto.F_Model, dto.F_Manufacturer_Name, intPageSize, intPage);
+        }
+        #endregion
+
         #region 方案模板
         private static DataTable TemplateTrees()
         {
