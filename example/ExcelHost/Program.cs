@@ -259,8 +259,9 @@ namespace ExcelHost
             Controls.Add(sheetTabs);
             Controls.Add(ribbon);
             Controls.Add(status);
-            host.Invalidated += id => ShowRibbon();
-            host.Application.SheetChange += (sh, target) => ShowSheet();
+            // The add-in's background workers change cells and ribbon states too: the window shows them on its own thread.
+            host.Invalidated += id => OnWindowThread(ShowRibbon);
+            host.Application.SheetChange += (sh, target) => OnWindowThread(ShowSheet);
             ShowRibbon();
             ShowSheet();
         }
@@ -277,6 +278,14 @@ namespace ExcelHost
             }
             ShowRibbon();
             ShowSheet();
+        }
+
+        private void OnWindowThread(Action show)
+        {
+            if (InvokeRequired)
+                BeginInvoke(show);
+            else
+                show();
         }
 
         private void ShowRibbon()
