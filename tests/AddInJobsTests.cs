@@ -356,5 +356,25 @@ namespace Tests
             Application.DoEvents();
             Assert.Equal("TMY-80*8", Assert.Single(picker.busControl1.dataGridViewX1.Rows.Cast<DataGridViewRow>()).Cells["F_Model"].Value);
         }
+
+        /// <summary>元器件汇总表: the saved project's parts summed, by name, in a workbook of its own beside the project.</summary>
+        [Fact]
+        public void ComponentSummaryReportListsTheProjectsParts()
+        {
+            SignedIn();
+            string file = NewProject("水泵房");
+            Folder folder = FolderOf("分类1");
+            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
+            int row = folder.Cabinets[0].Data_Start;
+            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
+                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
+            Book.Save();
+
+            Assert.True(host.Press("SummaryBomByName"));
+            Assert.Equal(Path.Combine(Path.GetDirectoryName(file), "水泵房(元器件汇总表).xlsx"), Book.FullName);
+            Excel.Worksheet summary = (Excel.Worksheet)Book.ActiveSheet;
+            Assert.Equal("LC1D25M7C", Cell(summary, 5, 3));
+            Assert.Equal("2", Cell(summary, 5, 5));
+        }
     }
 }
