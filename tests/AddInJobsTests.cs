@@ -184,6 +184,17 @@ namespace Tests
         private Folder FolderOf(string sheetName) =>
             SCMData.GetSCMDATA(Book).Folders.Values.Single(f => f.TableName.RefersToRange.Worksheet.Name == sheetName);
 
+        /// <summary>Types a part (LC1D25M7C by 施耐德, two of them) into the first row of 分类1's first cabinet; gives its sheet and row.</summary>
+        private Excel.Worksheet PartInFirstCabinet(out int row)
+        {
+            Folder folder = FolderOf("分类1");
+            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
+            row = folder.Cabinets[0].Data_Start;
+            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
+                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
+            return sheet;
+        }
+
         // ---- the jobs ----
 
         [Fact]
@@ -326,11 +337,7 @@ namespace Tests
         {
             SignedIn();
             NewProject("泵房配电");
-            Folder folder = FolderOf("分类1");
-            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
-            int row = folder.Cabinets[0].Data_Start;
-            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
-                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
+            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
             sheet.Activate();
 
             User(Answer(DialogResult.Yes));
@@ -363,11 +370,7 @@ namespace Tests
         {
             SignedIn();
             string file = NewProject("水泵房");
-            Folder folder = FolderOf("分类1");
-            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
-            int row = folder.Cabinets[0].Data_Start;
-            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
-                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
+            PartInFirstCabinet(out _);
             Book.Save();
 
             Assert.True(host.Press("SummaryBomByName"));

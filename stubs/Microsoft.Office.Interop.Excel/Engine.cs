@@ -181,9 +181,10 @@ namespace Microsoft.Office.Interop.Excel
                 else if (wholeRows)
                 {
                     // Huge areas (e.g. down to the last row): only the rows that exist, as for cells.
-                    for (int r = a.R1; r <= Math.Min(a.R2, a.Rows > 100000 ? ws.Sh.LastRowNum + 1 : a.R2); r++)
+                    bool huge = a.Rows > 100000;
+                    for (int r = a.R1; r <= a.R2; r++)
                     {
-                        IRow row = ws.Sh.GetRow(r - 1) ?? (a.Rows > 100000 ? null : ws.Sh.CreateRow(r - 1));
+                        IRow row = ws.Sh.GetRow(r - 1) ?? (huge ? null : ws.Sh.CreateRow(r - 1));
                         if (row != null)
                         {
                             row.RowStyle = Changed(row.RowStyle);

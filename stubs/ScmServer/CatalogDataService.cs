@@ -117,10 +117,15 @@ namespace ScmServer.Catalog
         {
             DataRow member = Store.Member(ticket);
             if (member == null) return null;
-            DataRow[] wanted = ZipUtils.UnZipbuffer(buffercompress).Tables[0].Rows.Cast<DataRow>().ToArray();
-            DataTable all = Products(r => true);
-            return ProductsAndAppendices(member, Store.Rows(all, r => wanted.Any(w => Store.Same(w["F_Model"], r["F_Model"])
-                && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"])))));
+            return ProductsAndAppendices(member, Store.Rows(Products(r => true), Asked(buffercompress)));
+        }
+
+        /// <summary>Whether a product row is one of the list sent (F_Model, F_Manufacturer; no manufacturer matches any).</summary>
+        private static Func<DataRow, bool> Asked(byte[] list)
+        {
+            DataRow[] wanted = ZipUtils.UnZipbuffer(list).Tables[0].Rows.Cast<DataRow>().ToArray();
+            return r => wanted.Any(w => Store.Same(w["F_Model"], r["F_Model"])
+                && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"])));
         }
 
         /// <summary>
@@ -131,9 +136,8 @@ namespace ScmServer.Catalog
         public byte[] GetMyProductAndAppendixs(string ticket, byte[] bufferbase, string F_Factory_ID)
         {
             if (Store.Member(ticket) == null) return null;
-            DataRow[] wanted = ZipUtils.UnZipbuffer(bufferbase).Tables[0].Rows.Cast<DataRow>().ToArray();
-            DataTable mine = Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], F_Factory_ID) && wanted.Any(w => Store.Same(w["F_Model"], r["F_Model"])
-                && (Store.Text(w, "F_Manufacturer") == "" || Store.Same(w["F_Manufacturer"], r["F_Manufacturer_Name"]))));
+            Func<DataRow, bool> asked = Asked(bufferbase);
+            DataTable mine = Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], F_Factory_ID) && asked(r));
             mine.Columns.Add("F_Manufacturer_ShortName", typeof(string));
             DataTable makers = Store.Table("T_Manufacturer", "F_Manufacturer_ID", typeof(string), "F_Name", typeof(string), "F_ShortName", typeof(string));
             foreach (DataRow row in mine.Rows)
