@@ -38,12 +38,23 @@ namespace ExcelAddIn4Scm
             Application application = Globals.ThisAddIn.Application;
             application.WorkbookActivate += Application_WorkbookActivate;
             application.WorkbookBeforeSave += Application_WorkbookBeforeSave;
+            application.WorkbookBeforeClose += Application_WorkbookBeforeClose;
             application.SheetActivate += Application_SheetActivate;
             application.SheetDeactivate += Application_SheetDeactivate;
             application.SheetSelectionChange += Application_SheetSelectionChange;
             application.SheetBeforeDoubleClick += Application_SheetBeforeDoubleClick;
             application.SheetBeforeRightClick += _buttonControl.Application_SheetBeforeRightClick;
             application.SheetChange += SheetChangeHelper.Application_SheetChange;
+        }
+
+        /// <summary>
+        /// 工作簿关闭时：删除其工程数据缓存（同一文件再打开时重新读取），下次激活时释放窗体
+        /// </summary>
+        private void Application_WorkbookBeforeClose(Workbook Wb, ref bool Cancel)
+        {
+            isClosing = true;
+            _SCMDATADic.Remove(Wb.FullName);
+            ExcelAddIn4Scm.Project.SCMData.SCMDATADic.Remove(Wb.FullName);
         }
 
         /// <summary>
