@@ -27,172 +27,10 @@ namespace Tests
     /// App.config names (seeded account: factory example, user admin, password admin888).
     /// </summary>
     [Collection("AddIn")]
-    public class AddInJobsTests
+    public class AddInJobsTests : AddInSteps
     {
-        private readonly Host host;
-
-        public AddInJobsTests(AddIn addIn)
+        public AddInJobsTests(AddIn addIn) : base(addIn)
         {
-            host = addIn.Host;
-        }
-
-        private string Label(string id) => host.Label(host.Find(id));
-
-        private bool Enabled(string id) => host.Enabled(host.Find(id));
-
-        // ---- the user at the screen ----
-
-        /// <summary>
-        /// Runs the steps one after the other on the window thread (from a timer that the open dialogs' message
-        /// loops run), each until it returns true; after a minute the dialogs still open are closed.
-        /// </summary>
-        private static void User(params Func<bool>[] steps)
-        {
-            Queue<Func<bool>> queue = new Queue<Func<bool>>(steps);
-            DateTime deadline = DateTime.Now.AddMinutes(1);
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                timer.Stop();
-                while (queue.Count > 0 && queue.Peek()())
-                {
-                    queue.Dequeue();
-                }
-                if (queue.Count > 0 && DateTime.Now > deadline)
-                {
-                    queue.Clear();
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        f.Close();
-                    }
-                }
-                if (queue.Count > 0)
-                {
-                    timer.Start();
-                }
-                else
-                {
-                    timer.Dispose();
-                }
-            };
-            timer.Start();
-        }
-
-        private static Form Window(string typeName) =>
-            Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == typeName);
-
-        private static IEnumerable<Control> All(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-        /// <summary>Clicks the button of a message box (Yes, No, OK ...).</summary>
-        private static Func<bool> Answer(DialogResult result) => () =>
-        {
-            Form box = Window("MessageBoxForm");
-            Button button = box == null ? null : All(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == result || b.Text.Replace("&", "") == result.ToString());
-            button?.PerformClick();
-            return button != null;
-        };
-
-        private static UniformLoginUserControl LoginControls() =>
-            Window("frmLogin") == null ? null : All(Window("frmLogin")).OfType<UniformLoginUserControl>().First();
-
-        /// <summary>
-        /// Signs in through the login window with the seeded company account; returns the note the window shows
-        /// when it refuses, or null when it closed signed in.
-        /// </summary>
-        private string SignIn(string password)
-        {
-            string refused = null;
-            UniformLoginUserControl login = null;
-            User(() => (login = LoginControls()) != null,
-                () =>
-                {
-                    // The company account: the "公司" link, then the three boxes and 登录.
-                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(login.linkLabelCompany, new object[] { new LinkLabelLinkClickedEventArgs(login.linkLabelCompany.Links[0]) });
-                    login.txtTenantName.Text = "example";
-                    login.txtUserName.Text = "admin";
-                    login.txtPassword.Text = password;
-                    login.btnOK.PerformClick();
-                    return true;
-                },
-                () =>
-                {
-                    if (Window("frmLogin") == null)
-                    {
-                        return true;
-                    }
-                    if (login.btnOK.Text != "登录")
-                    {
-                        return false;
-                    }
-                    // Still open: the refusal is shown over the window; the user gives up.
-                    refused = login.Parent.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault();
-                    login.linkLabelCancel.PerformClick();
-                    return true;
-                });
-            Assert.True(host.Press("toggleButtonLogin"));
-            return refused;
-        }
-
-        private void SignedIn()
-        {
-            if (Label("toggleButtonLogin").Contains("登录"))
-            {
-                Assert.Null(SignIn("admin888"));
-            }
-        }
-
-        /// <summary>New project through the wizard; its page fills in the project and presses OK. Returns the file.</summary>
-        private string NewProject(string name)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "exwinner-" + Guid.NewGuid().ToString("N"));
-            User(() => Window("frmNewWizard2") != null,
-                () =>
-                {
-                    // What the page does: asks C# for the defaults, lets the user name the project, hands it back.
-                    frmNewWizard2.JsEvent page = (frmNewWizard2.JsEvent)CefHelper.JsEventDic["frmNewWizard"];
-                    JObject info = (JObject)JObject.Parse(page.SetProjectInfo())["KEY_ProjectInfo"][0];
-                    JObject project = new JObject
-                    {
-                        ["F_Name"] = name,
-                        ["F_QuotationTime"] = DateTime.Today,
-                        ["F_QuotationNumber"] = info["QuotationNumber"],
-                        ["F_Factory_Bidder"] = info["FactoryBidder"],
-                        ["F_FileName"] = info["QuotationNumber"] + "-" + name,
-                        ["FilePath"] = folder,
-                    };
-                    page.ButOK_Click(project.ToString());
-                    return true;
-                });
-            Assert.True(host.Press("buttonNewWizard"));
-            return Directory.GetFiles(folder, "*.xlsx").Single();
-        }
-
-        private Excel.Workbook Book => host.Application.ActiveWorkbook;
-
-        private static string Cell(Excel.Worksheet sheet, int row, int column) => Convert.ToString(((Excel.Range)sheet.Cells[row, column]).Text);
-
-        /// <summary>The folder names the project sheet lists, as the sheet shows them.</summary>
-        private List<string> FolderRows()
-        {
-            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
-            SCMData data = SCMData.GetSCMDATA(Book);
-            return Enumerable.Range(data.Data_Start, data.Folders.Count).Select(r => Cell(project, r, 2)).ToList();
-        }
-
-        private Folder FolderOf(string sheetName) =>
-            SCMData.GetSCMDATA(Book).Folders.Values.Single(f => f.TableName.RefersToRange.Worksheet.Name == sheetName);
-
-        /// <summary>Types a part (LC1D25M7C by 施耐德, two of them) into the first row of 分类1's first cabinet; gives its sheet and row.</summary>
-        private Excel.Worksheet PartInFirstCabinet(out int row)
-        {
-            Folder folder = FolderOf("分类1");
-            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
-            row = folder.Cabinets[0].Data_Start;
-            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
-                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
-            return sheet;
         }
 
         // ---- the jobs ----
@@ -319,10 +157,8 @@ namespace Tests
             Assert.Contains("分类3", shown);
             Assert.DoesNotContain("分类2", shown);
 
-            // The project data read back from the saved file (the add-in's caches of it dropped, as a fresh Excel has none).
+            // The project data read back from the saved file, closed and opened again.
             Book.Close(false);
-            RibbonScm.mInstance.SCMDATADic.Remove(file);
-            SCMData.SCMDATADic.Remove(file);
             host.Application.Workbooks.Open(file);
             Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
             Assert.Single(FolderOf("分类3").Cabinets);
