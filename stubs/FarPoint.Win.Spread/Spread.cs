@@ -1,7 +1,8 @@
 // Stand-in for the FarPoint Spread for WinForms spreadsheet control (namespaces FarPoint.Win.Spread
 // and .Spread.Model): sheets of cells holding values or formula text with row, column and cell
-// styles, shown and edited through a hosted DataGridView, saved to and opened from an XML file of
-// this stand-in's own layout. Formulas are kept as text, not calculated.
+// styles, shown and edited through a hosted DataGridView, saved to and opened from an XML file laid
+// out as FarPoint's (the cells' text under Spread/Data/Sheets/Sheet/DataArea/Cells/Cell/Data, as its
+// callers read it). Formulas are kept as text, not calculated.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -346,6 +347,7 @@ namespace FarPoint.Win.Spread
             var x = new XElement("Sheet", new XAttribute("Name", SheetName ?? ""), new XAttribute("RowCount", RowCount), new XAttribute("ColumnCount", ColumnCount));
             for (int c = 0; c < ColumnList.Count && !dataOnly; c++)
                 x.Add(new XElement("Column", new XAttribute("Index", c), new XAttribute("Width", ColumnList[c].Width), new XAttribute("Visible", ColumnList[c].Visible)));
+            var cells = new XElement("Cells");
             for (int r = 0; r < RowList.Count; r++)
             {
                 var row = RowList[r];
@@ -354,13 +356,14 @@ namespace FarPoint.Win.Spread
                         new XAttribute("BackColor", Html(row.BackColor)), new XAttribute("HorizontalAlignment", row.HorizontalAlignment), new XAttribute("VerticalAlignment", row.VerticalAlignment)));
                 foreach (var kv in row.Cells.OrderBy(k => k.Key))
                 {
-                    var e = new XElement("Cell", new XAttribute("Row", r), new XAttribute("Column", kv.Key));
-                    if (kv.Value.Formula != null) e.Add(new XAttribute("Formula", kv.Value.Formula));
-                    else if (kv.Value.Value != null) e.Add(new XAttribute("Value", Convert.ToString(kv.Value.Value, CultureInfo.InvariantCulture)));
+                    var e = new XElement("Cell", new XAttribute("row", r), new XAttribute("column", kv.Key),
+                        new XElement("Data", kv.Value.Formula != null ? null : Convert.ToString(kv.Value.Value, CultureInfo.InvariantCulture)));
+                    if (kv.Value.Formula != null) e.Add(new XElement("Formula", kv.Value.Formula));
                     if (!dataOnly) e.Add(new XAttribute("Locked", kv.Value.Locked), new XAttribute("BackColor", Html(kv.Value.BackColor)), new XAttribute("ForeColor", Html(kv.Value.ForeColor)));
-                    x.Add(e);
+                    cells.Add(e);
                 }
             }
+            x.Add(new XElement("DataArea", cells));
             return x;
         }
 
@@ -383,11 +386,11 @@ namespace FarPoint.Win.Spread
                 r.HorizontalAlignment = (CellHorizontalAlignment)Enum.Parse(typeof(CellHorizontalAlignment), (string)e.Attribute("HorizontalAlignment"));
                 r.VerticalAlignment = (CellVerticalAlignment)Enum.Parse(typeof(CellVerticalAlignment), (string)e.Attribute("VerticalAlignment"));
             }
-            foreach (var e in x.Elements("Cell"))
+            foreach (var e in x.Elements("DataArea").Elements("Cells").Elements("Cell"))
             {
-                var d = Data((int)e.Attribute("Row"), (int)e.Attribute("Column"), true);
-                d.Formula = (string)e.Attribute("Formula");
-                d.Value = (string)e.Attribute("Value");
+                var d = Data((int)e.Attribute("row"), (int)e.Attribute("column"), true);
+                d.Formula = (string)e.Element("Formula");
+                d.Value = d.Formula != null ? null : (string)e.Element("Data");
                 d.Locked = (bool?)e.Attribute("Locked") ?? false;
                 d.BackColor = Color((string)e.Attribute("BackColor"));
                 d.ForeColor = Color((string)e.Attribute("ForeColor"));
@@ -465,6 +468,14 @@ namespace FarPoint.Win.Spread
         public event ChangeEventHandler Change;
         public event CellClickEventHandler CellClick;
 
+        /// <summary>Control.Invoke; called while its form is being built (no window yet), the spread runs it at once.</summary>
+        public new object Invoke(Delegate method)
+        {
+            if (IsHandleCreated) return base.Invoke(method);
+            if (method is EventHandler handler) { handler(this, EventArgs.Empty); return null; }
+            return method.DynamicInvoke();
+        }
+
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -474,16 +485,17 @@ namespace FarPoint.Win.Spread
             ActiveSheetIndex = 0;
         }
 
-        /// <summary>Writes every sheet to an XML file; dataOnly leaves out row, column and cell styles.</summary>
+        /// <summary>Writes every sheet to an XML file (Spread/Data/Sheets/Sheet, its cells under DataArea/Cells/Cell[@row,@column]/Data,
+        /// as FarPoint's own files); dataOnly leaves out row, column and cell styles.</summary>
         public void Save(string fileName, bool dataOnly)
         {
-            new XDocument(new XElement("Spread", Sheets.Select(s => s.ToXml(dataOnly)))).Save(fileName);
+            new XDocument(new XElement("Spread", new XElement("Data", new XElement("Sheets", Sheets.Select(s => s.ToXml(dataOnly)))))).Save(fileName);
         }
 
         /// <summary>Reads the sheets of a file written by Save.</summary>
         public void Open(string fileName)
         {
-            var sheets = XDocument.Load(fileName).Root.Elements("Sheet").ToList();
+            var sheets = XDocument.Load(fileName).Root.Elements("Data").Elements("Sheets").Elements("Sheet").ToList();
             for (int i = 0; i < sheets.Count; i++)
             {
                 if (i >= Sheets.Count) Sheets.Add(new SheetView());

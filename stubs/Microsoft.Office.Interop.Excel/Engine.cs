@@ -686,12 +686,19 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>Pastes source (its first area) with its top left at target's top left.</summary>
+        /// <summary>Pastes source (its first area) with its top left at the top left of each of target's areas.</summary>
         internal static void Paste(Range source, Range target, XlPasteType type)
         {
+            foreach (Area a in target.areas)
+            {
+                Paste(source, target.ws, a, type);
+            }
+        }
+
+        private static void Paste(Range source, Worksheet to, Area t, XlPasteType type)
+        {
             Area s = source.A;
-            Worksheet to = target.ws;
-            int dr = source.IsWholeColumns ? 0 : target.Row - s.R1, dc = source.IsWholeRows ? 0 : target.Column - s.C1;
+            int dr = source.IsWholeColumns ? 0 : t.R1 - s.R1, dc = source.IsWholeRows ? 0 : t.C1 - s.C1;
             Area d = new Area(s.R1 + dr, s.C1 + dc, Math.Min(s.R2 + dr, to.wb.MaxRows), Math.Min(s.C2 + dc, to.wb.MaxColumns));
             List<CellData> cells = Snapshot(source.ws, s, type == XlPasteType.xlPasteValues);
             List<CellRangeAddress> merged = MergedInside(source.ws, s);
@@ -709,7 +716,11 @@ namespace Microsoft.Office.Interop.Excel
             {
                 RemoveMerged(to, d, false);
             }
-            ClearArea(to, d, type == XlPasteType.xlPasteAll || type == XlPasteType.xlPasteAllExceptBorders);
+            if (type != XlPasteType.xlPasteFormats)
+            {
+                // Formats only keep the values.
+                ClearArea(to, d, type == XlPasteType.xlPasteAll || type == XlPasteType.xlPasteAllExceptBorders);
+            }
             WriteCells(source.ws, to, cells, dr, dc, type, true);
             if (formats)
             {
@@ -797,6 +808,15 @@ namespace Microsoft.Office.Interop.Excel
             finally
             {
                 Console.SetOut(console);
+            }
+            // NPOI leaves an empty entry for each merged region it moved (it reads back as null); they are dropped here.
+            if (ws.Sh is XSSFSheet x && Worksheet.CT(x).mergeCells is CT_MergeCells merges)
+            {
+                merges.mergeCell.RemoveAll(m => m == null);
+                if (merges.mergeCell.Count == 0)
+                {
+                    Worksheet.CT(x).UnsetMergeCells();
+                }
             }
             // NPOI leaves hyperlinks where they were; they are moved here (a link is one cell).
             foreach ((XSSFHyperlink h, int row) in moving ?? new List<(XSSFHyperlink, int)>())
@@ -1261,6 +1281,11 @@ namespace Microsoft.Office.Interop.Excel
         internal static void MoveSheet(Worksheet src, Worksheet before, Worksheet after)
         {
             Workbook wb = src.wb;
+            if (before == src || after == src)
+            {
+                // Before or after itself: the order stays as it is.
+                return;
+            }
             if ((before ?? after)?.wb == wb)
             {
                 wb.sheets.Remove(src);
