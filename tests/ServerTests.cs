@@ -180,6 +180,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AProductInsertedIntoMyProductsIsFoundByThePageQueryAndUpdated()
+        {
+            DataLayer2 dataLayer = SignIn();
+            string model = "DZ47-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            FactoryProductDTO product = new FactoryProductDTO { F_Product_ID = Guid.NewGuid(), F_Name = "小型断路器", F_Model = model, F_Manufacturer_Name = "正泰",
+                F_Unit = "只", F_Price = 18.5, F_Purchase_Discount = 0.7, F_Quoting_Discount = 0.9, F_PriceDetail = "0.7", F_Issue_Date = DateTime.Now };
+            Assert.Equal(DataLayerResult.Success, dataLayer.InsertFactoryProduct(product));
+
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetPageFactoryProduct(new QueryFactoryProductDTO { F_Model = model }, 500, 1));
+            Assert.Equal(1, dataLayer.IntFactoryProductCount);
+            DataRow found = Assert.Single(dataLayer.DsFactoryProduct.Tables[0].Rows.Cast<DataRow>());
+            Assert.Equal(product.F_Product_ID.ToString(), found["F_Product_ID"]);
+            Assert.Equal(0.7, found["F_Purchase_Discount"]);
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetFactoryProductOne(model + " 【正泰】 ￥18.5"));
+            Assert.Equal("0.7", Assert.Single(dataLayer.dtFactoryProductOne.Rows.Cast<DataRow>())["F_PriceDetail"]);
+
+            product.F_Price = 20;
+            product.F_Quoting_Discount = 0.85;
+            Assert.Equal(DataLayerResult.Success, dataLayer.UpdateFactoryProduct(product));
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetPageFactoryProduct(new QueryFactoryProductDTO { F_Model = model }, 500, 1));
+            found = Assert.Single(dataLayer.DsFactoryProduct.Tables[0].Rows.Cast<DataRow>());
+            Assert.Equal(20.0, found["F_Price"]);
+            Assert.Equal(0.85, found["F_Quoting_Discount"]);
+        }
+
+        [Fact]
         public void ASchemeIsSavedWithItsBomPricedSharedAndDeleted()
         {
             DataLayer2 dataLayer = SignIn();
@@ -281,7 +307,7 @@ namespace Tests
             Assert.Equal(DataLayerResult.Success, dataLayer.GetDownloadWinnerFileAndType(null, "MySetting"));
             Assert.Equal(new[] { "MyFacSetting.ini" }, dataLayer.winnerFilenames);
             Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFileAndType("MyFacSetting.ini", "MySetting"));
-            Assert.Equal(settings, dataLayer.winnerFileBuffer);
+            Assert.Equal(settings, ZipUtils.DeCompress(dataLayer.winnerFileBuffer));
             Assert.Equal("MyFacSetting.ini", dataLayer.downFileName);
         }
     }

@@ -58,7 +58,9 @@ namespace ScmServer.Catalog
         {
             return Store.Table("T_Factory_Product", "F_Other_ID", typeof(string), "F_Factory_ID", typeof(string), "F_Dq123_ID", typeof(string),
                 "F_Name", typeof(string), "F_Model", typeof(string), "F_Unit", typeof(string), "F_Manufacturer_Name", typeof(string),
-                "F_Price", typeof(double), "F_PriceDetail", typeof(string), "F_Purchase_Discount", typeof(double), "F_Quoting_Discount", typeof(double));
+                "F_Price", typeof(double), "F_PriceDetail", typeof(string), "F_Purchase_Discount", typeof(double), "F_Quoting_Discount", typeof(double),
+                "F_Product_ID", typeof(string), "F_Remark", typeof(string), "F_DataSourcesType", typeof(string), "F_ProductAppendix", typeof(string),
+                "F_Issue_Date", typeof(DateTime), "F_Member_ID4Factory", typeof(string));
         }
 
         private static bool Contains(DataRow row, string column, string text)
@@ -201,6 +203,61 @@ namespace ScmServer.Catalog
             DataRow member = Store.Member(ticket);
             if (member == null) return null;
             return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && Store.Same(r["F_Dq123_ID"], F_Dq123_ID)));
+        }
+
+        /// <summary>
+        /// One page of the member's factory's own products whose name, model and manufacturer contain those
+        /// of the filter (those given), sorted by dto.OrderName (descending with dto.OrderType).
+        /// </summary>
+        [WebMethod]
+        public byte[] GetPageFactoryProduct(string ticket, Velnera.Common.DTO.QueryFactoryProductDTO dto, int intPageSize, int intPage)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return null;
+            DataTable rows = Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member)) && Contains(r, "F_Name", dto.F_Name ?? "")
+                && Contains(r, "F_Model", dto.F_Model ?? "") && Contains(r, "F_Manufacturer_Name", dto.F_Manufacturer_Name ?? ""));
+            return Store.Page(Store.Sorted(rows, dto.OrderName, dto.OrderType), intPageSize, intPage);
+        }
+
+        /// <summary>Adds a product, as the DTO gives it, to the member's factory's own products; -1 when it has no model.</summary>
+        [WebMethod]
+        public int InsertFactoryProduct(string ticket, FactoryProductDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return 0;
+            if (dto == null || string.IsNullOrEmpty(dto.F_Model)) return -1;
+            DataRow row = FactoryProducts().NewRow();
+            row.Table.Rows.Add(row);
+            SetFactoryProduct(row, dto, true);
+            if (dto.F_Product_ID == Guid.Empty) row["F_Product_ID"] = Guid.NewGuid().ToString();
+            row["F_Factory_ID"] = Store.TenantOf(member);
+            Store.Save();
+            return 1;
+        }
+
+        /// <summary>Sets the fields the DTO gives (those not null) on the factory's own product of its F_Product_ID; -1 when there is none.</summary>
+        [WebMethod]
+        public int UpdateFactoryProduct(string ticket, FactoryProductDTO dto)
+        {
+            DataRow member = Store.Member(ticket);
+            if (member == null) return 0;
+            DataRow row = dto == null ? null : FactoryProducts().Rows.Cast<DataRow>().FirstOrDefault(r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))
+                && Store.Same(r["F_Product_ID"], dto.F_Product_ID));
+            if (row == null) return -1;
+            SetFactoryProduct(row, dto, false);
+            row["F_Factory_ID"] = Store.TenantOf(member);
+            Store.Save();
+            return 1;
+        }
+
+        /// <summary>The DTO's fields into the row (with all false, those not null); the manufacturer's short name stays with T_Manufacturer.</summary>
+        private static void SetFactoryProduct(DataRow row, FactoryProductDTO dto, bool all)
+        {
+            foreach (System.Reflection.FieldInfo field in typeof(FactoryProductDTO).GetFields())
+            {
+                object value = field.GetValue(dto);
+                if (field.Name != "F_Manufacturer_ShortName" && (all || value != null)) Store.Set(row, field.Name, value);
+            }
         }
         #endregion
 

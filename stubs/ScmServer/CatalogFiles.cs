@@ -15,7 +15,7 @@ namespace ScmServer.Catalog
         /// <summary>
         /// Stored files: F_Type "WinnerFile" (a tenant's project workbooks), "Template" (the
         /// template workbooks everyone sees) or a type the add-in names (a member's settings files,
-        /// logo, picture...). F_Content holds the file's bytes in Base64.
+        /// logo, picture...). F_Content holds the file's bytes in Base64 (a type's files as sent).
         /// </summary>
         private static DataTable Files()
         {
@@ -57,12 +57,22 @@ namespace ScmServer.Catalog
         }
 
         #region 我的文件
-        /// <summary>Keeps a project workbook (sent compressed) among the tenant's files, in place of one of the same name.</summary>
+        /// <summary>
+        /// Keeps a project workbook (sent compressed) among the tenant's files, in place of one of the
+        /// same name. The workbook of a project uploaded before it (the project's F_FileName) is kept
+        /// under the name 我的项目 asks for, "quotation number-name-bidder.xlsx"; another under its own name.
+        /// </summary>
         [WebMethod]
         public int UploadWinnerFile(string ticket, byte[] bytes, string filePath, string fileName)
         {
             DataRow member = Store.Member(ticket);
             if (member == null) return 0;
+            DataRow project = WinnerProjects().Rows.Cast<DataRow>().LastOrDefault(p => Store.Same(p["F_Tenant_ID"], Store.TenantOf(member))
+                && Store.Text(p, "F_FileName") != "" && (Store.Same(p["F_FileName"], fileName) || Store.Same(p["F_FileName"], System.IO.Path.GetFileNameWithoutExtension(fileName))));
+            if (project != null)
+            {
+                fileName = Store.Text(project, "F_QuotationNumber") + "-" + Store.Text(project, "F_Name") + "-" + Store.Text(project, "F_Factory_Bidder") + ".xlsx";
+            }
             foreach (DataRow old in Files().Rows.Cast<DataRow>().Where(f => IsTenantFile(f, member) && Store.Same(f["F_Name"], fileName)).ToList())
             {
                 old.Table.Rows.Remove(old);
@@ -98,7 +108,10 @@ namespace ScmServer.Catalog
             return 1;
         }
 
-        /// <summary>The template workbooks whose name contains dto.FileName, created in the dto's time span.</summary>
+        /// <summary>
+        /// The template workbooks whose name contains dto.FileName, created in the dto's time span; the
+        /// columns type, upload time, name and size first (the 模板 tab reads them by position).
+        /// </summary>
         [WebMethod]
         public byte[] GetWinnerFileList2(string ticket, QueryWinnerFileDTO dto)
         {
@@ -106,6 +119,11 @@ namespace ScmServer.Catalog
             DataTable rows = Store.Rows(Files(), f => Store.Same(f["F_Type"], "Template")
                 && (string.IsNullOrEmpty(dto.FileName) || Store.Value(f["F_Name"]).IndexOf(dto.FileName, StringComparison.OrdinalIgnoreCase) >= 0)
                 && InSpan(f["F_Create_Time"], dto.CreateTimeFrom, dto.CreateTimeTo), "F_Content");
+            string[] first = { "F_Type", "F_Create_Time", "F_Name", "F_Size" };
+            for (int i = 0; i < first.Length; i++)
+            {
+                rows.Columns[first[i]].SetOrdinal(i);
+            }
             return Store.Pack(Store.Sorted(rows, "F_Create_Time", true));
         }
 
@@ -119,7 +137,7 @@ namespace ScmServer.Catalog
         {
             return Store.Table("T_WinnerProject", "F_Project_ID", typeof(string), "F_Tenant_ID", typeof(string), "F_Create_User_Account", typeof(string),
                 "F_Name", typeof(string), "F_QuotationNumber", typeof(string), "F_Factory_Bidder", typeof(string), "F_Price", typeof(double),
-                "F_QuotationTime", typeof(DateTime), "F_Create_Time", typeof(DateTime), "F_Last_Modify_Time", typeof(DateTime));
+                "F_QuotationTime", typeof(DateTime), "F_Create_Time", typeof(DateTime), "F_Last_Modify_Time", typeof(DateTime), "F_FileName", typeof(string));
         }
 
         /// <summary>
@@ -156,8 +174,9 @@ namespace ScmServer.Catalog
 
         #region 按类别的文件
         /// <summary>
-        /// Keeps a file (sent compressed) of this type for the member. With IsDelete the member's
-        /// other files of the type go first; with no file name nothing is kept.
+        /// Keeps a file of this type for the member as it is sent (compressed: the add-in unpacks it
+        /// when it fetches it). With IsDelete the member's other files of the type go first; with no
+        /// file name nothing is kept.
         /// </summary>
         [WebMethod]
         public int UploadWinnerFileAndType(string ticket, byte[] bytes, string fileName, string type, bool IsDelete)
@@ -170,7 +189,7 @@ namespace ScmServer.Catalog
             }
             if (!string.IsNullOrEmpty(fileName))
             {
-                AddFile(member, type, "", fileName, ZipUtils.DeCompress(bytes));
+                AddFile(member, type, "", fileName, bytes);
             }
             Store.Save();
             return 1;
@@ -185,7 +204,7 @@ namespace ScmServer.Catalog
             return Files().Rows.Cast<DataRow>().Where(f => IsMemberFile(f, member, type)).Select(f => (object)Store.Value(f["F_Name"])).ToArray();
         }
 
-        /// <summary>The member's file of this type and name (with no name, the first of the type), and its name.</summary>
+        /// <summary>The member's file of this type and name (with no name, the first of the type) as it was sent, and its name.</summary>
         [WebMethod]
         public byte[] DownloadWinnerFileAndType(string ticket, string fileName, string type, out string downFileName)
         {
@@ -231,7 +250,7 @@ namespace ScmServer.Catalog
             }
             DataRow project = projects.NewRow();
             projects.Rows.Add(project);
-            foreach (string column in new[] { "F_Project_ID", "F_Name", "F_Factory_Bidder", "F_Price", "F_QuotationTime" })
+            foreach (string column in new[] { "F_Project_ID", "F_Name", "F_Factory_Bidder", "F_Price", "F_QuotationTime", "F_FileName" })
             {
                 Store.Set(project, column, Store.Text(info, column));
             }
@@ -253,6 +272,7 @@ namespace ScmServer.Catalog
                 DataRow product = products.NewRow();
                 products.Rows.Add(product);
                 product["F_Other_ID"] = Guid.NewGuid().ToString();
+                product["F_Product_ID"] = Guid.NewGuid().ToString();
                 product["F_Factory_ID"] = tenantId;
                 Store.Set(product, "F_Dq123_ID", Store.Text(bom, "F_Product_ID"));
                 Store.Set(product, "F_Name", Store.Text(bom, "F_Name"));

@@ -38,6 +38,34 @@ namespace ScmServer.Center
             return 1;
         }
 
+        /// <summary>Whether the clients are to send the user-action log: the server's own setting IsAddUserActionLog (a setting of no tenant) is 1.</summary>
+        [WebMethod]
+        public bool IsAddUserActionLog()
+        {
+            return Store.Table("T_Setting", "F_Tenant_ID", typeof(string), "F_Keyword", typeof(string), "F_Value", typeof(string)).Rows.Cast<DataRow>()
+                .Any(r => Store.Text(r, "F_Tenant_ID") == "" && Store.Same(r["F_Keyword"], "IsAddUserActionLog") && Store.Same(r["F_Value"], "1"));
+        }
+
+        /// <summary>
+        /// Keeps one user-action entry as UserActionLog (003) writes it: status, user, OS version, tenant,
+        /// client id, then the software, module and action (those the action has); needs no ticket.
+        /// </summary>
+        [WebMethod]
+        public int InsertUserActionLog(string userActionInfo)
+        {
+            string[] fields = (userActionInfo ?? "").Split(',');
+            string[] columns = { "F_Status", "F_Login_ID", "F_OS_Version", "F_Tenant_Name", "F_Client_ID", "F_Software", "F_Module", "F_Action" };
+            DataRow row = Store.Table("T_UserActionLog", "F_Create_Time", typeof(DateTime)).NewRow();
+            row.Table.Rows.Add(row);
+            for (int i = 0; i < columns.Length; i++)
+            {
+                Store.Set(row, columns[i], i < fields.Length ? fields[i] : "");
+            }
+            row["F_Create_Time"] = DateTime.Now;
+            Store.Save();
+            return 1;
+        }
+
         /// <summary>The tenant's settings (F_Keyword, F_Value).</summary>
         [WebMethod]
         public byte[] GetSettingList(string ticket)
