@@ -1,8 +1,14 @@
 using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Components;
+using ExcelAddIn4Scm.Project;
 using ExcelDna.Integration.CustomUI;
 using Microsoft.Office.Interop.Excel;
+using Velnera.Common.DTO;
+using Velnera.Utils;
 
 namespace ExcelAddIn4Scm
 {
@@ -48,13 +54,69 @@ namespace ExcelAddIn4Scm
         }
 
         /// <summary>
-        /// 工作簿关闭时：删除其工程数据缓存（同一文件再打开时重新读取），下次激活时释放窗体
+        /// 工作簿关闭时：上传工程（UploadWorkbook），删除其工程数据缓存（同一文件再打开时重新读取），下次激活时释放窗体
         /// </summary>
         private void Application_WorkbookBeforeClose(Workbook Wb, ref bool Cancel)
         {
             isClosing = true;
+            UploadWorkbook(Wb);
             _SCMDATADic.Remove(Wb.FullName);
             ExcelAddIn4Scm.Project.SCMData.SCMDATADic.Remove(Wb.FullName);
+        }
+
+        /// <summary>
+        /// The UploadFiles program this add-in started. It waits on its console for a line: its input is a pipe of its
+        /// own, held open here (inherited, a host's closed input would end it at once under Mono).
+        /// </summary>
+        private static Process uploadFiles;
+
+        /// <summary>
+        /// 登录后关闭工程时（设置了上传项目文件或我的产品；撤销调价关闭时两者都关掉）：工作簿副本和工程数据（dsOut.dat）
+        /// 写到一个自己的文件夹，请求交给UploadFiles：未运行时带着请求启动它，否则经Remoting.UploadFile
+        /// </summary>
+        private void UploadWorkbook(Workbook Wb)
+        {
+            DataSet SCMDATA = CommonClass.GetSCMDATA2(Wb);
+            if (!IsOnline || SCMDATA == null || !(MyConfigCache.SaveWinnerFile || MyConfigCache.UploadMyProduct))
+            {
+                return;
+            }
+            try
+            {
+                string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                string copy = Path.Combine(folder, Wb.Name);
+                Directory.CreateDirectory(folder);
+                CommonClass.OtherSaveWinnerFile(Wb, copy, true);
+                // UploadFiles fills T_BOM from the copy's cabinets; the project data since 1.6.0 keeps none.
+                DataSet dsOut = SCMDATA.Copy();
+                if (!dsOut.Tables.Contains("T_BOM"))
+                {
+                    DataTable bom = DataSetHelper.InitT_BOM();
+                    bom.TableName = "T_BOM";
+                    dsOut.Tables.Add(bom);
+                }
+                File.WriteAllBytes(Path.Combine(folder, "dsOut.dat"), ZipUtils.Zipbuffer(dsOut));
+                // tenant login password workbook folder workbook-name SaveWinnerFile, '*' for a space.
+                BaseUserDTO user = m_DataLayer.CurrentBaseUserDTO;
+                string request = string.Join(" ", user.LoginId, user.SubLoginId, user.Passwords, copy.Replace(' ', '*'),
+                    folder.Replace(' ', '*'), Wb.Name.Replace(' ', '*'), MyConfigCache.SaveWinnerFile);
+                if (uploadFiles == null || uploadFiles.HasExited)
+                {
+                    uploadFiles = Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UploadFiles.exe"), request)
+                    {
+                        UseShellExecute = false,
+                        RedirectStandardInput = true,
+                    });
+                }
+                else
+                {
+                    _Remoting.UploadFile(request);
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex);
+            }
         }
 
         /// <summary>

@@ -245,6 +245,10 @@ namespace ExcelHost
             saveButton.Click += (s, e) => { host.Application.ActiveWorkbook?.Save(); ShowSheet(); };
             status.Items.Add(saveButton);
             status.Items.Add(new ToolStripStatusLabel());
+            // Excel's close of the workbook, its changes not saved (as answering 不保存).
+            ToolStripButton closeButton = new ToolStripButton("关闭");
+            closeButton.Click += (s, e) => { host.Application.ActiveWorkbook?.Close(false); ShowSheet(); };
+            status.Items.Add(closeButton);
             grid.CellClick += (s, e) => SelectCell(e.RowIndex, e.ColumnIndex);
             grid.CellDoubleClick += (s, e) => { SelectCell(e.RowIndex, e.ColumnIndex); host.Application.DoubleClick(); ShowSheet(); };
             grid.CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) RightClick(e.RowIndex, e.ColumnIndex); };

@@ -1,0 +1,83 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ExcelAddIn4Scm;
+using ExcelAddIn4Scm.Project;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using Velnera.Common;
+using Velnera.Common.DTO;
+using Velnera.Utils;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Tests
+{
+    /// <summary>
+    /// A project closed in ExcelHost, signed in with 保存时上传项目文件到云端 on (the setting's default), goes to the
+    /// cloud through UploadFiles.exe, which the add-in starts beside itself.
+    /// </summary>
+    [Collection("AddIn")]
+    public class AddInUploadTests : AddInSteps
+    {
+        public AddInUploadTests(AddIn addIn) : base(addIn)
+        {
+        }
+
+        /// <summary>
+        /// 撤销调价 closes the priced workbook without uploading it; the restored project, closed, is listed by 我的项目 and
+        /// its workbook downloads, the part without the price the undone pricing gave it.
+        /// </summary>
+        [Fact]
+        public void ClosedProjectIsUploadedAndNotTheWorkbookUndoCloses()
+        {
+            SignedIn();
+            EndUploadFiles();
+            string name = "上传" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = NewProject(name);
+            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
+            sheet.Activate();
+            Book.Save();
+
+            // 按我的产品更新价格 backs the file up and prices the part; 撤销调价 (是, then 撤销成功's OK) puts the backup back.
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("btnUpdateAll2MyProduct"));
+            Assert.Equal(356.0, ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2);
+            User(Answer(DialogResult.Yes), Answer(DialogResult.OK));
+            Assert.True(host.Press("buttonUndoAdjustFee"));
+            Assert.Equal(file, Book.FullName);
+            Assert.Equal("", Cell((Excel.Worksheet)Book.Worksheets[sheet.Name], row, CabinetColumn.marked_PriceColumn));
+
+            Book.Close(false);
+
+            // The list the 我的项目 tab gets, until the upload is in.
+            DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
+            DataTable listed = null;
+            for (int i = 0; i < 300 && (listed == null || listed.Rows.Count == 0); i++, Thread.Sleep(100))
+            {
+                Assert.Equal(DataLayerResult.Success, dataLayer.GetPageProducts(new QueryWinnerFileDTO { FileName = name }, 20, 1, "", true));
+                listed = dataLayer.dsWinnerFileList.Tables[0];
+            }
+            Assert.Equal(name, ((DataRow)Assert.Single(listed.Rows))["F_Name"]);
+            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(Path.GetFileName(file), false));
+            IRow part = new XSSFWorkbook(new MemoryStream(dataLayer.winnerFileBuffer)).GetSheet(sheet.Name).GetRow(row - 1);
+            Assert.Equal("LC1D25M7C", part.GetCell(CabinetColumn.modelColumn - 1).StringCellValue);
+            Assert.Equal(CellType.Blank, part.GetCell(CabinetColumn.marked_PriceColumn - 1, MissingCellPolicy.CREATE_NULL_AS_BLANK).CellType);
+        }
+
+        /// <summary>An UploadFiles started by an earlier test's close ends on a line at its console (so this test's starts afresh).</summary>
+        private static void EndUploadFiles()
+        {
+            Process running = (Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (running != null && !running.HasExited)
+            {
+                running.StandardInput.WriteLine();
+                running.WaitForExit();
+            }
+        }
+    }
+}
