@@ -125,6 +125,12 @@ namespace ExcelAddIn4Scm
         public override void OnBeginShutdown(ref Array custom)
         {
             OnBeginShutdown();
+            // UploadFiles ends with its input, as it does when Excel's process ends (a host may outlive the add-in).
+            if (uploadFiles != null && !uploadFiles.HasExited)
+            {
+                uploadFiles.StandardInput.Close();
+                uploadFiles.WaitForExit();
+            }
         }
 
         #endregion
