@@ -76,8 +76,8 @@ namespace ExcelAddIn4Scm
         /// </summary>
         private void UploadWorkbook(Workbook Wb)
         {
-            DataSet SCMDATA = CommonClass.GetSCMDATA2(Wb);
-            if (!IsOnline || SCMDATA == null || !(MyConfigCache.SaveWinnerFile || MyConfigCache.UploadMyProduct))
+            DataSet SCMDATA = IsOnline && (MyConfigCache.SaveWinnerFile || MyConfigCache.UploadMyProduct) ? CommonClass.GetSCMDATA2(Wb) : null;
+            if (SCMDATA == null)
             {
                 return;
             }
