@@ -62,8 +62,10 @@ namespace Tests
                 Assert.Equal(DataLayerResult.Success, dataLayer.GetPageProducts(new QueryWinnerFileDTO { FileName = name }, 20, 1, "", true));
                 listed = dataLayer.dsWinnerFileList.Tables[0];
             }
-            Assert.Equal(name, ((DataRow)Assert.Single(listed.Rows))["F_Name"]);
-            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(Path.GetFileName(file), false));
+            DataRow project = (DataRow)Assert.Single(listed.Rows);
+            Assert.Equal(name, project["F_Name"]);
+            // 下载 asks for "quotation number-name-bidder.xlsx".
+            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(project["F_QuotationNumber"] + "-" + name + "-" + project["F_Factory_Bidder"] + ".xlsx", false));
             IRow part = new XSSFWorkbook(new MemoryStream(dataLayer.winnerFileBuffer)).GetSheet(sheet.Name).GetRow(row - 1);
             Assert.Equal("LC1D25M7C", part.GetCell(CabinetColumn.modelColumn - 1).StringCellValue);
             Assert.Equal(CellType.Blank, part.GetCell(CabinetColumn.marked_PriceColumn - 1, MissingCellPolicy.CREATE_NULL_AS_BLANK).CellType);
