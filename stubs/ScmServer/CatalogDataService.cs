@@ -159,14 +159,17 @@ namespace ScmServer.Catalog
             return Store.Pack(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))));
         }
 
-        /// <summary>The models of the member's factory's own products, with their manufacturers and prices.</summary>
+        /// <summary>
+        /// The models of the member's factory's own products, with their manufacturers and prices, and the
+        /// other columns the add-in fills when it adds one to this list (myProductControl_NewMethod).
+        /// </summary>
         [WebMethod]
         public byte[] GetFactoryProductAllModelAndProducer(string ticket)
         {
             DataRow member = Store.Member(ticket);
             if (member == null) return null;
             return Store.Pack(new DataView(Store.Rows(FactoryProducts(), r => Store.Same(r["F_Factory_ID"], Store.TenantOf(member))))
-                .ToTable("T_Factory_Product", false, "F_Model", "F_Manufacturer_Name", "F_Price"));
+                .ToTable("T_Factory_Product", false, "F_Model", "F_Manufacturer_Name", "F_Price", "F_Name", "F_Unit", "F_PriceDetail", "F_Purchase_Discount", "F_Quoting_Discount"));
         }
 
         /// <summary>
