@@ -41,7 +41,7 @@ namespace ExcelAddIn4Scm
         {
             // Null or empty-string cells yield boxed int 0; any other value, including numbers and
             // non-empty strings, is returned unchanged, so callers must handle mixed types.
-            return ((null == rangePrice) || (string.Empty == rangePrice.Value)) ? 0 : rangePrice.Value;
+            return ((null == rangePrice) || (string.Empty == rangePrice.Value as string)) ? 0 : rangePrice.Value;
         }
 
         #region 更新报价模板

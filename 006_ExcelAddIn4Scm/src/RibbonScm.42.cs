@@ -166,6 +166,9 @@ namespace ExcelAddIn4Scm
                 {
                     SetButton_Image("menu_State__btn", ExcelAddIn4Scm.Properties.Resources.app_64, false);
                 }
+                // 我的企业设置（工厂配置）：本地的，或云端备份的 MyFacSetting.ini
+                PrivUtilTools.GetWinnerFileAndType(m_DataLayer, "MyFacSetting.ini", "MySetting");
+                MyConfigCache.GetMyFacConfigCache();
                 PrivUtilTools.userFilePath = "";
                 SetButton_Visible("bt_user1", true);
                 SetButton_Visible("bt_user2", true);

@@ -26,6 +26,8 @@ namespace ExcelAddIn4Scm
         public TreeProjectControl()
         {
             InitializeComponent();
+            // Created on the first press: shows the active project at once.
+            Reflush();
         }
 
         #region 刷新

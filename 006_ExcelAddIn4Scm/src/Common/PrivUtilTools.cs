@@ -298,7 +298,7 @@ namespace ExcelAddIn4Scm.Common
         }
 
         /// <summary>
-        /// Fetches the member's file of this type from the server (uploaded zipped) into the member's folder,
+        /// Fetches the member's file of this type from the server (uploaded zipped, handed back unzipped) into the member's folder,
         /// sets userFilePath to it and returns its path; null when the server has none.
         /// </summary>
         public static string DownloadWinnerFileAndType(DataLayer2 dataLayer, string fileName, string type)
@@ -311,7 +311,7 @@ namespace ExcelAddIn4Scm.Common
             if (string.IsNullOrEmpty(name) || dataLayer.winnerFileBuffer == null || dataLayer.winnerFileBuffer.Length <= 1) return null;
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, name);
-            File.WriteAllBytes(path, ZipUtils.DeCompress(dataLayer.winnerFileBuffer));
+            File.WriteAllBytes(path, dataLayer.winnerFileBuffer);
             userFilePath = path;
             return path;
         }

@@ -376,11 +376,12 @@ namespace ExcelAddIn4Scm.Common
             }
             try
             {
-                // The project sheet is deleted from the new workbook. Decrementing i keeps the
-                // loop index aligned after the sheet collection shrinks.
+                // The sheets beside the project sheet (the blank sheet of the copied template) are
+                // deleted from the new workbook. Decrementing i keeps the loop index aligned after
+                // the sheet collection shrinks.
                 for (int i = 1; i <= newWorkbook.Worksheets.Count; i++)
                 {
-                    if (projectSheet == newWorkbook.Worksheets[i])
+                    if (projectSheet != newWorkbook.Worksheets[i])
                     {
                         newWorkbook.Worksheets[i].Delete();
                         i--;

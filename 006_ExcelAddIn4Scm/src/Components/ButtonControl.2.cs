@@ -13,6 +13,7 @@ namespace ExcelAddIn4Scm.Components
         private readonly List<CommandBarControl> _bomMenu = new List<CommandBarControl>();
         private readonly List<CommandBarControl> _moveMenu = new List<CommandBarControl>();
         private readonly List<CommandBarControl> _distrMenu = new List<CommandBarControl>();
+        private readonly List<CommandBarControl> _summaryMenu = new List<CommandBarControl>();
 
         /// <summary>
         /// 在单元格（Cell，按钮名后缀1）和行（Row，后缀2）右键菜单中加入插件的菜单项
@@ -55,8 +56,6 @@ namespace ExcelAddIn4Scm.Components
             AddPair(ref commandBarbtnAddToMyProducts1, ref commandBarbtnAddToMyProducts2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnAddToMyProducts_Click, "", "", "加入我的产品", false, null);
             AddPair(ref commandBarUpdateSelect2MyProduct1, ref commandBarUpdateSelect2MyProduct2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarUpdateSelect2MyProduct_Click, "", "", "按我的产品更新价格", false, null);
             AddPair(ref commandBarbtnAppendixDiscount1, ref commandBarbtnAppendixDiscount2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnAppendixDiscount_Click, "", "", "附件折扣", true, null);
-            AddPair(ref commandBarbtnFitt1, ref commandBarbtnFitt2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnAppendixFitt_Click, "", "", "同元件不同价格", false, null);
-            AddPair(ref commandBarbtnCabinet1, ref commandBarbtnCabinet2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnCabinet_Click, "", "", "所在箱柜", false, null);
             AddPair(ref commandBarbtnUndoFormula1, ref commandBarbtnUndoFormula2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnUndoFormula_Click, "", "", "恢复公式", false, null);
             AddPair(ref commandBarBtnSaveLoopExWinnerTemplate1, ref commandBarBtnSaveLoopExWinnerTemplate2, commandBarPopupExWinnerBOM1, commandBarPopupExWinnerBOM2, r.commandBarbtnAdd_Click, "SaveLoopExWinnerTemplate1", "SaveLoopExWinnerTemplate2", "保存为回路方案", true, null);
             AddPair(ref commandBarbtnLinkToCabinetList1, ref commandBarbtnLinkToCabinetList2, cell, row, r.commandBarbtnLinkToCabinetList1_Click, "", "", "返回箱柜列表", false, _bomMenu);
@@ -69,6 +68,9 @@ namespace ExcelAddIn4Scm.Components
             AddPair(ref commandBarbtnDeleteElement1, ref commandBarbtnDeleteElement2, cell, row, r.commandBarbtnDeleteElement_Click, "", "", "删除元件", true, _distrMenu);
             AddPair(ref commandBarbtnHideNoCabinet1, ref commandBarbtnHideNoCabinet2, cell, row, r.commandBarbtnHideNoCabinet_Click, "", "", "隐藏无箱柜元件", false, _distrMenu);
             AddPair(ref commandBarbtnCancelHide1, ref commandBarbtnCancelHide2, cell, row, r.commandBarbtnCancelHide_Click, "", "", "取消隐藏", false, _distrMenu);
+            // 元件汇总表（元件汇总调价）：其第3、11、12列为型号、标书价、折扣，第17-19列为原名称、原型号、原生产商
+            AddPair(ref commandBarbtnFitt1, ref commandBarbtnFitt2, cell, row, r.commandBarbtnAppendixFitt_Click, "", "", "同元件不同价格", true, _summaryMenu);
+            AddPair(ref commandBarbtnCabinet1, ref commandBarbtnCabinet2, cell, row, r.commandBarbtnCabinet_Click, "", "", "所在箱柜", false, _summaryMenu);
             // 在插件菜单和Excel菜单之间切换
             AddPair(ref commandBarButtonResetExcel, ref commandBarButtonResetExcel2, cell, row, r.commandBarbtnReset_Click, "ResetExcel", "ResetExcel", "Excel菜单", true, null);
             AddPair(ref commandBarButtonResetExWinner, ref commandBarButtonResetExWinner2, cell, row, r.commandBarbtnReset_Click, "ResetExWinner", "ResetExWinner", "ExWinner菜单", true, null);
@@ -118,13 +120,18 @@ namespace ExcelAddIn4Scm.Components
                 }
             }
             bool distr = sheet != null && sheet.Name == "元件汇总分布表";
-            bool exWinnerSheet = project || cabinetList || bom || distr;
+            bool summary = sheet != null && sheet.Name == "元件汇总表";
+            bool exWinnerSheet = project || cabinetList || bom || distr || summary;
             bool exWinner = CurMenuType != 2;
             _folderMenu.ForEach(c => c.Visible = exWinner && project);
             _cabinetMenu.ForEach(c => c.Visible = exWinner && cabinetList);
             _bomMenu.ForEach(c => c.Visible = exWinner && bom);
             _moveMenu.ForEach(c => c.Visible = exWinner && (project || cabinetList || bom));
             _distrMenu.ForEach(c => c.Visible = exWinner && distr);
+            _summaryMenu.ForEach(c => c.Visible = exWinner && summary);
+            // The paste entries as the ribbon's paste buttons: only with folders or cabinets copied.
+            commandBarBtnPasteFolder1.Enabled = commandBarBtnPasteFolder2.Enabled = project && ButtonControl2.SetButtonEnabledFolder(sheet, target, "buttonPasteFolder");
+            commandBarBtnPasteCabinet1.Enabled = commandBarBtnPasteCabinet2.Enabled = cabinetList && ButtonControl2.SetButtonEnabledCabinet(sheet, target, "buttonPasteCabinet");
             commandBarButtonResetExcel.Visible = commandBarButtonResetExcel2.Visible = exWinner && exWinnerSheet;
             commandBarButtonResetExWinner.Visible = commandBarButtonResetExWinner2.Visible = !exWinner && exWinnerSheet;
         }

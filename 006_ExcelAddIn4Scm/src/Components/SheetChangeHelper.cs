@@ -44,6 +44,16 @@ namespace ExcelAddIn4Scm.Components
             try
             {
                 Worksheet sheet = Sh as Worksheet;
+                // A cell typed on the sheet of an open 元件分布调价 / 元件汇总调价 window: that window's 更新 has edits to write back.
+                RibbonScm ribbon = RibbonScm.mInstance;
+                if (sheet != null && sheet.Name == "元件汇总分布表" && ribbon._frmAdjustBomByDistr != null && !ribbon._frmAdjustBomByDistr.IsDisposed)
+                {
+                    ribbon._frmAdjustBomByDistr.IsEdited = true;
+                }
+                if (sheet != null && sheet.Name == "元件汇总表" && ribbon._frmAdjustBomProjectClass != null && !ribbon._frmAdjustBomProjectClass.IsDisposed)
+                {
+                    ribbon._frmAdjustBomProjectClass.IsEdited = true;
+                }
                 SCMData data = SCMData.GetSCMDATA();
                 if (sheet == null || data == null)
                 {
