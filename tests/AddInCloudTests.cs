@@ -29,21 +29,6 @@ namespace Tests
         {
         }
 
-        /// <summary>Answers the open or save file dialog with this file.</summary>
-        private static Func<bool> PickFile(string file) => () =>
-        {
-            Form dialog = Window("DialogForm");
-            if (dialog == null)
-            {
-                return false;
-            }
-            object fileDialog = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-            Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
-            ((ComboBox)field("fileNameComboBox")).Text = file;
-            ((Button)field("openSaveButton")).PerformClick();
-            return true;
-        };
-
         /// <summary>加入我的产品 (the right-click menu of a part's row): the part is then listed by the picker's 我的元件 tab.</summary>
         [Fact]
         public void APartAddedToMyProductsIsListedInMyParts()
@@ -132,38 +117,23 @@ namespace Tests
         }
 
         /// <summary>
-        /// 云端项目, 我的项目 tab: a project handed to UploadFiles (its data and its workbook, under the name its data
-        /// gives) is downloaded and opened.
+        /// 云端项目, 我的项目 tab: a project closed signed in (the add-in hands it to UploadFiles) is downloaded and opened.
         /// </summary>
         [Fact]
         public void AProjectUploadedByUploadFilesIsDownloadedFromMyProjects()
         {
             SignedIn();
-            string file = NewProject("商业中心配电");
+            EndUploadFiles();
+            string name = "商业中心配电" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            NewProject(name);
             Book.Save();
-            // The project's data as the add-in keeps it, with the table UploadFiles reads the cabinets' parts into.
-            DataSet data = CommonClass.GetSCMDATA2(Book).Copy();
-            data.Tables.Add("T_BOM").Columns.Add("F_Model");
-            string number = data.Tables["T_ProjectEx"].Rows[0]["F_QuotationNumber"].ToString();
+            string number = CommonClass.GetSCMDATA2(Book).Tables["T_ProjectEx"].Rows[0]["F_QuotationNumber"].ToString();
             Book.Close(false);
-
-            // What the add-in hands UploadFiles: a folder of its own with the workbook and the project's data (dsOut.dat).
-            string folder = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string workbook = Path.Combine(folder, Path.GetFileName(file));
-            File.Copy(file, workbook);
-            File.WriteAllBytes(Path.Combine(folder, "dsOut.dat"), ZipUtils.Zipbuffer(data));
-            string uploadFiles = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "013_ExcelAddIn4Scm", "bin", "Debug", "net48", "UploadFiles.exe"));
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + uploadFiles + "\" example admin admin888 " + workbook + " " + folder + " " + Path.GetFileName(file) + " True")
+            Velnera.Common.DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
+            for (int i = 0; i < 300 && dataLayer.GetPageProducts(new Velnera.Common.DTO.QueryWinnerFileDTO { FileName = name }, 20, 1, "", true) == DataLayerResult.Success
+                && dataLayer.dsWinnerFileList.Tables[0].Rows.Count == 0; i++)
             {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-            };
-            using (Process p = Process.Start(info))
-            {
-                for (int i = 0; i < 600 && Directory.Exists(folder); i++) Thread.Sleep(100);
-                if (!p.HasExited) p.StandardInput.WriteLine();
-                p.WaitForExit();
+                Thread.Sleep(100);
             }
 
             string saved = Path.Combine(Path.GetTempPath(), "download-" + Guid.NewGuid().ToString("N") + ".xlsx");
@@ -187,8 +157,8 @@ namespace Tests
                 PickFile(saved));
             Assert.True(host.Press("buttonMyFiles"));
 
-            Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(saved));
             Assert.Equal(saved, Book.FullName);
+            Assert.Equal(name, CommonClass.GetSCMDATA2(Book).Tables["T_ProjectInfo"].Rows[0]["F_Name"]);
         }
     }
 }

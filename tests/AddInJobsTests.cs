@@ -129,19 +129,7 @@ namespace Tests
             Book.Save();
 
             // 本地项目: the user picks the saved file; the add-in opens it in a new Excel (ExcelHost.exe "file").
-            User(() =>
-            {
-                Form dialog = Window("DialogForm");
-                if (dialog == null)
-                {
-                    return false;
-                }
-                object fileDialog = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
-                ((ComboBox)field("fileNameComboBox")).Text = file;
-                ((Button)field("openSaveButton")).PerformClick();
-                return true;
-            });
+            User(PickFile(file));
             Assert.True(host.Press("buttonOpenFile"));
             Assert.Equal(file, ExcelAddIn4Scm.Common.PrivUtilTools.getConfigFileValue("MySection", "LastOpenFile"));
 

@@ -81,6 +81,21 @@ namespace Tests
         protected static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
+        /// <summary>Answers the open or save file dialog with this file.</summary>
+        protected static Func<bool> PickFile(string file) => () =>
+        {
+            Form dialog = Window("DialogForm");
+            if (dialog == null)
+            {
+                return false;
+            }
+            object fileDialog = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
+            ((ComboBox)field("fileNameComboBox")).Text = file;
+            ((Button)field("openSaveButton")).PerformClick();
+            return true;
+        };
+
         /// <summary>Clicks the button of a message box (Yes, No, OK ...).</summary>
         protected static Func<bool> Answer(DialogResult result) => () =>
         {
@@ -190,6 +205,17 @@ namespace Tests
             ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
                 new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
             return sheet;
+        }
+
+        /// <summary>An UploadFiles started by an earlier test's close ends on a line at its console (so this test's starts afresh).</summary>
+        protected static void EndUploadFiles()
+        {
+            Process running = (Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (running != null && !running.HasExited)
+            {
+                running.StandardInput.WriteLine();
+                running.WaitForExit();
+            }
         }
     }
 }

@@ -70,16 +70,5 @@ namespace Tests
             Assert.Equal("LC1D25M7C", part.GetCell(CabinetColumn.modelColumn - 1).StringCellValue);
             Assert.Equal(CellType.Blank, part.GetCell(CabinetColumn.marked_PriceColumn - 1, MissingCellPolicy.CREATE_NULL_AS_BLANK).CellType);
         }
-
-        /// <summary>An UploadFiles started by an earlier test's close ends on a line at its console (so this test's starts afresh).</summary>
-        private static void EndUploadFiles()
-        {
-            Process running = (Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            if (running != null && !running.HasExited)
-            {
-                running.StandardInput.WriteLine();
-                running.WaitForExit();
-            }
-        }
     }
 }

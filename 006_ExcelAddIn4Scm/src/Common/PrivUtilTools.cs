@@ -141,16 +141,25 @@ namespace ExcelAddIn4Scm.Common
         #endregion
 
         #region 配置文件
-        /// <summary>A value of the settings in use (userFilePath, or the file beside the add-in when none); "" when absent.</summary>
-        public static string getConfigFileValue(string section, string key)
+        /// <summary>
+        /// The settings in use: userFilePath when it names a settings file (it also names the logo or picture the
+        /// last logo lookup found), else the file beside the add-in.
+        /// </summary>
+        private static string SettingsInUse
         {
-            return ReadIni(string.IsNullOrEmpty(userFilePath) ? settingFile : userFilePath, section, key);
+            get { return userFilePath != null && userFilePath.EndsWith(".ini", StringComparison.OrdinalIgnoreCase) ? userFilePath : settingFile; }
         }
 
-        /// <summary>Writes a value into the settings in use (userFilePath, or the file beside the add-in when none).</summary>
+        /// <summary>A value of the settings in use; "" when absent.</summary>
+        public static string getConfigFileValue(string section, string key)
+        {
+            return ReadIni(SettingsInUse, section, key);
+        }
+
+        /// <summary>Writes a value into the settings in use.</summary>
         public static void WritePerConfigure(string section, string key, string value)
         {
-            WriteIni(string.IsNullOrEmpty(userFilePath) ? settingFile : userFilePath, section, key, value);
+            WriteIni(SettingsInUse, section, key, value);
         }
 
         public static void SetLastOpenFile(string fileName)
@@ -298,7 +307,7 @@ namespace ExcelAddIn4Scm.Common
         }
 
         /// <summary>
-        /// Fetches the member's file of this type from the server (uploaded zipped, handed back unzipped) into the member's folder,
+        /// Fetches the member's file of this type from the server (uploaded zipped, handed back as sent) into the member's folder,
         /// sets userFilePath to it and returns its path; null when the server has none.
         /// </summary>
         public static string DownloadWinnerFileAndType(DataLayer2 dataLayer, string fileName, string type)
@@ -311,7 +320,7 @@ namespace ExcelAddIn4Scm.Common
             if (string.IsNullOrEmpty(name) || dataLayer.winnerFileBuffer == null || dataLayer.winnerFileBuffer.Length <= 1) return null;
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, name);
-            File.WriteAllBytes(path, dataLayer.winnerFileBuffer);
+            File.WriteAllBytes(path, ZipUtils.DeCompress(dataLayer.winnerFileBuffer));
             userFilePath = path;
             return path;
         }
