@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Data;
+using System.Windows.Forms;
+using ExcelAddIn4Scm;
+using ExcelAddIn4Scm.Common;
+using ExcelAddIn4Scm.Components;
+using ExcelAddIn4Scm.Project;
+using Newtonsoft.Json.Linq;
+using Utils.cef;
+using Microsoft.Office.Core;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Tests
+{
+    /// <summary>
+    /// The add-in's ribbon and right-click jobs in ExcelHost, by part of the ribbon, each on a project of its own
+    /// made through the wizard, signed in at the server replacement.
+    /// </summary>
+    [Collection("AddIn")]
+    public class AddInRibbonTests : AddInSteps
+    {
+        public AddInRibbonTests(AddIn addIn) : base(addIn)
+        {
+        }
+
+        private Excel.Worksheet ProjectSheet => CommonClass.GetProjectSheet(Book);
+
+        private void Select(Excel.Worksheet sheet, int row, int column = 2)
+        {
+            sheet.Activate();
+            ((Excel.Range)sheet.Cells[row, column]).Select();
+        }
+
+        /// <summary>Right-clicks the selection and clicks the item of the menu the add-in shows.</summary>
+        private void RightClick(string caption)
+        {
+            Assert.True(host.Application.RightClick());
+            CommandBarControl item = Items(host.Application.CommandBars["Cell"].Controls).First(c => c.Caption == caption);
+            item.Execute();
+        }
+
+        private static IEnumerable<CommandBarControl> Items(CommandBarControls controls) =>
+            controls.Cast<CommandBarControl>().Where(c => c.Visible).SelectMany(c => c is CommandBarPopup p ? Items(p.Controls) : new[] { c });
+
+        /// <summary>A second folder (分类2) from the folder list's next row.</summary>
+        private void AddFolder()
+        {
+            Select(ProjectSheet, SCMData.GetSCMDATA(Book).Data_Start + SCMData.GetSCMDATA(Book).Folders.Count);
+            Assert.True(host.Press("buttonAddFolder"));
+        }
+
+        /// <summary>Pumps the window's messages (dialogs, background workers' ends) until the condition holds.</summary>
+        private static void Until(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(50))
+            {
+                Application.DoEvents();
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Reads the message box shown and clicks its OK.</summary>
+        private static Func<bool> Message(Action<string> read) => () =>
+        {
+            Form box = Window("MessageBoxForm");
+            if (box == null)
+            {
+                return false;
+            }
+            read((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+            return Answer(DialogResult.OK)();
+        };
+
+        private Excel.Range Selection => (Excel.Range)host.Application.Selection;
+
+        /// <summary>A second cabinet (箱柜2) below a folder's first one.</summary>
+        private Folder AddCabinet(string folderSheet)
+        {
+            Select(FolderOf(folderSheet)._worksheet, FolderOf(folderSheet).Data_Start);
+            Assert.True(host.Press("buttonAddCabinet"));
+            return FolderOf(folderSheet);
+        }
+
+        private static string Model(Cabinet cabinet, int part = 0) => Cell(cabinet.folder._worksheet, cabinet.Data_Start + part, CabinetColumn.modelColumn);
+
+        // ---- 分类和箱柜 ----
+
+        [Fact]
+        public void TwoFoldersCopiedArePastedWithTheirCabinets()
+        {
+            SignedIn();
+            NewProject("复制分类");
+            PartInFirstCabinet(out _);
+            AddFolder();
+            int first = SCMData.GetSCMDATA(Book).Data_Start;
+            ProjectSheet.Activate();
+            ((Excel.Range)ProjectSheet.Range["B" + first + ":B" + (first + 1)]).Select();
+            Assert.True(host.Press("buttonCopyFolder"));
+            Select(ProjectSheet, first + 2);
+            Assert.True(host.Press("buttonPasteFolder"));
+
+            Assert.Equal(new[] { "分类1", "分类2", "分类1(1)", "分类2(1)" }, FolderRows());
+            Folder copy = FolderOf("分类1(1)");
+            Assert.Equal("箱柜1", Cell(copy._worksheet, copy.Data_Start, 2));
+            Assert.Equal("LC1D25M7C", Model(Assert.Single(copy.Cabinets)));
+            Assert.Single(FolderOf("分类2(1)").Cabinets);
+        }
+
+        [Fact]
+        public void CabinetsCopiedAndCutArePastedIntoAnotherFolder()
+        {
+            SignedIn();
+            NewProject("复制箱柜");
+            PartInFirstCabinet(out _);
+            AddFolder();
+            Folder source = AddCabinet("分类1");
+
+            // 箱柜1 copied into 分类2, below its cabinet: with its parts; the source keeps it.
+            Select(source._worksheet, source.Data_Start);
+            Assert.True(host.Press("buttonCopyCabinet"));
+            Select(FolderOf("分类2")._worksheet, FolderOf("分类2").Data_Start + 1);
+            Assert.True(host.Press("buttonPasteCabinet"));
+            Folder target = FolderOf("分类2");
+            Assert.Equal(2, target.Cabinets.Count);
+            Assert.Equal("LC1D25M7C", Model(target.Cabinets[1]));
+            Assert.Equal(2, FolderOf("分类1").Cabinets.Count);
+
+            // 箱柜2 cut from 分类1 and pasted below them: it leaves 分类1.
+            Select(source._worksheet, source.Data_Start + 1);
+            Assert.True(host.Press("buttonCutCabinet"));
+            Select(target._worksheet, target.Data_Start + 2);
+            Assert.True(host.Press("buttonPasteCabinet"));
+            Assert.Equal(3, FolderOf("分类2").Cabinets.Count);
+            Assert.Equal("箱柜2", Cell(target._worksheet, target.Data_Start + 2, 2));
+            Assert.Equal("箱柜1", Cell(source._worksheet, source.Data_Start, 2));
+            Assert.Equal("", Cell(source._worksheet, source.Data_Start + 1, 2));
+            Assert.Single(FolderOf("分类1").Cabinets);
+        }
+
+        [Fact]
+        public void RightClickReturnsToTheCabinetListAndTheFolderList()
+        {
+            SignedIn();
+            NewProject("返回列表");
+            AddFolder();
+            Folder folder = AddCabinet("分类2");
+
+            Select(folder._worksheet, folder.Cabinets[1].Data_Start, 3);
+            RightClick("返回箱柜列表");
+            Assert.Equal(folder._worksheet, host.Application.ActiveSheet);
+            Assert.Equal(folder.Data_Start + 1, Selection.Row);
+
+            RightClick("返回分类列表");
+            Assert.Equal(ProjectSheet, host.Application.ActiveSheet);
+            Assert.Equal(SCMData.GetSCMDATA(Book).Data_Start + 1, Selection.Row);
+            Assert.Equal(2, Selection.Column);
+        }
+
+        // ---- 工具 ----
+
+        /// <summary>设置: the dialog's 价格小数位数 set to a value (null: only read), closed with 确定 or 取消; gives the value shown.</summary>
+        private decimal MySet(decimal? decimals)
+        {
+            decimal shown = -1;
+            User(() => Window("FrmMySet") != null, () =>
+            {
+                Form form = Window("FrmMySet");
+                NumericUpDown box = All(form).OfType<NumericUpDown>().Single();
+                shown = box.Value;
+                if (decimals.HasValue)
+                {
+                    box.Value = decimals.Value;
+                }
+                All(form).OfType<Button>().Single(b => b.Text == (decimals.HasValue ? "确定" : "取消")).PerformClick();
+                return true;
+            });
+            Assert.True(host.Press("buttonMySet"));
+            return shown;
+        }
+
+        [Fact]
+        public void ThreeDecimalsReformatThePricesAndAreKept()
+        {
+            SignedIn();
+            NewProject("小数位数");
+            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
+            ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2 = 12.5;
+            Folder folder = FolderOf("分类1");
+            Func<string[]> prices = () => new[]
+            {
+                Cell(ProjectSheet, SCMData.GetSCMDATA(Book).Data_Start, 3), Cell(sheet, folder.Data_Start, 7), Cell(sheet, row, CabinetColumn.marked_PriceColumn),
+            };
+            Assert.Equal(new[] { "0.00", "0.00", "12.50" }, prices());
+
+            Assert.Equal(2, MySet(3));
+            try
+            {
+                Assert.Equal(new[] { "0.000", "0.000", "12.500" }, prices());
+                Assert.Equal(3, MySet(null));
+            }
+            finally
+            {
+                MySet(2);
+            }
+        }
+
+        /// <summary>云方案: the page lists the schemes (GetTreeNodes) and inserts the seed's GCS 出线柜 (InsertTemplate) into the folder shown.</summary>
+        [Fact]
+        public void CloudSchemeComesInAsACabinetWithItsParts()
+        {
+            SignedIn();
+            NewProject("云方案");
+            FolderOf("分类1")._worksheet.Activate();
+            Assert.True(host.Press("bt_MyTemplateNew"));
+            Form window = Window("frmMyTemplateNew");
+            try
+            {
+                frmMyTemplateNew.JsEvent page = (frmMyTemplateNew.JsEvent)CefHelper.JsEventDic["frmMyTemplateNew"];
+                JToken scheme = JObject.Parse(page.GetTreeNodes())["KEY_ProjectTemplate_Tree"].Single(n => (string)n["name"] == "GCS 出线柜");
+                Assert.True(page.InsertTemplate((string)scheme["projectTemplateTreeID"]));
+            }
+            finally
+            {
+                window.Close();
+            }
+
+            Folder folder = FolderOf("分类1");
+            Cabinet cabinet = folder.Cabinets[1];
+            Assert.Equal("GCS 出线柜", Cell(folder._worksheet, folder.Data_Start + 1, 2));
+            Assert.Equal("NM1-125S/3300 100A", Model(cabinet));
+            Assert.Equal("4", Cell(folder._worksheet, cabinet.Data_Start, CabinetColumn.numbersColumn));
+            Assert.Equal("420.00", Cell(folder._worksheet, cabinet.Data_Start, CabinetColumn.marked_PriceColumn));
+            Assert.Equal("", Model(cabinet, 1));
+        }
+
+        /// <summary>保存为方案 on a cabinet's list row: the page names the scheme (SavePlan); the scheme and its parts are on the server.</summary>
+        [Fact]
+        public void CabinetIsSavedAsASchemeOnTheServer()
+        {
+            SignedIn();
+            NewProject("保存方案");
+            PartInFirstCabinet(out _);
+            Folder folder = FolderOf("分类1");
+            string name = "方案" + Guid.NewGuid().ToString("N").Substring(0, 6), said = null;
+            User(() => Window("frmAddPlanSet") != null, () =>
+            {
+                frmAddPlanSet.JsEvent page = (frmAddPlanSet.JsEvent)CefHelper.JsEventDic["frmAddPlanSet"];
+                Assert.Contains("箱柜方案", page.GetAddPlanSetJson());
+                page.SavePlan(new JObject { ["PlanName"] = name, ["ParentId"] = "" }.ToString());
+                return true;
+            }, Message(m => said = m));
+            Select(folder._worksheet, folder.Data_Start);
+            RightClick("保存为方案");
+            Until(() => said != null);
+            Assert.Equal("方案“" + name + "”已保存到我的方案！", said);
+
+            Velnera.Common.DataLayer2 server = RibbonScm.mInstance.m_DataLayer;
+            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateTreeList(false));
+            DataRow scheme = server.DsProjectTemplateTreeList.Tables[0].Select("F_Name='" + name + "'").Single();
+            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateBomList(scheme["F_ProjectTemplateTree_ID"].ToString()));
+            DataRow part = server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("LC1D25M7C", part["F_Model"]);
+            Assert.Equal(2.0, Convert.ToDouble(part["F_Numbers"]));
+        }
+    }
+}
