@@ -18,45 +18,41 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Tests
 {
-    /// <summary>
-    /// The add-in's ribbon and right-click jobs in ExcelHost, by part of the ribbon, each on a project of its own
-    /// made through the wizard, signed in at the server replacement.
-    /// </summary>
-    [Collection("AddIn")]
-    public class AddInRibbonTests : AddInSteps
+    /// <summary>The steps the ribbon's job tests share: selecting, right-clicking, message boxes, folders and cabinets.</summary>
+    public abstract class AddInRibbonSteps : AddInSteps
     {
-        public AddInRibbonTests(AddIn addIn) : base(addIn)
+        protected AddInRibbonSteps(AddIn addIn) : base(addIn)
         {
         }
 
-        private Excel.Worksheet ProjectSheet => CommonClass.GetProjectSheet(Book);
+        protected Excel.Worksheet ProjectSheet => CommonClass.GetProjectSheet(Book);
 
-        private void Select(Excel.Worksheet sheet, int row, int column = 2)
+        protected void Select(Excel.Worksheet sheet, int row, int column = 2)
         {
             sheet.Activate();
             ((Excel.Range)sheet.Cells[row, column]).Select();
         }
 
         /// <summary>Right-clicks the selection and clicks the item of the menu the add-in shows.</summary>
-        private void RightClick(string caption)
+        protected void RightClick(string caption)
         {
             Assert.True(host.Application.RightClick());
             CommandBarControl item = Items(host.Application.CommandBars["Cell"].Controls).First(c => c.Caption == caption);
             item.Execute();
         }
 
-        private static IEnumerable<CommandBarControl> Items(CommandBarControls controls) =>
+        protected static IEnumerable<CommandBarControl> Items(CommandBarControls controls) =>
             controls.Cast<CommandBarControl>().Where(c => c.Visible).SelectMany(c => c is CommandBarPopup p ? Items(p.Controls) : new[] { c });
 
         /// <summary>A second folder (分类2) from the folder list's next row.</summary>
-        private void AddFolder()
+        protected void AddFolder()
         {
             Select(ProjectSheet, SCMData.GetSCMDATA(Book).Data_Start + SCMData.GetSCMDATA(Book).Folders.Count);
             Assert.True(host.Press("buttonAddFolder"));
         }
 
         /// <summary>Pumps the window's messages (dialogs, background workers' ends) until the condition holds.</summary>
-        private static void Until(Func<bool> done)
+        protected static void Until(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(50))
             {
@@ -66,7 +62,7 @@ namespace Tests
         }
 
         /// <summary>Reads the message box shown and clicks its OK.</summary>
-        private static Func<bool> Message(Action<string> read) => () =>
+        protected static Func<bool> Message(Action<string> read) => () =>
         {
             Form box = Window("MessageBoxForm");
             if (box == null)
@@ -77,17 +73,29 @@ namespace Tests
             return Answer(DialogResult.OK)();
         };
 
-        private Excel.Range Selection => (Excel.Range)host.Application.Selection;
+        protected Excel.Range Selection => (Excel.Range)host.Application.Selection;
 
         /// <summary>A second cabinet (箱柜2) below a folder's first one.</summary>
-        private Folder AddCabinet(string folderSheet)
+        protected Folder AddCabinet(string folderSheet)
         {
             Select(FolderOf(folderSheet)._worksheet, FolderOf(folderSheet).Data_Start);
             Assert.True(host.Press("buttonAddCabinet"));
             return FolderOf(folderSheet);
         }
 
-        private static string Model(Cabinet cabinet, int part = 0) => Cell(cabinet.folder._worksheet, cabinet.Data_Start + part, CabinetColumn.modelColumn);
+        protected static string Model(Cabinet cabinet, int part = 0) => Cell(cabinet.folder._worksheet, cabinet.Data_Start + part, CabinetColumn.modelColumn);
+    }
+
+    /// <summary>
+    /// The add-in's ribbon and right-click jobs in ExcelHost, by part of the ribbon (分类和箱柜, 工具, 项目), each on a
+    /// project of its own made through the wizard, signed in at the server replacement.
+    /// </summary>
+    [Collection("AddIn")]
+    public class AddInRibbonTests : AddInRibbonSteps
+    {
+        public AddInRibbonTests(AddIn addIn) : base(addIn)
+        {
+        }
 
         // ---- 分类和箱柜 ----
 
@@ -267,6 +275,67 @@ namespace Tests
             DataRow part = server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal("LC1D25M7C", part["F_Model"]);
             Assert.Equal(2.0, Convert.ToDouble(part["F_Numbers"]));
+        }
+
+        /// <summary>导入扒图数据: without the CAD tool's file, the message; with it (tmpBatu.xml as its push writes it), its cabinets and parts come into the folder shown.</summary>
+        [Fact]
+        public void CadTakeoffDataIsImportedIntoTheFolder()
+        {
+            SignedIn();
+            NewProject("扒图导入");
+            Folder folder = FolderOf("分类1");
+            folder._worksheet.Activate();
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp", "tmpBatu.xml"), said = null;
+            if (File.Exists(file))
+            {
+                File.Delete(file);
+            }
+            User(Message(m => said = m));
+            Assert.True(host.Press("btnBatuData"));
+            Assert.Equal("CAD扒图里的提交按钮点击后，不能导入数据时再来点这里吧！", said);
+            Assert.Single(FolderOf("分类1").Cabinets);
+
+            DataSet push = new DataSet();
+            DataTable cabinets = push.Tables.Add("T_ProjectTree");
+            cabinets.Columns.Add("F_ProjectTree_ID");
+            cabinets.Columns.Add("F_Name2");
+            cabinets.Rows.Add("c1", "AP1");
+            cabinets.Rows.Add("c2", "AP2");
+            DataTable parts = push.Tables.Add("T_BOM");
+            parts.Columns.Add("F_ProjectTree_ID");
+            parts.Columns.Add("F_Model");
+            parts.Columns.Add("F_Numbers");
+            parts.Rows.Add("c1", "NM1-63", "3");
+            parts.Rows.Add("c1", "LC1D25M7C", "2");
+            parts.Rows.Add("c2", "DZ47-60", "5");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            push.WriteXml(file);
+            Assert.True(host.Press("btnBatuData"));
+
+            folder = FolderOf("分类1");
+            Assert.Equal(new[] { "箱柜1", "AP1", "AP2" }, Enumerable.Range(folder.Data_Start, 3).Select(r => Cell(folder._worksheet, r, 2)));
+            Assert.Equal(new[] { "NM1-63", "LC1D25M7C", "" }, Enumerable.Range(0, 3).Select(i => Model(folder.Cabinets[1], i)));
+            Assert.Equal("2", Cell(folder._worksheet, folder.Cabinets[1].Data_Start + 1, CabinetColumn.numbersColumn));
+            Assert.Equal("DZ47-60", Model(folder.Cabinets[2]));
+            Assert.Equal("5", Cell(folder._worksheet, folder.Cabinets[2].Data_Start, CabinetColumn.numbersColumn));
+            Assert.False(File.Exists(file));
+        }
+
+        // ---- 项目 ----
+
+        /// <summary>Excel's save of a project whose name (工程名称, B5) holds a character a file name can't: the message, and the file stays as it was.</summary>
+        [Fact]
+        public void SavingAProjectNamedWithARefusedCharacterIsStopped()
+        {
+            SignedIn();
+            string file = NewProject("名称检查");
+            byte[] saved = File.ReadAllBytes(file);
+            ((Excel.Range)ProjectSheet.Range["B5"]).Value2 = "配电/工程";
+            string said = null;
+            User(Message(m => said = m));
+            Book.Save();
+            Assert.Equal("操作失败！【项目信息表中】的【工程名称】输入格式有误，\n不能包含 \\ / : * ? \" < > | 中的任意字符", said);
+            Assert.Equal(saved, File.ReadAllBytes(file));
         }
     }
 }
