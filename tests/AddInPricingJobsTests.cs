@@ -1,11 +1,13 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.Editors;
 using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Project;
-using ExcelHost;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 using ScmClient;
 using Utils.cef;
 using Xunit;
@@ -226,20 +228,26 @@ namespace Tests
 
         // ---- 报表 ----
 
-        /// <summary>The rows of a saved report's folder sheet, as shown (cells tab-separated).</summary>
-        private string[] ReportRows(string file)
+        /// <summary>The rows of a saved report's folder sheet, read from the file (cells tab-separated, numbers as they are).</summary>
+        private static string[] ReportRows(string file)
         {
-            Excel.Workbook report = host.Application.Workbooks.Open(file);
-            try
+            using (FileStream stream = File.OpenRead(file))
             {
-                string[,] cells = Host.Cells((Excel.Worksheet)report.Worksheets["分类1"]);
-                return Enumerable.Range(0, cells.GetLength(0))
-                    .Select(r => string.Join("\t", Enumerable.Range(0, cells.GetLength(1)).Select(c => cells[r, c])).TrimEnd('\t')).ToArray();
+                ISheet sheet = new XSSFWorkbook(stream).GetSheet("分类1");
+                return Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r)).Where(r => r != null)
+                    .Select(r => string.Join("\t", Enumerable.Range(0, Math.Max(0, (int)r.LastCellNum)).Select(c => Text(r.GetCell(c)))).TrimEnd('\t'))
+                    .ToArray();
             }
-            finally
+        }
+
+        private static string Text(ICell cell)
+        {
+            if (cell == null)
             {
-                report.Close(false);
+                return "";
             }
+            CellType type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+            return type == CellType.Numeric ? cell.NumericCellValue.ToString(CultureInfo.InvariantCulture) : type == CellType.String ? cell.StringCellValue : "";
         }
 
         [Fact]
@@ -258,18 +266,16 @@ namespace Tests
             Assert.True(host.Press("buttonReportHidePrice"));
             string noCost = Path.Combine(folderName, "报表(无成本列报表).xlsx");
             Assert.Equal(noCost, Book.FullName);
-            Book.Close(false);
             string[] rows = ReportRows(noCost);
-            Assert.Contains("1\t塑壳断路器\tNM1-125S/3300 100A\t正泰\t台\t1\t420.00\t420.00", rows);
-            Assert.Contains("1\t塑壳断路器\tNSX160F TM160D 3P3D\t施耐德\t台\t1\t2860.00\t2860.00", rows);
-            Assert.Contains("\t合计\t\t\t\t\t\t3280.00", rows);
+            Assert.Contains("1\t塑壳断路器\tNM1-125S/3300 100A\t正泰\t台\t1\t420\t420", rows);
+            Assert.Contains("1\t塑壳断路器\tNSX160F TM160D 3P3D\t施耐德\t台\t1\t2860\t2860", rows);
+            Assert.Contains("\t合计\t\t\t\t\t\t3280", rows);
             Assert.DoesNotContain(rows, r => r.Contains("成本"));
 
             project.Activate();
             Assert.True(host.Press("CabinetConfigList"));
             string list = Path.Combine(folderName, "报表(配置清单).xlsx");
             Assert.Equal(list, Book.FullName);
-            Book.Close(false);
             rows = ReportRows(list);
             Assert.Contains("1\t塑壳断路器\tNM1-125S/3300 100A\t台\t1\t正泰", rows);
             Assert.Contains("1\t塑壳断路器\tNSX160F TM160D 3P3D\t台\t1\t施耐德", rows);

@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using System.Data;
 using System.Windows.Forms;
 using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Common;
-using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
+using Microsoft.Office.Core;
 using Newtonsoft.Json.Linq;
 using Utils.cef;
-using Microsoft.Office.Core;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -217,6 +216,8 @@ namespace Tests
                 MySet(2);
             }
         }
+
+        // 云方案 and a cabinet's right-click 保存为方案: the schemes kept on the server.
 
         /// <summary>云方案: the page lists the schemes (GetTreeNodes) and inserts the seed's GCS 出线柜 (InsertTemplate) into the folder shown.</summary>
         [Fact]
