@@ -146,6 +146,8 @@ namespace Tests
             CatalogueParts(Picker(0), cabinet, "NM1-125S", "NSX160F");
             Excel.Worksheet sheet = cabinet.folder._worksheet;
             Book.Save();
+            // Opening the form shows an error box today (ShowRows' Invoke before the grid has a handle,
+            // frmAdjustBomByFormula.cs:1155, from SetCurrentFormulaForm dropping a tab): its OK is clicked.
             Answering(DialogResult.OK, () => Assert.True(host.Press("button4")));
             Form formula = Window("frmAdjustBomByFormula");
             try
