@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ExcelAddIn4Scm.Project;
+using Microsoft.Office.Core;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Tests
+{
+    /// <summary>
+    /// Jobs that rest on Excel's row, paste and sheet operations and on the FarPoint grid, run as a user runs them in
+    /// ExcelHost: the reports, 插入箱柜, moving part rows, 公式法调价.
+    /// </summary>
+    [Collection("AddIn")]
+    public class AddInRowsAndReportsTests : AddInSteps
+    {
+        public AddInRowsAndReportsTests(AddIn addIn) : base(addIn)
+        {
+        }
+
+        // ---- the user's steps ----
+
+        /// <summary>Presses a ribbon control, or runs a menu item; returns the text of a message box it shows (closed), or null.</summary>
+        private string BoxDuring(Action press)
+        {
+            string shown = null;
+            bool done = false;
+            User(() =>
+            {
+                Form box = Window("MessageBoxForm");
+                if (box != null)
+                {
+                    shown = Convert.ToString(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) ?? box.Text);
+                    box.Close();
+                    return true;
+                }
+                return done;
+            });
+            press();
+            done = true;
+            return shown;
+        }
+
+        /// <summary>Right-clicks the selection and clicks the Cell menu's item (in a submenu too) with that caption.</summary>
+        private string CellMenu(string caption) => BoxDuring(() =>
+        {
+            Assert.True(host.Application.RightClick());
+            Items(host.Application.CommandBars["Cell"].Controls).First(c => c.Visible && c.Caption == caption).Execute();
+        });
+
+        private static IEnumerable<CommandBarControl> Items(CommandBarControls controls) =>
+            controls.Cast<CommandBarControl>().SelectMany(c => new[] { c }.Concat(c is CommandBarPopup p ? Items(p.Controls) : Enumerable.Empty<CommandBarControl>()));
+
+        /// <summary>A new project's folder sheet with the given number of cabinets (新建箱柜 from the last one's row).</summary>
+        private Excel.Worksheet ProjectWithCabinets(string name, int cabinets)
+        {
+            NewProject(name);
+            Folder folder = FolderOf("分类1");
+            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
+            sheet.Activate();
+            for (int i = 1; i < cabinets; i++)
+            {
+                ((Excel.Range)sheet.Cells[folder.Data_Start + i - 1, 2]).Select();
+                Assert.True(host.Press("buttonAddCabinet"));
+            }
+            return sheet;
+        }
+
+        private static void TypeParts(Excel.Worksheet sheet, int row, object[,] parts) =>
+            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row + parts.GetLength(0) - 1, CabinetColumn.nameColumn + parts.GetLength(1) - 1]]).Value2 = parts;
+
+        private static List<string> CabinetRows(Excel.Worksheet sheet)
+        {
+            Folder folder = SCMData.GetSCMDATA(sheet.Parent).Folders[ExcelAddIn4Scm.Common.CommonClass.GetSCMID(sheet)];
+            return Enumerable.Range(folder.Data_Start, folder.Cabinets.Count).Select(r => Cell(sheet, r, 2)).ToList();
+        }
+
+        // ---- the jobs ----
+
+        /// <summary>内部审核报表: the summary lists every cabinet with its price, the itemised sheet every priced cabinet's parts.</summary>
+        [Fact]
+        public void InternalReviewReportListsEveryCabinetWithItsPrice()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("审核工程", 3);
+            List<Cabinet> cabinets = FolderOf("分类1").Cabinets;
+            TypeParts(sheet, cabinets[1].Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2, 100 } });
+            TypeParts(sheet, cabinets[2].Data_Start, new object[,] { { "断路器", "NSX100F", "施耐德", "只", 3, 50 } });
+            Book.Save();
+
+            Assert.True(host.Press("buttonReport"));
+            Assert.EndsWith("(内部审核报表).xlsx", Book.FullName);
+            Excel.Worksheet summary = (Excel.Worksheet)Book.Worksheets["屏柜汇总表"];
+            Func<string, string> price = cabinet => Cell(summary, Enumerable.Range(1, summary.UsedRange.Rows.Count).Single(r => Cell(summary, r, 2) == cabinet), 8);
+            Assert.Equal(new[] { "0", "200", "150" }, new[] { "箱柜1", "箱柜2", "箱柜3" }.Select(price));
+            Excel.Worksheet items = (Excel.Worksheet)Book.Worksheets["屏柜分项表"];
+            List<string> names = Enumerable.Range(1, items.UsedRange.Rows.Count).Select(r => Cell(items, r, 2)).ToList();
+            Assert.Contains(" 箱柜2", names);
+            Assert.Contains(" 箱柜3", names);
+            Assert.Contains("NSX100F", Enumerable.Range(1, items.UsedRange.Rows.Count).Select(r => Cell(items, r, 3)));
+        }
+
+        /// <summary>插入箱柜 at the second of three cabinets: the new cabinet is listed before it, with a table of its own.</summary>
+        [Fact]
+        public void CabinetIsInsertedBeforeOneThatIsNotTheLast()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("插柜工程", 3);
+            ((Excel.Range)sheet.Cells[FolderOf("分类1").Data_Start + 1, 2]).Select();
+
+            Assert.Null(CellMenu("插入箱柜"));
+            Assert.Equal(new[] { "箱柜1", "箱柜4", "箱柜2", "箱柜3" }, CabinetRows(sheet));
+            List<Cabinet> cabinets = FolderOf("分类1").Cabinets;
+            Assert.Equal(4, cabinets.Count);
+            Assert.Equal(cabinets.Count, Enumerable.Range(1, sheet.UsedRange.Rows.Count).Count(r => Cell(sheet, r, 1) == "柜号："));
+        }
+
+        /// <summary>下移 on a part row of the first of two cabinets: the part changes places with the one below.</summary>
+        [Fact]
+        public void PartRowMovesDown()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("移行工程", 2);
+            int row = FolderOf("分类1").Cabinets[0].Data_Start;
+            TypeParts(sheet, row, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 }, { "断路器", "NSX100F", "施耐德", "只", 1 } });
+            ((Excel.Range)sheet.Cells[row, CabinetColumn.modelColumn]).Select();
+
+            Assert.Null(CellMenu("下移"));
+            Assert.Equal(new[] { "NSX100F", "LC1D25M7C" }, new[] { Cell(sheet, row, CabinetColumn.modelColumn), Cell(sheet, row + 1, CabinetColumn.modelColumn) });
+            Assert.Equal(new[] { "1", "2" }, new[] { Cell(sheet, row, CabinetColumn.numbersColumn), Cell(sheet, row + 1, CabinetColumn.numbersColumn) });
+        }
+
+        /// <summary>
+        /// 公式法调价 with a part's cell selected: the window shows the cabinet's formula rows (小计, 合计, 总计); the user types a
+        /// service rate and a fee formula into the 合计 row and presses 更新当前箱柜; the cabinet's fee columns take them.
+        /// </summary>
+        [Fact]
+        public void FormulaPricingRewritesTheCabinetsFeeColumns()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("调价工程", 2);
+            Cabinet cabinet = FolderOf("分类1").Cabinets[1];
+            TypeParts(sheet, cabinet.Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2, 100 } });
+            Book.Save();
+            ((Excel.Range)sheet.Cells[cabinet.Data_Start, 2]).Select();
+
+            Assert.Null(BoxDuring(() => Assert.True(host.Press("btnFormula"))));
+            Form form = Window("frmAdjustBomByFormula");
+            DataGridView formulas = All(All(form).OfType<FarPoint.Win.Spread.FpSpread>().Single()).OfType<DataGridView>().Single();
+            Application.DoEvents();
+            Assert.Equal(new[] { "小计", "合计" }, Enumerable.Range(1, 2).Select(r => Convert.ToString(formulas.Rows[r].Cells[1].Value)));
+            formulas.Rows[2].Cells[CabinetColumn.feeColumn - 1].Value = "0.1";
+            formulas.Rows[2].Cells[CabinetColumn.feePriceColumn - 1].Value = "=H3*O3";
+            Assert.Null(BoxDuring(() => All(form).OfType<Button>().Single(b => b.Text == "更新当前箱柜").PerformClick()));
+
+            int total = FolderOf("分类1").Cabinets[1].Reserve_Start + 1;
+            Assert.Equal("合计", Cell(sheet, total, 2));
+            Assert.Equal(0.1, ((Excel.Range)sheet.Cells[total, CabinetColumn.feeColumn]).Value2);
+            Assert.Equal("=H" + total + "*O" + total, ((Excel.Range)sheet.Cells[total, CabinetColumn.feePriceColumn]).Formula);
+            Assert.Equal(20.0, ((Excel.Range)sheet.Cells[total, CabinetColumn.feePriceColumn]).Value2);
+        }
+    }
+}
