@@ -290,6 +290,9 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>Moves the references of parsed tokens for cells inserted (n &gt; 0) or deleted (n &lt; 0) at
         /// index at (0-based) along rows or columns of one sheet, within the span lo..hi across; true if any changed.</summary>
+        /// <summary>A whole column (H:H), as NPOI reads it: rows 1 to 65536 (the last row of .xls) in either kind of workbook.</summary>
+        internal static bool WholeColumn(AreaPtgBase a) => a.FirstRow == 0 && a.LastRow == NPOI.SS.SpreadsheetVersion.EXCEL97.LastRowIndex;
+
         internal bool Shift(Ptg[] ptgs, int formulaSheet, int sheet, bool rows, int at, int n, int lo, int hi)
         {
             bool changed = false;
@@ -327,7 +330,7 @@ namespace Microsoft.Office.Interop.Excel
                     AreaPtgBase a = (AreaPtgBase)ptgs[i];
                     int p1 = rows ? a.FirstRow : a.FirstColumn, p2 = rows ? a.LastRow : a.LastColumn;
                     int q1 = rows ? a.FirstColumn : a.FirstRow, q2 = rows ? a.LastColumn : a.LastRow;
-                    if (q1 < lo || q2 > hi || p2 < at || (p1 == 0 && p2 == max))
+                    if (q1 < lo || q2 > hi || p2 < at || (p1 == 0 && p2 == max) || (rows && WholeColumn(a)))
                     {
                         continue;
                     }

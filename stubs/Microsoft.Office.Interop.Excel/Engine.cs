@@ -798,6 +798,7 @@ namespace Microsoft.Office.Interop.Excel
             int d1 = r1 + n, d2 = r2 + n;
             links?.RemoveAll(h => h.FirstRow + 1 >= d1 && h.FirstRow + 1 <= d2 && (h.FirstRow + 1 < r1 || h.FirstRow + 1 > r2));
             List<(XSSFHyperlink h, int row)> moving = links?.Where(h => h.FirstRow + 1 >= r1 && h.FirstRow + 1 <= r2).Select(h => (h, h.FirstRow)).ToList();
+            List<(ICell cell, Ptg[] before)> wholeColumns = WholeColumnFormulas(ws.wb);
             TextWriter console = Console.Out;
             Console.SetOut(TextWriter.Null);
             try
@@ -808,6 +809,33 @@ namespace Microsoft.Office.Interop.Excel
             finally
             {
                 Console.SetOut(console);
+            }
+            // NPOI reads a whole column (H:H) as rows 1 to 65536 and shifts it as such; it stays a whole column, as in Excel.
+            foreach ((ICell cell, Ptg[] before) in wholeColumns.Where(w => w.cell.CellType == CellType.Formula))
+            {
+                Ptg[] after;
+                try
+                {
+                    after = ws.wb.calc.Parse(cell.CellFormula, ws.wb.Book.GetSheetIndex(cell.Sheet));
+                }
+                catch (FormulaParseException)
+                {
+                    continue;
+                }
+                bool mended = false;
+                for (int i = 0; i < Math.Min(before.Length, after.Length); i++)
+                {
+                    if (before[i] is AreaPtgBase b && Calc.WholeColumn(b) && after[i] is AreaPtgBase a && !Calc.WholeColumn(a))
+                    {
+                        a.FirstRow = 0;
+                        a.LastRow = b.LastRow;
+                        mended = true;
+                    }
+                }
+                if (mended)
+                {
+                    cell.SetCellFormula(ws.wb.calc.Render(after));
+                }
             }
             // NPOI leaves an empty entry for each merged region it moved (it reads back as null); they are dropped here.
             if (ws.Sh is XSSFSheet x && Worksheet.CT(x).mergeCells is CT_MergeCells merges)
@@ -828,6 +856,30 @@ namespace Microsoft.Office.Interop.Excel
             }
             ws.wb.Touch();
         }
+
+        private static List<(ICell cell, Ptg[] before)> WholeColumnFormulas(Workbook wb)
+        {
+            List<(ICell, Ptg[])> list = new List<(ICell, Ptg[])>();
+            for (int s = 0; s < wb.Book.NumberOfSheets; s++)
+            {
+                foreach (IRow row in wb.Book.GetSheetAt(s))
+                {
+                    foreach (ICell cell in row.Cells.Where(c => c.CellType == CellType.Formula && WholeColumn.IsMatch(c.CellFormula)))
+                    {
+                        try
+                        {
+                            list.Add((cell, wb.calc.Parse(cell.CellFormula, s)));
+                        }
+                        catch (FormulaParseException)
+                        {
+                        }
+                    }
+                }
+            }
+            return list;
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex WholeColumn = new System.Text.RegularExpressions.Regex(@"(?<![A-Za-z0-9_.$])\$?[A-Za-z]{1,3}:\$?[A-Za-z]{1,3}(?![A-Za-z0-9_(])");
 
         /// <summary>Cut rows a..b inserted before row d: the rows between move up or down to make room. References
         /// follow the rows they point at; a range spanning all the rows concerned stays as it is, as in Excel.
