@@ -136,6 +136,47 @@ namespace Tests
 
         // ---- 调价 ----
 
+        /// <summary>系数法调价: 调整取费系数, this coefficient, 确定.</summary>
+        private void Coefficient(double value)
+        {
+            // Its error box, if any, is answered (ShowRows' Invoke before the grid has a handle).
+            Answering(DialogResult.OK, () => Assert.True(host.Press("button4")));
+            Form formula = Window("frmAdjustBomByFormula");
+            try
+            {
+                Click(formula, "调整取费系数");
+                Form fee = Window("frmProjectFee");
+                ((DoubleInput)fee.Controls.Find("doubleInputScale_D", true)[0]).Value = value;
+                Click(fee, "确定");
+                fee.Close();
+            }
+            finally
+            {
+                formula.Close();
+            }
+        }
+
+        /// <summary>
+        /// 撤销调价 after 系数法调价 closes the project, puts its backup back and opens it again; a second 系数法调价 then
+        /// lands in the workbook open now.
+        /// </summary>
+        [Fact]
+        public void UndoneCoefficientIsFollowedByOneInTheReopenedWorkbook()
+        {
+            SignedIn();
+            NewProject("撤销调价");
+            CatalogueParts(Picker(0), FolderOf("分类1").Cabinets[0], "NM1-125S", "NSX160F");
+            Book.Save();
+            Coefficient(0.1);
+            User(Answer(DialogResult.Yes), Answer(DialogResult.OK));
+            Assert.True(host.Press("buttonUndoAdjustFee"));
+            Cabinet cabinet = FolderOf("分类1").Cabinets[0];
+            Assert.Equal(0.0, Value(cabinet.folder._worksheet, cabinet.Data_Start, CabinetColumn.feeColumn));
+
+            Coefficient(0.2);
+            Assert.Equal(0.2, Value((Excel.Worksheet)Book.Worksheets["分类1"], cabinet.Data_Start, CabinetColumn.feeColumn));
+        }
+
         /// <summary>系数法调价: 调整取费系数, a coefficient of 0.1, 确定: every part's 服务费率 (column O) is 0.1, its fee follows.</summary>
         [Fact]
         public void CoefficientBecomesEveryPartsFeeRate()
@@ -146,22 +187,7 @@ namespace Tests
             CatalogueParts(Picker(0), cabinet, "NM1-125S", "NSX160F");
             Excel.Worksheet sheet = cabinet.folder._worksheet;
             Book.Save();
-            // Opening the form shows an error box today (ShowRows' Invoke before the grid has a handle,
-            // frmAdjustBomByFormula.cs:1155, from SetCurrentFormulaForm dropping a tab): its OK is clicked.
-            Answering(DialogResult.OK, () => Assert.True(host.Press("button4")));
-            Form formula = Window("frmAdjustBomByFormula");
-            try
-            {
-                Click(formula, "调整取费系数");
-                Form fee = Window("frmProjectFee");
-                ((DoubleInput)fee.Controls.Find("doubleInputScale_D", true)[0]).Value = 0.1;
-                Click(fee, "确定");
-                fee.Close();
-            }
-            finally
-            {
-                formula.Close();
-            }
+            Coefficient(0.1);
 
             int row = cabinet.Data_Start;
             Assert.Equal(new object[] { 0.1, 0.1 }, new[] { Value(sheet, row, CabinetColumn.feeColumn), Value(sheet, row + 1, CabinetColumn.feeColumn) });
