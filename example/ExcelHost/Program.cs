@@ -1,9 +1,10 @@
 // The host's part for the add-in, what Excel and Excel-DNA do and no more: starts Excel (the stand-in) and
 // hands it to ExcelDnaUtil.Application, reads the add-in's .dna, loads its ExternalLibrary, creates its
 // ribbon class, calls the ribbon's onLoad and presses ribbon controls by calling the callbacks the ribbon
-// XML names. The window shows one button per ribbon control and a grid of the active sheet's cells (task
-// panes open in windows of their own); with --press ID[,ID...] the controls are pressed in order without
-// the window and the active sheet is printed.
+// XML names, and carries out the DDE commands the add-in sends to Excel. The window shows one button per
+// ribbon control and a grid of the active sheet's cells, where the user types, double-clicks, right-clicks
+// and presses Ctrl+X / Ctrl+C as in Excel (task panes open in windows of their own); with --press ID[,ID...]
+// the controls are pressed in order without the window and the active sheet is printed.
 //   ExcelHost.exe [workbook] [--press ID[,ID...]] [--save]
 using System;
 using System.Collections.Generic;
@@ -11,13 +12,16 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ExcelDna.Integration;
 using ExcelDna.Integration.CustomUI;
 using ExcelDna.Integration.Extensibility;
 using Microsoft.Office.Core;
+using NDde.Server;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelHost
@@ -83,10 +87,14 @@ namespace ExcelHost
         /// <summary>Raised when the add-in asks the ribbon to ask again (null: every control).</summary>
         public event Action<string> Invalidated;
 
+        /// <summary>Raised for the DDE commands that act on Excel's window: "Esc" and "APP.Activate".</summary>
+        public event Action<string> WindowCommand;
+
         public static Host Load(string dnaPath)
         {
             Host host = new Host { Application = new Excel.Application { Visible = true } };
             ExcelDnaUtil.Application = host.Application;
+            new ExcelDdeServer(host).Register();
             ExcelRibbon.DnaFolder = Path.GetDirectoryName(dnaPath);
             foreach (XElement library in XDocument.Load(dnaPath).Root.Elements("ExternalLibrary"))
             {
@@ -172,6 +180,54 @@ namespace ExcelHost
             Ribbon.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
         }
 
+        /// <summary>
+        /// Carries out one of Excel's DDE commands on the active workbook: SELECT("R1C1") or SELECT("R1C1:R2C2"),
+        /// PASTE (the clipboard's text, a row per line and a cell per tab, as the user's paste; else the cells
+        /// copied or cut in Excel), CLEAR (the selection's contents), EDIT.DELETE() (the selection, whole rows as
+        /// Excel does), ESC and APP.ACTIVATE (for the window). False for a command it does not know.
+        /// </summary>
+        public bool Execute(string command)
+        {
+            Excel.Worksheet ws = Application.ActiveSheet as Excel.Worksheet;
+            Excel.Range selection = Application.Selection as Excel.Range;
+            Match select = Regex.Match(command, @"^SELECT\(""R(\d+)C(\d+)(?::R(\d+)C(\d+))?""\)$", RegexOptions.IgnoreCase);
+            Func<int, int> number = g => int.Parse(select.Groups[select.Groups[g].Success ? g : g - 2].Value);
+            if (select.Success && ws != null)
+            {
+                ws.Range[ws.Cells[number(1), number(2)], ws.Cells[number(3), number(4)]].Select();
+                return true;
+            }
+            switch (command.ToUpperInvariant())
+            {
+                case "PASTE" when selection != null && Clipboard.ContainsText():
+                    string[][] rows = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n').Select(l => l.Split('\t')).ToArray();
+                    string[,] texts = new string[rows.Length, rows.Max(r => r.Length)];
+                    for (int r = 0; r < rows.Length; r++)
+                        for (int c = 0; c < rows[r].Length; c++)
+                            texts[r, c] = rows[r][c];
+                    Application.Enter((Excel.Range)selection.Cells[1, 1], texts);
+                    return true;
+                case "PASTE" when ws != null:
+                    ws.Paste();
+                    return true;
+                case "CLEAR" when selection != null:
+                    string[,] blank = new string[selection.Rows.Count, selection.Columns.Count];
+                    for (int r = 0; r < blank.GetLength(0); r++)
+                        for (int c = 0; c < blank.GetLength(1); c++)
+                            blank[r, c] = "";
+                    Application.Enter(selection, blank);
+                    return true;
+                case "EDIT.DELETE()" when selection != null:
+                    selection.Delete();
+                    return true;
+                case "ESC":
+                case "APP.ACTIVATE":
+                    WindowCommand?.Invoke(command);
+                    return true;
+            }
+            return false;
+        }
+
         /// <summary>The active workbook's sheets and the active sheet's used cells as shown (row by row, tab-separated).</summary>
         public string ActiveSheetText()
         {
@@ -205,15 +261,35 @@ namespace ExcelHost
         }
     }
 
+    /// <summary>Excel's DDE service ("EXCEL"): carries out each [command] of what a client executes.</summary>
+    public class ExcelDdeServer : DdeServer
+    {
+        private readonly Host host;
+
+        public ExcelDdeServer(Host host) : base("EXCEL")
+        {
+            this.host = host;
+        }
+
+        protected override ExecuteResult OnExecute(DdeConversation conversation, string command)
+        {
+            foreach (Match m in Regex.Matches(command, @"\[([^\]]*)\]"))
+                if (!host.Execute(m.Groups[1].Value))
+                    return ExecuteResult.NotProcessed;
+            return ExecuteResult.Processed;
+        }
+    }
+
     /// <summary>Excel's window: the ribbon's controls as buttons, the sheet tabs, the active sheet's cells.</summary>
     public class HostWindow : Form
     {
         private readonly Host host;
         private readonly Dictionary<XElement, Button> buttons = new Dictionary<XElement, Button>();
         private readonly TabControl sheetTabs = new TabControl { Dock = DockStyle.Bottom, Height = 24 };
-        private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersWidth = 50 };
+        private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 50 };
         private readonly StatusStrip status = new StatusStrip();
-        private bool showingSheets;
+        private bool showingSheets, showPending;
+        private string editing;
 
         public HostWindow(Host host)
         {
@@ -246,8 +322,40 @@ namespace ExcelHost
             status.Items.Add(saveButton);
             status.Items.Add(new ToolStripStatusLabel());
             grid.CellClick += (s, e) => SelectCell(e.RowIndex, e.ColumnIndex);
-            grid.CellDoubleClick += (s, e) => { SelectCell(e.RowIndex, e.ColumnIndex); host.Application.DoubleClick(); ShowSheet(); };
+            // Excel's double-click: the sheet event, then editing in the cell unless the add-in took it.
+            grid.CellDoubleClick += (s, e) =>
+            {
+                SelectCell(e.RowIndex, e.ColumnIndex);
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && host.Application.DoubleClick())
+                    Edit(null);
+                else
+                    ShowSheet();
+            };
             grid.CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) RightClick(e.RowIndex, e.ColumnIndex); };
+            // A character typed on a cell starts editing it with that character, F2 with what it holds.
+            grid.KeyPress += (s, e) => e.Handled = !char.IsControl(e.KeyChar) && !grid.IsCurrentCellInEditMode && Edit(e.KeyChar.ToString());
+            grid.KeyDown += (s, e) => e.Handled = e.KeyCode == Keys.F2 && !grid.IsCurrentCellInEditMode && Edit(null);
+            // Typing into a cell: it shows its formula while edited; the text typed goes to Excel as the user's edit.
+            grid.CellBeginEdit += (s, e) =>
+            {
+                SelectCell(e.RowIndex, e.ColumnIndex);
+                editing = Convert.ToString(((Excel.Range)host.Application.ActiveCell).Formula);
+                grid[e.ColumnIndex, e.RowIndex].Value = editing;
+            };
+            grid.CellEndEdit += (s, e) =>
+            {
+                string typed = Convert.ToString(grid[e.ColumnIndex, e.RowIndex].Value) ?? "", old = editing;
+                Excel.Range cell = host.Application.ActiveCell;
+                editing = null;
+                // Once the grid is done with the key that ended the edit (the add-in's work may show the sheet anew).
+                BeginInvoke((Action)(() =>
+                {
+                    grid.ReadOnly = true;
+                    if (typed != old && cell != null)
+                        host.Application.Enter(cell, new[,] { { typed } });
+                    ShowSheet();
+                }));
+            };
             sheetTabs.SelectedIndexChanged += (s, e) =>
             {
                 if (showingSheets || sheetTabs.SelectedTab == null)
@@ -259,9 +367,28 @@ namespace ExcelHost
             Controls.Add(sheetTabs);
             Controls.Add(ribbon);
             Controls.Add(status);
-            // The add-in's background workers change cells and ribbon states too: the window shows them on its own thread.
-            host.Invalidated += id => OnWindowThread(ShowRibbon);
-            host.Application.SheetChange += (sh, target) => OnWindowThread(ShowSheet);
+            // The add-in's background workers change cells and ribbon states too: the window shows them on its own
+            // thread, once the change is done.
+            Action<string> invalidated = id => OnWindowThread(ShowRibbon);
+            Excel.AppEvents_SheetChangeEventHandler changed = (sh, target) => ShowSheetLater();
+            Excel.AppEvents_SheetActivateEventHandler activated = sh => ShowSheetLater();
+            Excel.AppEvents_WorkbookActivateEventHandler opened = wb => ShowSheetLater();
+            Action<string> command = WindowCommand;
+            host.Invalidated += invalidated;
+            host.Application.SheetChange += changed;
+            host.Application.SheetActivate += activated;
+            host.Application.WorkbookActivate += opened;
+            host.WindowCommand += command;
+            FormClosed += (s, e) =>
+            {
+                host.Invalidated -= invalidated;
+                host.Application.SheetChange -= changed;
+                host.Application.SheetActivate -= activated;
+                host.Application.WorkbookActivate -= opened;
+                host.WindowCommand -= command;
+            };
+            Shown += (s, e) => X11.Activate(this);
+            grid.MouseDown += (s, e) => X11.Activate(this);
             ShowRibbon();
             ShowSheet();
         }
@@ -288,6 +415,58 @@ namespace ExcelHost
                 show();
         }
 
+        /// <summary>Starts editing the current cell: with the character typed, or (null) with what it holds. The grid
+        /// is read-only otherwise, as Mono's grid would start editing on any letter key, Ctrl+X too.</summary>
+        private bool Edit(string typed)
+        {
+            grid.ReadOnly = false;
+            if (!grid.BeginEdit(typed == null))
+            {
+                grid.ReadOnly = true;
+                return false;
+            }
+            if (typed != null && grid.EditingControl is TextBox box)
+            {
+                box.Text = typed;
+                box.SelectionStart = typed.Length;
+            }
+            return true;
+        }
+
+        private void ShowSheetLater()
+        {
+            if (showPending || !IsHandleCreated)
+                return;
+            showPending = true;
+            BeginInvoke((Action)(() => { showPending = false; ShowSheet(); }));
+        }
+
+        /// <summary>Excel's Esc leaves the cell being edited; APP.Activate brings Excel's window to the front.</summary>
+        private void WindowCommand(string command)
+        {
+            OnWindowThread(() =>
+            {
+                if (command.Equals("Esc", StringComparison.OrdinalIgnoreCase) && grid.IsCurrentCellInEditMode)
+                    grid.CancelEdit();
+                else if (command.Equals("APP.Activate", StringComparison.OrdinalIgnoreCase))
+                    Activate();
+            });
+        }
+
+        /// <summary>Excel's Ctrl+X and Ctrl+C on the cells (the add-in sends them too): the selection is cut or copied.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if ((keyData == (Keys.Control | Keys.X) || keyData == (Keys.Control | Keys.C)) && !grid.IsCurrentCellInEditMode && host.Application.Selection is Excel.Range selection)
+            {
+                if (keyData == (Keys.Control | Keys.X))
+                    selection.Cut();
+                else
+                    selection.Copy();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         private void ShowRibbon()
         {
             foreach (KeyValuePair<XElement, Button> b in buttons)
@@ -298,43 +477,82 @@ namespace ExcelHost
             }
         }
 
-        private void ShowSheet()
+        /// <summary>Shows the workbook's sheets and the active sheet's cells (in Excel's sizes), keeping the scroll
+        /// position, with Excel's active cell as the current cell. The tabs are made again only when the sheets
+        /// changed, so the focus stays where it is (on a box the add-in opened over a cell, say).</summary>
+        public void ShowSheet()
         {
             Excel.Workbook wb = host.Application.ActiveWorkbook;
             status.Items[1].Text = Convert.ToString(host.Application.StatusBar);
             showingSheets = true;
-            sheetTabs.TabPages.Clear();
+            int scrollRow = grid.FirstDisplayedScrollingRowIndex, scrollColumn = grid.HorizontalScrollingOffset;
+            List<Excel.Worksheet> sheets = wb == null ? new List<Excel.Worksheet>() : wb.Worksheets.Cast<Excel.Worksheet>().ToList();
+            if (!sheets.Select(t => t.Name).SequenceEqual(sheetTabs.TabPages.Cast<TabPage>().Select(t => t.Text)) || sheets.Where((t, i) => sheetTabs.TabPages[i].Tag != t).Any())
+            {
+                sheetTabs.TabPages.Clear();
+                foreach (Excel.Worksheet t in sheets)
+                    sheetTabs.TabPages.Add(new TabPage(t.Name) { Tag = t });
+            }
             grid.Rows.Clear();
             grid.Columns.Clear();
             if (wb != null)
             {
                 Text = wb.Name + " - Excel (ExcelHost)";
-                foreach (Excel.Worksheet s in wb.Worksheets)
-                {
-                    sheetTabs.TabPages.Add(new TabPage(s.Name) { Tag = s });
-                    if (s == wb.ActiveSheet)
-                        sheetTabs.SelectedIndex = sheetTabs.TabPages.Count - 1;
-                }
                 Excel.Worksheet ws = (Excel.Worksheet)wb.ActiveSheet;
+                sheetTabs.SelectedIndex = sheets.IndexOf(ws);
                 string[,] cells = Host.Cells(ws);
                 int first = ws.UsedRange.Row;
                 for (int c = 0; c < cells.GetLength(1); c++)
+                {
+                    Excel.Range column = (Excel.Range)ws.Columns[c + 1];
                     grid.Columns.Add("c" + c, ((Excel.Range)ws.Cells[1, c + 1]).get_Address(false, false).TrimEnd('1'));
+                    grid.Columns[c].SortMode = DataGridViewColumnSortMode.NotSortable;
+                    grid.Columns[c].Width = Math.Max(5, Pixels(column.Width));
+                    grid.Columns[c].Visible = Pixels(column.Width) > 0;
+                }
                 for (int r = 0; r < cells.GetLength(0); r++)
                 {
+                    Excel.Range row = (Excel.Range)ws.Rows[first + r];
                     int i = grid.Rows.Add(Enumerable.Range(0, cells.GetLength(1)).Select(c => (object)cells[r, c]).ToArray());
                     grid.Rows[i].HeaderCell.Value = (first + r).ToString();
+                    grid.Rows[i].Height = Math.Max(3, Pixels(row.Height));
+                    grid.Rows[i].Visible = Pixels(row.Height) > 0;
                 }
+                Excel.Range active = host.Application.ActiveCell;
+                int activeRow = active.Row - first, activeColumn = active.Column - 1;
+                if (activeRow >= 0 && activeRow < grid.RowCount && activeColumn < grid.ColumnCount && grid.Rows[activeRow].Visible && grid.Columns[activeColumn].Visible)
+                    grid.CurrentCell = grid[activeColumn, activeRow];
+                if (scrollRow >= 0 && scrollRow < grid.RowCount && grid.Rows[scrollRow].Visible)
+                    grid.FirstDisplayedScrollingRowIndex = scrollRow;
+                grid.HorizontalScrollingOffset = scrollColumn;
             }
             showingSheets = false;
+            PlaceSheet();
+        }
+
+        /// <summary>Points to screen pixels (96 dpi at 100%).</summary>
+        private static int Pixels(object points) => (int)Math.Round(Convert.ToDouble(points) * 96 / 72);
+
+        /// <summary>Tells Excel's window where the sheet's top-left corner is on the screen (from the current cell),
+        /// so that the add-in can place its box over a cell.</summary>
+        private void PlaceSheet()
+        {
+            Excel.Range cell = host.Application.ActiveCell;
+            if (cell == null || grid.CurrentCell == null)
+                return;
+            Rectangle shown = grid.GetCellDisplayRectangle(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, false);
+            Point screen = grid.PointToScreen(shown.Location);
+            host.Application.ActiveWindow.ScreenX = screen.X - Pixels(cell.Left);
+            host.Application.ActiveWindow.ScreenY = screen.Y - Pixels(cell.Top);
         }
 
         private void SelectCell(int row, int column)
         {
             Excel.Worksheet ws = host.Application.ActiveSheet as Excel.Worksheet;
-            if (ws == null || row < 0 || column < 0)
+            if (ws == null || row < 0 || column < 0 || showingSheets)
                 return;
             ((Excel.Range)ws.Cells[ws.UsedRange.Row + row, column + 1]).Select();
+            PlaceSheet();
             ShowRibbon();
         }
 
@@ -362,6 +580,43 @@ namespace ExcelHost
                     item.Click += (s, e) => { control.Execute(); ShowSheet(); };
                 items.Add(item);
             }
+        }
+    }
+
+    /// <summary>
+    /// Under X with no window manager (Xvfb) no window is made the active one, so Mono's SendKeys (the add-in's
+    /// Ctrl+X) has nowhere to go: when Excel's window is shown or clicked, the host marks it active on the root
+    /// window as a window manager does (_NET_ACTIVE_WINDOW, which Mono follows).
+    /// </summary>
+    internal static class X11
+    {
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11")]
+        private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+
+        [DllImport("libX11")]
+        private static extern IntPtr XDefaultRootWindow(IntPtr display);
+
+        [DllImport("libX11")]
+        private static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int elements);
+
+        [DllImport("libX11")]
+        private static extern int XFlush(IntPtr display);
+
+        private static IntPtr display;
+
+        public static void Activate(Form form)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                return;
+            if (display == IntPtr.Zero)
+                display = XOpenDisplay(IntPtr.Zero);
+            IntPtr window = form.Handle;
+            // Type WINDOW (33), 32-bit items, replacing the old value.
+            XChangeProperty(display, XDefaultRootWindow(display), XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref window, 1);
+            XFlush(display);
         }
     }
 }

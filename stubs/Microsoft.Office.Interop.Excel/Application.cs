@@ -1,6 +1,7 @@
 // Stand-in for Excel's Application, Workbooks and Window objects: an Excel that lives in memory. It keeps
-// the open workbooks, the active workbook/sheet/selection, the copy/cut clipboard and the right-click
-// command bars, and raises the application events the add-in handles (when EnableEvents is on).
+// the open workbooks, the active workbook/sheet/selection, the copy/cut clipboard, the user's last edit
+// (for Undo) and the right-click command bars, and raises the application events the add-in handles
+// (when EnableEvents is on).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,6 +22,8 @@ namespace Microsoft.Office.Interop.Excel
         internal Range clip;
         internal bool clipCut;
         internal Shape clipShape;
+        private Range undoRange;
+        private string[,] undoFormulas;
 
         internal _Application()
         {
@@ -101,9 +104,55 @@ namespace Microsoft.Office.Interop.Excel
             books.ForEach(b => b.Touch());
         }
 
-        /// <summary>Changes made through the object model clear Excel's undo list, so there is nothing to undo.</summary>
+        /// <summary>Undoes the user's last edit (see Enter): its cells get back what they held. Changes made through
+        /// the object model since then cleared Excel's undo list, and then there is nothing to undo.</summary>
         public void Undo()
         {
+            Range range = undoRange;
+            if (range == null)
+            {
+                return;
+            }
+            undoRange = null;
+            Write(range, undoFormulas);
+        }
+
+        /// <summary>The user's edit, as typed into the cells from the top-left cell of At or pasted there as text
+        /// (a row per line, a cell per tab): the cells take the texts as typed (a formula, number or text; null
+        /// leaves a cell as it is), their old contents are kept for Undo, and SheetChange is raised.</summary>
+        public void Enter(Range At, string[,] Texts)
+        {
+            Range range = new Range(At.ws, new Area(At.Row, At.Column, At.Row + Texts.GetLength(0) - 1, At.Column + Texts.GetLength(1) - 1));
+            string[,] old = new string[Texts.GetLength(0), Texts.GetLength(1)];
+            for (int r = 0; r < Texts.GetLength(0); r++)
+            {
+                for (int c = 0; c < Texts.GetLength(1); c++)
+                {
+                    old[r, c] = Texts[r, c] == null ? null : range.ws.FormulaAt(range.Row + r, range.Column + c);
+                }
+            }
+            Write(range, Texts);
+            undoRange = range;
+            undoFormulas = old;
+            if (EnableEvents)
+            {
+                SheetChange?.Invoke(range.ws, range);
+            }
+        }
+
+        private static void Write(Range range, string[,] texts)
+        {
+            for (int r = 0; r < texts.GetLength(0); r++)
+            {
+                for (int c = 0; c < texts.GetLength(1); c++)
+                {
+                    if (texts[r, c] != null)
+                    {
+                        range.ws.WriteCell(range.Row + r, range.Column + c, texts[r, c]);
+                    }
+                }
+            }
+            range.wb.Edited();
         }
 
         public void Quit()
@@ -146,15 +195,16 @@ namespace Microsoft.Office.Interop.Excel
             return result;
         }
 
-        /// <summary>Double-clicks the active cell: raises SheetBeforeDoubleClick.</summary>
-        public void DoubleClick()
+        /// <summary>Double-clicks the active cell: raises SheetBeforeDoubleClick; true when the cell may be edited.</summary>
+        public bool DoubleClick()
         {
             Worksheet ws = active?.activeSheet;
+            bool cancel = false;
             if (ws != null && EnableEvents)
             {
-                bool cancel = false;
                 SheetBeforeDoubleClick?.Invoke(ws, ws.ActiveCellRange, ref cancel);
             }
+            return !cancel;
         }
 
         /// <summary>Right-clicks the selection: raises SheetBeforeRightClick; true when the menu may show.</summary>
@@ -255,6 +305,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void OnSheetChange(Range target)
         {
+            undoRange = null;
             if (EnableEvents)
             {
                 SheetChange?.Invoke(target.ws, target);
@@ -411,8 +462,12 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public int PointsToScreenPixelsX(int Points) => (int)Math.Round(Points * 96 / 72.0);
-        public int PointsToScreenPixelsY(int Points) => (int)Math.Round(Points * 96 / 72.0);
+        /// <summary>Where the host shows the sheet's top-left corner on the screen, in pixels.</summary>
+        public int ScreenX { get; set; }
+        public int ScreenY { get; set; }
+
+        public int PointsToScreenPixelsX(int Points) => ScreenX + (int)Math.Round(Points * 96 / 72.0);
+        public int PointsToScreenPixelsY(int Points) => ScreenY + (int)Math.Round(Points * 96 / 72.0);
 
         public void Activate() => wb.Activate();
     }

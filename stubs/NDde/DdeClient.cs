@@ -1,15 +1,12 @@
 // Stand-in for the DDE client library (NDde), namespace NDde.Client. There is no DDE here: a client
-// "connects" to its service and topic, and each command it executes is kept, in order, in
-// ExecutedCommands ("service|topic|command"), for the host that plays Excel to read.
-using System.Collections.Generic;
+// connects to a service and topic, and each command it executes goes to the server registered under that
+// service in this process (NDde.Server; the host that plays Excel registers "EXCEL"), which carries it out.
+using NDde.Server;
 
 namespace NDde.Client
 {
     public class DdeClient
     {
-        /// <summary>Every command executed by any client, as "service|topic|command".</summary>
-        public static readonly List<string> ExecutedCommands = new List<string>();
-
         private readonly string _service;
         private readonly string _topic;
         private bool _connected;
@@ -30,14 +27,12 @@ namespace NDde.Client
             _connected = false;
         }
 
-        /// <summary>Executes a command; returns 0 when it was sent, non-zero when the client is not connected.</summary>
+        /// <summary>Executes a command on the service's server; returns 0 when it was processed, non-zero when the
+        /// client is not connected, no server has the service or the server did not process it.</summary>
         public int TryExecute(string command, int timeout)
         {
-            if (!_connected)
-                return 1;
-            lock (ExecutedCommands)
-                ExecutedCommands.Add(_service + "|" + _topic + "|" + command);
-            return 0;
+            DdeServer server = _connected ? DdeServer.Find(_service) : null;
+            return server != null && server.Execute(new DdeConversation(_service, _topic), command) == ExecuteResult.Processed ? 0 : 1;
         }
     }
 }

@@ -1,25 +1,35 @@
-// Stand-in for the global hotkey library (SmartHotKey). No key is registered with the system: the
-// hotkeys added are kept, and PressHotKey raises HotKeyPressed for a kept key, as a key press would.
+// Stand-in for the hotkey library (SmartHotKey). The keys added (e.g. "Ctrl+Alt+N") are not registered
+// with the system: a message filter of this process sees the key presses in its windows and raises
+// HotKeyPressed for a key combination that was added, as the library does for the add-in in Excel.
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 
 namespace SmartHotKey
 {
-    public class HotKey
+    public class HotKey : IMessageFilter
     {
-        private readonly List<string> _keys = new List<string>();
+        private const int WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104;
+        private readonly Dictionary<Keys, string> _keys = new Dictionary<Keys, string>();
 
-        /// <summary>The registered hotkeys, e.g. "Ctrl+Alt+N".</summary>
-        public IList<string> Keys
+        public HotKey()
         {
-            get { return _keys.AsReadOnly(); }
+            Application.AddMessageFilter(this);
         }
 
         public event EventHandler<HotKeyEventArgs> HotKeyPressed;
 
         public void AddHotKey(string hotKey)
         {
-            _keys.Add(hotKey);
+            Keys keys = Keys.None;
+            foreach (string part in hotKey.Split('+'))
+            {
+                string name = part.Trim();
+                keys |= name.Equals("Ctrl", StringComparison.OrdinalIgnoreCase) ? Keys.Control
+                    : name.Length == 1 && char.IsDigit(name[0]) ? Keys.D0 + (name[0] - '0')
+                    : (Keys)Enum.Parse(typeof(Keys), name, true);
+            }
+            _keys[keys] = hotKey;
         }
 
         public void RemoveAllKeys()
@@ -27,12 +37,15 @@ namespace SmartHotKey
             _keys.Clear();
         }
 
-        /// <summary>Plays a press of the hotkey: raises HotKeyPressed if the key is registered (case ignored).</summary>
-        public void PressHotKey(string hotKey)
+        public bool PreFilterMessage(ref Message m)
         {
-            string key = _keys.Find(k => string.Equals(k, hotKey, StringComparison.OrdinalIgnoreCase));
-            if (key != null && HotKeyPressed != null)
-                HotKeyPressed(this, new HotKeyEventArgs(key));
+            if (m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN)
+                return false;
+            Keys pressed = ((Keys)(int)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
+            if (!_keys.TryGetValue(pressed, out string hotKey) || HotKeyPressed == null)
+                return false;
+            HotKeyPressed(this, new HotKeyEventArgs(hotKey));
+            return true;
         }
     }
 
@@ -43,7 +56,7 @@ namespace SmartHotKey
             HotKey = hotKey;
         }
 
-        /// <summary>The registered hotkey that was pressed.</summary>
+        /// <summary>The hotkey that was pressed, as it was added.</summary>
         public string HotKey { get; private set; }
     }
 }
