@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ExcelDna.Integration;
 using ExcelHost;
 using Microsoft.Win32;
@@ -41,6 +43,14 @@ namespace Tests
             Host.Shutdown();
             // Later tests get an Excel of their own, without the add-in's event handlers.
             ExcelDnaUtil.Application = new Excel.Application();
+            // The windows the jobs left open go while the display is there: Mono's finalizers of their drawing
+            // buffers fail once the test domain is unloaded ("Finalization of domain Tests timed out").
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 

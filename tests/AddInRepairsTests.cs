@@ -73,6 +73,7 @@ namespace Tests
         public void FactorySettingsSavedFillTheWizardAfterSigningInAgain()
         {
             SignedIn();
+            EndUploadFiles();
             var member = RibbonScm.mInstance.m_DataLayer.CurrentMemberDTO;
             string settings = Path.Combine(ExcelAddIn4Scm.Common.PrivUtilTools.userInfoPath, member.F_Tenant_ID.ToString(), member.F_Member_ID.ToString(), "MySetting", "MyFacSetting.ini");
             File.Delete(settings);
@@ -169,12 +170,8 @@ namespace Tests
             Assert.Contains(seen, s => s.Contains("已保存到我的方案"));
             Assert.DoesNotContain(seen, s => s.Contains("报错模板失败"));
 
-            Velnera.Common.DataLayer2 server = RibbonScm.mInstance.m_DataLayer;
-            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateTreeList(false));
-            DataRow scheme = server.DsProjectTemplateTreeList.Tables[0].Rows.Cast<DataRow>().Single(r => r["F_Name"].ToString() == "接触器回路");
+            DataRow bom = Assert.Single(SchemeParts("接触器回路", out DataRow scheme));
             Assert.Equal("回路方案", scheme["F_TemplateTypeName"]);
-            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateBomList(scheme["F_ProjectTemplateTree_ID"].ToString()));
-            DataRow bom = Assert.Single(server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>());
             Assert.Equal("LC1D25M7C", bom["F_Model"]);
             Assert.Equal("施耐德", bom["F_Manufacturer"]);
             Assert.Equal(712.0, Convert.ToDouble(bom["F_TotalPrice"]));

@@ -269,11 +269,7 @@ namespace Tests
             Until(() => said != null);
             Assert.Equal("方案“" + name + "”已保存到我的方案！", said);
 
-            Velnera.Common.DataLayer2 server = RibbonScm.mInstance.m_DataLayer;
-            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateTreeList(false));
-            DataRow scheme = server.DsProjectTemplateTreeList.Tables[0].Select("F_Name='" + name + "'").Single();
-            Assert.Equal(Velnera.Utils.DataLayerResult.Success, server.GetProjectTemplateBomList(scheme["F_ProjectTemplateTree_ID"].ToString()));
-            DataRow part = server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>().Single();
+            DataRow part = Assert.Single(SchemeParts(name, out _));
             Assert.Equal("LC1D25M7C", part["F_Model"]);
             Assert.Equal(2.0, Convert.ToDouble(part["F_Numbers"]));
         }

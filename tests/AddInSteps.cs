@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -205,6 +206,16 @@ namespace Tests
             ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row, CabinetColumn.numbersColumn]]).Value2 =
                 new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } };
             return sheet;
+        }
+
+        /// <summary>The parts of my scheme of this name, as the server keeps them.</summary>
+        protected static DataRow[] SchemeParts(string name, out DataRow scheme)
+        {
+            Velnera.Common.DataLayer2 server = RibbonScm.mInstance.m_DataLayer;
+            Assert.Equal(DataLayerResult.Success, server.GetProjectTemplateTreeList(false));
+            scheme = server.DsProjectTemplateTreeList.Tables[0].Rows.Cast<DataRow>().Single(r => r["F_Name"].ToString() == name);
+            Assert.Equal(DataLayerResult.Success, server.GetProjectTemplateBomList(scheme["F_ProjectTemplateTree_ID"].ToString()));
+            return server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>().ToArray();
         }
 
         /// <summary>An UploadFiles started by an earlier test's close ends on a line at its console (so this test's starts afresh).</summary>
