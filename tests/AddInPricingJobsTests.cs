@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.Editors;
 using ExcelAddIn4Scm;
+using ExcelAddIn4Scm.Components;
 using ExcelAddIn4Scm.Project;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -132,6 +133,41 @@ namespace Tests
             Assert.Equal(0, picker.superTabControl1.SelectedIndex);
             DataGridView found = All(picker.dq123ProductControl1).OfType<DataGridView>().Single();
             Assert.Equal("LC1D25M7C", Assert.Single(found.Rows.Cast<DataGridViewRow>()).Cells["F_Model"].Value);
+        }
+
+        /// <summary>
+        /// 附件折扣 on a part's row: the part at 0.8 and an accessory (OF, 50 × 2 at 0.5), 确定: the row holds the
+        /// model with its accessory, the summed list price and the discount formula, and its price follows.
+        /// </summary>
+        [Fact]
+        public void AccessoryDiscountFormulaIsComputedForTheRow()
+        {
+            SignedIn();
+            NewProject("附件折扣");
+            Cabinet cabinet = FolderOf("分类1").Cabinets[0];
+            CatalogueParts(Picker(0), cabinet, "NM1-125S");
+            Excel.Worksheet sheet = cabinet.folder._worksheet;
+            int row = cabinet.Data_Start;
+            Select(sheet, row, CabinetColumn.modelColumn);
+            User(() =>
+            {
+                Form dialog = Window("frmAppendixDiscount");
+                if (dialog == null)
+                {
+                    return false;
+                }
+                DataGridView grid = ((frmAppendixDiscount)dialog).appendixDiscountControl.superGridControl1;
+                grid.Rows[0].Cells["Discount"].Value = "0.8";
+                grid.Rows[grid.Rows.Add(null, "OF", "50", "2", "1")].Cells["Discount"].Value = "0.5";
+                Click(dialog, "确定");
+                return true;
+            });
+            RightClick("附件折扣");
+
+            Assert.Equal("NM1-125S/3300 100A+OF", Cell(sheet, row, CabinetColumn.modelColumn));
+            Assert.Equal(520.0, Convert.ToDouble(Value(sheet, row, CabinetColumn.marked_PriceColumn)));
+            Assert.Equal("=(420*1*0.8+50*2*0.5)/520", ((Excel.Range)sheet.Cells[row, CabinetColumn.discountColumn]).Formula);
+            Assert.Equal(386.0, Math.Round(Convert.ToDouble(Value(sheet, row, CabinetColumn.market_PriceColumn)), 6));
         }
 
         // ---- 调价 ----
