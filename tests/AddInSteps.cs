@@ -29,9 +29,17 @@ namespace Tests
     {
         protected readonly Host host;
 
+        /// <summary>The users' steps still waiting; a test's steps that never came to pass end with that test.</summary>
+        private static readonly List<Timer> waiting = new List<Timer>();
+
         protected AddInSteps(AddIn addIn)
         {
             host = addIn.Host;
+            foreach (Timer timer in waiting)
+            {
+                timer.Dispose();
+            }
+            waiting.Clear();
         }
 
         protected string Label(string id) => host.Label(host.Find(id));
@@ -49,6 +57,7 @@ namespace Tests
             Queue<Func<bool>> queue = new Queue<Func<bool>>(steps);
             DateTime deadline = DateTime.Now.AddMinutes(1);
             Timer timer = new Timer { Interval = 100 };
+            waiting.Add(timer);
             timer.Tick += delegate
             {
                 timer.Stop();
@@ -70,6 +79,7 @@ namespace Tests
                 }
                 else
                 {
+                    waiting.Remove(timer);
                     timer.Dispose();
                 }
             };
