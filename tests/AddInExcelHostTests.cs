@@ -125,15 +125,22 @@ namespace Tests
             Assert.Equal("LC1D25M7C", Cell(sheet, row, CabinetColumn.modelColumn));
         }
 
+        /// <summary>LC1D25M7C (two) typed into the first row of 分类1's first cabinet, NSX100F (one) below it; gives its sheet and the first row.</summary>
+        private Excel.Worksheet TwoParts(out int row)
+        {
+            Excel.Worksheet sheet = PartInFirstCabinet(out row);
+            ((Excel.Range)sheet.Range[sheet.Cells[row + 1, CabinetColumn.nameColumn], sheet.Cells[row + 1, CabinetColumn.numbersColumn]]).Value2 =
+                new object[,] { { "断路器", "NSX100F", "施耐德", "只", 1 } };
+            return sheet;
+        }
+
         /// <summary>剪切元件 on a part's row (Excel cuts it: Ctrl+X), then 插入复制的元件 two rows below: the part moves there.</summary>
         [Fact]
         public void CutPartIsInsertedBelow()
         {
             SignedIn();
             NewProject("cut parts");
-            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
-            ((Excel.Range)sheet.Range[sheet.Cells[row + 1, CabinetColumn.nameColumn], sheet.Cells[row + 1, CabinetColumn.numbersColumn]]).Value2 =
-                new object[,] { { "断路器", "NSX100F", "施耐德", "只", 1 } };
+            Excel.Worksheet sheet = TwoParts(out int row);
 
             Click(sheet, row, CabinetColumn.modelColumn);
             CellMenu("剪切元件");
@@ -156,9 +163,7 @@ namespace Tests
         {
             SignedIn();
             NewProject("hotkeys");
-            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
-            ((Excel.Range)sheet.Range[sheet.Cells[row + 1, CabinetColumn.nameColumn], sheet.Cells[row + 1, CabinetColumn.numbersColumn]]).Value2 =
-                new object[,] { { "断路器", "NSX100F", "施耐德", "只", 1 } };
+            Excel.Worksheet sheet = TwoParts(out int row);
             User(Answer(DialogResult.Yes));
             Assert.True(host.Press("toggleButtonLogin"));
 

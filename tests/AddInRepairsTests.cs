@@ -56,14 +56,6 @@ namespace Tests
             return done();
         };
 
-        private static void WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50))
-            {
-                Application.DoEvents();
-            }
-        }
-
         private static void ClickLater(Control form, Button button) => form.BeginInvoke((Action)button.PerformClick);
 
         // ---- the jobs ----
@@ -166,7 +158,7 @@ namespace Tests
                 },
                 OkUntil(() => seen.Any(s => s.Contains("已保存到我的方案") || s.Contains("方案保存失败")), seen));
             MenuEntry("保存为回路方案").Execute();
-            WaitFor(() => seen.Any(s => s.Contains("已保存到我的方案") || s.Contains("方案保存失败")));
+            Until(() => seen.Any(s => s.Contains("已保存到我的方案") || s.Contains("方案保存失败")));
             Assert.Contains(seen, s => s.Contains("已保存到我的方案"));
             Assert.DoesNotContain(seen, s => s.Contains("报错模板失败"));
 

@@ -50,16 +50,6 @@ namespace Tests
             Assert.True(host.Press("buttonAddFolder"));
         }
 
-        /// <summary>Pumps the window's messages (dialogs, background workers' ends) until the condition holds.</summary>
-        protected static void Until(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(50))
-            {
-                Application.DoEvents();
-            }
-            Assert.True(done());
-        }
-
         /// <summary>Reads the message box shown and clicks its OK.</summary>
         protected static Func<bool> Message(Action<string> read) => () =>
         {

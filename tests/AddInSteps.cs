@@ -107,6 +107,16 @@ namespace Tests
             return true;
         };
 
+        /// <summary>Pumps the window's messages (dialogs, background workers' ends) until the condition holds.</summary>
+        protected static void Until(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+            {
+                Application.DoEvents();
+            }
+            Assert.True(done());
+        }
+
         /// <summary>Clicks the button of a message box (Yes, No, OK ...).</summary>
         protected static Func<bool> Answer(DialogResult result) => () =>
         {
