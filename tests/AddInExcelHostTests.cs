@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Project;
@@ -78,6 +80,18 @@ namespace Tests
             Assert.True(Grid.EndEdit());
             Until(() => false, 0.5);
         }
+
+        /// <summary>Double-clicks a cell of the sheet.</summary>
+        private void DoubleClick(Excel.Worksheet sheet, int row, int column)
+        {
+            Click(sheet, row, column);
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Grid, new object[] { new DataGridViewCellEventArgs(column - 1, row - sheet.UsedRange.Row) });
+        }
+
+        /// <summary>The add-in's box over a cell, while it is shown.</summary>
+        private static TextBox Box =>
+            Application.OpenForms.OfType<ExcelAddIn4Scm.Components.AutoCompleteForm>().Where(f => f.Visible).Select(f => f.textBox1).FirstOrDefault();
 
         /// <summary>Right-clicks the selection and clicks an item of the Cell menu.</summary>
         private void CellMenu(string caption)
@@ -175,5 +189,52 @@ namespace Tests
             Assert.True(Until(() => Cell(sheet, row, CabinetColumn.modelColumn) == "NSX100F"));
             Assert.Equal("LC1D25M7C", Cell(sheet, row + 1, CabinetColumn.modelColumn));
         }
-    }
+    
+        /// <summary>
+        /// A model typed into the box that a double-click on a cabinet's model cell opens (smart input) stays
+        /// over it while typed; Return fills the row from my products.
+        /// </summary>
+        [Fact]
+        public void SmartInputFillsTheRowOnReturn()
+        {
+            SignedIn();
+            NewProject("smart input");
+            Until(() => ExcelAddIn4Scm.Components.AutoCompleteHelper.AutoCompleteStringCollection.Count > 0);
+            Folder folder = FolderOf("分类1");
+            Excel.Worksheet sheet = folder.TableName.RefersToRange.Worksheet;
+            int row = folder.Cabinets[0].Data_Start;
+
+            DoubleClick(sheet, row, CabinetColumn.modelColumn);
+            Assert.True(Until(() => Box?.Focused == true));
+            Rectangle cell = Grid.RectangleToScreen(Grid.GetCellDisplayRectangle(CabinetColumn.modelColumn - 1, row - sheet.UsedRange.Row, false));
+            Assert.True(cell.Contains(Box.FindForm().Location), cell + " " + Box.FindForm().Location);
+            SendKeys.Send("LC1D25M7C");
+            Assert.True(Until(() => Box?.Text.StartsWith("LC1D25M7C") == true));
+            SendKeys.Send("{ENTER}");
+            Assert.True(Until(() => Cell(sheet, row, CabinetColumn.nameColumn) == "交流接触器"));
+            Assert.Equal("施耐德", Cell(sheet, row, CabinetColumn.manufacturerColumn));
+            Assert.Null(Box);
+        }
+
+        /// <summary>编辑分类 on a folder's row: the new name typed into the box over its cell renames the folder once the user clicks another cell.</summary>
+        [Fact]
+        public void FolderNameEditedInTheBoxRenamesItOnAClickElsewhere()
+        {
+            SignedIn();
+            NewProject("edit folder");
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            int row = SCMData.GetSCMDATA(Book).Data_Start;
+
+            Click(project, row, 2);
+            Assert.True(host.Press("buttonEditFolder"));
+            Assert.True(Until(() => Box?.Focused == true && Box.Text == "分类1"));
+            SendKeys.Send("{BS 3}Pumps");
+            Assert.True(Until(() => Box?.Text == "Pumps"));
+            Rectangle other = Grid.GetCellDisplayRectangle(0, row + 1 - project.UsedRange.Row, false);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, other.X + 2, other.Y + 2, 0) });
+            Assert.True(Until(() => FolderRows().SequenceEqual(new[] { "Pumps" })));
+            Assert.Contains("Pumps", Book.Worksheets.Cast<Excel.Worksheet>().Select(s => s.Name));
+        }
+}
 }

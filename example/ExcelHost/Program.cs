@@ -378,13 +378,16 @@ namespace ExcelHost
             Excel.AppEvents_SheetActivateEventHandler activated = sh => ShowSheetLater();
             Excel.AppEvents_WorkbookActivateEventHandler opened = wb => ShowSheetLater();
             Action<string> command = WindowCommand;
+            EventHandler idle = (s, e) => FocusLeftHidden();
             host.Invalidated += invalidated;
             host.Application.SheetChange += changed;
             host.Application.SheetActivate += activated;
             host.Application.WorkbookActivate += opened;
             host.WindowCommand += command;
+            Application.Idle += idle;
             FormClosed += (s, e) =>
             {
+                Application.Idle -= idle;
                 host.Invalidated -= invalidated;
                 host.Application.SheetChange -= changed;
                 host.Application.SheetActivate -= activated;
@@ -392,7 +395,13 @@ namespace ExcelHost
                 host.WindowCommand -= command;
             };
             Shown += (s, e) => X11.Activate(this);
-            grid.MouseDown += (s, e) => X11.Activate(this);
+            // Clicking Excel's window activates it and gives the sheet the focus again, taken from a box the add-in
+            // laid over a cell (Mono's grid keeps its place as the window's active control and asks for no focus).
+            grid.MouseDown += (s, e) =>
+            {
+                X11.Activate(this);
+                grid.Focus();
+            };
             ShowRibbon();
             ShowSheet();
         }
@@ -435,6 +444,14 @@ namespace ExcelHost
                 box.SelectionStart = typed.Length;
             }
             return true;
+        }
+
+        /// <summary>Windows gives the focus back to Excel's window when the window holding it hides (the add-in's box
+        /// over a cell after Return): Mono with no window manager leaves it in the hidden window.</summary>
+        private void FocusLeftHidden()
+        {
+            if (Visible && Application.OpenForms.Cast<Form>().Any(f => f != this && !f.Visible && f.ContainsFocus))
+                grid.Focus();
         }
 
         private void ShowSheetLater()
@@ -497,30 +514,40 @@ namespace ExcelHost
                 foreach (Excel.Worksheet t in sheets)
                     sheetTabs.TabPages.Add(new TabPage(t.Name) { Tag = t });
             }
-            grid.Rows.Clear();
-            grid.Columns.Clear();
+            Excel.Worksheet ws = (Excel.Worksheet)wb?.ActiveSheet;
+            string[,] cells = ws == null ? new string[0, 0] : Host.Cells(ws);
+            // Cells of the same number are shown again in place: Mono's grid scrolls elsewhere when its rows are made
+            // anew (its FirstDisplayedScrollingRowIndex keeps no position), away from a box the add-in laid over a cell.
+            if (grid.RowCount != cells.GetLength(0) || grid.ColumnCount != cells.GetLength(1))
+            {
+                grid.Rows.Clear();
+                grid.Columns.Clear();
+            }
             if (wb != null)
             {
                 Text = wb.Name + " - Excel (ExcelHost)";
-                Excel.Worksheet ws = (Excel.Worksheet)wb.ActiveSheet;
                 sheetTabs.SelectedIndex = sheets.IndexOf(ws);
-                string[,] cells = Host.Cells(ws);
                 int first = ws.UsedRange.Row;
                 for (int c = 0; c < cells.GetLength(1); c++)
                 {
                     Excel.Range column = (Excel.Range)ws.Columns[c + 1];
-                    grid.Columns.Add("c" + c, ((Excel.Range)ws.Cells[1, c + 1]).get_Address(false, false).TrimEnd('1'));
-                    grid.Columns[c].SortMode = DataGridViewColumnSortMode.NotSortable;
+                    if (c == grid.ColumnCount)
+                    {
+                        grid.Columns.Add("c" + c, ((Excel.Range)ws.Cells[1, c + 1]).get_Address(false, false).TrimEnd('1'));
+                        grid.Columns[c].SortMode = DataGridViewColumnSortMode.NotSortable;
+                    }
                     grid.Columns[c].Width = Math.Max(5, Pixels(column.Width));
                     grid.Columns[c].Visible = Pixels(column.Width) > 0;
                 }
                 for (int r = 0; r < cells.GetLength(0); r++)
                 {
                     Excel.Range row = (Excel.Range)ws.Rows[first + r];
-                    int i = grid.Rows.Add(Enumerable.Range(0, cells.GetLength(1)).Select(c => (object)cells[r, c]).ToArray());
-                    grid.Rows[i].HeaderCell.Value = (first + r).ToString();
-                    grid.Rows[i].Height = Math.Max(3, Pixels(row.Height));
-                    grid.Rows[i].Visible = Pixels(row.Height) > 0;
+                    if (r == grid.RowCount)
+                        grid.Rows.Add();
+                    grid.Rows[r].SetValues(Enumerable.Range(0, cells.GetLength(1)).Select(c => (object)cells[r, c]).ToArray());
+                    grid.Rows[r].HeaderCell.Value = (first + r).ToString();
+                    grid.Rows[r].Height = Math.Max(3, Pixels(row.Height));
+                    grid.Rows[r].Visible = Pixels(row.Height) > 0;
                 }
                 Excel.Range active = host.Application.ActiveCell;
                 int activeRow = active.Row - first, activeColumn = active.Column - 1;
