@@ -193,12 +193,12 @@ namespace Tests
             {
                 Cell(ProjectSheet, SCMData.GetSCMDATA(Book).Data_Start, 3), Cell(sheet, folder.Data_Start, 7), Cell(sheet, row, CabinetColumn.marked_PriceColumn),
             };
-            Assert.Equal(new[] { "0.00", "0.00", "12.50" }, prices());
+            Assert.Equal(new[] { "25.00", "25.00", "12.50" }, prices());
 
             Assert.Equal(2, MySet(3));
             try
             {
-                Assert.Equal(new[] { "0.000", "0.000", "12.500" }, prices());
+                Assert.Equal(new[] { "25.000", "25.000", "12.500" }, prices());
                 Assert.Equal(3, MySet(null));
             }
             finally

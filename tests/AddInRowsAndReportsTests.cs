@@ -133,6 +133,63 @@ namespace Tests
             Assert.Equal(new[] { "1", "2" }, new[] { Cell(sheet, row, CabinetColumn.numbersColumn), Cell(sheet, row + 1, CabinetColumn.numbersColumn) });
         }
 
+        /// <summary>A new project saved and opened again: a part typed into 箱柜1's first row gets its 单价 and 合价, and the 小计 counts it.</summary>
+        [Fact]
+        public void PartTypedIntoAReopenedProjectIsPriced()
+        {
+            SignedIn();
+            string file = NewProject("存盘工程");
+            Book.Close(false);
+            host.Application.Workbooks.Open(file);
+            Cabinet cabinet = FolderOf("分类1").Cabinets[0];
+            Excel.Worksheet sheet = FolderOf("分类1").TableName.RefersToRange.Worksheet;
+            TypeParts(sheet, cabinet.Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } });
+            ((Excel.Range)sheet.Cells[cabinet.Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 100;
+
+            Func<int, int, object> value = (row, column) => ((Excel.Range)sheet.Cells[row, column]).Value2;
+            Assert.Equal(new object[] { 100.0, 200.0 }, new[] { CabinetColumn.market_PriceColumn, CabinetColumn.totalPriceColumn }.Select(c => value(cabinet.Data_Start, c)));
+            Assert.Equal(200.0, value(cabinet.Reserve_Start, CabinetColumn.totalPriceColumn));
+        }
+
+        /// <summary>下移 on the first of three cabinets, then 上移 on the last: saved, the project opens again with the cabinets in their new order.</summary>
+        [Fact]
+        public void CabinetsMovedAreSavedInTheirNewPlaces()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("移柜工程", 3);
+            int first = FolderOf("分类1").Data_Start;
+            ((Excel.Range)sheet.Cells[first, 2]).Select();
+            Assert.Null(CellMenu("下移"));
+            ((Excel.Range)sheet.Cells[first + 2, 2]).Select();
+            Assert.Null(CellMenu("上移"));
+
+            string file = Book.FullName;
+            Book.Save();
+            Book.Close(false);
+            host.Application.Workbooks.Open(file);
+            Assert.Equal(new[] { "箱柜2", "箱柜3", "箱柜1" }, CabinetRows(FolderOf("分类1").TableName.RefersToRange.Worksheet));
+        }
+
+        /// <summary>The Cell menu on the first of two folder rows and of two cabinet rows: 上移 and 移到顶部 are greyed, 下移 is not.</summary>
+        [Fact]
+        public void FirstRowsOfTheListsCannotMoveUp()
+        {
+            SignedIn();
+            Excel.Worksheet sheet = ProjectWithCabinets("置顶工程", 2);
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            project.Activate();
+            ((Excel.Range)project.Cells[SCMData.GetSCMDATA(Book).Data_Start + 1, 2]).Select();
+            Assert.True(host.Press("buttonAddFolder"));
+            foreach ((Excel.Worksheet list, int row) in new[] { (project, SCMData.GetSCMDATA(Book).Data_Start), (sheet, FolderOf("分类1").Data_Start) })
+            {
+                list.Activate();
+                ((Excel.Range)list.Cells[row, 2]).Select();
+                Assert.True(host.Application.RightClick());
+                Func<string, bool> enabled = caption => Items(host.Application.CommandBars["Cell"].Controls).First(c => c.Visible && c.Caption == caption).Enabled;
+                Assert.Equal(new[] { false, false, true }, new[] { "移到顶部", "上移", "下移" }.Select(enabled));
+            }
+        }
+
         /// <summary>
         /// 公式法调价 with a part's cell selected: the window shows the cabinet's formula rows (小计, 合计, 总计); the user types a
         /// service rate and a fee formula into the 合计 row and presses 更新当前箱柜; the cabinet's fee columns take them.
@@ -144,6 +201,7 @@ namespace Tests
             Excel.Worksheet sheet = ProjectWithCabinets("调价工程", 2);
             Cabinet cabinet = FolderOf("分类1").Cabinets[1];
             TypeParts(sheet, cabinet.Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2, 100 } });
+            ((Excel.Range)sheet.Cells[cabinet.Data_Start, CabinetColumn.feeColumn]).Value2 = 0.1;
             Book.Save();
             ((Excel.Range)sheet.Cells[cabinet.Data_Start, 2]).Select();
 
@@ -161,6 +219,9 @@ namespace Tests
             Assert.Equal(0.1, ((Excel.Range)sheet.Cells[total, CabinetColumn.feeColumn]).Value2);
             Assert.Equal("=H" + total + "*O" + total, ((Excel.Range)sheet.Cells[total, CabinetColumn.feePriceColumn]).Formula);
             Assert.Equal(20.0, ((Excel.Range)sheet.Cells[total, CabinetColumn.feePriceColumn]).Value2);
+            // The fee price's 小计 is still the sum of the part rows' fee prices (20 for the one part).
+            Assert.Equal("=SUM(P" + (cabinet.Data_Start - 1) + ":INDEX(P:P,ROW()-1))", ((Excel.Range)sheet.Cells[total - 1, CabinetColumn.feePriceColumn]).Formula);
+            Assert.Equal(20.0, ((Excel.Range)sheet.Cells[total - 1, CabinetColumn.feePriceColumn]).Value2);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -54,21 +55,40 @@ namespace Tests
 
             Book.Close(false);
 
-            // The list the 我的项目 tab gets, until the upload is in.
-            DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
-            DataTable listed = null;
-            for (int i = 0; i < 300 && (listed == null || listed.Rows.Count == 0); i++, Thread.Sleep(100))
-            {
-                Assert.Equal(DataLayerResult.Success, dataLayer.GetPageProducts(new QueryWinnerFileDTO { FileName = name }, 20, 1, "", true));
-                listed = dataLayer.dsWinnerFileList.Tables[0];
-            }
-            DataRow project = (DataRow)Assert.Single(listed.Rows);
-            Assert.Equal(name, project["F_Name"]);
-            // 下载 asks for "quotation number-name-bidder.xlsx".
-            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(project["F_QuotationNumber"] + "-" + name + "-" + project["F_Factory_Bidder"] + ".xlsx", false));
-            IRow part = new XSSFWorkbook(new MemoryStream(dataLayer.winnerFileBuffer)).GetSheet(sheet.Name).GetRow(row - 1);
+            IRow part = Downloaded(name).GetSheet(sheet.Name).GetRow(row - 1);
             Assert.Equal("LC1D25M7C", part.GetCell(CabinetColumn.modelColumn - 1).StringCellValue);
             Assert.Equal(CellType.Blank, part.GetCell(CabinetColumn.marked_PriceColumn - 1, MissingCellPolicy.CREATE_NULL_AS_BLANK).CellType);
+        }
+
+        /// <summary>A project saved under another file name (Excel's Save As), closed: its workbook downloads as 我的项目 asks for it.</summary>
+        [Fact]
+        public void ProjectClosedUnderAnotherFileNameDownloads()
+        {
+            SignedIn();
+            EndUploadFiles();
+            string name = "另存" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = NewProject(name);
+            Book.SaveAs(Path.Combine(Path.GetDirectoryName(file), "p07.xlsx"));
+            Book.Close(false);
+
+            Assert.NotNull(Downloaded(name).GetSheet("分类1"));
+        }
+
+        /// <summary>The workbook of the project of this name, as 我的项目 lists it and 下载 gets it once UploadFiles has sent both.</summary>
+        private static XSSFWorkbook Downloaded(string name)
+        {
+            DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
+            bool downloaded = false;
+            for (int i = 0; i < 300 && !downloaded; i++, Thread.Sleep(100))
+            {
+                Assert.Equal(DataLayerResult.Success, dataLayer.GetPageProducts(new QueryWinnerFileDTO { FileName = name }, 20, 1, "", true));
+                DataRow project = dataLayer.dsWinnerFileList.Tables[0].Rows.Cast<DataRow>().SingleOrDefault();
+                // 下载 asks for "quotation number-name-bidder.xlsx".
+                downloaded = project != null
+                    && dataLayer.DownloadWinnerFile(project["F_QuotationNumber"] + "-" + name + "-" + project["F_Factory_Bidder"] + ".xlsx", false) == DataLayerResult.Success;
+            }
+            Assert.True(downloaded);
+            return new XSSFWorkbook(new MemoryStream(dataLayer.winnerFileBuffer));
         }
     }
 }

@@ -171,7 +171,8 @@ namespace Tests
             Assert.Equal(projectId, projects.Rows[0]["F_Project_ID"]);
             Assert.Equal(12500.0, projects.Rows[0]["F_Price"]);
             DataLayer2 dataLayer = ServerTests.SignIn();
-            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(name, false));
+            // Kept as the project's workbook, under the name 我的项目 asks for.
+            Assert.Equal(DataLayerResult.Success, dataLayer.DownloadWinnerFile(number + "-商业中心配电-示例成套电气厂.xlsx", false));
             Assert.Equal(content, dataLayer.winnerFileBuffer);
         }
     }

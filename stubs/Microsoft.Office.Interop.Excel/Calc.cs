@@ -8,12 +8,14 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using NPOI.HSSF.UserModel;
+using NPOI.OpenXmlFormats.Spreadsheet;
 using NPOI.SS.Formula;
 using NPOI.SS.Formula.Eval;
 using NPOI.SS.Formula.Functions;
 using NPOI.SS.Formula.PTG;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
+using NPOI.XSSF.UserModel;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -269,7 +271,17 @@ namespace Microsoft.Office.Interop.Excel
                         }
                         else if (v is StringEval t)
                         {
-                            c.SetCellValue(t.StringValue);
+                            if (t.StringValue.Length == 0 && c is XSSFCell xc)
+                            {
+                                // NPOI blanks a cell given "" and drops its formula; the empty text is stored as Excel stores it.
+                                CT_Cell ct = (CT_Cell)Engine.Internal(xc, "GetCTCell");
+                                ct.t = ST_CellType.str;
+                                ct.v = "";
+                            }
+                            else
+                            {
+                                c.SetCellValue(t.StringValue);
+                            }
                         }
                         else if (v is BoolEval b)
                         {

@@ -765,7 +765,17 @@ namespace Microsoft.Office.Interop.Excel
             Worksheet ws = source.ws;
             if (source.IsWholeRows && target.ws == ws)
             {
-                ShiftRows(ws, s.R1, s.R2, target.Row - s.R1);
+                // The rows moved onto replace the rows there, as in Excel (NPOI would keep their records beside them).
+                int n = target.Row - s.R1;
+                for (int r = s.R1 + n; r <= s.R2 + n; r++)
+                {
+                    if ((r < s.R1 || r > s.R2) && ws.Sh.GetRow(r - 1) is IRow row)
+                    {
+                        ClearArea(ws, new Area(r, 1, r, ws.wb.MaxColumns), true);
+                        ws.Sh.RemoveRow(row);
+                    }
+                }
+                ShiftRows(ws, s.R1, s.R2, n);
             }
             else
             {

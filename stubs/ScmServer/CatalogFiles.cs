@@ -2,6 +2,7 @@
 // DataLayer2 (003) calls: this part serves "my files" (uploaded project workbooks and the projects
 // read from them), the template workbooks, the settings files kept by type, and the upload tools.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.Services;
@@ -57,18 +58,26 @@ namespace ScmServer.Catalog
         }
 
         #region 我的文件
+        /// <summary>The project each member uploaded last (InsertFactoryProducts2), until the workbook UploadFiles sends after it comes.</summary>
+        private static readonly Dictionary<string, string> UploadedProjects = new Dictionary<string, string>();
+
         /// <summary>
         /// Keeps a project workbook (sent compressed) among the tenant's files, in place of one of the
-        /// same name. The workbook of a project uploaded before it (the project's F_FileName) is kept
-        /// under the name 我的项目 asks for, "quotation number-name-bidder.xlsx"; another under its own name.
+        /// same name. The workbook of the project the member uploaded just before it, or else of a project
+        /// whose F_FileName it bears, is kept under the name 我的项目 asks for, "quotation
+        /// number-name-bidder.xlsx"; another under its own name.
         /// </summary>
         [WebMethod]
         public int UploadWinnerFile(string ticket, byte[] bytes, string filePath, string fileName)
         {
             DataRow member = Store.Member(ticket);
             if (member == null) return 0;
+            string memberId = Store.Value(member["F_Member_ID"]);
+            UploadedProjects.TryGetValue(memberId, out string uploaded);
+            UploadedProjects.Remove(memberId);
             DataRow project = WinnerProjects().Rows.Cast<DataRow>().LastOrDefault(p => Store.Same(p["F_Tenant_ID"], Store.TenantOf(member))
-                && Store.Text(p, "F_FileName") != "" && (Store.Same(p["F_FileName"], fileName) || Store.Same(p["F_FileName"], System.IO.Path.GetFileNameWithoutExtension(fileName))));
+                && (uploaded != null ? Store.Same(p["F_Project_ID"], uploaded)
+                    : Store.Text(p, "F_FileName") != "" && (Store.Same(p["F_FileName"], fileName) || Store.Same(p["F_FileName"], System.IO.Path.GetFileNameWithoutExtension(fileName)))));
             if (project != null)
             {
                 fileName = Store.Text(project, "F_QuotationNumber") + "-" + Store.Text(project, "F_Name") + "-" + Store.Text(project, "F_Factory_Bidder") + ".xlsx";
@@ -225,7 +234,9 @@ namespace ScmServer.Catalog
         {
             DataRow member = Store.Member(ticket);
             if (member == null) return;
-            AddWinnerProject(ZipUtils.UnZipbuffer(data), Store.TenantOf(member), Store.Value(member["F_Login_ID"]), DateTime.Now);
+            DataSet ds = ZipUtils.UnZipbuffer(data);
+            AddWinnerProject(ds, Store.TenantOf(member), Store.Value(member["F_Login_ID"]), DateTime.Now);
+            UploadedProjects[Store.Value(member["F_Member_ID"])] = Store.Text(ds.Tables["T_ProjectInfo"].Rows[0], "F_Project_ID");
         }
 
         /// <summary>The same for the import tool (with its service ticket), which names the tenant, the account and the workbook's time.</summary>

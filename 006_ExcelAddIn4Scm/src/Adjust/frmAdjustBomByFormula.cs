@@ -240,7 +240,8 @@ namespace ExcelAddIn4Scm.Adjust
                     // recognised and replaced by bracketed tokens before any generic row shifting.
                     if (fpColumnIndex == sheet.UsedRange.Row//序号
                         || fpColumnIndex == CabinetColumn.totalPriceColumn
-                        || fpColumnIndex == CabinetColumn.totalCostPriceColumn)
+                        || fpColumnIndex == CabinetColumn.totalCostPriceColumn
+                        || fpColumnIndex == CabinetColumn.feePriceColumn)
                     {
                         string Name_Letter = CommonHelper.GetColumnName(((Range)range[1, sheet.UsedRange.Row]).Address[Missing.Value, Missing.Value, XlReferenceStyle.xlA1]);
                         string totalPriceLetter = CommonHelper.GetColumnName(((Range)range[1, CabinetColumn.totalPriceColumn]).Address[Missing.Value, Missing.Value, XlReferenceStyle.xlA1]);//总价

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
@@ -108,6 +109,8 @@ namespace ExcelAddIn4Scm.Components
         {
             bool project = sheet != null && !string.IsNullOrEmpty(CommonClass.GetSCMPROJECTID(sheet));
             bool cabinetList = false, bom = false;
+            // The first and last row of the list the selected row moves in (folders, cabinets or a cabinet's parts).
+            int first = 0, last = -1;
             string scmId = sheet == null ? null : CommonClass.GetSCMID(sheet);
             if (!string.IsNullOrEmpty(scmId))
             {
@@ -116,8 +119,37 @@ namespace ExcelAddIn4Scm.Components
                 {
                     Folder folder = data.Folders[scmId];
                     cabinetList = target.Row >= folder.Data_Start && target.Row <= folder.Data_End;
-                    bom = !cabinetList && Cabinet.GetByRowIndex(sheet, target.Row) != null;
+                    Cabinet cabinet = cabinetList ? null : Cabinet.GetByRowIndex(sheet, target.Row);
+                    bom = cabinet != null;
+                    if (cabinetList)
+                    {
+                        first = folder.Data_Start;
+                        last = first + folder.Cabinets.Count - 1;
+                    }
+                    else if (bom)
+                    {
+                        // As MoveBOMRow: the part rows run to the last one holding a name or a model.
+                        first = cabinet.Data_Start;
+                        object[,] names = sheet.Range[sheet.Cells[first, CabinetColumn.nameColumn], sheet.Cells[cabinet.Data_End, CabinetColumn.modelColumn]].Value2;
+                        for (int i = 1; i <= names.GetUpperBound(0); i++)
+                        {
+                            if (Convert.ToString(names[i, 1]).Trim() != "" || Convert.ToString(names[i, 2]).Trim() != "")
+                            {
+                                last = first + i - 1;
+                            }
+                        }
+                    }
                 }
+            }
+            if (project && SCMData.GetSCMDATA((Workbook)sheet.Parent) is SCMData projectData)
+            {
+                first = projectData.Data_Start;
+                last = first + projectData.Folders.Count - 1;
+            }
+            if (target != null)
+            {
+                bool up = target.Row > first && target.Row <= last, down = target.Row >= first && target.Row < last;
+                SetMoveBtnEnabled(up, up, down, down);
             }
             bool distr = sheet != null && sheet.Name == "元件汇总分布表";
             bool summary = sheet != null && sheet.Name == "元件汇总表";
