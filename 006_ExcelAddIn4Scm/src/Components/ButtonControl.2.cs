@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
@@ -128,16 +127,8 @@ namespace ExcelAddIn4Scm.Components
                     }
                     else if (bom)
                     {
-                        // As MoveBOMRow: the part rows run to the last one holding a name or a model.
                         first = cabinet.Data_Start;
-                        object[,] names = sheet.Range[sheet.Cells[first, CabinetColumn.nameColumn], sheet.Cells[cabinet.Data_End, CabinetColumn.modelColumn]].Value2;
-                        for (int i = 1; i <= names.GetUpperBound(0); i++)
-                        {
-                            if (Convert.ToString(names[i, 1]).Trim() != "" || Convert.ToString(names[i, 2]).Trim() != "")
-                            {
-                                last = first + i - 1;
-                            }
-                        }
+                        last = first + PartRowCount(sheet, cabinet) - 1;
                     }
                 }
             }

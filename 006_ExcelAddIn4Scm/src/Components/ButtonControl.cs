@@ -406,18 +406,7 @@ namespace ExcelAddIn4Scm.Components
                 int columnEnd = target.Column + target.Columns.Count - 1;
                 int rowIndex = target.Row;
                 int start = cabinet.Data_Start;
-                object[,] names = thisWorksheet.Range[thisWorksheet.Cells[start, CabinetColumn.nameColumn], thisWorksheet.Cells[cabinet.Data_End, CabinetColumn.modelColumn]].Value2;
-                int count = 0;
-                for (int i = 1; i <= names.GetUpperBound(0); i++)
-                {
-                    for (int j = 1; j <= names.GetUpperBound(1); j++)
-                    {
-                        if (names[i, j] != null && names[i, j].ToString().Trim() != "")
-                        {
-                            count = i;
-                        }
-                    }
-                }
+                int count = PartRowCount(thisWorksheet, cabinet);
                 if (rowIndex < start || rowIndex > start + count - 1)
                 {
                     return;
@@ -458,6 +447,27 @@ namespace ExcelAddIn4Scm.Components
             {
                 RibbonScm.mInstance.IsUpdataBackground = false;
             }
+        }
+
+        /// <summary>
+        /// The number of a cabinet's part rows: from its first data row to the last one holding a
+        /// name or a model.
+        /// </summary>
+        private static int PartRowCount(Excel.Worksheet thisWorksheet, Cabinet cabinet)
+        {
+            object[,] names = thisWorksheet.Range[thisWorksheet.Cells[cabinet.Data_Start, CabinetColumn.nameColumn], thisWorksheet.Cells[cabinet.Data_End, CabinetColumn.modelColumn]].Value2;
+            int count = 0;
+            for (int i = 1; i <= names.GetUpperBound(0); i++)
+            {
+                for (int j = 1; j <= names.GetUpperBound(1); j++)
+                {
+                    if (names[i, j] != null && names[i, j].ToString().Trim() != "")
+                    {
+                        count = i;
+                    }
+                }
+            }
+            return count;
         }
 
         //BOM行移动
