@@ -87,8 +87,10 @@ namespace Tests
             SignedIn();
             Excel.Worksheet sheet = ProjectWithCabinets("审核工程", 3);
             List<Cabinet> cabinets = FolderOf("分类1").Cabinets;
-            TypeParts(sheet, cabinets[1].Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2, 100 } });
-            TypeParts(sheet, cabinets[2].Data_Start, new object[,] { { "断路器", "NSX100F", "施耐德", "只", 3, 50 } });
+            TypeParts(sheet, cabinets[1].Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } });
+            TypeParts(sheet, cabinets[2].Data_Start, new object[,] { { "断路器", "NSX100F", "施耐德", "只", 3 } });
+            ((Excel.Range)sheet.Cells[cabinets[1].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 100;
+            ((Excel.Range)sheet.Cells[cabinets[2].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 50;
             Book.Save();
 
             Assert.True(host.Press("buttonReport"));
@@ -101,6 +103,11 @@ namespace Tests
             Assert.Contains(" 箱柜2", names);
             Assert.Contains(" 箱柜3", names);
             Assert.Contains("NSX100F", Enumerable.Range(1, items.UsedRange.Rows.Count).Select(r => Cell(items, r, 3)));
+            // The cost analysis: the parts' 合价 are 材料(元件), the rest of the quote 其他.
+            Excel.Worksheet cost = (Excel.Worksheet)Book.Worksheets[3];
+            Assert.Equal(new[] { "材料(元件)", "350" }, new[] { Cell(cost, 12, 2), Cell(cost, 12, 4) });
+            Assert.False(Cell(cost, 12, 3).StartsWith("0.00"), Cell(cost, 12, 3));
+            Assert.Equal(double.Parse(Cell(cost, 11, 4)) - 350, double.Parse(Cell(cost, 13, 4)), 6);
         }
 
         /// <summary>插入箱柜 at the second of three cabinets: the new cabinet is listed before it, with a table of its own.</summary>

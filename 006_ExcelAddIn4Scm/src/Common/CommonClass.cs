@@ -713,7 +713,7 @@ namespace ExcelAddIn4Scm.Common
             try
             {
                 // Insert failures are swallowed, so a bad item is dropped without a log entry.
-                BomSrv.Insert(new BomDTO(data.F_BOM_ID, data.F_ProjectTree_ID, Guid.Empty, data.F_OrderID, data.F_Name, data.F_Model, data.F_Unit, data.F_Numbers, data.F_Manufacturer, "", data.F_Marked_Price, data.F_Discount, data.F_Cost_Price, 0.0, data.F_Market_Price, 0.0, "", DataType.Price, DataSourcesType.Manual, "", "", Guid.Empty, Velnera.Common.DTO.IsSecondary.否, data.F_OrderNO, Guid.Empty, Guid.Empty, data.F_Remark, data.F_Type)
+                BomSrv.Insert(new BomDTO(data.F_BOM_ID, data.F_ProjectTree_ID, Guid.Empty, data.F_OrderID, data.F_Name, data.F_Model, data.F_Unit, data.F_Numbers, data.F_Manufacturer, "", data.F_Marked_Price, data.F_Discount, data.F_Cost_Price, 0.0, data.F_Market_Price, 0.0, "", DataType.Part, DataSourcesType.Manual, "", "", Guid.Empty, Velnera.Common.DTO.IsSecondary.否, data.F_OrderNO, Guid.Empty, Guid.Empty, data.F_Remark, data.F_Type)
                 {
                     F_QuoteDiscount = data.F_QuoteDiscount,
                     F_Type = data.F_Type
