@@ -74,8 +74,47 @@ namespace Tests
             Assert.NotNull(Downloaded(name).GetSheet("分类1"));
         }
 
-        /// <summary>The workbook of the project of this name, as 我的项目 lists it and 下载 gets it once UploadFiles has sent both.</summary>
-        private static XSSFWorkbook Downloaded(string name)
+        /// <summary>
+        /// Two priced projects closed one after the other, the second while the UploadFiles the first started still runs:
+        /// both are kept, each at its 合计, and their parts are among the factory's own products.
+        /// </summary>
+        [Fact]
+        public void ProjectsClosedTogetherGoUpWithTheirPricesAndParts()
+        {
+            SignedIn();
+            EndUploadFiles();
+            string[] names = { "合计一" + Guid.NewGuid().ToString("N").Substring(0, 6), "合计二" + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            string[] models = names.Select(n => "UP-" + n.Substring(3)).ToArray();
+            var books = new Excel.Workbook[2];
+            var totals = new double[2];
+            for (int i = 0; i < 2; i++)
+            {
+                NewProject(names[i]);
+                Excel.Worksheet sheet = PartInFirstCabinet(out int row);
+                ((Excel.Range)sheet.Cells[row, CabinetColumn.modelColumn]).Value2 = models[i];
+                ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2 = 100 + i;
+                Book.Save();
+                books[i] = Book;
+                totals[i] = (double)((Excel.Range)ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book).Cells[SCMData.GetSCMDATA(Book).Reserve_End + 1, 3]).Value2;
+            }
+            Assert.Equal(new[] { 200.0, 202.0 }, totals);
+
+            books[0].Close(false);
+            Downloaded(names[0], totals[0]);
+            // The second request goes to the running UploadFiles through Remoting.
+            Assert.False(((Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).HasExited);
+            books[1].Close(false);
+            Downloaded(names[1], totals[1]);
+            DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
+            Assert.Equal(DataLayerResult.Success, dataLayer.GetFactoryProductAllModel());
+            Assert.Subset(dataLayer.DsFactoryProductAllModel.Tables[0].Rows.Cast<DataRow>().Select(r => r["F_Model"].ToString()).ToHashSet(), models.ToHashSet());
+        }
+
+        /// <summary>
+        /// The workbook of the project of this name, as 我的项目 lists it (at this price, when one is given) and 下载 gets it
+        /// once UploadFiles has sent both.
+        /// </summary>
+        private static XSSFWorkbook Downloaded(string name, double? price = null)
         {
             DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
             bool downloaded = false;
@@ -84,7 +123,7 @@ namespace Tests
                 Assert.Equal(DataLayerResult.Success, dataLayer.GetPageProducts(new QueryWinnerFileDTO { FileName = name }, 20, 1, "", true));
                 DataRow project = dataLayer.dsWinnerFileList.Tables[0].Rows.Cast<DataRow>().SingleOrDefault();
                 // 下载 asks for "quotation number-name-bidder.xlsx".
-                downloaded = project != null
+                downloaded = project != null && (price == null || Convert.ToDouble(project["F_Price"]) == price)
                     && dataLayer.DownloadWinnerFile(project["F_QuotationNumber"] + "-" + name + "-" + project["F_Factory_Bidder"] + ".xlsx", false) == DataLayerResult.Success;
             }
             Assert.True(downloaded);

@@ -111,7 +111,8 @@ public class Remoting
             IDictionary parameterOfIpcChannel = new Hashtable();
             parameterOfIpcChannel["name"] = "channel";
             IpcChannel ipcChannel = new IpcChannel(parameterOfIpcChannel, null, null);
-            ChannelServices.RegisterChannel(ipcChannel, true);
+            // Registered without ensureSecurity, as UploadFiles registers its side: Mono's IPC channel is not securable.
+            ChannelServices.RegisterChannel(ipcChannel, false);
 
             IRemoteObject remoteObject = (IRemoteObject)Activator.GetObject(typeof(IRemoteObject),    //声明操作的类型
                                                     "ipc://ExUploadFilesChannel/RemoteObject.rem");

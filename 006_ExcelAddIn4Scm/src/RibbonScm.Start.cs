@@ -95,6 +95,30 @@ namespace ExcelAddIn4Scm
                     bom.TableName = "T_BOM";
                     dsOut.Tables.Add(bom);
                 }
+                // UploadFiles reads the price from the row below the fee rows (F_OtherFee_End, 0-based) and the parts
+                // through the cabinets' tree rows: the project data since 1.6.0 keeps that layout in the workbook only.
+                SCMData layout = SCMData.GetSCMDATA(Wb);
+                dsOut.Tables["T_ProjectEx"].Rows[0]["F_OtherFee_End"] = layout.Reserve_End - 1;
+                DataTable tree = dsOut.Tables.Add("T_ProjectTree");
+                ProjectTreeDTO.IntDataTableColumns(tree);
+                tree.Columns["F_Style"].DataType = typeof(int);
+                DataTable treeEx = dsOut.Tables.Add("T_ProjectTreeEx");
+                foreach (string column in new[] { "F_ProjectTree_ID", "F_Table_Start", "F_Data_Start", "F_Data_End", "F_Table_End", "F_Reserve_Start", "F_Reserve_End", "F_Number_Cell" })
+                {
+                    treeEx.Columns.Add(column);
+                }
+                foreach (ProjectTreeDTO folderDTO in ProjectTreeExSrv.GetFolderAndCabinetDTO(Wb))
+                {
+                    foreach (ProjectTreeDTO cabinetDTO in folderDTO.subTreeNodeList)
+                    {
+                        DataRow row = tree.NewRow();
+                        ProjectTreeDTO.DTO2DataRow(cabinetDTO, row);
+                        tree.Rows.Add(row);
+                        Cabinet cabinet = layout.Folders[folderDTO.F_ProjectTree_ID].Cabinets[cabinetDTO.F_OrderID - 1];
+                        ProjectTreeExSrv.Insert(new ProjectTreeExDTO(cabinetDTO.F_ProjectTree_ID, cabinet.Table_Start, cabinet.Data_Start, cabinet.Data_End,
+                            cabinet.Table_End, cabinet.Reserve_Start, cabinet.Reserve_End, ""), dsOut);
+                    }
+                }
                 File.WriteAllBytes(Path.Combine(folder, "dsOut.dat"), ZipUtils.Zipbuffer(dsOut));
                 // tenant login password workbook folder workbook-name SaveWinnerFile, '*' for a space.
                 BaseUserDTO user = m_DataLayer.CurrentBaseUserDTO;

@@ -51,6 +51,10 @@ namespace UploadFiles
                             param = FileQueue.Dequeue();
                         else
                         {
+                            // The lock is let go for the wait: held through it, it kept a request that came through
+                            // Remoting out (under Mono for tens of seconds, past the 30 s this program waits for one).
+                            Monitor.Exit(_sinkLockObject);
+                            locked = false;
                             Thread.Sleep(30);
 
                             continue;
