@@ -238,10 +238,13 @@ namespace Tests
             return server.DsProjectTemplateBOMList.Tables[0].Rows.Cast<DataRow>().ToArray();
         }
 
+        /// <summary>The UploadFiles program the add-in started last, or null.</summary>
+        protected static Process UploadFiles => (Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
         /// <summary>An UploadFiles started by an earlier test's close ends on a line at its console (so this test's starts afresh).</summary>
         protected static void EndUploadFiles()
         {
-            Process running = (Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Process running = UploadFiles;
             if (running != null && !running.HasExited)
             {
                 running.StandardInput.WriteLine();

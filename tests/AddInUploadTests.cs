@@ -102,7 +102,7 @@ namespace Tests
             books[0].Close(false);
             Downloaded(names[0], totals[0]);
             // The second request goes to the running UploadFiles through Remoting.
-            Assert.False(((Process)typeof(RibbonScm).GetField("uploadFiles", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).HasExited);
+            Assert.False(UploadFiles.HasExited);
             books[1].Close(false);
             Downloaded(names[1], totals[1]);
             DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
