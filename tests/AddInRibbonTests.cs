@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,6 +11,7 @@ using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Common;
 using ExcelAddIn4Scm.Project;
 using Microsoft.Office.Core;
+using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Utils.cef;
 using Xunit;
@@ -282,6 +284,43 @@ namespace Tests
             Assert.Equal("CAD扒图里的提交按钮点击后，不能导入数据时再来点这里吧！", said);
             Assert.Single(FolderOf("分类1").Cabinets);
 
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Takeoff(file);
+            Assert.True(host.Press("btnBatuData"));
+
+            HasTakeoff(FolderOf("分类1"));
+            Assert.False(File.Exists(file));
+        }
+
+        /// <summary>CAD扒图's tool (its stand-in, from ExcelHost's folder, where the button starts it) hands its takeoff file over the channel the folder sheet's activation started; the cabinets and parts come into that folder.</summary>
+        [Fact]
+        public void CadToolHandsItsTakeoffToTheActiveFolder()
+        {
+            SignedIn();
+            NewProject("扒图工具");
+            FolderOf("分类1")._worksheet.Activate();
+            string file = Path.GetTempFileName();
+            Takeoff(file);
+            Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\SuperProduct").Flush();   // Mono's registry shows the channel's new name to other processes only seconds later, from its file
+            string tool = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "example", "ExcelHost", "bin", "Debug", "net48", "DwgGrillTool", "DwgGrillTool.exe"));
+            using (Process run = Process.Start(new ProcessStartInfo("mono", "\"" + tool + "\" EXWINNER \"" + file + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    Until(() => run.HasExited);
+                }
+                finally
+                {
+                    if (!run.HasExited) run.Kill();   // its message box says why the hand-over failed
+                }
+                Assert.Equal(0, run.ExitCode);
+            }
+            HasTakeoff(FolderOf("分类1"));
+        }
+
+        /// <summary>A CAD takeoff as the tool hands it on (and the add-in writes to tmpBatu.xml): two cabinets, three parts.</summary>
+        private static void Takeoff(string file)
+        {
             DataSet push = new DataSet();
             DataTable cabinets = push.Tables.Add("T_ProjectTree");
             cabinets.Columns.Add("F_ProjectTree_ID");
@@ -295,17 +334,17 @@ namespace Tests
             parts.Rows.Add("c1", "NM1-63", "3");
             parts.Rows.Add("c1", "LC1D25M7C", "2");
             parts.Rows.Add("c2", "DZ47-60", "5");
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
             push.WriteXml(file);
-            Assert.True(host.Press("btnBatuData"));
+        }
 
-            folder = FolderOf("分类1");
+        /// <summary>The takeoff's cabinets follow the folder's own, with their parts' models and quantities.</summary>
+        private void HasTakeoff(Folder folder)
+        {
             Assert.Equal(new[] { "箱柜1", "AP1", "AP2" }, Enumerable.Range(folder.Data_Start, 3).Select(r => Cell(folder._worksheet, r, 2)));
             Assert.Equal(new[] { "NM1-63", "LC1D25M7C", "" }, Enumerable.Range(0, 3).Select(i => Model(folder.Cabinets[1], i)));
             Assert.Equal("2", Cell(folder._worksheet, folder.Cabinets[1].Data_Start + 1, CabinetColumn.numbersColumn));
             Assert.Equal("DZ47-60", Model(folder.Cabinets[2]));
             Assert.Equal("5", Cell(folder._worksheet, folder.Cabinets[2].Data_Start, CabinetColumn.numbersColumn));
-            Assert.False(File.Exists(file));
         }
 
         // ---- 项目 ----

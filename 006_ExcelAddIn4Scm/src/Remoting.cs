@@ -49,7 +49,8 @@ public class Remoting
         parameterOfIpcChannel["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
 
         IpcChannel serverChannel = new IpcChannel(parameterOfIpcChannel, providerOfClient, providerOfServer);
-        ChannelServices.RegisterChannel(serverChannel, true);
+        // Registered without ensureSecurity, as UploadFile registers its channel: Mono's IPC channel is not securable.
+        ChannelServices.RegisterChannel(serverChannel, false);
         #endregion
 
         #region 唯一标识通讯地址和服务工作模式
