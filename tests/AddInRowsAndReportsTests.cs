@@ -91,13 +91,22 @@ namespace Tests
             TypeParts(sheet, cabinets[2].Data_Start, new object[,] { { "断路器", "NSX100F", "施耐德", "只", 3 } });
             ((Excel.Range)sheet.Cells[cabinets[1].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 100;
             ((Excel.Range)sheet.Cells[cabinets[2].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 50;
+            // 运费, the project's first fee row under the folders' 小计, at 100.
+            Excel.Worksheet project = ExcelAddIn4Scm.Common.CommonClass.GetProjectSheet(Book);
+            SCMData data = SCMData.GetSCMDATA(Book);
+            ((Excel.Range)project.Cells[data.Reserve_Start, ProjectColumn.totalpriceColumn]).Value2 = 100;
+            double projectTotal = (double)((Excel.Range)project.Cells[data.Reserve_End + 1, ProjectColumn.totalpriceColumn]).Value2;
             Book.Save();
 
             Assert.True(host.Press("buttonReport"));
             Assert.EndsWith("(内部审核报表).xlsx", Book.FullName);
             Excel.Worksheet summary = (Excel.Worksheet)Book.Worksheets["屏柜汇总表"];
-            Func<string, string> price = cabinet => Cell(summary, Enumerable.Range(1, summary.UsedRange.Rows.Count).Single(r => Cell(summary, r, 2) == cabinet), 8);
+            Func<string, int> row = name => Enumerable.Range(1, summary.UsedRange.Row + summary.UsedRange.Rows.Count - 1).Single(r => Cell(summary, r, 2) == name);
+            Func<string, string> price = name => Cell(summary, row(name), 8);
             Assert.Equal(new[] { "0", "200", "150" }, new[] { "箱柜1", "箱柜2", "箱柜3" }.Select(price));
+            // With the report's formulas (设置 as it comes), 总计 counts the 运费 row too.
+            Assert.Equal("100", price("运费"));
+            Assert.Equal(Math.Round(projectTotal).ToString(), Cell(summary, row("总计"), 3));
             Excel.Worksheet items = (Excel.Worksheet)Book.Worksheets["屏柜分项表"];
             List<string> names = Enumerable.Range(1, items.UsedRange.Rows.Count).Select(r => Cell(items, r, 2)).ToList();
             Assert.Contains(" 箱柜2", names);

@@ -664,6 +664,7 @@ namespace ExcelAddIn4Scm.Components
                                 }
                             });
                             projectPrice += price * number;
+                            sumPriceCells.Add("H" + header);
                             header++;
                         }
                     }
