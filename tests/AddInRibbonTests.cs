@@ -302,7 +302,7 @@ namespace Tests
             string file = Path.GetTempFileName();
             Takeoff(file);
             Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\SuperProduct").Flush();   // Mono's registry shows the channel's new name to other processes only seconds later, from its file
-            string tool = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "example", "ExcelHost", "bin", "Debug", "net48", "DwgGrillTool", "DwgGrillTool.exe"));
+            string tool = ImportToolsTests.Program(Path.Combine("example", "ExcelHost"), Path.Combine("DwgGrillTool", "DwgGrillTool.exe"));
             using (Process run = Process.Start(new ProcessStartInfo("mono", "\"" + tool + "\" EXWINNER \"" + file + "\"") { UseShellExecute = false }))
             {
                 try

@@ -23,7 +23,7 @@ namespace Tests
         private const string TenantId = "2b7e1f30-5c4d-4e8a-b6f2-71d9e0a4c001";
 
         /// <summary>A program's own build output, beside the tests' in the repository.</summary>
-        private static string Program(string part, string exe)
+        internal static string Program(string part, string exe)
         {
             string tests = Path.GetDirectoryName(typeof(ImportToolsTests).Assembly.Location);
             return Path.GetFullPath(Path.Combine(tests, "..", "..", "..", "..", part, "bin", "Debug", "net48", exe));
