@@ -16,7 +16,7 @@ namespace Tests
     /// <summary>
     /// The add-in's jobs that rest on Excel's own part, run in ExcelHost's window as the user runs them: typing
     /// into cells, the Cell menu's commands that have Excel paste (DDE) or cut (Ctrl+X), and a hotkey. The
-    /// hotkeys are set in the MySetting.ini beside the add-in (tests/MySetting.ini), as the add-in reads them at start.
+    /// hotkeys are set in the MySetting.ini that ships beside the add-in, as the add-in reads them at start.
     /// </summary>
     [Collection("AddIn")]
     public class AddInExcelHostTests : AddInSteps, IDisposable

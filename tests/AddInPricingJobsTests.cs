@@ -255,6 +255,33 @@ namespace Tests
             Assert.Equal(2000.0, Math.Round(Convert.ToDouble(Value(ProjectSheet, total, 3)), 6));
         }
 
+        /// <summary>逆调价's 保存设置 for a member without settings of his own: his MySetting.ini is made from the one beside the
+        /// add-in with the values given, and the window opened again gives them back.</summary>
+        [Fact]
+        public void ReversePricingSettingsAreSavedForAMemberWithoutSettings()
+        {
+            SignedIn();
+            NewProject("调价设置");
+            // No copy on this machine, and the server's removed (one byte, as frmMyFactoryInfo removes a logo).
+            var member = RibbonScm.mInstance.m_DataLayer.CurrentMemberDTO;
+            string settings = Path.Combine(ExcelAddIn4Scm.Common.PrivUtilTools.userInfoPath, member.F_Tenant_ID.ToString(), member.F_Member_ID.ToString(), "MySetting", "MySetting.ini");
+            File.Delete(settings);
+            RibbonScm.mInstance.m_DataLayer.UploadWinnerFileAndType(new byte[1], "MySetting.ini", "MySetting", false);
+            Assert.True(host.Press("ButFeeFormula"));
+            string said = null;
+            User(Message(m => said = m));
+            ((frmProjectFeeFormula.JsEvent)CefHelper.JsEventDic["frmProjectFeeFormula"]).SaveSeting_Click("1.5", "0.1", "0.2", "0.3", "0.4", true);
+            Assert.Equal("保存成功", said);
+            Assert.Contains("HotKey=Ctrl+Shift+X,Ctrl+Shift+V", File.ReadAllLines(settings));
+            Window("frmProjectFeeFormula").Close();
+
+            Assert.True(host.Press("ButFeeFormula"));
+            frmProjectFeeFormula.JsEvent page = (frmProjectFeeFormula.JsEvent)CefHelper.JsEventDic["frmProjectFeeFormula"];
+            Assert.Equal(new object[] { "1.5", "0.1", "0.2", "0.3", "0.4", true },
+                new object[] { page.GetFee(), page.GetElement(), page.GetFactoryBus(), page.GetAccessoriesProduct(), page.GetCabinet(), page.GetFormula() });
+            Window("frmProjectFeeFormula").Close();
+        }
+
         /// <summary>元件筛选调价: a part picked in 箱柜1, its 报价系数 set to 1.2 in the current cabinet only.</summary>
         [Fact]
         public void PickedPartsQuoteFactorIsSetInItsCabinetOnly()

@@ -163,26 +163,6 @@ namespace Tests
 
         // ---- 工具 ----
 
-        /// <summary>设置: the dialog's 价格小数位数 set to a value (null: only read), closed with 确定 or 取消; gives the value shown.</summary>
-        private decimal MySet(decimal? decimals)
-        {
-            decimal shown = -1;
-            User(() => Window("FrmMySet") != null, () =>
-            {
-                Form form = Window("FrmMySet");
-                NumericUpDown box = All(form).OfType<NumericUpDown>().Single();
-                shown = box.Value;
-                if (decimals.HasValue)
-                {
-                    box.Value = decimals.Value;
-                }
-                All(form).OfType<Button>().Single(b => b.Text == (decimals.HasValue ? "确定" : "取消")).PerformClick();
-                return true;
-            });
-            Assert.True(host.Press("buttonMySet"));
-            return shown;
-        }
-
         [Fact]
         public void ThreeDecimalsReformatThePricesAndAreKept()
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ExcelAddIn4Scm;
 using ExcelAddIn4Scm.Project;
 using Microsoft.Office.Core;
 using Xunit;
@@ -97,6 +98,8 @@ namespace Tests
             ((Excel.Range)project.Cells[data.Reserve_Start, ProjectColumn.totalpriceColumn]).Value2 = 100;
             double projectTotal = (double)((Excel.Range)project.Cells[data.Reserve_End + 1, ProjectColumn.totalpriceColumn]).Value2;
             Book.Save();
+            // The report keeps its formulas: 设置's 报表保留公式 ticked.
+            MySet(null, true);
 
             Assert.True(host.Press("buttonReport"));
             Assert.EndsWith("(内部审核报表).xlsx", Book.FullName);
@@ -104,7 +107,7 @@ namespace Tests
             Func<string, int> row = name => Enumerable.Range(1, summary.UsedRange.Row + summary.UsedRange.Rows.Count - 1).Single(r => Cell(summary, r, 2) == name);
             Func<string, string> price = name => Cell(summary, row(name), 8);
             Assert.Equal(new[] { "0", "200", "150" }, new[] { "箱柜1", "箱柜2", "箱柜3" }.Select(price));
-            // With the report's formulas (设置 as it comes), 总计 counts the 运费 row too.
+            // With the report's formulas, 总计 counts the 运费 row too.
             Assert.Equal("100", price("运费"));
             Assert.Equal(Math.Round(projectTotal).ToString(), Cell(summary, row("总计"), 3));
             Excel.Worksheet items = (Excel.Worksheet)Book.Worksheets["屏柜分项表"];
@@ -117,6 +120,40 @@ namespace Tests
             Assert.Equal(new[] { "材料(元件)", "350" }, new[] { Cell(cost, 12, 2), Cell(cost, 12, 4) });
             Assert.False(Cell(cost, 12, 3).StartsWith("0.00"), Cell(cost, 12, 3));
             Assert.Equal(double.Parse(Cell(cost, 11, 4)) - 350, double.Parse(Cell(cost, 13, 4)), 6);
+        }
+
+        /// <summary>设置 saved (报表保留公式 off, 小数位 3), then, the add-in started again, signed in without opening it: 内部审核报表 shows
+        /// values, and the settings cache holds 小数位 3.</summary>
+        [Fact]
+        public void SettingsSavedAreInForceAfterSigningInAgain()
+        {
+            SignedIn();
+            MySet(3, false);
+            try
+            {
+                // Signed out; the add-in started again, its settings cache at its start values.
+                User(Answer(DialogResult.Yes));
+                Assert.True(host.Press("toggleButtonLogin"));
+                Type cache = typeof(RibbonScm).Assembly.GetType("ExcelAddIn4Scm.MyConfigCache");
+                cache.GetField("numberdecimal", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 2);
+                cache.GetField("reportDisplayFormula", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                SignedIn();
+                Assert.Equal(3, cache.GetProperty("NumberDecimal").GetValue(null));
+
+                Excel.Worksheet sheet = ProjectWithCabinets("设置工程", 1);
+                TypeParts(sheet, FolderOf("分类1").Cabinets[0].Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } });
+                ((Excel.Range)sheet.Cells[FolderOf("分类1").Cabinets[0].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 100;
+                Book.Save();
+                Assert.True(host.Press("buttonReport"));
+                Excel.Worksheet summary = (Excel.Worksheet)Book.Worksheets["屏柜汇总表"];
+                Excel.Range total = (Excel.Range)summary.Cells[Enumerable.Range(1, summary.UsedRange.Row + summary.UsedRange.Rows.Count - 1).Single(r => Cell(summary, r, 2) == "总计"), 3];
+                Assert.Equal("200", Convert.ToString(total.Text));
+                Assert.False((bool)total.HasFormula);
+            }
+            finally
+            {
+                MySet(2, true);
+            }
         }
 
         /// <summary>插入箱柜 at the second of three cabinets: the new cabinet is listed before it, with a table of its own.</summary>

@@ -176,6 +176,31 @@ namespace Tests
             }
         }
 
+        /// <summary>设置: the dialog's 价格小数位数 and 报表保留公式 set to the values given (null: left as shown), closed with 确定, or with
+        /// 取消 when none is given; gives the 价格小数位数 shown.</summary>
+        protected decimal MySet(decimal? decimals, bool? reportFormulas = null)
+        {
+            decimal shown = -1;
+            User(() => Window("FrmMySet") != null, () =>
+            {
+                Form form = Window("FrmMySet");
+                NumericUpDown box = All(form).OfType<NumericUpDown>().Single();
+                shown = box.Value;
+                if (decimals.HasValue)
+                {
+                    box.Value = decimals.Value;
+                }
+                if (reportFormulas.HasValue)
+                {
+                    All(form).OfType<CheckBox>().Single(c => c.Text == "报表保留公式").Checked = reportFormulas.Value;
+                }
+                All(form).OfType<Button>().Single(b => b.Text == (decimals.HasValue || reportFormulas.HasValue ? "确定" : "取消")).PerformClick();
+                return true;
+            });
+            Assert.True(host.Press("buttonMySet"));
+            return shown;
+        }
+
         /// <summary>New project through the wizard; its page fills in the project and presses OK. Returns the file.</summary>
         protected string NewProject(string name)
         {

@@ -166,6 +166,14 @@ namespace ExcelAddIn4Scm
                 {
                     SetButton_Image("menu_State__btn", ExcelAddIn4Scm.Properties.Resources.app_64, false);
                 }
+                // 我的设置：本地的，或云端备份的 MySetting.ini，都没有时用插件旁的
+                PrivUtilTools.userFilePath = "";
+                PrivUtilTools.GetWinnerFileAndType(m_DataLayer, "MySetting.ini", "MySetting");
+                if (string.IsNullOrEmpty(PrivUtilTools.userFilePath))
+                {
+                    PrivUtilTools.userFilePath = PrivUtilTools.settingFile;
+                }
+                MyConfigCache.GetMyConfigCache();
                 // 我的企业设置（工厂配置）：本地的，或云端备份的 MyFacSetting.ini
                 PrivUtilTools.GetWinnerFileAndType(m_DataLayer, "MyFacSetting.ini", "MySetting");
                 MyConfigCache.GetMyFacConfigCache();
