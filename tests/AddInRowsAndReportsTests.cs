@@ -73,6 +73,10 @@ namespace Tests
         private static void TypeParts(Excel.Worksheet sheet, int row, object[,] parts) =>
             ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row + parts.GetLength(0) - 1, CabinetColumn.nameColumn + parts.GetLength(1) - 1]]).Value2 = parts;
 
+        /// <summary>The row whose column B reads this name, up to the used range's last row (the range starts below row 1).</summary>
+        private static int RowOf(Excel.Worksheet sheet, string name) =>
+            Enumerable.Range(1, sheet.UsedRange.Row + sheet.UsedRange.Rows.Count - 1).Single(r => Cell(sheet, r, 2) == name);
+
         private static List<string> CabinetRows(Excel.Worksheet sheet)
         {
             Folder folder = SCMData.GetSCMDATA(sheet.Parent).Folders[ExcelAddIn4Scm.Common.CommonClass.GetSCMID(sheet)];
@@ -104,12 +108,11 @@ namespace Tests
             Assert.True(host.Press("buttonReport"));
             Assert.EndsWith("(内部审核报表).xlsx", Book.FullName);
             Excel.Worksheet summary = (Excel.Worksheet)Book.Worksheets["屏柜汇总表"];
-            Func<string, int> row = name => Enumerable.Range(1, summary.UsedRange.Row + summary.UsedRange.Rows.Count - 1).Single(r => Cell(summary, r, 2) == name);
-            Func<string, string> price = name => Cell(summary, row(name), 8);
+            Func<string, string> price = name => Cell(summary, RowOf(summary, name), 8);
             Assert.Equal(new[] { "0", "200", "150" }, new[] { "箱柜1", "箱柜2", "箱柜3" }.Select(price));
             // With the report's formulas, 总计 counts the 运费 row too.
             Assert.Equal("100", price("运费"));
-            Assert.Equal(Math.Round(projectTotal).ToString(), Cell(summary, row("总计"), 3));
+            Assert.Equal(Math.Round(projectTotal).ToString(), Cell(summary, RowOf(summary, "总计"), 3));
             Excel.Worksheet items = (Excel.Worksheet)Book.Worksheets["屏柜分项表"];
             List<string> names = Enumerable.Range(1, items.UsedRange.Rows.Count).Select(r => Cell(items, r, 2)).ToList();
             Assert.Contains(" 箱柜2", names);
@@ -141,12 +144,13 @@ namespace Tests
                 Assert.Equal(3, cache.GetProperty("NumberDecimal").GetValue(null));
 
                 Excel.Worksheet sheet = ProjectWithCabinets("设置工程", 1);
-                TypeParts(sheet, FolderOf("分类1").Cabinets[0].Data_Start, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } });
-                ((Excel.Range)sheet.Cells[FolderOf("分类1").Cabinets[0].Data_Start, CabinetColumn.marked_PriceColumn]).Value2 = 100;
+                int row = FolderOf("分类1").Cabinets[0].Data_Start;
+                TypeParts(sheet, row, new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 2 } });
+                ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2 = 100;
                 Book.Save();
                 Assert.True(host.Press("buttonReport"));
                 Excel.Worksheet summary = (Excel.Worksheet)Book.Worksheets["屏柜汇总表"];
-                Excel.Range total = (Excel.Range)summary.Cells[Enumerable.Range(1, summary.UsedRange.Row + summary.UsedRange.Rows.Count - 1).Single(r => Cell(summary, r, 2) == "总计"), 3];
+                Excel.Range total = (Excel.Range)summary.Cells[RowOf(summary, "总计"), 3];
                 Assert.Equal("200", Convert.ToString(total.Text));
                 Assert.False((bool)total.HasFormula);
             }
