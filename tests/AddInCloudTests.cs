@@ -75,11 +75,9 @@ namespace Tests
             Assert.True(host.Press("bt_user2"));
 
             // The member's own copies (as on another computer) are gone; signing out and in again.
-            Velnera.Common.DataLayer2 dataLayer = RibbonScm.mInstance.m_DataLayer;
-            string copies = Path.Combine(PrivUtilTools.userInfoPath, dataLayer.CurrentMemberDTO.F_Tenant_ID.ToString(), dataLayer.CurrentMemberDTO.F_Member_ID.ToString(), "picture");
+            string copies = MemberFolder("picture");
             if (Directory.Exists(copies)) Directory.Delete(copies, true);
-            User(Answer(DialogResult.Yes));
-            Assert.True(host.Press("toggleButtonLogin"));
+            SignOut();
             Assert.Null(SignIn("admin888"));
 
             Assert.True(host.Visible(host.Find("bt_user2")));

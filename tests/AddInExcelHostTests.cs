@@ -178,8 +178,7 @@ namespace Tests
             SignedIn();
             NewProject("hotkeys");
             Excel.Worksheet sheet = TwoParts(out int row);
-            User(Answer(DialogResult.Yes));
-            Assert.True(host.Press("toggleButtonLogin"));
+            SignOut();
 
             Click(sheet, row, CabinetColumn.modelColumn);
             SendKeys.Send("^+x");

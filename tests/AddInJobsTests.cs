@@ -61,8 +61,7 @@ namespace Tests
             Assert.Equal("施耐德", AutoCompleteHelper.DsFactoryProduct.Tables[0].Select("F_Model='LC1D25M7C'")[0]["F_Manufacturer_Name"]);
 
             // Signing out asks first.
-            User(Answer(DialogResult.Yes));
-            Assert.True(host.Press("toggleButtonLogin"));
+            SignOut();
             Assert.Contains("登录", Label("toggleButtonLogin"));
             Assert.False(Enabled("buttonNewWizard"));
         }

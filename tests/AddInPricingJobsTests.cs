@@ -263,8 +263,7 @@ namespace Tests
             SignedIn();
             NewProject("调价设置");
             // No copy on this machine, and the server's removed (one byte, as frmMyFactoryInfo removes a logo).
-            var member = RibbonScm.mInstance.m_DataLayer.CurrentMemberDTO;
-            string settings = Path.Combine(ExcelAddIn4Scm.Common.PrivUtilTools.userInfoPath, member.F_Tenant_ID.ToString(), member.F_Member_ID.ToString(), "MySetting", "MySetting.ini");
+            string settings = Path.Combine(MemberFolder("MySetting"), "MySetting.ini");
             File.Delete(settings);
             RibbonScm.mInstance.m_DataLayer.UploadWinnerFileAndType(new byte[1], "MySetting.ini", "MySetting", false);
             Assert.True(host.Press("ButFeeFormula"));

@@ -66,8 +66,7 @@ namespace Tests
         {
             SignedIn();
             EndUploadFiles();
-            var member = RibbonScm.mInstance.m_DataLayer.CurrentMemberDTO;
-            string settings = Path.Combine(ExcelAddIn4Scm.Common.PrivUtilTools.userInfoPath, member.F_Tenant_ID.ToString(), member.F_Member_ID.ToString(), "MySetting", "MyFacSetting.ini");
+            string settings = Path.Combine(MemberFolder("MySetting"), "MyFacSetting.ini");
             File.Delete(settings);
 
             List<string> seen = new List<string>();
@@ -87,11 +86,10 @@ namespace Tests
             Assert.Contains(seen, s => s.Contains("保存成功"));
 
             // Signed out; the add-in started again (its settings cache empty), on a machine without the local copy.
-            User(Answer(DialogResult.Yes));
-            Assert.True(host.Press("toggleButtonLogin"));
+            SignOut();
             foreach (string key in new[] { "factoryName", "factoryBidder", "factoryContact", "factoryFax" })
             {
-                typeof(RibbonScm).Assembly.GetType("ExcelAddIn4Scm.MyConfigCache").GetField(key, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+                SettingsCache.GetField(key, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
             }
             File.Delete(settings);
             SignedIn();

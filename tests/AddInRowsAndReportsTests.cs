@@ -135,13 +135,11 @@ namespace Tests
             try
             {
                 // Signed out; the add-in started again, its settings cache at its start values.
-                User(Answer(DialogResult.Yes));
-                Assert.True(host.Press("toggleButtonLogin"));
-                Type cache = typeof(RibbonScm).Assembly.GetType("ExcelAddIn4Scm.MyConfigCache");
-                cache.GetField("numberdecimal", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 2);
-                cache.GetField("reportDisplayFormula", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                SignOut();
+                SettingsCache.GetField("numberdecimal", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 2);
+                SettingsCache.GetField("reportDisplayFormula", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
                 SignedIn();
-                Assert.Equal(3, cache.GetProperty("NumberDecimal").GetValue(null));
+                Assert.Equal(3, SettingsCache.GetProperty("NumberDecimal").GetValue(null));
 
                 Excel.Worksheet sheet = ProjectWithCabinets("设置工程", 1);
                 int row = FolderOf("分类1").Cabinets[0].Data_Start;

@@ -176,6 +176,23 @@ namespace Tests
             }
         }
 
+        /// <summary>退出 answered 是: signed out.</summary>
+        protected void SignOut()
+        {
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("toggleButtonLogin"));
+        }
+
+        /// <summary>The signed-in member's own folder for files of this type ("MySetting", "picture"), as the add-in keeps them.</summary>
+        protected static string MemberFolder(string type)
+        {
+            var member = RibbonScm.mInstance.m_DataLayer.CurrentMemberDTO;
+            return Path.Combine(ExcelAddIn4Scm.Common.PrivUtilTools.userInfoPath, member.F_Tenant_ID.ToString(), member.F_Member_ID.ToString(), type);
+        }
+
+        /// <summary>The add-in's settings cache (MyConfigCache), whose fields a test puts back to stand for a new start.</summary>
+        protected static Type SettingsCache => typeof(RibbonScm).Assembly.GetType("ExcelAddIn4Scm.MyConfigCache");
+
         /// <summary>设置: the dialog's 价格小数位数 and 报表保留公式 set to the values given (null: left as shown), closed with 确定, or with
         /// 取消 when none is given; gives the 价格小数位数 shown.</summary>
         protected decimal MySet(decimal? decimals, bool? reportFormulas = null)
