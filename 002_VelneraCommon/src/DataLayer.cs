@@ -260,8 +260,18 @@ namespace Velnera.Common
             m_WsData.Proxy = webProxy;
 
             // This login overwrites CurrentMemberDTO credentials and m_Ticket with the test
-            // account.
+            // account, so the current session is saved and put back afterwards.
+            string savedTicket = m_Ticket;
+            Velnera.DataCenter.Core.DTO.MemberDTO savedMember = CurrentMemberDTO;
+            string savedTenantLoginId = savedMember.F_Tenant_Login_ID;
+            string savedLoginId = savedMember.F_Login_ID;
+            string savedPassword = savedMember.F_Password;
             DataLayerResult result = Login("","demo", "demo11");
+            savedMember.F_Tenant_Login_ID = savedTenantLoginId;
+            savedMember.F_Login_ID = savedLoginId;
+            savedMember.F_Password = savedPassword;
+            CurrentMemberDTO = savedMember;
+            m_Ticket = savedTicket;
 
             SetWebProxy();
 
