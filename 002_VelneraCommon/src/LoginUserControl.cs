@@ -30,6 +30,7 @@ namespace Velnera.Common
 
         private string _availableServerURL = "";
         private int loginCount = 0;
+        private DateTime loginLockTime = DateTime.MinValue;
 
         //企业租户登录为单位平台
         private bool _isCompanyUser = true;
@@ -206,10 +207,14 @@ namespace Velnera.Common
             ToastNotification.Close(this);
             if (loginCount >= 3)
             {
-                Velnera.Utils.MyMessageBox.ShowToastNotificationAddIcon(this, "您频繁操作登录，请五分钟后再次登录！");
-                System.Threading.Thread.Sleep(new TimeSpan(0, 5, 0));
+                if (loginLockTime == DateTime.MinValue) loginLockTime = DateTime.Now;
+                if (DateTime.Now - loginLockTime < new TimeSpan(0, 5, 0))
+                {
+                    Velnera.Utils.MyMessageBox.ShowToastNotificationAddIcon(this, "您频繁操作登录，请五分钟后再次登录！");
+                    return;
+                }
                 loginCount = 0;
-                return;
+                loginLockTime = DateTime.MinValue;
             }
 
             this.uniformLoginUserControl1.txtTenantName.Text = this.uniformLoginUserControl1.txtTenantName.Text.Trim();
@@ -266,7 +271,7 @@ namespace Velnera.Common
                 this.uniformLoginUserControl1.circularProgress1.IsRunning = true;
                 this.uniformLoginUserControl1.circularProgress1.Visible = true;
                 //开始线程
-                myBbackgroundWorker.RunWorkerAsync();
+                myBbackgroundWorker.RunWorkerAsync(new string[] { this.uniformLoginUserControl1.txtTenantName.Text, this.uniformLoginUserControl1.txtUserName.Text, this.uniformLoginUserControl1.txtPassword.Text });
             }
             else
             {
@@ -350,19 +355,20 @@ namespace Velnera.Common
                 BackgroundWorker myWorker = (BackgroundWorker)sender;
                 if (myWorker.CancellationPending != true)
                 {
+                    string[] loginArgs = (string[])e.Argument;
                     string tenantName;
                     if (_isCompanyUser)
                     {
-                        tenantName = this.uniformLoginUserControl1.txtTenantName.Text;
+                        tenantName = loginArgs[0];
                     }
                     else
                         tenantName = "";
 
                     //登录时只传了租户名称、用户名和密码
-                    dlResult = m_DataLayer.Login(tenantName, this.uniformLoginUserControl1.txtUserName.Text, this.uniformLoginUserControl1.txtPassword.Text);
+                    dlResult = m_DataLayer.Login(tenantName, loginArgs[1], loginArgs[2]);
                 }
             }
-            catch { }
+            catch { dlResult = DataLayerResult.ServiceFailure; }
         }
 
         private void myBbackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
