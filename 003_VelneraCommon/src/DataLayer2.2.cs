@@ -426,13 +426,13 @@ namespace Velnera.Common
             try
             {
                 //访问webservice
-                byte[] buffer = _useSocketAsync ? GetMyManufacturerListAsync(m_Ticket) : m_WsData.GetMyManufacturerListByMP(m_Ticket, model, productName);
+                byte[] buffer = _useSocketAsync && string.IsNullOrEmpty(model) && string.IsNullOrEmpty(productName) ? GetMyManufacturerListAsync(m_Ticket) : m_WsData.GetMyManufacturerListByMP(m_Ticket, model, productName);
                 if (buffer == null)
                 {
                     DataLayerResult re = this.GetAuthorizationTicket();
                     if (re != DataLayerResult.Success)
                         return re;
-                    buffer = _useSocketAsync ? GetMyManufacturerListAsync(m_Ticket) : m_WsData.GetMyManufacturerListByMP(m_Ticket, model, productName);
+                    buffer = _useSocketAsync && string.IsNullOrEmpty(model) && string.IsNullOrEmpty(productName) ? GetMyManufacturerListAsync(m_Ticket) : m_WsData.GetMyManufacturerListByMP(m_Ticket, model, productName);
                     if (buffer == null)
                     {
                         return DataLayerResult.ConnectError;
