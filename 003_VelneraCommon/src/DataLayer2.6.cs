@@ -127,6 +127,7 @@ namespace Velnera.Common
                         // GetCategoryList takes no id list.
                         DataSet dsNetAll = null;
                         dlr = GetNetDataList(ref dsNetAll, "GetCategoryList");
+                        if (dlr != DataLayerResult.OK) return dlr;
                         dsNet = dsNetAll.Clone();
                         foreach (DataRow dr in dsNetAll.Tables[0].Rows)
                         {
@@ -147,6 +148,7 @@ namespace Velnera.Common
                         {
                             DataSet dsNetAllc = null;
                             dlr = GetNetDataList(ref dsNetAllc, "GetClassAll");
+                            if (dlr != DataLayerResult.OK) return dlr;
                             dsNet = dsNetAllc.Clone();
                             foreach (DataRow dr in dsNetAllc.Tables[0].Rows)
                             {
