@@ -1049,12 +1049,13 @@ namespace Velnera.Common
                     XmlSerializer xmlSer = new XmlSerializer(typeof(Velnera.Common.DataWS.QueryWinnerProjectDTO));
                     MemoryStream ms = new MemoryStream();
                     xmlSer.Serialize(ms, dto);
-                    byte[][] bodyParam = new byte[5][];
+                    byte[][] bodyParam = new byte[6][];
                     bodyParam[0] = Encoding.UTF8.GetBytes(m_Ticket);
                     bodyParam[1] = BitConverter.GetBytes(intPageSize);
-                    bodyParam[2] = Encoding.ASCII.GetBytes(strOrderName);
-                    bodyParam[3] = BitConverter.GetBytes(bSortType);
-                    bodyParam[4] = ms.ToArray();
+                    bodyParam[2] = BitConverter.GetBytes(intPage);
+                    bodyParam[3] = Encoding.ASCII.GetBytes(strOrderName);
+                    bodyParam[4] = BitConverter.GetBytes(bSortType);
+                    bodyParam[5] = ms.ToArray();
                     ms.Close();
 
                     client.SendReceive(1, 200, bodyParam, out stateCode, out bodyLen, out body);
@@ -1067,7 +1068,7 @@ namespace Velnera.Common
                     bodyParam[2] = BitConverter.GetBytes(intPage);
                     bodyParam[3] = Encoding.ASCII.GetBytes(strOrderName);
                     bodyParam[4] = BitConverter.GetBytes(bSortType);
-                    client.SendReceive(1, 160, bodyParam, out stateCode, out bodyLen, out body);
+                    client.SendReceive(1, 200, bodyParam, out stateCode, out bodyLen, out body);
                 }
                 if (body != null && body.Length > 1 && BitConverter.ToUInt16(body[0], 0) == 1)
                 {
