@@ -202,7 +202,8 @@ namespace Velnera.Common
                         uniformLoginUserControl1.btnOK.Cursor = Cursors.Arrow;
                         uniformLoginUserControl1.circularProgress1.IsRunning = true;
                         uniformLoginUserControl1.circularProgress1.Visible = true;
-                        myBbackgroundWorker.RunWorkerAsync();
+                        myBbackgroundWorker.RunWorkerAsync(new string[] { uniformLoginUserControl1.txtTenantName.Text,
+                            uniformLoginUserControl1.txtUserName.Text, uniformLoginUserControl1.txtPassword.Text });
                     }
                     else
                     {
@@ -268,13 +269,14 @@ namespace Velnera.Common
             BackgroundWorker worker = sender as BackgroundWorker;
             if (!worker.CancellationPending)
             {
+                string[] loginArgs = (string[])e.Argument;
                 string tenantName = "";
                 if (_isCompanyUser)
                 {
-                    tenantName = uniformLoginUserControl1.txtTenantName.Text;
+                    tenantName = loginArgs[0];
                 }
-                dlResult = m_DataLayer.NewLogin(tenantName, uniformLoginUserControl1.txtUserName.Text,
-                    uniformLoginUserControl1.txtPassword.Text);
+                dlResult = m_DataLayer.NewLogin(tenantName, loginArgs[1],
+                    loginArgs[2]);
             }
 
         }
@@ -284,7 +286,11 @@ namespace Velnera.Common
 
         private void myBbackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            
+            if (e.Error != null)
+            {
+                log.Error(null, e.Error);
+                dlResult = DataLayerResult.ErrorService;
+            }
             this.Invoke(new EventHandler(delegate
             {
                 if (uniformLoginUserControl1.btnOK.Text != "取消")
