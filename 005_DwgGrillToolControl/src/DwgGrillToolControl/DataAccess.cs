@@ -282,7 +282,7 @@ namespace DwgGrillToolControl
             {
                 try
                 {
-                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
                     sqlCommand.ExecuteNonQuery();
                     b = true;
                 }
@@ -324,7 +324,7 @@ namespace DwgGrillToolControl
 
             if (daSqlConnection != null)
             {
-                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
                 // A 60 second timeout replaces the default of 30 seconds.
                 sqlCommand.CommandTimeout = 60;
                 // The shared adapter's select command is replaced on every call.
@@ -374,7 +374,7 @@ namespace DwgGrillToolControl
 
             if (daSqlConnection != null)
             {
-                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
                 sqlCommand.CommandTimeout = 60;
                 daSqlDataAdapter.SelectCommand = sqlCommand;
                 try
@@ -413,7 +413,7 @@ namespace DwgGrillToolControl
             SqlDataReader dataReader = null;
             if (daSqlConnection != null)
             {
-                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
                 dataReader = sqlCommand.ExecuteReader();
             }
             return dataReader;
@@ -426,7 +426,7 @@ namespace DwgGrillToolControl
             {
                 try
                 {
-                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
                     object o = sqlCommand.ExecuteScalar();
                     if (o != null)
                         s = o.ToString();
@@ -448,7 +448,7 @@ namespace DwgGrillToolControl
             {
                 try
                 {
-                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection);
+                    SqlCommand sqlCommand = new System.Data.SqlClient.SqlCommand(pcSQLCommand, daSqlConnection, daSqlTransaction);
 
                     object o = sqlCommand.ExecuteScalar();
                     if (o != null)
