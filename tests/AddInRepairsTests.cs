@@ -199,6 +199,9 @@ namespace Tests
             SignedIn();
             NewProject("分布工程");
             Excel.Worksheet sheet = PartInFirstCabinet(out int row);
+            // The part on two rows of the cabinet, 1 each.
+            ((Excel.Range)sheet.Range[sheet.Cells[row, CabinetColumn.nameColumn], sheet.Cells[row + 1, CabinetColumn.numbersColumn]]).Value2 =
+                new object[,] { { "交流接触器", "LC1D25M7C", "施耐德", "只", 1 }, { "交流接触器", "LC1D25M7C", "施耐德", "只", 1 } };
             Assert.True(host.Press("btnBomDistribution"));
             frmAdjustBomByDistr.JsEvent page = (frmAdjustBomByDistr.JsEvent)CefHelper.JsEventDic["frmAdjustBomByDistr"];
             page.btnRedistr_Click();   // what the page does once loaded
@@ -214,7 +217,8 @@ namespace Tests
             page.btnAdjustBom_Click();   // 更新
             done = true;
             Assert.Empty(seen);
-            Assert.Equal(3.0, ((Excel.Range)sheet.Cells[row, CabinetColumn.numbersColumn]).Value2);
+            // The cabinet holds 3 in all: the first row 3, the other 0.
+            Assert.Equal(new object[] { 3.0, 0.0 }, new[] { row, row + 1 }.Select(r => ((Excel.Range)sheet.Cells[r, CabinetColumn.numbersColumn]).Value2));
         }
 
         /// <summary>Right-click on the project's folder list with no folder copied: 粘贴分类 is not offered.</summary>

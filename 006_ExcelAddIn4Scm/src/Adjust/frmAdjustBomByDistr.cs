@@ -135,6 +135,8 @@ namespace ExcelAddIn4Scm.Adjust
             RibbonScm.mInstance.SetExcelStatusBarText();
             ConfigCache.IsBatExecute = false;
             RibbonScm.mInstance._buttonControl2.SetButtonEnabled(Globals.ThisAddIn.Application.ActiveSheet, (Range)Globals.ThisAddIn.Application.Selection);
+            // The cached data is kept only when the update failed, so the form stays open for a retry.
+            if (_dtDistr != null) return;
 
             this.Close();            
         }
@@ -206,9 +208,12 @@ namespace ExcelAddIn4Scm.Adjust
                                 {
                                     // Only the first row of this part in the cabinet takes the
                                     // edited quantity. Other rows of the same part in that cabinet
-                                    // keep their old numbers. F_OrderID indexes the 1-based
-                                    // used-range array directly.
-                                    formulaArray[dicBom[id][0].F_OrderID, CabinetColumn.numbersColumn] = item.Number;
+                                    // are set to 0, so the cabinet total equals the edited value.
+                                    // F_OrderID indexes the 1-based used-range array directly.
+                                    for (int k = 0; k < dicBom[id].Count; k++)
+                                    {
+                                        formulaArray[dicBom[id][k].F_OrderID, CabinetColumn.numbersColumn] = k == 0 ? item.Number : 0;
+                                    }
                                 }
                             }
                         }
@@ -404,6 +409,7 @@ namespace ExcelAddIn4Scm.Adjust
                 // On failure the Activated handler is attached again, removed first so it is never
                 // attached twice, and the page is told the update ended.
                 log.Error(null, ex1);
+                PrivUtilTools.MessageBoxShowError(RibbonScm.mInstance, ex1.Message);
                 this.Activated -= new EventHandler(frmAdjustBomByDistr_Activated);
                 this.Activated += new EventHandler(frmAdjustBomByDistr_Activated);
                 this.ExecuteJavascript("frame1.contentWindow.btnAdjustBom_Click_End();");
@@ -627,9 +633,9 @@ namespace ExcelAddIn4Scm.Adjust
                 distrWs.Unprotect();
                 if (distrWs.Shapes.Count > 0)
                 {
-                    foreach (Shape shape in distrWs.Shapes)
+                    for (int i = distrWs.Shapes.Count; i >= 1; i--)
                     {
-                        shape.Delete();
+                        distrWs.Shapes.Item(i).Delete();
                     }
                 }
                 PrivUtilTools.userFilePath = "";
