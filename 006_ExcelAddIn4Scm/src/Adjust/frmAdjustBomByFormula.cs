@@ -1758,7 +1758,7 @@ namespace ExcelAddIn4Scm.Adjust
                                 }
                                 else if (!guids.Contains(filenames) && filenames != "FormulaGroup.xml" && filenames != "Formula_00000000-0000-0000-0000-000000000000.xml")
                                 {
-                                    if (filenames != "SystemFee.xml" || filenames != "SystemFeeType.xml")
+                                    if (filenames != "SystemFee.xml" && filenames != "SystemFeeType.xml")
                                     {
                                         val = 1;
                                     }
@@ -1777,6 +1777,11 @@ namespace ExcelAddIn4Scm.Adjust
                 #endregion
             }
             #region 清理本地备份的文件数据
+            // Without cloud files the local group list was not merged, so it is kept as it is.
+            if (cloudFiles == null || cloudFiles.Length == 0)
+            {
+                return;
+            }
             //清除本地多余的guid
             List<FormulaGroup> list = ProjectFeeHelper.GetFormulaGroupList();
             for (int i = 0; i < list.Count; i++)
