@@ -427,10 +427,8 @@ namespace ExcelAddIn4Scm.Common
                 {
                     System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_xlWorkbook);
                 }
-                if (_xlApp != null)
-                {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_xlApp);
-                }
+                // _xlApp is always the add-in's host application (see its field), which this
+                // helper does not own, so it is not released here.
             }
             catch (Exception ex)
             {
@@ -462,11 +460,8 @@ namespace ExcelAddIn4Scm.Common
         {
             try
             {
-                // COM collections are 1-based. Index 1 is the first open workbook, which is the
-                // one just added only when no other workbook was open.
-                _xlApp.Application.Workbooks.Add(oMissing);
-
-                _xlWorkbook = (Workbook)_xlApp.Workbooks[1];
+                // Add returns the new workbook, so it is used whatever other workbooks are open.
+                _xlWorkbook = (Workbook)_xlApp.Application.Workbooks.Add(oMissing);
                 _workSheets = (Microsoft.Office.Interop.Excel.Worksheets)_xlWorkbook.Worksheets;
             }
             catch (Exception ex)
@@ -601,8 +596,8 @@ namespace ExcelAddIn4Scm.Common
         /// <returns></returns>
         public bool SaveAs(string p_fileName, bool p_ReplaceExistsFileName)
         {
-            // The result reflects only SaveCopyAs. The delete result is overwritten, and an
-            // existing file is still written over when replacing is not requested.
+            // An existing file is kept and false is returned when replacing is not requested or
+            // the file cannot be deleted. Otherwise the result reflects SaveCopyAs.
             bool isSuccess = false;
 
             //如果文件存在删除
@@ -616,7 +611,11 @@ namespace ExcelAddIn4Scm.Common
                         isSuccess = true;
                     }
                     catch (Exception)
-                    { }
+                    { return false; }
+                }
+                else
+                {
+                    return false;
                 }
             }
 
