@@ -301,7 +301,7 @@ namespace ExcelAddIn4Scm.Common
                     projectTreeDTO.F_Unit = ((newValueArray[cabinet.Reserve_End, 5] == null) ? "" : newValueArray[cabinet.Reserve_End, 5].ToString());
                     projectTreeDTO.F_Number = ((newValueArray[cabinet.Reserve_End, 6] == null) ? "" : newValueArray[cabinet.Reserve_End, 6].ToString());
                     projectTreeDTO.F_Size = ((newValueArray[cabinet.Data_Start - 2, 11] == null) ? "" : newValueArray[cabinet.Data_Start - 2, 11].ToString());
-                    string key3 = n + "≌" + projectTreeDTO.F_Name + "≌" + projectTreeDTO.F_Name2 + "≌" + projectTreeDTO.F_Model;
+                    string key3 = (num + n) + "≌" + projectTreeDTO.F_Name + "≌" + projectTreeDTO.F_Name2 + "≌" + projectTreeDTO.F_Model;
                     string key4 = projectTreeDTO.F_Name + "≌" + projectTreeDTO.F_Name2 + "≌" + projectTreeDTO.F_Model;
                     // Matching order: position plus name first, then name alone. A match means the
                     // price was a literal, so F_isShow is set to 0. The cabinet detail rows are
@@ -344,7 +344,9 @@ namespace ExcelAddIn4Scm.Common
                 else
                 {
                     newArray[num12, FolderColumn.priceColumn] = projectTreeDTO.F_Price;
-                    newArray[num12, FolderColumn.price2Column] = ((projectTreeDTO.F_Number == "0") ? projectTreeDTO.F_Price2 : (projectTreeDTO.F_Price2 * double.Parse(projectTreeDTO.F_Number)));
+                    double result4 = 0.0;
+                    double.TryParse(projectTreeDTO.F_Number, out result4);
+                    newArray[num12, FolderColumn.price2Column] = ((result4 == 0.0) ? projectTreeDTO.F_Price2 : (projectTreeDTO.F_Price2 * result4));
                     newWorkSheet.Range[newWorkSheet.Cells[cabinet.Table_Start, 1], newWorkSheet.Cells[cabinet.Table_End, 1]].EntireRow.Hidden = true;
                     ((Range)newWorkSheet.Cells[num12, FolderColumn.price2Column]).Interior.ColorIndex = XlColorIndex.xlColorIndexNone;
                 }
