@@ -119,7 +119,10 @@ namespace ExcelAddIn4Scm.Components
                                         ((Range)thisWorksheet.Cells[Target.Row, 11]).Formula = itemList[7];
                                         ((Range)thisWorksheet.Cells[Target.Row, 12]).set_Value(Type.Missing, itemList[8]);
                                         ((Range)thisWorksheet.Cells[Target.Row, bomStringColumn]).set_Value(Type.Missing, bomStringResult);
-                                        ((Range)thisWorksheet.Cells[Target.Row, 1]).Comment.Delete();
+                                        if (((Range)thisWorksheet.Cells[Target.Row, 1]).Comment != null)
+                                        {
+                                            ((Range)thisWorksheet.Cells[Target.Row, 1]).Comment.Delete();
+                                        }
                                     }
                                     break;
                                 }
