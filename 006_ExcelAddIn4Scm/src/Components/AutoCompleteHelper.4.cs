@@ -111,7 +111,7 @@ namespace ExcelAddIn4Scm.Components
                         if (string.IsNullOrEmpty(desc))
                         {
                             string discountStr = RibbonScm.mInstance.m_DataLayer.dtFactoryProductOne.Rows[0]["F_Purchase_Discount"].ToString();
-                            double.TryParse(discountStr, out discount);
+                            if (!double.TryParse(discountStr, out discount)) discount = 1;
                             discount = discount < 0 ? 0 : discount;
                         }
 
@@ -179,9 +179,10 @@ namespace ExcelAddIn4Scm.Components
                             }
                             if (txt_cp.IndexOf("￥") > -1)
                             {
-                                // Everything after the first "￥" is the price. double.Parse throws
-                                // on an empty or non-numeric tail such as "Relay￥".
-                                txt_price = double.Parse(txt_cp.Substring(txt_cp.IndexOf("￥") + 1, txt_cp.Length - 1 - txt_cp.IndexOf("￥")).Trim());
+                                // Everything after the first "￥" is the price. An empty or
+                                // non-numeric tail such as "Relay￥" keeps the price from column 13.
+                                double parsedPrice;
+                                if (double.TryParse(txt_cp.Substring(txt_cp.IndexOf("￥") + 1, txt_cp.Length - 1 - txt_cp.IndexOf("￥")).Trim(), out parsedPrice)) txt_price = parsedPrice;
                                 txt_price = txt_price < 0 ? 0 : txt_price;
                                 txt_price = ConfigCache.IsRound ? Math.Round(txt_price, MyConfigCache.NumberDecimal, MidpointRounding.AwayFromZero) : txt_price;
                             }
@@ -209,9 +210,9 @@ namespace ExcelAddIn4Scm.Components
                 #endregion
             }
 
-            // Any text that reaches this point is pasted through the clipboard, so the cell
+            // Any non-blank text that reaches this point is pasted through the clipboard, so the cell
             // receives it as if typed in Excel. The clipboard's previous contents are lost.
-            if (textBox.Text != "")
+            if (textBox.Text.Trim() != "")
             {
                 System.Windows.Forms.Clipboard.Clear();
                 // Whitespace-only text is replaced with an empty string before it goes on the
