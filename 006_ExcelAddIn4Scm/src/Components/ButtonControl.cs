@@ -811,7 +811,7 @@ namespace ExcelAddIn4Scm.Components
             for (int i = 0; i < count; i++)
             {
                 // The column scan runs up to the last used column, counted from column A.
-                for (int j = 0; j < thisWorksheet.UsedRange.Columns.Count + thisWorksheet.UsedRange.Column - 1; j++)
+                for (int j = 0; j <= thisWorksheet.UsedRange.Columns.Count + thisWorksheet.UsedRange.Column - 1; j++)
                 {
                     if (columns.Contains(j))
                     {
