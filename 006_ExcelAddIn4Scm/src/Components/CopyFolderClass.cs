@@ -52,9 +52,9 @@ namespace ExcelAddIn4Scm.Components
                         {
                             if (sheet.Name == sheetname.ToString())
                             {
-                                // If two selected rows name the same sheet, Add throws
-                                // ArgumentException.
-                                keys.Add(sheetId, rg.EntireRow);
+                                // If two selected rows name the same sheet, the later row
+                                // is kept.
+                                keys[sheetId] = rg.EntireRow;
                                 break;
                             }
                         }
