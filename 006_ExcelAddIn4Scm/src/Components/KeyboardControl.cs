@@ -16,8 +16,8 @@ namespace ExcelAddIn4Scm.Components
     public class KeyboardControl
     {
         /// <summary>
-        /// True only while this class is running a values-only paste. It is left true if the paste
-        /// exits early.
+        /// True only while this class is running a values-only paste. It is reset once the paste
+        /// is handled or skipped.
         /// </summary>
         public bool IsPasteSpecial = false;
 
@@ -235,6 +235,7 @@ namespace ExcelAddIn4Scm.Components
                             {
                                 // With nothing on the clipboard from a copy or cut, the key is not
                                 // marked as handled.
+                                IsPasteSpecial = false;
                                 return;
                             }
                             IsPasteSpecial = false;
