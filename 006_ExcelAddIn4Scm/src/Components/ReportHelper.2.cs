@@ -233,11 +233,11 @@ namespace ExcelAddIn4Scm.Components
 
                                     // 统计项数量栏必须显示值
                                     string objNumber = ((Excel.Range)destSheet.Cells[pointCount, 6]).Formula;
-                                    // Assumes any non-empty formula starts with '='. A plain
-                                    // constant would lose its first character here.
+                                    // A leading '=' is stripped from the formula. A plain
+                                    // constant is used as it is.
                                     if (!string.IsNullOrEmpty(objNumber))
                                     {
-                                        objNumber = objNumber.Substring(1, objNumber.Length - 1);
+                                        objNumber = objNumber.StartsWith("=") ? objNumber.Substring(1, objNumber.Length - 1) : objNumber;
                                         objtemp[pointCount, 7] = "=E" + pointCount + "*" + objNumber;
                                     }
                                     else
@@ -618,10 +618,10 @@ namespace ExcelAddIn4Scm.Components
                                             header++;
                                         }
                                     }
-                                    // totalPrice only accumulates when the category has additional
-                                    // rows. Otherwise folderPrice is dropped.
-                                    totalPrice += folderPrice;
                                 }
+                                // totalPrice accumulates every category's folderPrice, with or
+                                // without additional rows.
+                                totalPrice += folderPrice;
 
                                 if (SetSumPrice.ContainsKey(SCMID))
                                 {
@@ -632,9 +632,8 @@ namespace ExcelAddIn4Scm.Components
                     }
 
                     // Project-level additional rows are those whose parent is the project ID, with
-                    // a positive price. SetProject is dereferenced here without the null check
-                    // used above.
-                    DataRow[] projectRows = SetProject.Tables["T_ProjectTree"].Select("F_ParentID='" + pi.F_Project_ID + "' and F_Price >0", "F_OrderID");
+                    // a positive price. A null SetProject yields no rows.
+                    DataRow[] projectRows = SetProject != null ? SetProject.Tables["T_ProjectTree"].Select("F_ParentID='" + pi.F_Project_ID + "' and F_Price >0", "F_OrderID") : new DataRow[0];
                     double projectPrice = 0;
                     if (projectRows.Length > 0)
                     {
