@@ -273,9 +273,9 @@ namespace ExcelAddIn4Scm.Components
             try
             {
                 sheet.Unprotect(null);
-                foreach (Microsoft.Office.Interop.Excel.Shape shape in sheet.Shapes)
+                for (int i = sheet.Shapes.Count; i >= 1; i--)
                 {
-                    shape.Delete();
+                    sheet.Shapes.Item(i).Delete();
                 }
             }
             catch
@@ -290,8 +290,10 @@ namespace ExcelAddIn4Scm.Components
         private void DelSheetProp(Worksheet sheet)
         {
             try{
-                foreach (CustomProperty cp in sheet.CustomProperties)
+                CustomProperties props = sheet.CustomProperties;
+                for (int i = props.Count; i >= 1; i--)
                 {
+                    CustomProperty cp = props[i];
                     if(cp.Name == "SCMPROJECTID" || cp.Name ==  "SCMZIP" || cp.Name == "SCMDATA" || cp.Name == "SCMID")
                     {
                         cp.Delete();
