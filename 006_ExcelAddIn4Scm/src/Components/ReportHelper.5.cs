@@ -208,7 +208,7 @@ namespace ExcelAddIn4Scm.Components
                       string number = ((Range)st.Cells[total, 6]).Formula;
                       if (!string.IsNullOrEmpty(number))
                       {
-                        number = number.Substring(1, number.Length - 1);
+                        number = number.StartsWith("=") ? number.Substring(1, number.Length - 1) : number;
                         cabinetValues[total, 7] = "=E" + total + "*" + number;
                       }
                       else
@@ -541,9 +541,11 @@ namespace ExcelAddIn4Scm.Components
                         adversionRowPrice = row2["F_Price"].ToString();
                         double row2TotalPrice = 0;
                         double.TryParse(row2["F_TotalPrice"].ToString(), out row2TotalPrice);
-                        // double.Parse throws on an empty or non-numeric F_Price here, unlike the
-                        // TryParse calls around it.
-                        rowTotal += double.Parse(adversionRowPrice) * folderRowNumber;
+                        // An empty or non-numeric F_Price counts as zero here, like the TryParse
+                        // calls around it.
+                        double adversionRowPriceValue = 0;
+                        double.TryParse(adversionRowPrice, out adversionRowPriceValue);
+                        rowTotal += adversionRowPriceValue * folderRowNumber;
                         if (!row2["F_Name"].ToString().Equals("合计"))
                         {
                           folderMember += row2TotalPrice;
@@ -568,8 +570,8 @@ namespace ExcelAddIn4Scm.Components
                         pageIndex++;
                       }
                     }
-                    currenttotalPrice += folderMember;
                   }
+                  currenttotalPrice += folderMember;
                   #endregion
                   if (dicProjected3.ContainsKey(ident))
                   {
@@ -582,7 +584,7 @@ namespace ExcelAddIn4Scm.Components
             #endregion
 
             #region 把报价单中的数据添加到报告中
-            DataRow[] foldersRows = dsAdditionInfo.Tables["T_ProjectTree"].Select("F_ParentID='" + projectInfo.F_Project_ID + "' and F_Price >0", "F_OrderID");
+            DataRow[] foldersRows = dsAdditionInfo != null ? dsAdditionInfo.Tables["T_ProjectTree"].Select("F_ParentID='" + projectInfo.F_Project_ID + "' and F_Price >0", "F_OrderID") : new DataRow[0];
             double otherTotalMember = 0;
             if (foldersRows.Length > 0)
             {
