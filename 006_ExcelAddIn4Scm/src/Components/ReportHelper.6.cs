@@ -73,15 +73,12 @@ namespace ExcelAddIn4Scm.Components
                     Globals.ThisAddIn.Application.ActiveWindow.Zoom = 100;
                     if (ws.CustomProperties.Count != 0)
                     {
-                        // The outer loop reruns the sweep once per property count, because
-                        // deleting a property while enumerating the collection can skip the next
-                        // one; later passes remove what an earlier pass skipped.
-                        for (int i = 1; i <= ws.CustomProperties.Count; i++)
+                        // The collection is walked by index from the end, so deleting a property
+                        // never shifts one that has not been checked yet.
+                        for (int i = ws.CustomProperties.Count; i >= 1; i--)
                         {
-                            foreach (Microsoft.Office.Interop.Excel.CustomProperty pp in ws.CustomProperties)
-                            {
-                                if (pp.Name == "SCMPROJECTID" || pp.Name == "SCMZIP" || pp.Name == "SCMDATA" || pp.Name == "SCMID") { pp.Delete(); }
-                            }
+                            Microsoft.Office.Interop.Excel.CustomProperty pp = ws.CustomProperties[i];
+                            if (pp.Name == "SCMPROJECTID" || pp.Name == "SCMZIP" || pp.Name == "SCMDATA" || pp.Name == "SCMID") { pp.Delete(); }
                         }
                     }
                 }
