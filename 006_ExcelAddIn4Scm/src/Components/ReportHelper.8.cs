@@ -76,11 +76,11 @@ namespace ExcelAddIn4Scm.Components
                         // sheet.
                         worksheet.Range[worksheet.Cells[1, 10], worksheet.Cells[worksheet.Rows.Count, CabinetColumn.ColumnsCount]].Delete(Office.XlDeleteShiftDirection.xlShiftToLeft);
                         object[,] usedRange2 = worksheet.UsedRange.Value2;
-                        // UsedRange.Row is the sheet row where the used range starts. Adding it
-                        // minus 1 turns a folder row number into an index in usedRange2, which is
-                        // 1-based from that first used row. For example, if the range starts at
-                        // row 3, then folder row 10 becomes index 12.
-                        int RowCount = worksheet.UsedRange.Row;
+                        // RowCount is 2 minus the sheet row where the used range starts. Adding
+                        // RowCount - 1 turns a folder row number into an index in usedRange2, which
+                        // is 1-based from that first used row. For example, if the range starts at
+                        // row 3, then folder row 10 becomes index 8.
+                        int RowCount = 2 - worksheet.UsedRange.Row;
                         // Column indexes are offset the same way: sheet column X becomes array
                         // index X - ColumnStart + 1.
                         int ColumnStart = worksheet.UsedRange.Column;
@@ -171,7 +171,7 @@ namespace ExcelAddIn4Scm.Components
                                 // array, to line up with the shorter layout.
                                 if (r2 == cabinet.Data_Start - 2 + RowCount - 1)
                                 {
-                                    worksheet.Range[worksheet.Cells[r2, 4], worksheet.Cells[r2, 5]].UnMerge();
+                                    worksheet.Range[worksheet.Cells[r2 - RowCount + 1, 4], worksheet.Cells[r2 - RowCount + 1, 5]].UnMerge();
                                     usedRange2[r2, 5] = usedRange2[r2, 6];
                                     usedRange2[r2, 6] = usedRange2[r2, 7];
                                     for (int c2 = 7; c2 <= usedRange2.GetUpperBound(1); c2++)
@@ -232,7 +232,7 @@ namespace ExcelAddIn4Scm.Components
                         // Deleting a property while a foreach runs over the collection can skip
                         // the next item. The outer loop repeats the sweep, at most Count times, so
                         // that no tag is left behind.
-                        for (int i = 1; i <= worksheet.CustomProperties.Count; i++)
+                        for (int i = 1, n = worksheet.CustomProperties.Count; i <= n; i++)
                         {
                             foreach (Office.CustomProperty customProperty2 in worksheet.CustomProperties)
                             {
