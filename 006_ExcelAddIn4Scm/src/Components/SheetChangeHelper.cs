@@ -138,9 +138,8 @@ namespace ExcelAddIn4Scm.Components
             bool isNull = true;
             foreach (Range item in range.Cells)
             {
-                // This tests range.Column, not item.Column, so for a row whose range starts at
-                // column 1 no cell counts as filled, and the row is treated as empty.
-                if (range.Column != 1 && item.Value != null && item.Value.ToString().Trim() != "")
+                // Cells in column 1 are not counted when deciding whether the row is empty.
+                if (item.Column != 1 && item.Value != null && item.Value.ToString().Trim() != "")
                 {
                     isNull = false;
                     break;
@@ -369,9 +368,16 @@ namespace ExcelAddIn4Scm.Components
                     {
                         #region 检查分类隔离符是否合法
                         // Column 2 holds the category name, which is also the worksheet name. This
-                        // reads the new value before the undo. If that cell is empty, Value2 is
-                        // null and ToString throws.
-                        string sheetName = ((Range)Sh.Cells[Target.Row, 2]).Value2.ToString();
+                        // reads the new value before the undo. If that cell is empty, the edit is
+                        // undone.
+                        object nameValue = ((Range)Sh.Cells[Target.Row, 2]).Value2;
+                        if (nameValue == null)
+                        {
+                            Globals.ThisAddIn.Application.Undo();
+                            Globals.ThisAddIn.Application.Calculate();
+                            return;
+                        }
+                        string sheetName = nameValue.ToString();
                         if (sheetName.Contains("\\") || sheetName.Contains("/") || sheetName.Contains(":") || sheetName.Contains("*") || sheetName.Contains("?") || sheetName.Contains("<") || sheetName.Contains(">") || sheetName.Contains("|") || sheetName.Length > 31)
                         {
                             Globals.ThisAddIn.Application.Undo();
