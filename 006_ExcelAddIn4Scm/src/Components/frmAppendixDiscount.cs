@@ -320,13 +320,14 @@ namespace ExcelAddIn4Scm.Components {
                                 textBox.Value = discount.ToString("F3");
                                 row.Cells.Add(textBox);
                             } else {
-                                // The initial values carry over from the previous entry when a
-                                // field is empty, because these variables are declared outside the
-                                // loop.
+                                // The initial values, except the stored unit price, carry over from
+                                // the previous entry when a field is empty, because these variables
+                                // are declared outside the loop.
                                 if (!string.IsNullOrEmpty(strs1s1[3])) {
                                     marked_Price = double.Parse(strs1s1[3]);
                                 }
-                                if (!string.IsNullOrEmpty(strs1s1[7])) {
+                                marked_Price0 = 0;
+                                if (strs1s1.Length > 7 && !string.IsNullOrEmpty(strs1s1[7])) {
                                     marked_Price0 = double.Parse(strs1s1[7]);
                                 }
                                 if (!string.IsNullOrEmpty(strs1s1[5])) {
@@ -340,7 +341,7 @@ namespace ExcelAddIn4Scm.Components {
                                 // quote factor as price / list. For example, a price of 84 with a
                                 // list price of 100 and a quote factor of 1.2 gives a type "1"
                                 // discount of 0.7.
-                                if (marked_Price0 != 0 || marked_Price != 0) {
+                                if (marked_Price0 != 0 && marked_Price != 0) {
                                     if (MyConfigCache.MarkedFormulaType == "1") {
                                         discount = marked_Price0 / (marked_Price * discount1);
                                     }
@@ -373,14 +374,14 @@ namespace ExcelAddIn4Scm.Components {
                                 catch {
                                 }
                             }
-                            textBox = new DataGridViewTextBoxCell();
-                            textBox.Value = strs1s1[4];
-                            row.Cells.Add(textBox);
-
-                            textBox = new DataGridViewTextBoxCell();
-                            textBox.Value = "查看";
-                            row.Cells.Add(textBox);
                         }
+                        textBox = new DataGridViewTextBoxCell();
+                        textBox.Value = strs1s1[4];
+                        row.Cells.Add(textBox);
+
+                        textBox = new DataGridViewTextBoxCell();
+                        textBox.Value = "查看";
+                        row.Cells.Add(textBox);
                         // The first row starts checked. A row whose entry carries the flag "1" is
                         // also checked after it is added.
                         if (index == 1) {
