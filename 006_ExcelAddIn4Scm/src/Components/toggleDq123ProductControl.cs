@@ -350,8 +350,7 @@ namespace ExcelAddIn4Scm.Components
         }
 
         /// <summary>
-        /// This mirrors userTabContol_Add for replace. It wires the same events, except that the
-        /// bus grid's double-click is bound to the item-add handler here.
+        /// This mirrors userTabContol_Add for replace and wires the same events.
         /// </summary>
         public void userTabContol_Replace(object sender, EventArgs e)
         {
@@ -420,7 +419,7 @@ namespace ExcelAddIn4Scm.Components
                 {
                     busControl = userTabContol.busControl1;
                     userTabContol.busControl1.GridItemAddClick += new EventHandler(busControl1_GridItemAddClick);
-                    userTabContol.busControl1.GridDoubleClick += new EventHandler(busControl1_GridItemAddClick);
+                    userTabContol.busControl1.GridDoubleClick += new EventHandler(busControl1_GridAddClick);
                     userTabContol.busControl1.GridReplaceClick += new EventHandler(busControl1_GridReplaceClick);
                     userTabContol.busControl1.ButtonAddClick += new EventHandler(busControl1_GridAddClick);
                     userTabContol.busControl1.GridItemReplaceClick += new EventHandler(busControl1_GridItemReplaceClick);
@@ -476,6 +475,8 @@ namespace ExcelAddIn4Scm.Components
             if (Bydq123ProductControlGridAddReplace(out currentT_Product, out T_Class, out productAppendixDictionary, out currentSupplier,
                                          out currentDiscount, out Discount4Appendix, out numbers, out F_Other_ID,out quotingDiscount,out discountString))
             {
+                try
+                {
                 Worksheet activeSheet = (Worksheet)Globals.ThisAddIn.Application.ActiveWorkbook.ActiveSheet;
                 Range activeCell = Globals.ThisAddIn.Application.ActiveCell;
                 // The selection goes through dynamic because Selection is untyped COM; the cast
@@ -488,6 +489,11 @@ namespace ExcelAddIn4Scm.Components
                     return;
                 }
                 PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, "请选择有效区域插入元件");
+                }
+                catch (Exception ex)
+                {
+                    log.Error(ex);
+                }
             }
         }
         public void _Dq123ProductControl_GridReplaceClick(object sender, EventArgs e)
@@ -1498,7 +1504,7 @@ namespace ExcelAddIn4Scm.Components
         }
         private void busControl1_GridItemReplaceClick(object sender, EventArgs e)
         {
-            DataGridViewRow currentRow = busControl.dgv.SelectedRows[0];
+            DataGridViewRow currentRow = busControl.dgv.SelectedRows.Count > 0 ? busControl.dgv.SelectedRows[0] : null;
 
             string codeName = busControl.dataGridViewX1.SelectedRows[0].Cells["F_Name"].Value.ToString();
             string model = busControl.dataGridViewX1.SelectedRows[0].Cells["F_Model"].Value.ToString();
@@ -1793,11 +1799,12 @@ namespace ExcelAddIn4Scm.Components
                         if (type == "柜体")
                         {
                             // If the row and the caller give no remark, the remark falls back to
-                            // the selected row of the cabinet or bus grid, depending on the type.
+                            // the selected row of the cabinet or bus grid, depending on the type;
+                            // drawers get no such fallback.
                             if (string.IsNullOrEmpty(remark) && cabinetControl.dataGridViewX1.SelectedRows.Count > 0)
                                 remark = cabinetControl.dataGridViewX1.SelectedRows[0].Cells["F_Remark"].Value.ToString();
                         }
-                        else
+                        else if (type != "抽屉")
                         {
                             if (string.IsNullOrEmpty(remark) && busControl.dataGridViewX1.SelectedRows.Count > 0)
                                 remark = busControl.dataGridViewX1.SelectedRows[0].Cells["F_Remark"].Value.ToString();
