@@ -82,7 +82,7 @@ namespace Globals
             set
             {
                 int key = -1;
-                if ((int)OfficeVersion >= 15)
+                if ((int)OfficeVersion >= 15 && Application.ActiveWindow != null)
                 {
                     key = Application.ActiveWindow.Hwnd;
                 }
@@ -119,7 +119,7 @@ namespace Globals
                 int key = -1;
                 // Uses the same keying rule as the getter, so the stored pane is found again from
                 // the same window.
-                if ((int)OfficeVersion >= 15)
+                if ((int)OfficeVersion >= 15 && Application.ActiveWindow != null)
                 {
                     key = Application.ActiveWindow.Hwnd;
                 }
