@@ -223,7 +223,7 @@ namespace ExcelAddIn4Scm.Project
             foreach (Worksheet s in workbook.Worksheets)
             {
                 string SCMID = CommonClass.GetSCMID(s);
-                if (SCMID != null)
+                if (!String.IsNullOrEmpty(SCMID) && scmdata != null && scmdata.Folders.ContainsKey(SCMID))
                 {
                     foreach (Cabinet c in scmdata.Folders[SCMID].Cabinets)
                     {
