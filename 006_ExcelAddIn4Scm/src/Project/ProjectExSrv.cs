@@ -400,7 +400,7 @@ namespace ExcelAddIn4Scm.Project
 						dr["F_ParentID"] = new System.Guid(projectid);
 						dr["F_isShow"] = true;
 						dr["F_Name_PinYin"] = "";
-						dr["F_OrderID"] = i - scmData.Reserve_Start + 1;
+						dr["F_OrderID"] = i;
 						
 						double p = 0;
 						var p_string = cellData2[i, ProjectColumn.totalpriceColumn] != null ? cellData2[i, ProjectColumn.totalpriceColumn].ToString() : "";
