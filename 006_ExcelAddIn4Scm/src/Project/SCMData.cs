@@ -232,7 +232,7 @@ namespace ExcelAddIn4Scm.Project
                         // Every cabinet id found on this sheet needs all three names (table, data,
                         // reserve) on this same sheet. Otherwise the whole sheet counts as
                         // damaged.
-                        foreach (string cabinetId in sheetCabinetIds[sheet])
+                        foreach (string cabinetId in sheetCabinetIds.ContainsKey(sheet) ? sheetCabinetIds[sheet] : new HashSet<string>())
                         {
                             if (!sheetCabinetNames[sheet].Contains(GetRangeName(cabinetId, RangeNameType.cabinetTable))
                                 || !sheetCabinetNames[sheet].Contains(GetRangeName(cabinetId, RangeNameType.cabinetData))
@@ -274,6 +274,7 @@ namespace ExcelAddIn4Scm.Project
             catch (Exception ex)
             {
                 log.Error(ex);
+                scmData = null;
                 // The dialog and the repair offer appear only when showError is true. The cached
                 // lookup path passes false.
                 if (showError && MessageBox.Show("文件中的数据已损坏！是否修复？" + ex.Message, "错误", MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
