@@ -56,9 +56,9 @@ namespace ExcelAddIn4Scm
 
             }
 
-            // Application.Selection is cast to Range, which assumes a cell range is selected when
-            // the sheet activates.
-            _buttonControl2.SetButtonEnabled(Sh, (Range)Globals.ThisAddIn.Application.Selection);
+            // Application.Selection is used when it is a cell range; when a shape, chart or picture
+            // is selected, the active cell is used instead.
+            _buttonControl2.SetButtonEnabled(Sh, Globals.ThisAddIn.Application.Selection as Range ?? Globals.ThisAddIn.Application.ActiveCell);
             CommonClass.SetMenuVisible();
             // Activation passes the active cell to the same auto-complete handler that selection
             // changes use, so its state follows the new sheet.

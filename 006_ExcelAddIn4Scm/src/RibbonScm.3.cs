@@ -128,7 +128,7 @@ namespace ExcelAddIn4Scm
                 // selection.
                 if (Globals.ThisAddIn.Application.ActiveSheet != null)
                 {
-                    _buttonControl2.SetButtonEnabled(Wb.ActiveSheet, (Microsoft.Office.Interop.Excel.Range)Globals.ThisAddIn.Application.Selection);
+                    _buttonControl2.SetButtonEnabled(Wb.ActiveSheet, Globals.ThisAddIn.Application.Selection as Microsoft.Office.Interop.Excel.Range ?? Globals.ThisAddIn.Application.ActiveCell);
 
                     CommonClass.SetMenuVisible();
 
