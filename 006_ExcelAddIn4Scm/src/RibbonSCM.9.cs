@@ -210,8 +210,9 @@ namespace ExcelAddIn4Scm
             {
                 // Every picture whose top-left cell lies inside the cabinet's table rows is
                 // removed together with the cabinet.
-                foreach (Microsoft.Office.Interop.Excel.Shape shape in sheet.Shapes)
+                for (int i = sheet.Shapes.Count; i >= 1; i--)
                 {
+                    Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
 
                     // A failure on one shape is logged and the loop goes on with the other shapes.
                     try

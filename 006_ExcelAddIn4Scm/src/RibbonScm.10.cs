@@ -54,8 +54,9 @@ namespace ExcelAddIn4Scm
             //删除以前内嵌的元器件
             if (sheet.Shapes.Count > 0)
             {
-                foreach (Shape shp in sheet.Shapes)
+                for (int i = sheet.Shapes.Count; i >= 1; i--)
                 {
+                    Shape shp = sheet.Shapes.Item(i);
                     if (shp.TopLeftCell.Row >= cabinet.Table_Start && shp.TopLeftCell.Row <= cabinet.Table_End)
                     {
                         shp.Delete();
@@ -241,7 +242,7 @@ namespace ExcelAddIn4Scm
         private string GetCharByNum(int number)
         {
             var result = "";
-            var firstNum = number / 26;
+            var firstNum = (number - 1) / 26;
             var secondNum = number;
             // 26 is excluded so it yields "Z" rather than 'A' followed by a second letter.
             if (firstNum > 0 && number != 26)

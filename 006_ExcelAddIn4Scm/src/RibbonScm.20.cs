@@ -360,8 +360,9 @@ namespace ExcelAddIn4Scm
                         //删除已经插入的背景色表格
                         if (sheet.Shapes.Count > 0)
                         {
-                            foreach (Microsoft.Office.Interop.Excel.Shape shape in sheet.Shapes)
+                            for (int i = sheet.Shapes.Count; i >= 1; i--)
                             {
+                                Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
                                 // Background shapes anchored inside the hidden table rows are
                                 // deleted so they do not show over hidden rows.
                                 if (shape.TopLeftCell.Row >= newCabinet.Table_Start && shape.TopLeftCell.Row <= newCabinet.Table_End)

@@ -716,9 +716,9 @@ namespace ExcelAddIn4Scm.Adjust
 
                     if (newShtSumary.Shapes.Count > 0)
                     {
-                        foreach (Microsoft.Office.Interop.Excel.Shape item in newShtSumary.Shapes)       //删除原来的图片
+                        for (int i = newShtSumary.Shapes.Count; i >= 1; i--)       //删除原来的图片
                         {
-                            item.Delete();
+                            newShtSumary.Shapes.Item(i).Delete();
                         }
                     }
 
