@@ -84,7 +84,7 @@ namespace ExcelAddIn4Scm
                     p++;
                 }
                 // Stays true only while the template is open and the sheet is being built. An
-                // exception skips the reset at the end and leaves it true.
+                // exception resets it in the catch block.
                 IsUpdataBackground = true;
                 Excel.Workbook wb = Globals.ThisAddIn.Application.ActiveWorkbook;
                 Excel.Worksheet ws = Globals.ThisAddIn.Application.ActiveSheet;
@@ -118,6 +118,7 @@ namespace ExcelAddIn4Scm
             }
             catch (Exception ex)
             {
+                IsUpdataBackground = false;
                 log.Error(ex);
             }
         }
