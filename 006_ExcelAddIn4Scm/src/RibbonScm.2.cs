@@ -327,12 +327,19 @@ namespace ExcelAddIn4Scm
                 }
                 else
                 {
-                    Microsoft.Office.Interop.Excel.Worksheet activeSheet = (Microsoft.Office.Interop.Excel.Worksheet)Globals.ThisAddIn.Application.ActiveSheet;
-                    // The project tree is refreshed only when the active sheet carries an SCM id
-                    // or an SCM project id, so unrelated sheets skip the refresh.
-                    if (!string.IsNullOrEmpty(CommonClass.GetSCMID(activeSheet)) || !string.IsNullOrEmpty(CommonClass.GetSCMPROJECTID(activeSheet)))
+                    try
                     {
-                        ReflushTreeProject();
+                        Microsoft.Office.Interop.Excel.Worksheet activeSheet = (Microsoft.Office.Interop.Excel.Worksheet)Globals.ThisAddIn.Application.ActiveSheet;
+                        // The project tree is refreshed only when the active sheet carries an SCM id
+                        // or an SCM project id, so unrelated sheets skip the refresh.
+                        if (!string.IsNullOrEmpty(CommonClass.GetSCMID(activeSheet)) || !string.IsNullOrEmpty(CommonClass.GetSCMPROJECTID(activeSheet)))
+                        {
+                            ReflushTreeProject();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
                     }
                     try
                     {
