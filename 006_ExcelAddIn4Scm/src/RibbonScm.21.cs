@@ -260,6 +260,9 @@ namespace ExcelAddIn4Scm
             }
             catch (Exception ex)
             {
+                this.isPasteBOM = false;
+                PrivUtilTools.SetApplicationCursorWait(false);
+                PrivUtilTools.MessageBoxShowWarning(this, ex.Message);
                 log.Error(ex);
                 this.m_DataLayer.m_DataLayer.InsertBugInfoCollect(15, ex.ToString());
             }
