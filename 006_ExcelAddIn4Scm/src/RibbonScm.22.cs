@@ -209,10 +209,12 @@ namespace ExcelAddIn4Scm
             catch (Exception ex)
             {
                 log.Error(ex);
+                PrivUtilTools.MessageBoxShowError(this, ex.Message);
                 return;
             }
             finally
             {
+                IsUpdataBackground = false;
                 SetExcelStatusBarText();
             }
 
