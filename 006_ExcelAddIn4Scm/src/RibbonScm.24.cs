@@ -31,6 +31,8 @@ namespace ExcelAddIn4Scm
     {
         #region scm共同添加部分代码
 
+        private bool _pickupAjustFailed;
+
         private void frm_PickupAjustClick(object sender, EventArgs e)
         {
             _frmAdjustBomOption.label1.Text = "";
@@ -53,12 +55,13 @@ namespace ExcelAddIn4Scm
 
             SetExcelStatusBarText();
             _frmAdjustBomOption.label2.Location = new Point(32, 122);
-            _frmAdjustBomOption.label2.Text = "调价完成";
+            _frmAdjustBomOption.label2.Text = _pickupAjustFailed ? "调价失败" : "调价完成";
             _frmAdjustBomOption.Enabled = true;
         }
 
         private void PickupAjustMethod()
         {
+            _pickupAjustFailed = false;
             try
             {
                 Workbook wb = Globals.ThisAddIn.Application.ActiveWorkbook;
@@ -113,6 +116,7 @@ namespace ExcelAddIn4Scm
             catch (Exception exp)
             {
                 log.Error(exp);
+                _pickupAjustFailed = true;
                 // The message matched here is the Chinese .NET text for a failed DateTime parse.
                 // Only this case is shown to the user; any other error is only logged.
                 if (exp.Message.Equals("该字符串未被识别为有效的 DateTime。"))
@@ -227,9 +231,9 @@ namespace ExcelAddIn4Scm
                             if (itemArr.Count >= 3)
                             {
                                 double val = 0.0;
-                                // If the third factor is not a plain number, val stays 0, so the
-                                // rebuilt term ends in 0 and does not keep its old amount.
-                                Double.TryParse(itemArr[2], out val);
+                                // If the third factor is not a plain number, the term is kept as
+                                // it is.
+                                if (!Double.TryParse(itemArr[2], out val)) continue;
                                 // Add mode multiplies the existing amount. Example: amount 0.9
                                 // with DiscountRatio 0.5 becomes 0.45, so "A1*B1*0.9" turns into
                                 // "A1*B1*0.45".
