@@ -157,9 +157,13 @@ namespace ExcelAddIn4Scm
             catch (System.Exception e)
             {
                 // Errors are logged and recorded with code 15 and never shown to the user.
-                // ScreenUpdating is not turned back on here.
+                // ScreenUpdating is turned back on in the finally block.
                 log.Error(e);
                 m_DataLayer.m_DataLayer.InsertBugInfoCollect(15, e.ToString());
+            }
+            finally
+            {
+                Globals.ThisAddIn.Application.ScreenUpdating = true;
             }
         }
 
