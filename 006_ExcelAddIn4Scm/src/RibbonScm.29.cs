@@ -203,8 +203,12 @@ namespace ExcelAddIn4Scm
                 // A factor formula that starts with "=(" is taken to be a division. The text after
                 // its first '/' is parsed as the price. For example, "=(A5*B5)/120" gives "120",
                 // and that value replaces the price read from the cost-price column above.
-                // double.Parse throws if that text is not a plain number.
-                tmpMarketPriceString = (double.Parse(tmpfFormula.Trim().Substring(tmpfFormula.Trim().IndexOf('/') + 1).Trim())).ToString();
+                // If that text is not a plain number, the price read above is kept.
+                double divisorPrice = 0;
+                if (double.TryParse(tmpfFormula.Trim().Substring(tmpfFormula.Trim().IndexOf('/') + 1).Trim(), out divisorPrice))
+                {
+                    tmpMarketPriceString = divisorPrice.ToString();
+                }
             }
             else
             {
