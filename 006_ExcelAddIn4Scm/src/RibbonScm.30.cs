@@ -172,7 +172,7 @@ namespace ExcelAddIn4Scm
                 {
                     // SendKeys targets the window that has focus, which is expected to be Excel
                     // here.
-                    System.Windows.Forms.SendKeys.Send("^x");
+                    System.Windows.Forms.SendKeys.Send("^c");
                     return;
                 }
                 else
