@@ -54,7 +54,7 @@ namespace ExcelAddIn4Scm
                             isChanged = true;
                             shouldUpdateRow = true;
                         }
-                        if (discount._discountString != range3.Formula.ToString())
+                        if (discount._discountString != cabinetPriceString)
                         {
                             isChanged = true;
                             shouldUpdateRow = true;

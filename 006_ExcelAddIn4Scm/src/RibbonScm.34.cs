@@ -70,7 +70,7 @@ namespace ExcelAddIn4Scm
 
                         // Writing the discount string back through Value lets Excel parse a
                         // leading "=" as a formula again.
-                        if (manufacturerRange.Formula != null && manufacturerRange.Formula.ToString() != appendix_discount._discountString)
+                        if (manufacturerRange.Formula != null && _marked_price_string != appendix_discount._discountString)
                         {
                             ws.Cells[target.Row, 12].Value = appendix_discount._discountString;
                         }
