@@ -20,8 +20,9 @@ namespace ExcelAddIn4Scm
         /// Builds a dataset holding one T_ProjectTemplate_Tree row and a T_ProjectTemplate_BOM
         /// table of item rows, and adds every row's computed price to totalPrice. totalPrice is
         /// only added to, never reset, so the caller must start it at the value it wants to
-        /// accumulate from. Any exception is logged and swallowed; bomds is then left as the caller
-        /// passed it, because it is only assigned after all rows are built.
+        /// accumulate from. Any exception is logged and passed on, so the caller saves no scheme;
+        /// bomds is then left as the caller passed it, because it is only assigned after all rows
+        /// are built.
         /// </summary>
         private void CreateBomds(DataTable scmdata, string F_ProjectTree_ID, BackgroundWorker _bw, ProjectTemplateTreeDTO proTreeDto, ref DataSet bomds, ref double totalPrice, string sender, bool isInCabinetRow)
         {
@@ -273,9 +274,10 @@ namespace ExcelAddIn4Scm
             }
             catch (Exception ex)
             {
-                // Errors are not rethrown. Progress 70 is never reported in that case, and
-                // totalPrice may already include the rows processed before the failure.
+                // Errors are passed on to NewNode, which then inserts and submits nothing, so the
+                // save ends with "方案保存失败！" instead of a scheme with an empty BOM.
                 log.Error(null, ex);
+                throw;
             }
         }
     }
