@@ -97,7 +97,7 @@ namespace ExcelAddIn4Scm
                     folder.Cabinets[cIndex].TableName.RefersToRange.EntireRow.Cut();
                     ((Range)wk.Rows[(folder.Cabinets[cIndex + moveNumber].Table_End + 1)]).Insert(XlInsertShiftDirection.xlShiftDown);
                     folder.SortCabinet();
-                    ButtonControl.ResetFormula(row, folder.Cabinets.Count - row, wk);
+                    ButtonControl.ResetFormula(row, folder.Cabinets.Count - cIndex, wk);
                     wk.Range[wk.Cells[row + moveNumber, hlsTable_StartW], wk.Cells[row + moveNumber, hlsTable_StartH]].Select();
                     Globals.ThisAddIn.Application.ActiveWindow.ScrollRow = row + moveNumber - 1;
                 }
