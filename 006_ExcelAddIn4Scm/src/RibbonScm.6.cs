@@ -28,17 +28,11 @@ namespace ExcelAddIn4Scm
 
             SCMData scmData = SCMData.GetSCMDATA(thisWorkbook);
 
-            AddDataRow(projectSheet, ref pasteStructureRow, ref defaultTemplateSheetNumber, scmData.Data_Start, scmData.Data_End, folderDTO.F_OrderID, scmData.Folders.Count, ref hasStructure);
-
-            ((Range)pasteStructureRow.Cells[1, ProjectColumn.grossProfitColumn]).Formula = "=C" + pasteStructureRow.Row + "-D" + pasteStructureRow.Row;
-            ((Range)pasteStructureRow.Cells[1, ProjectColumn.grossMarginColumn]).Formula = "=IF(C" + pasteStructureRow.Row + "=0,0,E" + pasteStructureRow.Row + "/C" + pasteStructureRow.Row + ")";
-
-            Worksheet worksheet = null;
+            string filterSpecial = null;
 
             if (!isCopyPaste)
             {
-
-                string filterSpecial = PrivUtilTools.FilterSpecial(folderDTO.F_Name);
+                filterSpecial = PrivUtilTools.FilterSpecial(folderDTO.F_Name);
 
                 Worksheet sheet = (Worksheet)thisWorkbook.Worksheets[1];
                 string oldSheetName=sheet.Name;
@@ -62,6 +56,17 @@ namespace ExcelAddIn4Scm
                     sheet.Name = oldSheetName;
                     return null;
                 }
+            }
+
+            AddDataRow(projectSheet, ref pasteStructureRow, ref defaultTemplateSheetNumber, scmData.Data_Start, scmData.Data_End, folderDTO.F_OrderID, scmData.Folders.Count, ref hasStructure);
+
+            ((Range)pasteStructureRow.Cells[1, ProjectColumn.grossProfitColumn]).Formula = "=C" + pasteStructureRow.Row + "-D" + pasteStructureRow.Row;
+            ((Range)pasteStructureRow.Cells[1, ProjectColumn.grossMarginColumn]).Formula = "=IF(C" + pasteStructureRow.Row + "=0,0,E" + pasteStructureRow.Row + "/C" + pasteStructureRow.Row + ")";
+
+            Worksheet worksheet = null;
+
+            if (!isCopyPaste)
+            {
 
                 
 
