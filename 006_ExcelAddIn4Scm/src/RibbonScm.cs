@@ -308,7 +308,14 @@ namespace ExcelAddIn4Scm
                     ExUndoSelectRange.Select();
                     mInstance.IsUpdataBackground = false;
                 }
-                catch { }
+                catch (Exception err)
+                {
+                    log.Error(err);
+                }
+                finally
+                {
+                    mInstance.IsUpdataBackground = false;
+                }
             }
             else if (undoType == 3)
             {
