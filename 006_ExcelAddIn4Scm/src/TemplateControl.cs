@@ -274,10 +274,10 @@ namespace ExcelAddIn4Scm
         /// </summary>
         private void SetBtnEnabled()
         {
-            // Disables the name filter and the date picker. The grid row count alone decides
+            // Enables the name filter and the date picker. The grid row count alone decides
             // whether download is allowed.
-            txtQuery.Enabled = false;
-            datePickerControl1.Enabled = false;
+            txtQuery.Enabled = true;
+            datePickerControl1.Enabled = true;
             if (superGridControl1.Rows.Count == 0)
             {
                 btnDownLoad.Enabled = false;
