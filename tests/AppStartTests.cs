@@ -55,6 +55,11 @@ namespace Tests
                 RunLauncher(app);
                 Assert.Equal("99.0.0.0", File.ReadAllText(Path.Combine(app, "ExWinner.txt")));
                 Assert.True(ExcelRunsAddIn(excel), "Excel was not started after the update");
+
+                // A description that can't be read: Excel is started all the same, as when offline.
+                File.Delete(Path.Combine(feed, "update.xml"));
+                RunLauncher(app);
+                Assert.True(ExcelRunsAddIn(excel), "Excel was not started without an update description");
             }
             finally
             {

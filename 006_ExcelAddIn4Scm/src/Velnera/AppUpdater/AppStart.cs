@@ -285,7 +285,7 @@ namespace Velnera.AppUpdater
                     updater.UpdateCancelled += new EventHandler(updater_UpdateCancelled);
                     updater.ExternalUpdateStarted += new EventHandler(updater_ExternalUpdateStarted);
                     updater.Context.AutoKillProcesses = true;//自动关闭所有目标程序路径下的进程，如：Excel进程
-                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(AppExeName);
+                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(Application.StartupPath, AppExeName));
                     updater.Context.CurrentVersion = new Version(versionInfo.FileVersion);//获取ExWinner版本号
                     Updater.CheckUpdateSimple(updateUrl);
                     mainThread = Thread.CurrentThread;//Updater线程继续运行
@@ -309,7 +309,7 @@ namespace Velnera.AppUpdater
 
         private static void updater_Error(object sender, EventArgs e)
         {
-
+            RunExe();
         }
 
         #region 关闭进程
@@ -454,7 +454,7 @@ namespace Velnera.AppUpdater
                     if (Double.TryParse(eName, out num) && num > eNum)
                     {
                         var excelDir2 = excelKey.OpenSubKey(num + ".0" + @"\Excel\InstallRoot");
-                        if (excelDir2 != null)
+                        if (excelDir2 != null && excelDir2.GetValueNames().Length > 0)
                         {
                             excelDir = excelDir2.GetValue(excelDir2.GetValueNames()[0]).ToString();
                             if (File.Exists(excelDir + "Excel.exe"))
@@ -595,7 +595,7 @@ namespace Velnera.AppUpdater
                     }
                     else
                     {
-                        if (string.Compare(GetOfficeBit("2010"), "64", true) == 0)
+                        if (string.Compare(GetOfficeBit("2010"), "64", true) == 0 || string.Compare(GetOfficeBit("2013"), "64", true) == 0)
                         {
                             result = CheckExWinnerReg(@"Software\Microsoft\Office", root);
                         }
@@ -726,7 +726,7 @@ namespace Velnera.AppUpdater
                     }
                     else
                     {
-                        if (string.Compare(GetOfficeBit("2010"), "64", true) == 0)
+                        if (string.Compare(GetOfficeBit("2010"), "64", true) == 0 || string.Compare(GetOfficeBit("2013"), "64", true) == 0)
                         {
                             root = root.CreateSubKey(@"Software\Microsoft\Office");//当key不存在时即创建该key
                             WriteReg(root);
