@@ -20,6 +20,10 @@ namespace Velnera.Utils.Components
             set
             {
                 dtStartValue = value;
+                if (value.Year != 1)
+                {
+                    DateTimeStart.Value = value;
+                }
             }
         }
 
@@ -34,6 +38,10 @@ namespace Velnera.Utils.Components
             set
             {
                 dtEndValue = value;
+                if (value.Year != 1)
+                {
+                    DateTimeEnd.Value = value;
+                }
             }
         }
 
