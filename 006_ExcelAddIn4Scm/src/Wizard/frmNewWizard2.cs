@@ -368,7 +368,7 @@ namespace ExcelAddIn4Scm.Wizard
                 string _F_Factory_Bidder = ScmClient.Components.GlobalDefine.m_DataLayer.bIsIndividual ? "" : ScmClient.Components.GlobalDefine.m_DataLayer.CurrentMemberDTO.F_NickName;
                 string _F_Factory_EnglishName = ScmClient.Components.GlobalDefine.m_DataLayer.bIsIndividual ? "" : ScmClient.Components.GlobalDefine.m_DataLayer.CurrentFactoryDTO.EnglishShortName;
                 string _F_Factory_Contact = ScmClient.Components.GlobalDefine.m_DataLayer.bIsIndividual ? "" : ScmClient.Components.GlobalDefine.m_DataLayer.CurrentFactoryDTO.Contact;
-                string _F_Factory_Address = "";
+                string _F_Factory_Address = ScmClient.Components.GlobalDefine.m_DataLayer.bIsIndividual ? "" : MyConfigCache.FactoryAddress;
                 string _F_Factory_Fax = ScmClient.Components.GlobalDefine.m_DataLayer.bIsIndividual ? "" : ScmClient.Components.GlobalDefine.m_DataLayer.CurrentFactoryDTO.Fax;
 
                 double _F_ExchangeRate = 0;
@@ -397,6 +397,10 @@ namespace ExcelAddIn4Scm.Wizard
                 if (!string.IsNullOrEmpty(ProjectInfoDTO.F_Factory_Fax))
                 {
                     _F_Factory_Fax = ProjectInfoDTO.F_Factory_Fax;
+                }
+                if (!string.IsNullOrEmpty(ProjectInfoDTO.F_Factory_Zip))
+                {
+                    _F_Factory_Address = ProjectInfoDTO.F_Factory_Zip;
                 }
 
                 ProjectInfoDTO mProject = new ProjectInfoDTO(_F_Guid, _F_Name, _F_QuotationTime, _F_Custom_Name, _F_Custom_Contact, _F_Custom_SellArea, _F_Custom_Fax, _F_Factory_Name, _F_Factory_Bidder, _F_Factory_EnglishName, _F_Factory_Contact, _F_Factory_Address, _F_Factory_Fax, _F_ExchangeRate, _F_Parity, _F_Manager, _F_UpdateTime, _F_Version, _F_Type, "", 0, 0, "", 0);
