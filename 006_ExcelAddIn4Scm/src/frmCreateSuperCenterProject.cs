@@ -486,6 +486,7 @@ namespace ExcelAddIn4Scm
                 }
                 // Extra items attached directly to the project come only from _AdditionDATA. They
                 // are marked "otherfee" and are priced in GetFee, never through CheckTreeNode.
+                if (_AdditionDATA != null)
                 foreach (DataRow dr in _AdditionDATA.Tables["T_ProjectTree"].Select("F_ParentID='" + _projectInfo.F_Project_ID +
                                                              "'", "F_OrderID"))
                 {
@@ -918,7 +919,11 @@ namespace ExcelAddIn4Scm
 
         private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if ((bool)e.Result)
+            if (e.Error != null)
+            {
+                PrivUtilTools.MessageBoxShowError(e.Error.Message);
+            }
+            if (e.Error == null && (bool)e.Result)
             {
                 PrivUtilTools.MessageBoxShowInformation(_ribbonScm, "提交成功！系统生成了关联共享中心的" + CommonDefine.project_Title + "文件:" + _newpath + "\n此后请使用此文件继续工作。");
                 this.Close();
