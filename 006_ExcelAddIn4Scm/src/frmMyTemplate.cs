@@ -119,10 +119,13 @@ namespace ExcelAddIn4Scm
 					else
 					{
 						DataLayerResult result = m_DataLayer.GetProjectTemplateBomList(node.DataKey.ToString());
-						// On a failed load the method returns early, and the grid keeps what it
-						// showed before.
+						// On a failed load the grid is emptied and locked before the method
+						// returns early.
 						if (GlobalDefine.CheckResult(result) != ResultStatus.OK)
 						{
+							m_DsProjectTemplateBOMList.Clear();
+							FillSuperGridControl(node);
+							SetFpSpreadEnabled(false);
 							return;
 						}
 						if (m_DataLayer.DsProjectTemplateBOMList == null)
