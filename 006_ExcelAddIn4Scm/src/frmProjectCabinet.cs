@@ -225,7 +225,9 @@ namespace ExcelAddIn4Scm
                         }
                     }
 
-                    // If no row matches, range is empty and the Excel lookup fails.
+                    // If no row matches, range is empty and nothing is selected.
+                    if (range.Length == 0)
+                        return;
                     cabinet.folder._worksheet[range.TrimEnd(new char[] { ',' }), System.Reflection.Missing.Value].EntireRow.Select();
 
 
