@@ -80,7 +80,8 @@ namespace ExcelAddIn4Scm
         }
         /// <summary>
         /// Copies the workbook file once, to a free numbered name beside it, if any sheet carries
-        /// an SCM project ID. Returns the backup's full path, or "" when no sheet qualifies.
+        /// an SCM project ID. Returns the backup's full path, "" when no sheet qualifies, or null
+        /// when the copy failed.
         /// </summary>
         public string BackupBeforeAdjust_Price(Excel.Workbook workbook)
         {
@@ -121,10 +122,10 @@ namespace ExcelAddIn4Scm
                         }
                         catch (Exception e)
                         {
-                            // On failure the error is only logged and sRet still holds the target
-                            // path, so callers cannot tell from the return value that the copy
-                            // failed.
+                            // On failure the error is logged and null is returned, since no
+                            // backup exists ("" still means no project sheet).
                             log.Error(null, e);
+                            sRet = null;
                             break;
                         }
                         finally
@@ -173,7 +174,7 @@ namespace ExcelAddIn4Scm
             {
                 PrivUtilTools.SetApplicationCursorWait(true);
                 FilePath = BackupBeforeAdjust_Price(workbook);
-                if (string.IsNullOrEmpty(FilePath))
+                if (FilePath == "")
                 {
                     PrivUtilTools.MessageBoxShowWarning(this, "请打开报价工程");
                     return;
@@ -181,7 +182,7 @@ namespace ExcelAddIn4Scm
                 if (UpdateFeeFormula(workbook, !string.IsNullOrEmpty(TxtBox1), !string.IsNullOrEmpty(TxtBox2), !string.IsNullOrEmpty(TxtBox3),
                     !string.IsNullOrEmpty(TxtBox4), !string.IsNullOrEmpty(TxtBox5), TxtBox1, TxtBox2, TxtBox3, TxtBox4, TxtBox5, F_Price, M_Price))
                 {
-                    PrivUtilTools.MessageBoxShowInformation(this, "调价完成，工程总价：" + Sum_ProjectPrice + "\r\n调价前的文件已备份为：" + FilePath);
+                    PrivUtilTools.MessageBoxShowInformation(this, "调价完成，工程总价：" + Sum_ProjectPrice + (FilePath == null ? "\r\n调价前的文件备份失败" : "\r\n调价前的文件已备份为：" + FilePath));
                     this.Close();
                 }
                 else
