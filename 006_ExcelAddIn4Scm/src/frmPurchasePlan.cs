@@ -245,6 +245,7 @@ namespace ExcelAddIn4Scm
             // The shift-range anchor goes back to the first row, because row indexes from the
             // previous page no longer mean anything.
             _priorRow = 0;
+            _priorShiftRow = -1;
 
             // If a load is already running, this request is dropped, not queued. The filters
             // changed meanwhile are only picked up by the next load.
@@ -282,7 +283,12 @@ namespace ExcelAddIn4Scm
             superGridControl1.PrimaryGrid.Header.Visible = false;
 
             if (!(bool)e.Result)
+            {
+                bar1.Enabled = true;
+                panelEx1.Enabled = true;
+                btnOK.Enabled = true;
                 return;
+            }
 
             // The total row count, not the page length, drives GetMaxPageCount and the pager
             // labels.
@@ -934,6 +940,7 @@ namespace ExcelAddIn4Scm
             {
                 backgroundWorker3.ReportProgress(-1, ex);
                 e.Result = false;
+                return;
             }
             e.Result = true;
         }
@@ -1768,6 +1775,7 @@ namespace ExcelAddIn4Scm
                 dto.T_DataType = (Velnera.Common.DTO.DataType)int.Parse(dr["T_DataType"].ToString());
             }
             dto.T_Supplier = dr["T_Supplier"].ToString();
+            dto.F_OrderNO = dr["F_OrderNO"].ToString();
             if (!string.IsNullOrEmpty(dr["F_IsSecondary"].ToString()))
             {
                 dto.F_IsSecondary = (Velnera.Common.DTO.IsSecondary)int.Parse(dr["F_IsSecondary"].ToString());
