@@ -154,6 +154,7 @@ namespace ExcelAddIn4Scm
                                     version = sheetActive.Cells[area.Row + row, 8].Formula;
                                 }
 
+                                unitPrice = 0;
                                 if (sheetActive.Cells[area.Row + row, 11].Value != null)
                                 {
                                     unitPrice = double.Parse(sheetActive.Cells[area.Row + row, 11].Value.ToString());
