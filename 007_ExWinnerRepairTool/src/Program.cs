@@ -313,7 +313,7 @@ namespace ExWinnerRepairTool
                     //64位系统
                     else
                     {
-                        if (GetOfficeBit("2010") == "64")
+                        if (GetOfficeBit("2010") == "64" || GetOfficeBit("2013") == "64")
                         {
                             result = CheckExWinnerReg("Software\\Microsoft\\Office", currentUser);
                             return result;
@@ -365,9 +365,8 @@ namespace ExWinnerRepairTool
                     //64位系统
                     else
                     {
-                        // Only the 2010 key is probed for bitness; 2013 installs map to 15.0 and
-                        // are not consulted here.
-                        if (GetOfficeBit("2010") == "64")
+                        // Both the 2010 and the 2013 keys are probed for bitness.
+                        if (GetOfficeBit("2010") == "64" || GetOfficeBit("2013") == "64")
                         {
                             RegistryKey localmachine = localMachine.CreateSubKey("Software\\Microsoft\\Office");
                             WriteReg(localmachine);
