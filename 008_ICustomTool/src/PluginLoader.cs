@@ -94,7 +94,7 @@ namespace ICustomTool
                         Type[] ts = asm.GetTypes();
                         foreach (var t in ts)
                         {
-                            if (IsValidPlugin(t))
+                            if (IsValidPlugin(t) && !t.IsAbstract)
                             {
                                 // CreateInstance by name needs a public parameterless constructor.
                                 ICustomDllTool _iDotNetPlugin = (ICustomDllTool)asm.CreateInstance(t.FullName);
@@ -104,14 +104,16 @@ namespace ICustomTool
                     }
                     catch (Exception ex)
                     {
-                        // The rethrow reaches the outer catch, ending the whole scan; tools
+                        // A file that fails is traced and skipped, so the scan goes on; tools
                         // already added stay in the list.
-                        throw ex;
+                        System.Diagnostics.Trace.TraceError("Plugin load failed: {0}: {1}", file, ex);
+                        continue;
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Plugin scan failed: {0}", ex);
             }
         }
     }
