@@ -67,11 +67,13 @@ namespace Utils
         }
         public static string GetResponseString(string url, Dictionary<string, string> para)
         {
-            return Encoding.UTF8.GetString(GetResponseBinary(url, para));
+            byte[] bs = GetResponseBinary(url, para);
+            return bs == null ? "" : Encoding.UTF8.GetString(bs);
         }
         public static string GetResponseString(string url, Dictionary<string, string> para, int timeout)
         {
-            return Encoding.UTF8.GetString(GetResponseBinary(url, para, timeout));
+            byte[] bs = GetResponseBinary(url, para, timeout);
+            return bs == null ? "" : Encoding.UTF8.GetString(bs);
         }
         public static int GetResponseInt(string url, Dictionary<string, string> para, int defaultResult)
         {
@@ -123,15 +125,19 @@ namespace Utils
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.ContentLength = packet.Length;
-                // The asynchronous request stream is opened and closed in ReadCallBack. The
-                // synchronous GetRequestStream below runs only after that callback signals
-                // allDone.
-                request.BeginGetRequestStream(new AsyncCallback(ReadCallBack), request);
+                // The asynchronous request stream is opened in ReadCallBack, which hands it back
+                // through state. The write below runs only after that callback signals this
+                // call's event.
+                ManualResetEvent done = new ManualResetEvent(false);
+                object[] state = new object[] { request, done, null };
+                request.BeginGetRequestStream(new AsyncCallback(ReadCallBack), state);
                 
-                // Blocks the calling thread until ReadCallBack sets the shared static event.
-                allDone.WaitOne();
+                // Blocks the calling thread until ReadCallBack sets this call's event.
+                done.WaitOne();
+                done.Close();
+                if (state[2] is Exception) throw (Exception)state[2];
 
-                using (Stream newStream = request.GetRequestStream())
+                using (Stream newStream = (Stream)state[2])
                 {
                     newStream.Write(packet, 0, packet.Length);
                     newStream.Close();
@@ -153,15 +159,22 @@ namespace Utils
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. It signals allDone only if EndGetRequestStream does not
-        /// throw.
+        /// Runs on a thread-pool thread. It hands back the request stream, or the exception from
+        /// EndGetRequestStream, and always signals the call's event.
         /// </summary>
         private static void ReadCallBack(IAsyncResult asyresult)
         {
-            HttpWebRequest request = (HttpWebRequest)asyresult.AsyncState;
-            Stream stream = request.EndGetRequestStream(asyresult);
-            stream.Close();
-            allDone.Set();
+            object[] state = (object[])asyresult.AsyncState;
+            HttpWebRequest request = (HttpWebRequest)state[0];
+            try
+            {
+                state[2] = request.EndGetRequestStream(asyresult);
+            }
+            catch (Exception e)
+            {
+                state[2] = e;
+            }
+            ((ManualResetEvent)state[1]).Set();
         }
 
         public static string PostResponseString(string url, Dictionary<string, string> para)
@@ -264,10 +277,13 @@ namespace Utils
             }
             catch (WebException ex)
             {
-                Stream errorStream = ex.Response.GetResponseStream();
-                byte[] errorBytes = new byte[ex.Response.ContentLength];
-                errorStream.Read(errorBytes, 0, errorBytes.Length);
-                bs = errorBytes;
+                if (ex.Response == null) throw;
+                using (Stream errorStream = ex.Response.GetResponseStream())
+                using (MemoryStream errorBytes = new MemoryStream())
+                {
+                    errorStream.CopyTo(errorBytes);
+                    bs = errorBytes.ToArray();
+                }
             }
             return bs;
         }
