@@ -23,6 +23,10 @@ namespace Velnera.Utils.Components
             set
             {
                 dtStartValue = value;
+                if (value.Year != 1)
+                {
+                    DateTimeStart.Value = value;
+                }
             }
         }
 
@@ -38,6 +42,10 @@ namespace Velnera.Utils.Components
             set
             {
                 dtEndValue = value;
+                if (value.Year != 1)
+                {
+                    DateTimeEnd.Value = value;
+                }
             }
         }
 
@@ -155,6 +163,8 @@ namespace Velnera.Utils.Components
             this.DateTimeEnd.ValueChanged -= new EventHandler(DateTimeEnd_ValueChanged);
 
             this.comBoxExQuickValue = comboBoxExQuickSelect.SelectedIndex;
+            DateTimeStart.MaxDate = DateTimePicker.MaximumDateTime;
+            DateTimeEnd.MinDate = DateTimePicker.MinimumDateTime;
             switch (comboBoxExQuickSelect.SelectedIndex)
             {
                 // Presets count back from now and keep the time of day. AddMonths clamps to month
@@ -177,8 +187,8 @@ namespace Velnera.Utils.Components
                     break;
                 // Index 4, 全部, and any other index land here.
                 default:
-                    DateTimeStart.Value = DateTime.MinValue;
-                    DateTimeEnd.Value = DateTime.MinValue;
+                    DateTimeStart.Value = DateTimePicker.MinimumDateTime;
+                    DateTimeEnd.Value = time;
                     break;
             }
             this.DateTimeStart.ValueChanged += new EventHandler(DateTimeStart_ValueChanged);
