@@ -84,8 +84,8 @@ namespace Velnera.Utils
                         }
                         Header.bfReserved1 = 0;
                         Header.bfReserved2 = 0;
-                        // This is fixed at 54 + 1024 = 1078 whatever bits is.
-                        Header.bfOffBits = 54 + 1024;
+                        // This is 54 plus the palette size counted above (1078 for bits 8, 54 above 8).
+                        Header.bfOffBits = Header.bfSize - iSize;
 
                         // The fields go out in declaration order, little-endian, 14 bytes in all.
                         // The copied bytes follow straight after them.
@@ -99,14 +99,18 @@ namespace Velnera.Utils
                         // Rewind so FromStream reads from the header just written.
                         memoryStream.Seek(0, SeekOrigin.Begin);
                         Source = Image.FromStream(memoryStream);
-                        Bitmap bmp = new Bitmap(Source.Width * (500 / Source.Width), Source.Height * (300 / Source.Height));
+                        Bitmap bmp = new Bitmap(500, 300);
                         Graphics drawImg = Graphics.FromImage(bmp);
                         drawImg.Clear(Color.Transparent);
-                        drawImg.DrawImage(Source, 0, 0, Source.Width * (500 / Source.Width), Source.Height * (300 / Source.Height));
+                        drawImg.DrawImage(Source, 0, 0, 500, 300);
                         bmp.Save(savePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                         drawImg.Dispose();
                         bmp.Dispose();
+
+                        Image copy = new Bitmap(Source);
+                        Source.Dispose();
+                        Source = copy;
 
                         binaryWriter.Close();
                         memoryStream.Close();
