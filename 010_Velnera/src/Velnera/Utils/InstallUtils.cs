@@ -305,8 +305,9 @@ namespace Velnera.Utils
                             // or the folder that holds it. When it is not an existing file,
                             // "Excel.exe" is appended. When neither exists, the version gets no
                             // entry from this pass.
-                            string excelPath = excelKey.GetValue(excelKey.GetValueNames()[0]).ToString();
-                            if (!File.Exists(excelPath))
+                            string[] valueNames = excelKey.GetValueNames();
+                            string excelPath = valueNames.Length > 0 ? excelKey.GetValue(valueNames[0]).ToString() : "";
+                            if (valueNames.Length > 0 && !File.Exists(excelPath))
                             {
                                 excelPath = Path.Combine(excelKey.GetValue(excelKey.GetValueNames()[0]).ToString(), "Excel.exe");
                             }
@@ -339,8 +340,9 @@ namespace Velnera.Utils
 
                         if (excelKey != null)
                         {
-                            string excelPath = excelKey.GetValue(excelKey.GetValueNames()[0]).ToString();
-                            if (!File.Exists(excelPath))
+                            string[] valueNames = excelKey.GetValueNames();
+                            string excelPath = valueNames.Length > 0 ? excelKey.GetValue(valueNames[0]).ToString() : "";
+                            if (valueNames.Length > 0 && !File.Exists(excelPath))
                             {
                                 excelPath = Path.Combine(excelKey.GetValue(excelKey.GetValueNames()[0]).ToString(), "Excel.exe");
                             }
