@@ -12,9 +12,9 @@ namespace DorviDor
         public DataSet GetAllSheetData(string filename)
         {
             DataSet data = new DataSet();
-            // Only a lowercase ".xlsx" found after the first character picks the XSSF reader;
-            // every other name, ".XLSX" included, is opened as a binary .xls workbook.
-            if(filename.IndexOf(".xlsx")>0)
+            // A ".xlsx" in any letter case found after the first character picks the XSSF reader;
+            // every other name is opened as a binary .xls workbook.
+            if(filename.IndexOf(".xlsx", StringComparison.OrdinalIgnoreCase)>0)
             {
                 XSSFWorkbook hssfworkbook;
                 // The workbook constructor reads the whole stream, so the file can be closed
@@ -33,13 +33,16 @@ namespace DorviDor
                         IRow rowData = sheet.GetRow(0);
                         if(rowData!=null)
                         {
-                            // Cells lists only cells that exist, while data below is placed by
-                            // column index, so a gap in the header row shifts names against
-                            // values. A repeated name makes Columns.Add throw, and a numeric
-                            // header cell throws on StringCellValue.
-                            foreach (var c in rowData.Cells)
+                            // Header cells are read by column index, as data below is placed, so
+                            // a gap in the header row still gets a column. An empty or repeated
+                            // name gets a default column name.
+                            for (int j = 0; j < rowData.LastCellNum; j++)
                             {
-                                dt.Columns.Add(c.StringCellValue);
+                                ICell c = rowData.GetCell(j);
+                                string name = c == null ? "" : c.ToString();
+                                if (dt.Columns.Contains(name))
+                                    name = "";
+                                dt.Columns.Add(name);
                             }
                         }
                         // LastRowNum is the zero-based index of the last row, hence the <=; row 0
@@ -52,13 +55,15 @@ namespace DorviDor
                             {
                                 DataRow newRow = dt.NewRow();
                                 // A cell to the right of the last header column has no column to
-                                // go into, and the indexer throws.
+                                // go into and is skipped.
                                 foreach (var c in row.Cells)
                                 {
+                                    if (c.ColumnIndex >= dt.Columns.Count)
+                                        continue;
                                     switch (c.CellType)
                                     {
-                                        // Blank, error, formula and unknown cells leave the field
-                                        // DBNull; formula results are not read.
+                                        // Blank, error and unknown cells leave the field DBNull;
+                                        // a formula cell gives its cached result.
                                         case CellType.Blank:
                                             //空值
                                             break;
@@ -70,6 +75,12 @@ namespace DorviDor
                                             break;
                                         case CellType.Formula:
                                             //公式
+                                            if (c.CachedFormulaResultType == CellType.Numeric)
+                                                newRow[c.ColumnIndex] = DateUtil.IsCellDateFormatted(c) ? (object)c.DateCellValue : c.NumericCellValue.ToString();
+                                            else if (c.CachedFormulaResultType == CellType.String)
+                                                newRow[c.ColumnIndex] = c.StringCellValue;
+                                            else if (c.CachedFormulaResultType == CellType.Boolean)
+                                                newRow[c.ColumnIndex] = c.BooleanCellValue;
                                             break;
                                         // Numbers become text in the current culture, so 1.5 reads
                                         // as "1,5" where the comma is the decimal sign. Every
@@ -115,9 +126,13 @@ namespace DorviDor
                         IRow rowData = sheet.GetRow(0);
                         if(rowData!=null)
                         {
-                            foreach(var c in rowData.Cells)
+                            for (int j = 0; j < rowData.LastCellNum; j++)
                             {
-                                dt.Columns.Add(c.StringCellValue);   
+                                ICell c = rowData.GetCell(j);
+                                string name = c == null ? "" : c.ToString();
+                                if (dt.Columns.Contains(name))
+                                    name = "";
+                                dt.Columns.Add(name);
                             }
                         }
                         for(int i=1;i<=sheet.LastRowNum;i++)
@@ -128,6 +143,8 @@ namespace DorviDor
                                 DataRow newRow = dt.NewRow();
                                 foreach(var c in row.Cells)
                                 {
+                                    if (c.ColumnIndex >= dt.Columns.Count)
+                                        continue;
                                     switch(c.CellType)
                                     {
                                         case CellType.Blank:
@@ -141,6 +158,12 @@ namespace DorviDor
                                             break;
                                         case CellType.Formula:
                                             //公式
+                                            if (c.CachedFormulaResultType == CellType.Numeric)
+                                                newRow[c.ColumnIndex] = DateUtil.IsCellDateFormatted(c) ? (object)c.DateCellValue : c.NumericCellValue.ToString();
+                                            else if (c.CachedFormulaResultType == CellType.String)
+                                                newRow[c.ColumnIndex] = c.StringCellValue;
+                                            else if (c.CachedFormulaResultType == CellType.Boolean)
+                                                newRow[c.ColumnIndex] = c.BooleanCellValue;
                                             break;
                                         case CellType.Numeric:
                                             if (DateUtil.IsCellDateFormatted(c))
