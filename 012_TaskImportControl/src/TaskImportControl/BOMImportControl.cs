@@ -1114,7 +1114,7 @@ namespace TaskImportControl
         private void superGridControl2_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             GridElement element = this.superGridControl2.PrimaryGrid.GetElementAt(e);
-            if (element is GridRow)
+            if (element is GridRow && ((GridRow)element).Tag != null)
             {
                 foreach (DataRow dr in ((List<DataRow>)((GridRow)element).Tag))
                 {
@@ -1126,6 +1126,10 @@ namespace TaskImportControl
 
         private void advTreeBom_NodeDoubleClick(object sender, TreeNodeMouseEventArgs e)
         {
+            if (e.Node == null || e.Node.DataKeyString != "cabinet")
+            {
+                return;
+            }
             // In cabinet selection mode ResultTable has the tree table's columns, not BOM columns.
             ResultTable = _dsProjectTree.Tables[0].Clone();
             ResultTable.Rows.Add(((DataRow)e.Node.Tag).ItemArray);
