@@ -271,7 +271,10 @@ namespace TaskImportControl
             rootNode.Nodes.Clear();
             // BeginUpdate and EndUpdate hold repainting until the whole tree is built.
             advTree1.BeginUpdate();
-            BuildAdvTree1(rootNode);
+            if (_dsMember != null && _dsDepartment != null)
+            {
+                BuildAdvTree1(rootNode);
+            }
             advTree1.EndUpdate();
             node1.Visible = false;           
             rootNode.Visible = true;
