@@ -120,13 +120,15 @@ namespace TaskImportControl
             catch
             {
             }
-
-            // Removing before adding keeps a single subscription if loading completes more than
-            // once. The handler is attached only after the preselection, then called once to fill
-            // the recipient field.
-            memberTreeControl1.AfterCheck -= new EventHandler(memberTreeControl1_AfterCheck);
-            memberTreeControl1.AfterCheck += new EventHandler(memberTreeControl1_AfterCheck);
-            memberTreeControl1_AfterCheck(null, null);
+            finally
+            {
+                // Removing before adding keeps a single subscription if loading completes more than
+                // once. The handler is attached only after the preselection, then called once to fill
+                // the recipient field.
+                memberTreeControl1.AfterCheck -= new EventHandler(memberTreeControl1_AfterCheck);
+                memberTreeControl1.AfterCheck += new EventHandler(memberTreeControl1_AfterCheck);
+                memberTreeControl1_AfterCheck(null, null);
+            }
 
         }
 
