@@ -1250,7 +1250,7 @@ namespace TaskImportControl
                 int index = 1;
                 // This pass covers conflicts seen from the local table. The second pass below
                 // covers rows deleted locally that the server changed.
-                foreach (DataRow dr in dtBomLocal.Select("F_Parent_BOM_ID=''"))
+                foreach (DataRow dr in dtBomLocal.Select("F_Parent_BOM_ID='' or F_Parent_BOM_ID is NULL"))
                 {
                     bool appConflict = false;
                     bool isDeleteSub = false;
@@ -1309,7 +1309,9 @@ namespace TaskImportControl
                         node3.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
                         // Cells are red where they differ from the comparison row. For a server
                         // deletion the parent is compared with itself, so nothing is red.
-                        SetConflictNode(node3, dr, isDeleteSub ? dr : drsNet2[drsNet2.Count - 1], false, appConflict);
+                        DataRow[] drsNetParent = dtBOMNet.Select("F_BOM_ID='" + dr["F_BOM_ID"].ToString() + "'");
+                        DataRow drNetParent = (isDeleteSub || drsNetParent.Length == 0) ? dr : drsNetParent[0];
+                        SetConflictNode(node3, dr, drNetParent, false, appConflict);
                         node2.Nodes.Add(node3);
 
                         Node node4 = new Node("上一版");
@@ -1320,7 +1322,7 @@ namespace TaskImportControl
                         node4.Tag = drsNet2;
                         node4.CheckBoxVisible = true;
                         node4.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
-                        SetConflictNode(node4, isDeleteSub ? dr : drsNet2[drsNet2.Count - 1], dr, isDeleteSub, appConflict);
+                        SetConflictNode(node4, drNetParent, dr, isDeleteSub, appConflict);
                         node2.Nodes.Add(node4);
                         node1.Nodes.Add(node2);
                     }
@@ -2306,10 +2308,10 @@ namespace TaskImportControl
                     cell = new GridCell();
                     cell.Value = StringUtils.ConvertDouble(dto.F_Cost_Price);
                     gridRow.Cells.Add(cell);
-                    Difference_Price = dto.Price - dto.CostPrice;
+                    Difference_Price = dto.F_Market_Price - dto.F_Cost_Price;
                     cell = new GridCell();
                     cell.Value = StringUtils.ConvertDouble(Difference_Price);
-                    GetSafetyFactorColour(Difference_Price, dto.CostPrice, cell);
+                    GetSafetyFactorColour(Difference_Price, dto.F_Cost_Price, cell);
                     gridRow.Cells.Add(cell);
                     cell = new GridCell();
                     cell.Value = StringUtils.ConvertDouble(dto.F_Numbers * dto.F_Marked_Price);
