@@ -239,6 +239,8 @@ namespace TaskImportControl
             this._F_Password = F_Password;
             this._tpye = tpye;
 
+            wizardPage4.HelpButtonClick -= new CancelEventHandler(wizard1_FinishButtonClick);
+            wizardPage4.HelpButtonClick -= new CancelEventHandler(this.wizardPage4_HelpButtonClick);
             //外部任务  可以下达工艺资源数据到MES //生产任务
             if (_tpye == 1)
             {
@@ -436,8 +438,13 @@ namespace TaskImportControl
             DevComponents.DotNetBar.SuperGrid.GridRow gridRow = element as DevComponents.DotNetBar.SuperGrid.GridRow;
             if (gridRow != null)
             {
-                // A double-click skips both the selection check and the lock check that
-                // wizardPage2_NextButtonClick performs.
+                // A double-click skips the selection check that wizardPage2_NextButtonClick
+                // performs, but a locked project is still refused.
+                if (gridRow[1].Value.ToString().IndexOf("(锁定)") > -1)
+                {
+                    MyMessageBox.ShowToastNotificationAddIcon(this, "已锁定" + CommonDefine.project_Title + "不能导入！");
+                    return;
+                }
                 _F_Project_ID = gridRow["F_Project_ID"].Value.ToString();
                 wizardPage2_GoNext();
                 wizard1.NavigateNext();
@@ -563,6 +570,10 @@ namespace TaskImportControl
                 if (IsAuto)
                 {
                     this.SetButtonEnable4HelpButton();
+                }
+                else if (!_isLoginBackground)
+                {
+                    wizardPage3.BackButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
                 }
             }
         }
