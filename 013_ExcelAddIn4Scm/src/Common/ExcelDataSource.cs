@@ -223,8 +223,9 @@ namespace ExcelAddIn4Scm.Common
                     bomDTOList.Add(bomDTO);
                     bomOrderID = bomOrderID + 1;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    log.Error("Row " + (_i + 1) + " of sheet " + folderIsheet.SheetName + " skipped", ex);
                 }
             }
             BomSrv.Insert(bomDTOList.ToArray(), ds);
@@ -241,7 +242,7 @@ namespace ExcelAddIn4Scm.Common
                         value = cell.StringCellValue;
                         break;
                     case CellType.Formula:
-                        value = cell.NumericCellValue.ToString();
+                        value = cell.CachedFormulaResultType == CellType.String ? cell.StringCellValue : cell.NumericCellValue.ToString();
                         break;
                     case CellType.Numeric:
                         if (DateUtil.IsCellDateFormatted(cell))
