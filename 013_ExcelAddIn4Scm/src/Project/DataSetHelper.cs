@@ -88,9 +88,9 @@ namespace ExcelAddIn4Scm.Project
                         if (dtIn.Columns[col.ColumnName].DataType == col.DataType) 
                         {
                             // 如果是来自excel文件的数字类型，需要特殊处理
-                            if (dtIn.Columns[col.ColumnName].DataType == typeof(double) // 是excel数字类型，读出来通常是double
-                                || (dtIn.Columns[col.ColumnName].DataType == typeof(int) // excel有NaN错误类型，读出来可能是string，需要特殊处理
-                                    && drIn[col.ColumnName].ToString() == "NaN")) // 检测到excel的NaN错误
+                            if ((dtIn.Columns[col.ColumnName].DataType == typeof(double) // 是excel数字类型，读出来通常是double
+                                || dtIn.Columns[col.ColumnName].DataType == typeof(int)) // excel有NaN错误类型，读出来可能是string，需要特殊处理
+                                    && drIn[col.ColumnName].ToString() == "NaN") // 检测到excel的NaN错误
                             {
                                  drOut[col.ColumnName] = 0;
                             }
@@ -311,7 +311,7 @@ namespace ExcelAddIn4Scm.Project
         /// <summary>
         /// Bill of materials. Each row points to its tree node through F_ProjectTree_ID, and to a
         /// parent item through F_Parent_BOM_ID. The numeric columns are double, so FillRows writes
-        /// 0 into them when the source is also double.
+        /// 0 into them when a double source holds NaN.
         /// </summary>
         public static void InitT_BOM(DataSet ds)
         {

@@ -168,7 +168,7 @@ namespace ExcelAddIn4Scm.Project
                         // This branch handles columns whose type is the same in both tables.
                         if (dtIn.Columns[dc.ColumnName].DataType == dc.DataType)
                         {
-                            if (dtIn.Columns[dc.ColumnName].DataType == typeof(double) || (dtIn.Columns[dc.ColumnName].DataType == typeof(int) && drIn[dc.ColumnName].ToString() == "NaN"))
+                            if ((dtIn.Columns[dc.ColumnName].DataType == typeof(double) || dtIn.Columns[dc.ColumnName].DataType == typeof(int)) && drIn[dc.ColumnName].ToString() == "NaN")
                             {
                                 drOut[dc.ColumnName] = 0;
                             }
