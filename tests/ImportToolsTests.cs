@@ -99,7 +99,7 @@ namespace Tests
             wb.SaveAs(file);
             excel.Quit();
 
-            Run(Program("009_ImportExWinnerProducts", "ImportExWinnerProducts.exe"), work, "");
+            Run(Program("ImportExWinnerProducts", "ImportExWinnerProducts.exe"), work, "");
 
             Assert.False(File.Exists(file));
             DataTable projects = ServerProjects(number);
@@ -155,7 +155,7 @@ namespace Tests
             using (FileStream stream = File.Create(workbook)) book.Write(stream);
             byte[] content = File.ReadAllBytes(workbook);
 
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Program("013_ExcelAddIn4Scm", "UploadFiles.exe") + "\" example admin admin888 "
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Program("UploadFiles", "UploadFiles.exe") + "\" example admin admin888 "
                 + workbook + " " + folder + " " + name + " True") { UseShellExecute = false, RedirectStandardInput = true };
             using (Process p = Process.Start(info))
             {
