@@ -40,15 +40,15 @@ namespace ExcelAddIn4Scm
                         // when the adjustment is rejected or fails later. Undo restores from this
                         // backup.
                         this.BackupBeforeAdjust(Globals.ThisAddIn.Application.ActiveWorkbook);
-                        object[,] ret = UpdateFormulaTable.GetFormula(guid);
-                        // Checked before ret, because a formula error is reported even when ret is
-                        // null.
+                        object[,] formulaTable = UpdateFormulaTable.GetFormula(guid);
+                        // Checked before formulaTable, because a formula error is reported even
+                        // when formulaTable is null.
                         if (UpdateFormulaTable.isMistaken)
                         {
                             PrivUtilTools.MessageBoxShowWarning("公式中有错误，请检查！");
                             return;
                         }
-                        if (ret != null)
+                        if (formulaTable != null)
                         {
                             // Stays true until the finally block, so the flag is cleared on
                             // return, on success and on exception alike.
@@ -69,8 +69,7 @@ namespace ExcelAddIn4Scm
                                 // Each cabinet gets its own copy of the formula table, because
                                 // Update may write into the array it is given and the next cabinet
                                 // must start from the unchanged formulas.
-                                Object[,] obj1 = (Object[,])ret.Clone();
-                                UpdateFormulaTable.Update(obj1,
+                                UpdateFormulaTable.Update((Object[,])formulaTable.Clone(),
                                                           wsActive,
                                                           ProjectTreeExSrv.GetCabinetDTO(f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID), f, from, formulas).F_isShow,
                                                           cabinetItem,
@@ -80,7 +79,7 @@ namespace ExcelAddIn4Scm
                             // The folder table is read once, after every cabinet has been updated,
                             // so each cabinet copies from values that already include the
                             // adjustment.
-                            object[,] temp = f.TableName.RefersToRange.Value2;
+                            object[,] folderValues = f.TableName.RefersToRange.Value2;
                             foreach (var cabinetItem in f.Cabinets)
                             {
                                 object[,] cabinetTableTo = cabinetItem.TableName.RefersToRange.Formula;
@@ -88,10 +87,10 @@ namespace ExcelAddIn4Scm
                                 // table. Example: Data_Start 10, Table_Start 4, index 2 gives 10 -
                                 // 4 + 2 + 1 = 9. The width runs from Table_Start to Reserve_End
                                 // inclusive, so Reserve_End 40 and Table_Start 4 span 37 columns.
-                                ProjectTreeExSrv.Update2Worksheet(f.Data_Start - f.Table_Start + f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID)+ 1, cabinetItem.Data_Start - cabinetItem.Table_Start - 1, cabinetItem.Reserve_End - cabinetItem.Table_Start + 1, cabinetTableTo, temp);
+                                ProjectTreeExSrv.Update2Worksheet(f.Data_Start - f.Table_Start + f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID)+ 1, cabinetItem.Data_Start - cabinetItem.Table_Start - 1, cabinetItem.Reserve_End - cabinetItem.Table_Start + 1, cabinetTableTo, folderValues);
                                 cabinetItem.TableName.RefersToRange.Formula = cabinetTableTo;
                             }
-                            SetFeeColumnVisible(null, wsActive, ret);
+                            SetFeeColumnVisible(null, wsActive, formulaTable);
                         }
                     }
                 }
@@ -119,13 +118,13 @@ namespace ExcelAddIn4Scm
                 {
                     Globals.ThisAddIn.Application.StatusBar = string.Format("{0}", "调价前备份当前文件...");
                     this.BackupBeforeAdjust(Globals.ThisAddIn.Application.ActiveWorkbook);
-                    object[,] ret = UpdateFormulaTable.GetFormula(guid);
+                    object[,] formulaTable = UpdateFormulaTable.GetFormula(guid);
                     if (UpdateFormulaTable.isMistaken)
                     {
                         PrivUtilTools.MessageBoxShowWarning("公式中有错误，请检查！");
                         return;
                     }
-                    if (ret != null)
+                    if (formulaTable != null)
                     {
                         this.IsUpdataBackground = true;
                         foreach (Worksheet wsTemp in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
@@ -145,26 +144,25 @@ namespace ExcelAddIn4Scm
                                 foreach (var cabinetItem in f.Cabinets)
                                 {
                                     ConfigCache._ExcelHelper.SetStatusProgress((i + 1) * 20 / f.Cabinets.Count);
-                                    Object[,] obj1 = (Object[,])ret.Clone();
-                                    UpdateFormulaTable.Update(obj1,
+                                    UpdateFormulaTable.Update((Object[,])formulaTable.Clone(),
                                                               wsTemp,
                                                               ProjectTreeExSrv.GetCabinetDTO(f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID), f, from, formulas).F_isShow,
                                                               cabinetItem,
                                                               isReplaceWithOldValue);
                                     i++;
                                 }
-                                object[,] temp = f.TableName.RefersToRange.Value2;
+                                object[,] folderValues = f.TableName.RefersToRange.Value2;
                                 foreach (var cabinetItem in f.Cabinets)
                                 {
                                     object[,] cabinetTableTo = cabinetItem.TableName.RefersToRange.Formula;
-                                    ProjectTreeExSrv.Update2Worksheet(f.Data_Start - f.Table_Start + f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID) + 1, cabinetItem.Data_Start - cabinetItem.Table_Start - 1, cabinetItem.Reserve_End - cabinetItem.Table_Start + 1, cabinetTableTo, temp);
+                                    ProjectTreeExSrv.Update2Worksheet(f.Data_Start - f.Table_Start + f.CabinetsIDList.IndexOf(cabinetItem.F_ProjectTree_ID) + 1, cabinetItem.Data_Start - cabinetItem.Table_Start - 1, cabinetItem.Reserve_End - cabinetItem.Table_Start + 1, cabinetTableTo, folderValues);
                                     cabinetItem.TableName.RefersToRange.Formula = cabinetTableTo;
                                 }
                             }
                         }
                         // Fee column visibility is set once for the whole workbook after all
                         // sheets are done, not once per sheet.
-                        SetFeeColumnVisible(Globals.ThisAddIn.Application.ActiveWorkbook, null, ret);
+                        SetFeeColumnVisible(Globals.ThisAddIn.Application.ActiveWorkbook, null, formulaTable);
                     }
                 }
             }

@@ -40,20 +40,20 @@ namespace ExcelAddIn4Scm
 			{
 				return;
 			}
-			int num = ((Excel.Range)Globals.ThisAddIn.Application.Selection).Row;
+			int pasteRow = ((Excel.Range)Globals.ThisAddIn.Application.Selection).Row;
 			int row = 0;
-			int num2 = 0;
+			int copiedRowCount = 0;
 			foreach (Excel.Range copiedFolder in CopiedFolders)
 			{
 				row = copiedFolder.Row;
-				num2 += copiedFolder.Rows.Count;
+				copiedRowCount += copiedFolder.Rows.Count;
 			}
 			ConfigCache._ExcelHelper.SetStatusProgress(1);
 			// If the selection lies inside the copied rows, the paste point moves to their last
 			// row so the new categories are not inserted in the middle of the source block.
-			if (num >= row && num < row + num2 - 1)
+			if (pasteRow >= row && pasteRow < row + copiedRowCount - 1)
 			{
-				num = row + num2 - 1;
+				pasteRow = row + copiedRowCount - 1;
 			}
 			SCMData scmData = SCMData.GetSCMDATA((Excel.Workbook)CopiedFolders[1].Worksheet.Parent);
 			ConfigCache._ExcelHelper.SetStatusProgress(2);
@@ -69,21 +69,21 @@ namespace ExcelAddIn4Scm
 			{
 				sheetNames.Add(worksheet.Name);
 			}
-			var num3 = 1;
+			var insertAfter = 1;
 			if (scmData2.Folders.Count > 0)
 			{
-				// num3 is the sheet position after which the next copy is placed. A selection past
-				// the last category row puts it after all category sheets.
-				if (num - scmData2.Data_Start + 1 > scmData2.Folders.Count)
+				// insertAfter is the sheet position after which the next copy is placed. A selection
+				// past the last category row puts it after all category sheets.
+				if (pasteRow - scmData2.Data_Start + 1 > scmData2.Folders.Count)
 				{
-					num3 = scmData2.Folders.Count + 1;
+					insertAfter = scmData2.Folders.Count + 1;
 				}
 				else
 				{
-					num3 = num - scmData2.Data_Start + 2;
+					insertAfter = pasteRow - scmData2.Data_Start + 2;
 				}
 			}
-			var num4 = 0;
+			var pastedCount = 0;
 			PasteFolderOpration = true;
 			IsUpdataBackground = true;
 			ConfigCache._ExcelHelper.SetStatusProgress(3);
@@ -95,38 +95,38 @@ namespace ExcelAddIn4Scm
 			{
 				foreach (CopyFolderClass item in CopyFolderList)
 				{
-					string text = item.sheet.Name;
-					int num5 = 1;
+					string newName = item.sheet.Name;
+					int suffix = 1;
 					// Adds "(1)", "(2)", and so on until the name is unused. With "Doors" and
 					// "Doors(1)" already present, the copy becomes "Doors(2)".
-					while (sheetNames.Contains(text))
+					while (sheetNames.Contains(newName))
 					{
-						text = item.sheet.Name + "(" + num5 + ")";
-						num5++;
+						newName = item.sheet.Name + "(" + suffix + ")";
+						suffix++;
 					}
 					// The new name is recorded so a later sheet in the same paste cannot take it.
-					sheetNames.Add(text);
+					sheetNames.Add(newName);
 					item.sheet.Copy(After: workbook.Worksheets[workbook.Worksheets.Count]);
-					List<string> list = new List<string>();
+					List<string> names = new List<string>();
 					foreach (Excel.Name name in workbook.Names)
 					{
-						list.Add(name.Name);
+						names.Add(name.Name);
 					}
-					foreach (string item2 in list)
+					foreach (string definedName in names)
 					{
-						workbook.Names.Item(item2, null, null).Delete();
+						workbook.Names.Item(definedName, null, null).Delete();
 					}
 					// Math.Min clamps the position to the sheet count, so Worksheets[] is never
 					// indexed past the end.
-					workbook.Worksheets[workbook.Worksheets.Count].Copy(After: activeWorkbook.Worksheets[Math.Min(activeWorkbook.Worksheets.Count, num3)]);
-					Excel.Worksheet worksheet2 = (Excel.Worksheet)activeWorkbook.Worksheets[Math.Min(activeWorkbook.Worksheets.Count, num3 + 1)];
-					if (worksheet2.Name != text)
+					workbook.Worksheets[workbook.Worksheets.Count].Copy(After: activeWorkbook.Worksheets[Math.Min(activeWorkbook.Worksheets.Count, insertAfter)]);
+					Excel.Worksheet newSheet = (Excel.Worksheet)activeWorkbook.Worksheets[Math.Min(activeWorkbook.Worksheets.Count, insertAfter + 1)];
+					if (newSheet.Name != newName)
 					{
-						worksheet2.Name = text;
+						newSheet.Name = newName;
 					}
 					Excel.Range folder = null;
 					Velnera.Common.DTO.ProjectTreeDTO project = null;
-					AddFolder(text, activeWorkbook, sheet, (Excel.Range)sheet.Rows[num + num4], null, isCopyPaste: true, out folder, out project);
+					AddFolder(newName, activeWorkbook, sheet, (Excel.Range)sheet.Rows[pasteRow + pastedCount], null, isCopyPaste: true, out folder, out project);
 					((Excel.Range)folder.Cells[1, ProjectColumn.totalpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.totalpriceColumn]).Formula;
 					((Excel.Range)folder.Cells[1, ProjectColumn.costpriceColumn]).Formula = ((Excel.Range)item.range.Cells[1, ProjectColumn.costpriceColumn]).Formula;
 					for (var i = 1; i < sheet.UsedRange.Column + sheet.UsedRange.Columns.Count; i++)
@@ -139,41 +139,39 @@ namespace ExcelAddIn4Scm
 							object formula = ((Excel.Range)item.range.Cells[1, i]).Formula;
 							if (formula != null)
 							{
-								((Excel.Range)folder.Cells[1, i]).Formula = formula.ToString().Replace("=" + item.sheet.Name + "!", "='" + text + "'!").Replace("='" + item.sheet.Name + "'!", "='" + text + "'!")
-									.Replace("," + item.sheet.Name + "!", ",'" + text + "'!")
-									.Replace(",'" + item.sheet.Name + "'!", ",'" + text + "'!");
+								((Excel.Range)folder.Cells[1, i]).Formula = formula.ToString().Replace("=" + item.sheet.Name + "!", "='" + newName + "'!").Replace("='" + item.sheet.Name + "'!", "='" + newName + "'!")
+									.Replace("," + item.sheet.Name + "!", ",'" + newName + "'!")
+									.Replace(",'" + item.sheet.Name + "'!", ",'" + newName + "'!");
 							}
 						}
 					}
-					Excel.Range usedRange = worksheet2.UsedRange;
-					string oldValue = "[";
+					Excel.Range usedRange = newSheet.UsedRange;
 					// Formulas that still point at the source workbook's project sheet, written
 					// with either the bare file name or the full path, are redirected to the
 					// active sheet.
-					ReplaceTemplateFileNameFromFormula(usedRange, oldValue + Path.GetFileName(((Excel.Workbook)item.sheet.Parent).FullName) + "]" + projectSheet.Name, sheet.Name);
-					Excel.Range usedRange2 = worksheet2.UsedRange;
-					string oldValue2 = "[";
-					ReplaceTemplateFileNameFromFormula(usedRange2, oldValue2 + ((Excel.Workbook)item.sheet.Parent).FullName + "]" + projectSheet.Name, sheet.Name);
+					ReplaceTemplateFileNameFromFormula(usedRange, "[" + Path.GetFileName(((Excel.Workbook)item.sheet.Parent).FullName) + "]" + projectSheet.Name, sheet.Name);
+					Excel.Range usedRange2 = newSheet.UsedRange;
+					ReplaceTemplateFileNameFromFormula(usedRange2, "[" + ((Excel.Workbook)item.sheet.Parent).FullName + "]" + projectSheet.Name, sheet.Name);
 					var sCMID = CommonClass.GetSCMID(item.sheet);
 					var oldFolder = scmData.Folders[sCMID];
-					var newFolder = CommonClass.NameFolder(worksheet2, project.F_ProjectTree_ID, scmData2, oldFolder.Table_Start, oldFolder.Table_End, oldFolder.Data_Start, oldFolder.Data_End, oldFolder.Reserve_End);
+					var newFolder = CommonClass.NameFolder(newSheet, project.F_ProjectTree_ID, scmData2, oldFolder.Table_Start, oldFolder.Table_End, oldFolder.Data_Start, oldFolder.Data_End, oldFolder.Reserve_End);
 					scmData2.AddFolder(newFolder);
 					for (var k = 0; k < oldFolder.Cabinets.Count; k++)
 					{
-						var oldCabinets = oldFolder.Cabinets[k];
+						var oldCabinet = oldFolder.Cabinets[k];
 						// Each item group gets a fresh GUID, so the pasted groups never share
 						// range names with their source.
-						string sCMID2 = Guid.NewGuid().ToString();
-						var newCabinets = CommonClass.NameCabinet(newFolder, sCMID2, oldCabinets.Table_Start, oldCabinets.Table_End, oldCabinets.Data_Start, oldCabinets.Data_End, oldCabinets.Reserve_End);
-						newFolder.AddCabinet(newCabinets);
-						worksheet2.Hyperlinks.Add(worksheet2.Cells[newFolder.Data_Start + k, 1], "", SubAddress: CommonClass.GetRangeName(sCMID2, CommonClass.RangeNameType.cabinetTable));
+						string cabinetId = Guid.NewGuid().ToString();
+						var newCabinet = CommonClass.NameCabinet(newFolder, cabinetId, oldCabinet.Table_Start, oldCabinet.Table_End, oldCabinet.Data_Start, oldCabinet.Data_End, oldCabinet.Reserve_End);
+						newFolder.AddCabinet(newCabinet);
+						newSheet.Hyperlinks.Add(newSheet.Cells[newFolder.Data_Start + k, 1], "", SubAddress: CommonClass.GetRangeName(cabinetId, CommonClass.RangeNameType.cabinetTable));
 						// Progress runs from about 0 to 20 per group. It is only called when the
 						// group count is non-zero, because the loop body does not run otherwise.
 						ConfigCache._ExcelHelper.SetStatusProgress((k + 1) * 20 / oldFolder.Cabinets.Count);
 					}
-					worksheet2.CustomProperties.Add("SCMID", project.F_ProjectTree_ID);
-					num4++;
-					num3++;
+					newSheet.CustomProperties.Add("SCMID", project.F_ProjectTree_ID);
+					pastedCount++;
+					insertAfter++;
 				}
 			}
 			catch

@@ -31,7 +31,7 @@ namespace ExcelAddIn4Scm
                 Microsoft.Office.Interop.Excel.Range rangeFirst = worksheet.Rows[findFolder.Data_Start + findFolder.CabinetsIDList.IndexOf(e.cabinet.F_ProjectTree_ID)];
                 
                 ProjectTreeExSrv.Update2WorksheetTopTable(e.cabinet, rangeFirst, true);
-                Cabinet qq = scmDataAll.CabinetsDic[e.cabinet.F_ProjectTree_ID];
+                Cabinet cabinet = scmDataAll.CabinetsDic[e.cabinet.F_ProjectTree_ID];
                 // This row is derived from the cabinet's one-based F_OrderID rather than from its
                 // list position. For example, Data_Start 10 and F_OrderID 3 give row 12. The
                 // formulas below are written to this row, so it is expected to match rangeFirst.
@@ -45,7 +45,7 @@ namespace ExcelAddIn4Scm
                         // The flag is set to Hide before HiddenCabinetInfo runs, so that call sees
                         // the new state. The price cell fills are cleared only when the list was
                         // actually shown.
-                        HiddenCabinetInfo(e.cabinet, qq);
+                        HiddenCabinetInfo(e.cabinet, cabinet);
                         ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[rangeFirst.Row, FolderColumn.priceColumn]).Interior.ColorIndex = XlColorIndex.xlColorIndexNone;
                         ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[rangeFirst.Row, FolderColumn.price2Column]).Interior.ColorIndex = XlColorIndex.xlColorIndexNone;
                     }
@@ -67,45 +67,45 @@ namespace ExcelAddIn4Scm
                     // its current formulas and link.
                     e.cabinet.F_isShow = BomShowTypeEnum.Show;
                     // Unhiding works on every row covered by the cabinet's named table range.
-                    qq.TableName.RefersToRange.EntireRow.Hidden = false;
+                    cabinet.TableName.RefersToRange.EntireRow.Hidden = false;
 
-                    ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 7]).Value = "=H" + (qq.Table_End - 4);
+                    ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 7]).Value = "=H" + (cabinet.Table_End - 4);
                     ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 8]).Value = "=F" + idx + "*" + "G" + idx;
-                    ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 10]).Value = "=K" + (qq.Table_End - 3);
+                    ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 10]).Value = "=K" + (cabinet.Table_End - 3);
                     ((Microsoft.Office.Interop.Excel.Range)worksheet.Cells[idx, 11]).Value = "=H" + idx + "-J" + idx;
 
                     //添加超链接
                     Microsoft.Office.Interop.Excel.Range rang = (Microsoft.Office.Interop.Excel.Range)worksheet.UsedRange.Cells[rangeFirst.Row - worksheet.UsedRange.Row + 1, 1];
                     // The link's sub-address is the name of the cabinet's table, so clicking the
                     // cell jumps to the parts list.
-                    worksheet.Hyperlinks.Add(rang, "", qq.TableName.Name, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+                    worksheet.Hyperlinks.Add(rang, "", cabinet.TableName.Name, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
                 }
 
-                // Both arrays come from Excel and are one-based. obj2 holds formulas so they
-                // survive being written back. obj holds the folder table's values.
-                System.Object[,] obj2 = qq.TableName.RefersToRange.Formula;
-                System.Object[,] obj = findFolder.TableName.RefersToRange.Value2;
+                // Both arrays come from Excel and are one-based. cabinetFormulas holds formulas so
+                // they survive being written back. folderValues holds the folder table's values.
+                System.Object[,] cabinetFormulas = cabinet.TableName.RefersToRange.Formula;
+                System.Object[,] folderValues = findFolder.TableName.RefersToRange.Value2;
 
                 // Sheet rows are turned into array rows by subtracting the table start and adding
                 // one. For example, idx 12 with folder Table_Start 5 gives array row 8. The
                 // cabinet's header row is the row just above its Data_Start.
-                ProjectTreeExSrv.Update2Worksheet(idx - findFolder.Table_Start + 1, qq.Data_Start - qq.Table_Start - 1, qq.Reserve_End - qq.Table_Start + 1, obj2, obj);
+                ProjectTreeExSrv.Update2Worksheet(idx - findFolder.Table_Start + 1, cabinet.Data_Start - cabinet.Table_Start - 1, cabinet.Reserve_End - cabinet.Table_Start + 1, cabinetFormulas, folderValues);
 
                 // Reading the size cell only checks that the array reaches that row and column. If
                 // the read throws, the size from the event is written into column 11 of the
                 // cabinet header row instead.
                 try
                 {
-                    var listTemp = obj[idx - findFolder.Table_Start + 1, FolderColumn.sizeColumn];
+                    var listTemp = folderValues[idx - findFolder.Table_Start + 1, FolderColumn.sizeColumn];
                 }
                 catch (Exception)
                 {
-                    obj2[qq.Data_Start - qq.Table_Start - 1, 11] = e.cabinet.F_Size;
+                    cabinetFormulas[cabinet.Data_Start - cabinet.Table_Start - 1, 11] = e.cabinet.F_Size;
                 }
 
                 // The whole formula array is written back in one assignment, including any size
                 // written above.
-                qq.TableName.RefersToRange.Formula = obj2;
+                cabinet.TableName.RefersToRange.Formula = cabinetFormulas;
             }
             catch (Exception ex)
             {

@@ -31,12 +31,12 @@ namespace ExcelAddIn4Scm
                 if (wsProject != null)
                 {
                     var Name = (string)wsProject.Range["B5"].Value2;
-                    string str3 = "";
+                    string quotationNumber = "";
                     // The quote number may be numeric in the cell, so it is formatted instead of
                     // cast; an empty cell leaves it as an empty string.
                     if (wsProject.Range["B7"].Value2 != null)
                     {
-                        str3 = string.Format("{0}", wsProject.Range["B7"].Value2);
+                        quotationNumber = string.Format("{0}", wsProject.Range["B7"].Value2);
                     }
                     var bidder = (string)wsProject.Range["B8"].Value2;
                     if (!string.IsNullOrEmpty(Name))
@@ -52,9 +52,9 @@ namespace ExcelAddIn4Scm
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(str3))
+                    if (!string.IsNullOrEmpty(quotationNumber))
                     {
-                        if (!StringUtils.isValidFileName(str3.Trim()))
+                        if (!StringUtils.isValidFileName(quotationNumber.Trim()))
                         {
                             System.Windows.Forms.MessageBox.Show("操作失败！【项目信息表中】的【报价单号】输入格式有误，\n不能包含 \\ / : * ? \" < > | 中的任意字符", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return true;
@@ -78,7 +78,7 @@ namespace ExcelAddIn4Scm
                         // Name and bidder come straight from the cells and may be null, so an
                         // empty B5 or B8 makes Equals throw; the catch below then logs it and the
                         // method returns false.
-                        if (Name.Equals(ProjectInfoDTO.F_Name) == false || str3.Equals(ProjectExDTO.F_QuotationNumber) == false || bidder.Equals(ProjectInfoDTO.F_Factory_Bidder) == false)
+                        if (Name.Equals(ProjectInfoDTO.F_Name) == false || quotationNumber.Equals(ProjectExDTO.F_QuotationNumber) == false || bidder.Equals(ProjectInfoDTO.F_Factory_Bidder) == false)
                         {
                             GetSCMDATA_Sync();
                             // Lets the reloaded data reach the UI before the modal message box

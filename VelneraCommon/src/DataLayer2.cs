@@ -209,9 +209,9 @@ namespace Velnera.Common
                 int result = m_WsData.InsertFactoryProduct(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.InsertFactoryProduct(m_Ticket, dto);
                 }
@@ -243,8 +243,8 @@ namespace Velnera.Common
         {
             try
             {
-                DataLayerResult result2 = GetAuthorizationTicket();
-                if (result2 != DataLayerResult.Success)
+                DataLayerResult ticketResult = GetAuthorizationTicket();
+                if (ticketResult != DataLayerResult.Success)
                 {
                     return;
                 }
@@ -321,9 +321,9 @@ namespace Velnera.Common
                 result = m_WsData.InsertFactoryProducts(m_Ticket, data);
                 if (result == "0")
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.InsertFactoryProducts(m_Ticket, data);
                 }
@@ -352,9 +352,9 @@ namespace Velnera.Common
                 int result = m_WsData.UpdateFactoryProduct(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.UpdateFactoryProduct(m_Ticket, dto);
                 }
@@ -386,9 +386,9 @@ namespace Velnera.Common
                 int result = m_WsData.UpdateFactoryProductPrice(m_Ticket, F_Project_ID, F_Price, F_Purchase_Discount, F_Purchase_Price);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.UpdateFactoryProductPrice(m_Ticket, F_Project_ID, F_Price, F_Purchase_Discount, F_Purchase_Price);
                 }
@@ -420,9 +420,9 @@ namespace Velnera.Common
                 int result = m_WsData.ShowHideFactoryProduct(m_Ticket, F_Product_IDs, F_isShow);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.ShowHideFactoryProduct(m_Ticket, F_Product_IDs, F_isShow);
                 }
@@ -454,9 +454,9 @@ namespace Velnera.Common
                 int result = m_WsData.DeleteFactoryProduct(m_Ticket, F_Product_ID);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.DeleteFactoryProduct(m_Ticket, F_Product_ID);
                 }
@@ -792,9 +792,9 @@ namespace Velnera.Common
                 int result = m_WsData.InsertFactoryBus(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.InsertFactoryBus(m_Ticket, dto);
                 }
@@ -822,9 +822,9 @@ namespace Velnera.Common
                 int result = m_WsData.UpdateFactoryBus(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.UpdateFactoryBus(m_Ticket, dto);
                 }
@@ -855,9 +855,9 @@ namespace Velnera.Common
                 int result = m_WsData.ShowHideFactoryBus(m_Ticket, F_Bus_IDs, F_isShow);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.ShowHideFactoryBus(m_Ticket, F_Bus_IDs, F_isShow);
                 }
@@ -888,9 +888,9 @@ namespace Velnera.Common
                 int result = m_WsData.DeleteFactoryBus(m_Ticket, F_Bus_IDs);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.DeleteFactoryBus(m_Ticket, F_Bus_IDs);
                 }
@@ -1166,9 +1166,9 @@ namespace Velnera.Common
                 int result = m_WsData.InsertFactoryCabinet(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.InsertFactoryCabinet(m_Ticket, dto);
                 }
@@ -1199,9 +1199,9 @@ namespace Velnera.Common
                 int result = m_WsData.UpdateFactoryCabinet(m_Ticket, dto);
                 if (result == 0)
                 {
-                    DataLayerResult result2 = GetAuthorizationTicket();
-                    if (result2 != DataLayerResult.Success)
-                        return result2;
+                    DataLayerResult ticketResult = GetAuthorizationTicket();
+                    if (ticketResult != DataLayerResult.Success)
+                        return ticketResult;
 
                     result = m_WsData.UpdateFactoryCabinet(m_Ticket, dto);
                 }

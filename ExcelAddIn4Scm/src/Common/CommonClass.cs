@@ -641,58 +641,58 @@ namespace ExcelAddIn4Scm.Common
                 data.F_OrderID += (cabinet.Data_Start - 1);
             }
             data.F_Marked_Price = 0.0;
-            double num = 0.0;
+            double markedPrice = 0.0;
             string valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.marked_PriceColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.marked_PriceColumn].ToString() : "");
             // A cell that does not parse keeps the default (price 0, discount 1, quantity 1).
             // Parsing uses the current culture.
-            if (double.TryParse(valuestr, out num))
+            if (double.TryParse(valuestr, out markedPrice))
             {
-                data.F_Marked_Price = num;
+                data.F_Marked_Price = markedPrice;
             }
             // An empty cell reads as null in Value2, so a blank unit becomes "只".
             data.F_Unit = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.unitColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.unitColumn].ToString() : "只");
             data.F_Discount = 1.0;
-            double num2 = 1.0;
+            double discount = 1.0;
             valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn].ToString() : "");
-            if (double.TryParse(valuestr, out num2))
+            if (double.TryParse(valuestr, out discount))
             {
-                data.F_Discount = num2;
+                data.F_Discount = discount;
             }
             data.F_OrderNO = "";
             // Read from the formula text, not the value. Anything in the discount cell other than
             // an =IF( formula, including a typed constant, is copied into F_OrderNO as written.
-            string text = (value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn] != null) ? value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn].ToString() : "";
-            if (!(text == "") && !text.ToString().Trim().StartsWith("=IF("))
+            string discountFormula = (value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn] != null) ? value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn].ToString() : "";
+            if (!(discountFormula == "") && !discountFormula.Trim().StartsWith("=IF("))
             {
-                data.F_OrderNO = text;
+                data.F_OrderNO = discountFormula;
             }
             data.F_QuoteDiscount = 1.0;
-            double num3 = 1.0;
+            double quoteDiscount = 1.0;
             valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.quotingDiscountColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.quotingDiscountColumn].ToString() : "");
-            if (double.TryParse(valuestr, out num3))
+            if (double.TryParse(valuestr, out quoteDiscount))
             {
-                data.F_QuoteDiscount = num3;
+                data.F_QuoteDiscount = quoteDiscount;
             }
             data.F_Market_Price = 0.0;
-            double num4 = 0.0;
+            double marketPrice = 0.0;
             valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.market_PriceColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.market_PriceColumn].ToString() : "");
-            if (double.TryParse(valuestr, out num4))
+            if (double.TryParse(valuestr, out marketPrice))
             {
-                data.F_Market_Price = num4;
+                data.F_Market_Price = marketPrice;
             }
             data.F_Cost_Price = 0.0;
-            double num5 = 0.0;
+            double costPrice = 0.0;
             valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.costPriceColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.costPriceColumn].ToString() : "");
-            if (double.TryParse(valuestr, out num5))
+            if (double.TryParse(valuestr, out costPrice))
             {
-                data.F_Cost_Price = num5;
+                data.F_Cost_Price = costPrice;
             }
             data.F_Numbers = 1.0;
-            double num6 = 1.0;
+            double quantity = 1.0;
             valuestr = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.numbersColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.numbersColumn].ToString() : "");
-            if (double.TryParse(valuestr, out num6))
+            if (double.TryParse(valuestr, out quantity))
             {
-                data.F_Numbers = num6;
+                data.F_Numbers = quantity;
             }
             data.F_Remark = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.remarkColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.remarkColumn].ToString() : "");
             try {

@@ -75,7 +75,7 @@ namespace ExcelAddIn4Scm.Components
         {
             string columnName = CommonHelper.GetColumnName(sheet.Cells[1, sheet.UsedRange.Row].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
             string singleColumn = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
-            string str3 = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalCostPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
+            string costColumn = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalCostPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
             string letter = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.feePriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
             for (int i = 0; i <= value2.GetUpperBound(0); i++)
             {
@@ -95,7 +95,7 @@ namespace ExcelAddIn4Scm.Components
                         }
                         else if (value2[i, j].ToString() == "[成本总价小计]")
                         {
-                            value2[i, j] = "=SUM(" + str3 + (cabinet.Data_Start - 1) + ":INDEX(" + str3 + ":" + str3 + ",ROW()-1))";
+                            value2[i, j] = "=SUM(" + costColumn + (cabinet.Data_Start - 1) + ":INDEX(" + costColumn + ":" + costColumn + ",ROW()-1))";
                         }
                         else if (value2[i, j].ToString() == "[成套费]" || value2[i, j].ToString() == "[按元件计费]")
                         {
@@ -159,8 +159,8 @@ namespace ExcelAddIn4Scm.Components
         public static object[,] GetFormula(string guid)
         {
             isMistaken = false;
-            int num = 0;
-            int num2 = 0;
+            int maxRow = 0;
+            int maxColumn = 0;
             string path = System.IO.Path.Combine(AdjustPriceControl.ProjectFeeHelper.basePath, "Formula_" + guid + ".xml");
             if (!File.Exists(path))
             {
@@ -173,24 +173,24 @@ namespace ExcelAddIn4Scm.Components
             {
                 if (!string.IsNullOrEmpty(node.SelectSingleNode("Data").InnerText))
                 {
-                    num = Math.Max(num, int.Parse(node.Attributes["row"].Value));
-                    num2 = Math.Max(num2, int.Parse(node.Attributes["column"].Value));
+                    maxRow = Math.Max(maxRow, int.Parse(node.Attributes["row"].Value));
+                    maxColumn = Math.Max(maxColumn, int.Parse(node.Attributes["column"].Value));
                 }
             }
-            if ((num == 0) || (num2 == 0))
+            if ((maxRow == 0) || (maxColumn == 0))
             {
                 return null;
             }
-            // Rows are stored at row-1. The column index is used as it is, hence num2+1 columns.
-            // For example, max row 3 and max column 5 give a 3x6 array, and that cell goes to
-            // [2,5].
-            object[,] objArray = new object[num, num2 + 1];
+            // Rows are stored at row-1. The column index is used as it is, hence maxColumn+1
+            // columns. For example, max row 3 and max column 5 give a 3x6 array, and that cell
+            // goes to [2,5].
+            object[,] formulas = new object[maxRow, maxColumn + 1];
             foreach (XmlNode node2 in document.SelectSingleNode("/Spread/Data/Sheets/Sheet[1]/DataArea/Cells").SelectNodes("Cell"))
             {
                 // Cells on row 0 are never copied.
                 if (node2.Attributes["row"].Value != "0")
                 {
-                    if (int.Parse(node2.Attributes["row"].Value) > num || int.Parse(node2.Attributes["column"].Value) > num2)
+                    if (int.Parse(node2.Attributes["row"].Value) > maxRow || int.Parse(node2.Attributes["column"].Value) > maxColumn)
                     {
                         continue;
                     }
@@ -204,10 +204,10 @@ namespace ExcelAddIn4Scm.Components
                         isMistaken = true;
                         break;
                     }
-                    objArray[int.Parse(node2.Attributes["row"].Value) - 1, int.Parse(node2.Attributes["column"].Value)] = node2.SelectSingleNode("Data").InnerText;
+                    formulas[int.Parse(node2.Attributes["row"].Value) - 1, int.Parse(node2.Attributes["column"].Value)] = node2.SelectSingleNode("Data").InnerText;
                 }
             }
-            return objArray;
+            return formulas;
         }
 
         /// <summary>
@@ -220,27 +220,27 @@ namespace ExcelAddIn4Scm.Components
             {
                 return true;
             }
-            bool flag = false;
+            bool isValid = false;
             // Tests the formula by writing it into I1 of the active sheet. If Excel rejects the
             // formula, the assignment throws. The previous formula is put back in finally either
             // way.
-            Worksheet application = (Worksheet)Globals.ThisAddIn.Application.ActiveSheet;
-            Range range = application.get_Range("I1", Type.Missing);
-            object obj = range.Formula;
+            Worksheet activeSheet = (Worksheet)Globals.ThisAddIn.Application.ActiveSheet;
+            Range range = activeSheet.get_Range("I1", Type.Missing);
+            object oldFormula = range.Formula;
             try
             {
                 range.Formula = formula;
-                flag = true;
+                isValid = true;
             }
             catch
             {
-                flag = false;
+                isValid = false;
             }
             finally
             {
-                range.Formula = obj;
+                range.Formula = oldFormula;
             }
-            return flag;
+            return isValid;
         }
 
         /// <summary>
