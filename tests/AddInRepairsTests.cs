@@ -19,7 +19,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace Tests
 {
     /// <summary>
-    /// Add-in jobs that stopped in the add-in's own code (issue 16), run as a user runs them in ExcelHost: the
+    /// Add-in jobs that stopped in the add-in's own code, run as a user runs them in ExcelHost: the
     /// company settings, the project repair, the loop scheme, the project navigator, the summary sheets' edits,
     /// the right-click entries and the cabinet window's lists.
     /// </summary>

@@ -73,8 +73,8 @@ namespace ExcelAddIn4Scm
                     {
                         // The dollar signs are removed so that the formula uses relative
                         // references.
-                        areaName = range8.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "");
-                        modelName = range9.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "");
+                        areaName = range8.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+                        modelName = range9.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
                     Range range10 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.marked_PriceColumn];
                     Range range11 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.discountColumn];
@@ -84,11 +84,11 @@ namespace ExcelAddIn4Scm
                     {
                         // Type "1" multiplies marked price, quoting discount and discount, for
                         // example D5*F5*E5; other types leave out the discount cell.
-                        newFormula = range10.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "") + "*" + range11.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "");
+                        newFormula = range10.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range11.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
                     else
                     {
-                        newFormula = range10.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).Replace("$", "");
+                        newFormula = range10.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
                     // The price stays blank while both the name and the model cells are empty; for
                     // row 5 the result reads like =IF(AND(B5="",C5=""),"",...).

@@ -238,7 +238,7 @@ namespace ExcelAddIn4Scm
                                 // with DiscountRatio 0.5 becomes 0.45, so "A1*B1*0.9" turns into
                                 // "A1*B1*0.45".
                                 val = val * Convert.ToDouble(f.DiscountRatio);
-                                newFormulaItems[i] = itemArr[0].ToString() + "*" + itemArr[1].ToString() + "*" + val.ToString();
+                                newFormulaItems[i] = itemArr[0] + "*" + itemArr[1] + "*" + val.ToString();
                             }
                         }
                         formula[row, CabinetColumn.discountColumn] = olformula.Replace("{0}", string.Join("+", newFormulaItems.ToArray()));
@@ -278,7 +278,7 @@ namespace ExcelAddIn4Scm
                                 // Normal mode puts the ratio text in place of the third factor as
                                 // it stands. Example: "A1*B1*0.9" with ratio "0.8" becomes
                                 // "A1*B1*0.8".
-                                newFormulaItems[i] = itemArr[0].ToString() + "*" + itemArr[1].ToString() + "*" + f.DiscountRatio;
+                                newFormulaItems[i] = itemArr[0] + "*" + itemArr[1] + "*" + f.DiscountRatio;
                             }
                         }
                         formula[row, CabinetColumn.discountColumn] = olformula.Replace("{0}", string.Join("+", newFormulaItems.ToArray()));

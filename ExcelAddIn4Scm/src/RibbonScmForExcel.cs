@@ -30,7 +30,7 @@ namespace ExcelAddIn4Scm
                     // The returned value is not used here; the call is repeated for each range
                     // assigned below.
                     PrivUtilTools.GetNumberFormatLocal();
-                    SCMData dataStep2 = SCMData.GetSCMDATA();
+                    SCMData scmData = SCMData.GetSCMDATA();
                     foreach (Excel.Worksheet sheet in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
                     {
                         // A sheet that carries a project id is formatted as one fixed block and
@@ -41,7 +41,7 @@ namespace ExcelAddIn4Scm
                             // 3, from the third used column to the column before the last used
                             // one. For example, with UsedRange starting at column 2 and 12 used
                             // columns, that is columns 4 to 11.
-                            sheet.Range[sheet.Cells[dataStep2.Data_Start, sheet.UsedRange.Column + 2], sheet.Cells[dataStep2.Data_End + 3, sheet.UsedRange.Columns.Count - 1]].NumberFormatLocal = PrivUtilTools.GetNumberFormatLocal();
+                            sheet.Range[sheet.Cells[scmData.Data_Start, sheet.UsedRange.Column + 2], sheet.Cells[scmData.Data_End + 3, sheet.UsedRange.Columns.Count - 1]].NumberFormatLocal = PrivUtilTools.GetNumberFormatLocal();
                             continue;
                         }
                         string scmid = CommonClass.GetSCMID(sheet);
@@ -49,7 +49,7 @@ namespace ExcelAddIn4Scm
                         {
                             // The scmid must exist as a key in Folders for this lookup to find the
                             // folder.
-                            Folder folder = dataStep2.Folders[scmid];
+                            Folder folder = scmData.Folders[scmid];
                             for (int column = 1; column <= sheet.UsedRange.Columns.Count; column++)
                             {
                                 string t = "";
@@ -81,7 +81,7 @@ namespace ExcelAddIn4Scm
                             }
                             // Each cabinet block is checked on its own Data_Start row, because
                             // cabinet formulas can differ from the folder's.
-                            foreach (Cabinet cabinet in dataStep2.Folders[scmid].Cabinets)
+                            foreach (Cabinet cabinet in scmData.Folders[scmid].Cabinets)
                             {
                                 for (int column = 1; column <= sheet.UsedRange.Columns.Count; column++)
                                 {

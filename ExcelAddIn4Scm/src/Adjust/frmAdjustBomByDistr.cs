@@ -162,7 +162,7 @@ namespace ExcelAddIn4Scm.Adjust
                 {
                     // Keys are trimmed and joined with "|". This must match the key built from the
                     // summary sheet, or edits are not found and are silently skipped.
-                    string id = bom.F_Name.Trim() + "|" + bom.F_Model.ToString().Trim() + "|" + bom.F_Manufacturer.Trim();
+                    string id = bom.F_Name.Trim() + "|" + bom.F_Model.Trim() + "|" + bom.F_Manufacturer.Trim();
                     if (!bomTypeDic.ContainsKey(id)) bomTypeDic.Add(id, bom);
                     id = bom.F_ProjectTree_ID.ToString() + "|" + id;
                     if (!dicBom.ContainsKey(id)) dicBom.Add(id, new List<BOMData>());
@@ -848,7 +848,7 @@ namespace ExcelAddIn4Scm.Adjust
             catch (System.Runtime.InteropServices.COMException cox)
             {
                 log.Error(cox);
-                PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, cox.Message.ToString());
+                PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, cox.Message);
             }
             catch (Exception ex)
             {

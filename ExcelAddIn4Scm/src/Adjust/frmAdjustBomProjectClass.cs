@@ -1128,7 +1128,7 @@ namespace ExcelAddIn4Scm.Adjust
             catch (System.Runtime.InteropServices.COMException ex)
             {
                 log.Error(ex);
-                PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, ex.Message.ToString());
+                PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, ex.Message);
             }
             catch (Exception ex)
             {

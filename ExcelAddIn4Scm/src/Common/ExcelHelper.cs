@@ -461,7 +461,7 @@ namespace ExcelAddIn4Scm.Common
             try
             {
                 // Add returns the new workbook, so it is used whatever other workbooks are open.
-                _xlWorkbook = (Workbook)_xlApp.Application.Workbooks.Add(oMissing);
+                _xlWorkbook = _xlApp.Application.Workbooks.Add(oMissing);
                 _workSheets = (Microsoft.Office.Interop.Excel.Worksheets)_xlWorkbook.Worksheets;
             }
             catch (Exception ex)

@@ -805,8 +805,8 @@ namespace ExcelAddIn4Scm.Components
             }
             else
             {
-                columns.Add(3);
-                columns.Add(4);
+                columns.Add(ExcelAddIn4Scm.Project.ProjectColumn.totalpriceColumn);
+                columns.Add(ExcelAddIn4Scm.Project.ProjectColumn.costpriceColumn);
             }
             for (int i = 0; i < count; i++)
             {

@@ -76,21 +76,21 @@ namespace ExcelAddIn4Scm.Components
                         // sheet.
                         worksheet.Range[worksheet.Cells[1, 10], worksheet.Cells[worksheet.Rows.Count, CabinetColumn.ColumnsCount]].Delete(Office.XlDeleteShiftDirection.xlShiftToLeft);
                         object[,] usedRange2 = worksheet.UsedRange.Value2;
-                        // RowCount is 2 minus the sheet row where the used range starts. Adding
-                        // RowCount - 1 turns a folder row number into an index in usedRange2, which
+                        // RowOffset is 2 minus the sheet row where the used range starts. Adding
+                        // RowOffset - 1 turns a folder row number into an index in usedRange2, which
                         // is 1-based from that first used row. For example, if the range starts at
                         // row 3, then folder row 10 becomes index 8.
-                        int RowCount = 2 - worksheet.UsedRange.Row;
+                        int RowOffset = 2 - worksheet.UsedRange.Row;
                         // Column indexes are offset the same way: sheet column X becomes array
                         // index X - ColumnStart + 1.
                         int ColumnStart = worksheet.UsedRange.Column;
                         Folder folder = sCMDATA.Folders[SCMID];
-                        for (int r = folder.Table_Start + RowCount - 1; r <= folder.Table_End + RowCount - 1; r++)
+                        for (int r = folder.Table_Start + RowOffset - 1; r <= folder.Table_End + RowOffset - 1; r++)
                         {
                             // The row just above Data_Start is the folder header row. All of its
                             // cells after column 1 are cleared, and then the five new headings are
                             // written.
-                            if(r == folder.Data_Start - 1 + RowCount - 1)
+                            if(r == folder.Data_Start - 1 + RowOffset - 1)
                             {
                                 for(int c = 2;c <= usedRange2.GetUpperBound(1); c++)
                                 {
@@ -102,8 +102,8 @@ namespace ExcelAddIn4Scm.Components
                                 usedRange2[r, 5] = "数量";
                                 usedRange2[r, 6] = "柜号/备注";
                             }
-                            else if ((r >= folder.Data_Start + RowCount - 1)
-                                     && (r <= folder.Data_End + RowCount - 1))
+                            else if ((r >= folder.Data_Start + RowOffset - 1)
+                                     && (r <= folder.Data_End + RowOffset - 1))
                             {
                                 object name = usedRange2[r, FolderColumn.nameColumn - ColumnStart + 1];
                                 object name2 = usedRange2[r, FolderColumn.name2Column - ColumnStart + 1];
@@ -125,8 +125,8 @@ namespace ExcelAddIn4Scm.Components
                                 usedRange2[r, 6] = ((name == null ? "" : name.ToString() + "/") +
                                     (remark == null ? "" : remark.ToString())).TrimEnd('/');
                             }
-                            else if ((r >= folder.Reserve_Start -1 + RowCount - 1)
-                                && (r <= folder.Reserve_End + RowCount - 1))
+                            else if ((r >= folder.Reserve_Start -1 + RowOffset - 1)
+                                && (r <= folder.Reserve_End + RowOffset - 1))
                             {
                                 object name = usedRange2[r, FolderColumn.nameColumn - ColumnStart + 1];
                                 object model = usedRange2[r, FolderColumn.modelColumn - ColumnStart + 1];
@@ -144,7 +144,7 @@ namespace ExcelAddIn4Scm.Components
                                 usedRange2[r, 5] = numbers;
                                 usedRange2[r, 6] = remark;
                             }
-                            else if (r == folder.Reserve_End + 1 + RowCount - 1)
+                            else if (r == folder.Reserve_End + 1 + RowOffset - 1)
                             {
                                 for (int c = 4; c <= usedRange2.GetUpperBound(1); c++)
                                 {
@@ -159,19 +159,19 @@ namespace ExcelAddIn4Scm.Components
                                 }
                             }
                         }
-                        // Cabinet rows are offset by the same RowCount. A row that falls inside
+                        // Cabinet rows are offset by the same RowOffset. A row that falls inside
                         // both a folder range and a cabinet range is rewritten again here, and
                         // this pass wins.
                         foreach (Cabinet cabinet in folder.Cabinets)
                         {
-                            for (int r2 = cabinet.Table_Start + RowCount - 1; r2 <= cabinet.Table_End + RowCount - 1; r2++)
+                            for (int r2 = cabinet.Table_Start + RowOffset - 1; r2 <= cabinet.Table_End + RowOffset - 1; r2++)
                             {
                                 // Two rows above Data_Start, the D:E merge is split on the live
                                 // sheet. Columns 6 and 7 are then shifted one place left in the
                                 // array, to line up with the shorter layout.
-                                if (r2 == cabinet.Data_Start - 2 + RowCount - 1)
+                                if (r2 == cabinet.Data_Start - 2 + RowOffset - 1)
                                 {
-                                    worksheet.Range[worksheet.Cells[r2 - RowCount + 1, 4], worksheet.Cells[r2 - RowCount + 1, 5]].UnMerge();
+                                    worksheet.Range[worksheet.Cells[r2 - RowOffset + 1, 4], worksheet.Cells[r2 - RowOffset + 1, 5]].UnMerge();
                                     usedRange2[r2, 5] = usedRange2[r2, 6];
                                     usedRange2[r2, 6] = usedRange2[r2, 7];
                                     for (int c2 = 7; c2 <= usedRange2.GetUpperBound(1); c2++)
@@ -179,7 +179,7 @@ namespace ExcelAddIn4Scm.Components
                                         usedRange2[r2, c2] = null;
                                     }
                                 }
-                                else if (r2 == cabinet.Data_Start - 1 + RowCount - 1)
+                                else if (r2 == cabinet.Data_Start - 1 + RowOffset - 1)
                                 {
                                     // This is the cabinet header row. Columns 1 to 3 are kept, and
                                     // columns 4 to 6 get new headings.
@@ -191,8 +191,8 @@ namespace ExcelAddIn4Scm.Components
                                     usedRange2[r2, 5] = "数量";
                                     usedRange2[r2, 6] = "生产厂家";
                                 }
-                                else if ((r2 >= cabinet.Data_Start + RowCount - 1)
-                                    && (r2 <= cabinet.Reserve_End + RowCount - 1))
+                                else if ((r2 >= cabinet.Data_Start + RowOffset - 1)
+                                    && (r2 <= cabinet.Reserve_End + RowOffset - 1))
                                 {
                                     object manufacturer = usedRange2[r2, CabinetColumn.manufacturerColumn - ColumnStart + 1];
                                     object unit = usedRange2[r2, CabinetColumn.unitColumn - ColumnStart + 1];

@@ -219,7 +219,7 @@ namespace ExcelAddIn4Scm.Components
                                     // assuming one header row and 1-based indexing. A cabinet
                                     // whose price cell holds no formula is recorded for deletion
                                     // and skipped entirely.
-                                    object priceFormula = folder.DataName.RefersToRange.Formula[j + 2, (int)FolderColumn.priceColumn];
+                                    object priceFormula = folder.DataName.RefersToRange.Formula[j + 2, FolderColumn.priceColumn];
                                     if (priceFormula == null ||
                                         !priceFormula.ToString().Trim().StartsWith("="))
                                     {
@@ -781,8 +781,8 @@ namespace ExcelAddIn4Scm.Components
 
                     // The project sheet's remark text sits 3 rows below Reserve_End. Row height
                     // grows by 15 points for each line plus one, so 3 lines give 60.
-                    string sheetLogoName = projectSheet.Cells[SysSCMDATA.Reserve_End + 3, (int)ProjectColumn.nameColumn].Value != null
-                        ? projectSheet.Cells[SysSCMDATA.Reserve_End + 3, (int)ProjectColumn.nameColumn].Text.ToString()
+                    string sheetLogoName = projectSheet.Cells[SysSCMDATA.Reserve_End + 3, ProjectColumn.nameColumn].Value != null
+                        ? projectSheet.Cells[SysSCMDATA.Reserve_End + 3, ProjectColumn.nameColumn].Text.ToString()
                         : "";
                     if (string.IsNullOrEmpty(sheetLogoName))
                     {

@@ -139,7 +139,7 @@ namespace ExcelAddIn4Scm.Components
             foreach (Range item in range.Cells)
             {
                 // Cells in column 1 are not counted when deciding whether the row is empty.
-                if (item.Column != 1 && item.Value != null && item.Value.ToString().Trim() != "")
+                if (item.Column != FolderColumn.indexColumn && item.Value != null && item.Value.ToString().Trim() != "")
                 {
                     isNull = false;
                     break;
@@ -370,7 +370,7 @@ namespace ExcelAddIn4Scm.Components
                         // Column 2 holds the category name, which is also the worksheet name. This
                         // reads the new value before the undo. If that cell is empty, the edit is
                         // undone.
-                        object nameValue = ((Range)Sh.Cells[Target.Row, 2]).Value2;
+                        object nameValue = ((Range)Sh.Cells[Target.Row, ProjectColumn.nameColumn]).Value2;
                         if (nameValue == null)
                         {
                             Globals.ThisAddIn.Application.Undo();
@@ -393,8 +393,8 @@ namespace ExcelAddIn4Scm.Components
                         //一次只改一行
                         if (Target.Rows.Count == 1)
                         {
-                            if (Target.Column <= 2 && ((Range)Sh.Cells[Target.Row, 2]).Value2 != null)
-                                nameList.Add(Target.Row, ((Range)Sh.Cells[Target.Row, 2]).Value2.ToString());
+                            if (Target.Column <= 2 && ((Range)Sh.Cells[Target.Row, ProjectColumn.nameColumn]).Value2 != null)
+                                nameList.Add(Target.Row, ((Range)Sh.Cells[Target.Row, ProjectColumn.nameColumn]).Value2.ToString());
                         }
                         else
                         {
@@ -405,8 +405,8 @@ namespace ExcelAddIn4Scm.Components
                             {
                                 for (int i = Target.Row; i < Target.Row + Target.Rows.Count; i++)
                                 {
-                                    if (((Range)Sh.Cells[i, 2]).Value2 != null)
-                                        nameList.Add(i, ((Range)Sh.Cells[i, 2]).Value2.ToString());
+                                    if (((Range)Sh.Cells[i, ProjectColumn.nameColumn]).Value2 != null)
+                                        nameList.Add(i, ((Range)Sh.Cells[i, ProjectColumn.nameColumn]).Value2.ToString());
                                 }
                             }
                         }
@@ -437,7 +437,7 @@ namespace ExcelAddIn4Scm.Components
                             {
                                 foreach (KeyValuePair<int, string> kv in nameList)
                                 {
-                                    if (sht.Name == ((Range)Sh.Cells[kv.Key, 2]).Value2)
+                                    if (sht.Name == ((Range)Sh.Cells[kv.Key, ProjectColumn.nameColumn]).Value2)
                                     {
                                         sht.Name = kv.Value;
                                         // A sheet is renamed at most once. The first name pair
@@ -449,7 +449,7 @@ namespace ExcelAddIn4Scm.Components
                         }
                         catch (Exception ex)
                         {
-                            ExcelAddIn4Scm.Common.PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, ex.Message.ToString());
+                            ExcelAddIn4Scm.Common.PrivUtilTools.MessageBoxShowWarning(RibbonScm.mInstance, ex.Message);
                         }
 
 

@@ -193,9 +193,9 @@ namespace ExcelAddIn4Scm.Common
                             {
                                 if (!_cellFormula.StartsWith("="))
                                 {
-                                    _cellFormula = "=" + _cellFormula.ToString();
+                                    _cellFormula = "=" + _cellFormula;
                                 }
-                                bomDTO.F_OrderNO = _cellFormula.ToString();
+                                bomDTO.F_OrderNO = _cellFormula;
                             }
                             else
                             {
