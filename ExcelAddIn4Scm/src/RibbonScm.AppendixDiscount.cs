@@ -17,30 +17,30 @@ namespace ExcelAddIn4Scm
         {
             Worksheet activeSheet = (Worksheet) Globals.ThisAddIn.Application.ActiveSheet;
             Range activeCell = Globals.ThisAddIn.Application.ActiveCell;
-            Range range2 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.modelColumn];
-            string model = (range2.get_Value(Missing.Value) != null) ? range2.get_Value(Missing.Value).ToString() : "";
+            Range modelCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.modelColumn];
+            string model = (modelCell.get_Value(Missing.Value) != null) ? modelCell.get_Value(Missing.Value).ToString() : "";
             // Rows with no model are ignored.
             if (model != "")
             {
-                Range range3 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.discountColumn];
+                Range discountCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.discountColumn];
                 using (frmAppendixDiscount discount = new frmAppendixDiscount())
                 {
-                    Range range4 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.marked_PriceColumn];
-                    double nowDiscount = 0.0;
-                    if (range4.get_Value(Missing.Value) != null)
+                    Range markedPriceCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.marked_PriceColumn];
+                    double markedPrice = 0.0;
+                    if (markedPriceCell.get_Value(Missing.Value) != null)
                     {
                         // Text that cannot be parsed leaves the marked price at 0.
-                        double.TryParse(range4.get_Value(Missing.Value).ToString(), out nowDiscount);
+                        double.TryParse(markedPriceCell.get_Value(Missing.Value).ToString(), out markedPrice);
                     }
                     discount.appendixDiscountControl.SetDeleteBtn();
-                    string cabinetPriceString = range3.Formula.ToString();
+                    string discountString = discountCell.Formula.ToString();
                     // A formula starting with IF is computed, so the dialog is given the displayed
                     // text instead of the formula.
-                    if (cabinetPriceString.Trim().StartsWith("=IF("))
+                    if (discountString.Trim().StartsWith("=IF("))
                     {
-                        cabinetPriceString = (string) range3.Text;
+                        discountString = (string) discountCell.Text;
                     }
-                    discount.Init(model, nowDiscount, cabinetPriceString);
+                    discount.Init(model, markedPrice, discountString);
                     // isChanged decides whether the row is pasted; shouldUpdateRow decides whether
                     // the dialog values go into it.
                     bool isChanged = false;
@@ -49,12 +49,12 @@ namespace ExcelAddIn4Scm
                     {
                         // Any difference in marked price, discount formula or model counts as a
                         // user edit.
-                        if (nowDiscount != discount._marked_Price)
+                        if (markedPrice != discount._marked_Price)
                         {
                             isChanged = true;
                             shouldUpdateRow = true;
                         }
-                        if (discount._discountString != cabinetPriceString)
+                        if (discount._discountString != discountString)
                         {
                             isChanged = true;
                             shouldUpdateRow = true;
@@ -65,34 +65,34 @@ namespace ExcelAddIn4Scm
                             shouldUpdateRow = true;
                         }
                     }
-                    string areaName = "";
-                    string modelName = "";
-                    Range range8 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.nameColumn];
-                    Range range9 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.modelColumn];
-                    if ((range8 != null) && (range9 != null))
+                    string nameAddress = "";
+                    string modelAddress = "";
+                    Range nameRefCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.nameColumn];
+                    Range modelRefCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.modelColumn];
+                    if ((nameRefCell != null) && (modelRefCell != null))
                     {
                         // The dollar signs are removed so that the formula uses relative
                         // references.
-                        areaName = range8.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
-                        modelName = range9.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+                        nameAddress = nameRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+                        modelAddress = modelRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
-                    Range range10 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.marked_PriceColumn];
-                    Range range11 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.discountColumn];
-                    Range range12 = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.quotingDiscountColumn];
+                    Range markedPriceRefCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.marked_PriceColumn];
+                    Range discountRefCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.discountColumn];
+                    Range quotingDiscountRefCell = (Range) activeCell.EntireRow.Cells[1, CabinetColumn.quotingDiscountColumn];
                     string newFormula = "";
                     if (MyConfigCache.MarkedFormulaType == "1")
                     {
                         // Type "1" multiplies marked price, quoting discount and discount, for
                         // example D5*F5*E5; other types leave out the discount cell.
-                        newFormula = range10.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range11.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+                        newFormula = markedPriceRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + quotingDiscountRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + discountRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
                     else
                     {
-                        newFormula = range10.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + range12.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+                        newFormula = markedPriceRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "") + "*" + quotingDiscountRefCell.get_AddressLocal(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
                     }
                     // The price stays blank while both the name and the model cells are empty; for
                     // row 5 the result reads like =IF(AND(B5="",C5=""),"",...).
-                    newFormula = "=IF(AND(" + areaName + "=\"\"," + modelName + "=\"\"),\"\"," + newFormula + ")";
+                    newFormula = "=IF(AND(" + nameAddress + "=\"\"," + modelAddress + "=\"\"),\"\"," + newFormula + ")";
 
                     // A missing or different price formula forces a rewrite even when the dialog
                     // was cancelled, so older rows get the current formula.
@@ -108,11 +108,11 @@ namespace ExcelAddIn4Scm
                     if (isChanged)
                     {
 
-                        string arr = "";
-                        object[,] objArray3;
+                        string rowText = "";
+                        object[,] rowFormulas;
                         // Reads formulas rather than values so that untouched cells keep their own
                         // formulas when the row is pasted back as text.
-                        objArray3 = (object[,]) activeSheet.get_Range(activeSheet.Cells[activeCell.Row, 1], activeSheet.Cells[activeCell.Row, CabinetColumn.discountColumn]).Formula;
+                        rowFormulas = (object[,]) activeSheet.get_Range(activeSheet.Cells[activeCell.Row, 1], activeSheet.Cells[activeCell.Row, CabinetColumn.discountColumn]).Formula;
                         int j;
                         // Builds one tab-separated line for columns 1 to 14; the dialog values
                         // replace model, marked price and discount only when the user confirmed a
@@ -121,39 +121,39 @@ namespace ExcelAddIn4Scm
                         {
                             if (j == CabinetColumn.modelColumn && shouldUpdateRow!=false)
                             {
-                                arr = arr + discount._model  + "\t";
+                                rowText = rowText + discount._model  + "\t";
                                 continue;
                             }
                             else if (j == CabinetColumn.market_PriceColumn)
                             {
-                                arr = arr + newFormula + "\t";
+                                rowText = rowText + newFormula + "\t";
                                 continue;
                             }
                             else if (j == CabinetColumn.marked_PriceColumn && shouldUpdateRow != false)
                             {
-                                arr = arr + discount._marked_Price + "\t";
+                                rowText = rowText + discount._marked_Price + "\t";
                                 continue;
                             }
                             else if (j == CabinetColumn.discountColumn && shouldUpdateRow != false)
                             {
-                                arr = arr + discount._discountString + "\t";
+                                rowText = rowText + discount._discountString + "\t";
                                 continue;
                             }
-                            else if (objArray3[1, j] == null || objArray3[1, j].ToString().Trim() == "")
+                            else if (rowFormulas[1, j] == null || rowFormulas[1, j].ToString().Trim() == "")
                             {
-                                arr = arr + "\t";
+                                rowText = rowText + "\t";
                                 continue;
                             }
-                            arr = arr + objArray3[1, j].ToString() + "\t";
+                            rowText = rowText + rowFormulas[1, j].ToString() + "\t";
                         }
 
                         // Trailing tabs are trimmed so that the paste leaves the empty cells at
                         // the end of the row untouched.
-                        arr = arr.TrimEnd(new char[] { '\t' });
+                        rowText = rowText.TrimEnd(new char[] { '\t' });
                         // The row goes through the clipboard, so the previous clipboard text is
                         // replaced.
                         Clipboard.Clear();
-                        Clipboard.SetText(arr);
+                        Clipboard.SetText(rowText);
                         DdeClient client = new DdeClient("EXCEL", "System");
                         // Called before connecting so that Excel answers the DDE "System" topic
                         // used by the paste below.

@@ -55,10 +55,10 @@ namespace ExcelAddIn4Scm
 			{
 				pasteRow = row + copiedRowCount - 1;
 			}
-			SCMData scmData = SCMData.GetSCMDATA((Excel.Workbook)CopiedFolders[1].Worksheet.Parent);
+			SCMData sourceScmData = SCMData.GetSCMDATA((Excel.Workbook)CopiedFolders[1].Worksheet.Parent);
 			ConfigCache._ExcelHelper.SetStatusProgress(2);
 			DataSet scmdata = CommonClass.GetSCMDATA2();
-			SCMData scmData2 = SCMData.GetSCMDATA();
+			SCMData targetScmData = SCMData.GetSCMDATA();
 			CommonClass.GetSCMPROJECTID(CommonClass.GetProjectSheet(Globals.ThisAddIn.Application.ActiveWorkbook));
 			Excel.Worksheet projectSheet = CommonClass.GetProjectSheet((Excel.Workbook)CopyFolderList[0].sheet.Parent);
 			Excel.Workbook activeWorkbook = Globals.ThisAddIn.Application.ActiveWorkbook;
@@ -70,17 +70,17 @@ namespace ExcelAddIn4Scm
 				sheetNames.Add(worksheet.Name);
 			}
 			var insertAfter = 1;
-			if (scmData2.Folders.Count > 0)
+			if (targetScmData.Folders.Count > 0)
 			{
 				// insertAfter is the sheet position after which the next copy is placed. A selection
 				// past the last category row puts it after all category sheets.
-				if (pasteRow - scmData2.Data_Start + 1 > scmData2.Folders.Count)
+				if (pasteRow - targetScmData.Data_Start + 1 > targetScmData.Folders.Count)
 				{
-					insertAfter = scmData2.Folders.Count + 1;
+					insertAfter = targetScmData.Folders.Count + 1;
 				}
 				else
 				{
-					insertAfter = pasteRow - scmData2.Data_Start + 2;
+					insertAfter = pasteRow - targetScmData.Data_Start + 2;
 				}
 			}
 			var pastedCount = 0;
@@ -152,10 +152,10 @@ namespace ExcelAddIn4Scm
 					ReplaceTemplateFileNameFromFormula(usedRange, "[" + Path.GetFileName(((Excel.Workbook)item.sheet.Parent).FullName) + "]" + projectSheet.Name, sheet.Name);
 					Excel.Range usedRange2 = newSheet.UsedRange;
 					ReplaceTemplateFileNameFromFormula(usedRange2, "[" + ((Excel.Workbook)item.sheet.Parent).FullName + "]" + projectSheet.Name, sheet.Name);
-					var sCMID = CommonClass.GetSCMID(item.sheet);
-					var oldFolder = scmData.Folders[sCMID];
-					var newFolder = CommonClass.NameFolder(newSheet, project.F_ProjectTree_ID, scmData2, oldFolder.Table_Start, oldFolder.Table_End, oldFolder.Data_Start, oldFolder.Data_End, oldFolder.Reserve_End);
-					scmData2.AddFolder(newFolder);
+					var oldFolderId = CommonClass.GetSCMID(item.sheet);
+					var oldFolder = sourceScmData.Folders[oldFolderId];
+					var newFolder = CommonClass.NameFolder(newSheet, project.F_ProjectTree_ID, targetScmData, oldFolder.Table_Start, oldFolder.Table_End, oldFolder.Data_Start, oldFolder.Data_End, oldFolder.Reserve_End);
+					targetScmData.AddFolder(newFolder);
 					for (var k = 0; k < oldFolder.Cabinets.Count; k++)
 					{
 						var oldCabinet = oldFolder.Cabinets[k];

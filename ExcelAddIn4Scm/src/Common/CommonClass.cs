@@ -540,17 +540,17 @@ namespace ExcelAddIn4Scm.Common
             try
             {
                 object[,] value = cabinet.DataName.RefersToRange.Value2;
-                object[,] value2 = cabinet.DataName.RefersToRange.Formula;
+                object[,] formulas = cabinet.DataName.RefersToRange.Formula;
                 // The column just right of modelColumn over the same rows. Read into
-                // OrinignalModel as value3[row, 1].
-                object[,] value3 = cabinet.folder._worksheet.Range[cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Row, CabinetColumn.modelColumn + 1], cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Rows.Count + cabinet.DataName.RefersToRange.Row - 1, CabinetColumn.modelColumn + 1]].Value2;
+                // OrinignalModel as originalModels[row, 1].
+                object[,] originalModels = cabinet.folder._worksheet.Range[cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Row, CabinetColumn.modelColumn + 1], cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Rows.Count + cabinet.DataName.RefersToRange.Row - 1, CabinetColumn.modelColumn + 1]].Value2;
                 List<BOMData> tempDatas = new List<BOMData>();
                 // Value2 is 1-based and the data name spans one boundary row above and below the
                 // items, so only rows 2 to count-1 are read. Example: Data_Start 10, Data_End 14
                 // names sheet rows 9..15 (7 rows), and i runs 2..6, which are sheet rows 10..14.
                 for (int i = 2; i < value.GetUpperBound(0); i++)
                 {
-                    GetNewBOM(value, value2, value3, i, tempDatas, cabinet,false);
+                    GetNewBOM(value, formulas, originalModels, i, tempDatas, cabinet,false);
                 }
                 // Items are collected first and written after, so a failure while reading leaves
                 // this cabinet with no rows in dt. The list overload keeps the rows read before a
@@ -606,11 +606,11 @@ namespace ExcelAddIn4Scm.Common
             try
             {
                 object[,] value = cabinet.DataName.RefersToRange.Value2;
-                object[,] value2 = cabinet.DataName.RefersToRange.Formula;
-                object[,] value3 = cabinet.folder._worksheet.Range[cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Row, CabinetColumn.modelColumn + 1], cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Rows.Count + cabinet.DataName.RefersToRange.Row - 1, CabinetColumn.modelColumn + 1]].Value2;
+                object[,] formulas = cabinet.DataName.RefersToRange.Formula;
+                object[,] originalModels = cabinet.folder._worksheet.Range[cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Row, CabinetColumn.modelColumn + 1], cabinet.folder._worksheet.Cells[cabinet.DataName.RefersToRange.Rows.Count + cabinet.DataName.RefersToRange.Row - 1, CabinetColumn.modelColumn + 1]].Value2;
                 for (int i = 2; i < value.GetUpperBound(0); i++)
                 {
-                    GetNewBOM(value, value2, value3, i, dataList, cabinet, needTotalIndex);
+                    GetNewBOM(value, formulas, originalModels, i, dataList, cabinet, needTotalIndex);
                 }
             }
             catch (Exception ex)
@@ -619,7 +619,7 @@ namespace ExcelAddIn4Scm.Common
             }
         }
 
-        private static void GetNewBOM(object[,] value, object[,] value2, object[,] value3, int row, List<BOMData> dataList, Cabinet cabinet, bool needTotalIndex)
+        private static void GetNewBOM(object[,] value, object[,] formulas, object[,] originalModels, int row, List<BOMData> dataList, Cabinet cabinet, bool needTotalIndex)
         {
             BOMData data = new BOMData();
             data.F_Model = ((value[row, ExcelAddIn4Scm.Project.CabinetColumn.modelColumn] != null) ? value[row, ExcelAddIn4Scm.Project.CabinetColumn.modelColumn].ToString() : "");
@@ -661,7 +661,7 @@ namespace ExcelAddIn4Scm.Common
             data.F_OrderNO = "";
             // Read from the formula text, not the value. Anything in the discount cell other than
             // an =IF( formula, including a typed constant, is copied into F_OrderNO as written.
-            string discountFormula = (value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn] != null) ? value2[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn].ToString() : "";
+            string discountFormula = (formulas[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn] != null) ? formulas[row, ExcelAddIn4Scm.Project.CabinetColumn.discountColumn].ToString() : "";
             if (!(discountFormula == "") && !discountFormula.Trim().StartsWith("=IF("))
             {
                 data.F_OrderNO = discountFormula;
@@ -704,7 +704,7 @@ namespace ExcelAddIn4Scm.Common
             } catch {
                 
             }
-            data.OrinignalModel = ((value3[row, 1] != null) ? value3[row, 1].ToString() : "");
+            data.OrinignalModel = ((originalModels[row, 1] != null) ? originalModels[row, 1].ToString() : "");
             dataList.Add(data);
         }
 

@@ -83,7 +83,7 @@ namespace ExcelAddIn4Scm.Components
             //清单里面的额外项
             DataSet dsAdditionInfo = ProjectExSrv.GetAdditionInfo(wk);
             //后柜柜内配件汇总信息
-            Dictionary<string, int> dicProjected3 = ProjectExSrv.GetAdditionSumInfo(wk);
+            Dictionary<string, int> dicFolderCabinetCount = ProjectExSrv.GetAdditionSumInfo(wk);
             Dictionary<string, double[]> dicFolderCabinetPrice = ProjectTreeExSrv.GetFolderCabinetPrice(wk);
             //cabinet的原始数据
             SCMData scmDt = SCMData.GetSCMDATA(wk);
@@ -230,8 +230,7 @@ namespace ExcelAddIn4Scm.Components
                       // that formulas in F do not survive the column and row removal.
                       for (int i = tmpCabinet.Data_Start; i <= tmpCabinet.Data_End; i++)
                       {
-                        object valueExcel2 = ((Range)st.Cells[i, 6]).Value2;
-                        cabinetValues[i, 6] = valueExcel2;
+                        cabinetValues[i, 6] = ((Range)st.Cells[i, 6]).Value2;
                       }
 
                       #endregion
@@ -269,21 +268,21 @@ namespace ExcelAddIn4Scm.Components
                         // This queues the rows after the total row, up to Table_End, for removal.
                         UpdateCabinetRecord(folderName, tmpCabinet.F_ProjectTree_ID, total + 1, tmpCabinet.Table_End);
                         //处理掉空行
-                        int nTMP = tmpCabinet.Data_End + 1;
+                        int firstEmptyRow = tmpCabinet.Data_End + 1;
                         // The scan goes upward from Data_End and stops at the first row that has
                         // something in column B or column C. Only the trailing empty rows are
-                        // queued. nTMP stays at Data_End + 1 when there are none, and the check
-                        // below then skips them.
+                        // queued. firstEmptyRow stays at Data_End + 1 when there are none, and the
+                        // check below then skips them.
                         for (int i = tmpCabinet.Data_End; i >= tmpCabinet.Data_Start; i--)
                         {
-                          object dQuotationNumber = ((Range)st.Cells[i, 2]).get_Value(Missing.Value);
-                          dQuotationNumber = dQuotationNumber == null ? "" : dQuotationNumber;
-                          object dPrice2 = ((Range)st.Cells[i, 3]).get_Value(Missing.Value);
-                          dPrice2 = dPrice2 == null ? "" : dPrice2;
+                          object nameValue = ((Range)st.Cells[i, 2]).get_Value(Missing.Value);
+                          nameValue = nameValue == null ? "" : nameValue;
+                          object modelValue = ((Range)st.Cells[i, 3]).get_Value(Missing.Value);
+                          modelValue = modelValue == null ? "" : modelValue;
 
-                          if (dQuotationNumber.ToString() == "" && dPrice2.ToString() == "")
+                          if (nameValue.ToString() == "" && modelValue.ToString() == "")
                           {
-                            nTMP = i;
+                            firstEmptyRow = i;
                           }
                           else
                           {
@@ -291,9 +290,9 @@ namespace ExcelAddIn4Scm.Components
                           }
                         }
 
-                        if (nTMP <= tmpCabinet.Data_End)
+                        if (firstEmptyRow <= tmpCabinet.Data_End)
                         {
-                          UpdateCabinetRecord(folderName, tmpCabinet.F_ProjectTree_ID, nTMP, tmpCabinet.Data_End);
+                          UpdateCabinetRecord(folderName, tmpCabinet.F_ProjectTree_ID, firstEmptyRow, tmpCabinet.Data_End);
                         }
 
                         //处理finder
@@ -573,9 +572,9 @@ namespace ExcelAddIn4Scm.Components
                   }
                   currenttotalPrice += folderMember;
                   #endregion
-                  if (dicProjected3.ContainsKey(ident))
+                  if (dicFolderCabinetCount.ContainsKey(ident))
                   {
-                    calculatedTotal += dicProjected3[ident];
+                    calculatedTotal += dicFolderCabinetCount[ident];
                   }
                 }
               }
@@ -642,9 +641,9 @@ namespace ExcelAddIn4Scm.Components
               reportSheet.Cells[16 + mainContent.Count, 3].Value = Math.Round((currenttotalPrice + otherTotalMember), 0, MidpointRounding.AwayFromZero);
               reportSheet.Cells[16 + mainContent.Count, 6].Value = calculatedTotal;
             }
-            string list2 = ((Range)reportSheet.Cells[16 + mainContent.Count, 3]).get_Address(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
+            string totalAddress = ((Range)reportSheet.Cells[16 + mainContent.Count, 3]).get_Address(Missing.Value, Missing.Value, XlReferenceStyle.xlA1, Missing.Value, Missing.Value).Replace("$", "");
             reportSheet.Cells[16 + mainContent.Count, 5].Value = "台";
-            reportSheet.Cells[16 + mainContent.Count, 7].Value = "=ROUND(" + list2 + ",0)";
+            reportSheet.Cells[16 + mainContent.Count, 7].Value = "=ROUND(" + totalAddress + ",0)";
             reportSheet.Rows["11:15"].Delete(Missing.Value);
             // pageIndex now points at the grand-total row after the five template rows were
             // deleted. The summary cover formulas refer to this row on 屏柜汇总表.
@@ -677,7 +676,7 @@ namespace ExcelAddIn4Scm.Components
             {
               #region 报价总金额=安装等额外项的金额+设备金额
               double adversionPrice = 0;
-              double totalPrice2 = 0;
+              double cabinetCount = 0;
               foreach (Worksheet worksheetExcel in wk.Worksheets)
               {
                 string ident = CommonClass.GetSCMID(worksheetExcel);
@@ -688,9 +687,9 @@ namespace ExcelAddIn4Scm.Components
                     adversionPrice += dicFolderCabinetPrice[ident][0];
                   }
 
-                  if (dicProjected3.ContainsKey(ident))
+                  if (dicFolderCabinetCount.ContainsKey(ident))
                   {
-                    totalPrice2 += dicProjected3[ident];
+                    cabinetCount += dicFolderCabinetCount[ident];
                   }
 
                 }
@@ -715,7 +714,7 @@ namespace ExcelAddIn4Scm.Components
                 }
               }
               int totalPrice = (int)Math.Round(adversionPrice, 0, MidpointRounding.AwayFromZero);
-              reportSheet.Cells[7, 2].Value = "本次报价共包含箱柜" + totalPrice2 + "台；";
+              reportSheet.Cells[7, 2].Value = "本次报价共包含箱柜" + cabinetCount + "台；";
               Range formulaRange = reportSheet.Cells[8, 2];
               formulaRange.Value = "报价总金额为人民币：￥" + StringUtils.ConvertInt4Fomat(totalPrice) +
                   "元，计：" + StringUtils.CmycurD(totalPrice.ToString()) + "。";
@@ -787,10 +786,10 @@ namespace ExcelAddIn4Scm.Components
                   // first note exists.
                   var linetotal = 3 + currrent;
                   string currentInput = secondfolder;
-                  string[] windowdowInput = secondfolder.Split('\n');
-                  if (windowdowInput.Length > 1)
+                  string[] secondfolderRows = secondfolder.Split('\n');
+                  if (secondfolderRows.Length > 1)
                   {
-                    reportSheet.Cells[9 + currrent, 2].RowHeight = (windowdowInput.Length + 1) * 15;
+                    reportSheet.Cells[9 + currrent, 2].RowHeight = (secondfolderRows.Length + 1) * 15;
                   }
                   reportSheet.Cells[9 + currrent, 2].Value = worksheetExcel.Name + ":" + currentInput;
                   reportSheet.Cells[9 + currrent, 1].Value = linetotal;

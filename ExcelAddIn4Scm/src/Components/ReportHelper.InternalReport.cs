@@ -98,7 +98,7 @@ namespace ExcelAddIn4Scm.Components
                     ProjectInfoDTO pi = new ProjectInfoDTO(SCMDATA.Tables["T_ProjectInfo"].Rows[0]);
                     ProjectExDTO pd = new ProjectExDTO(SCMDATA.Tables["T_ProjectEx"].Rows[0]);
                     DataSet SetProject = ProjectExSrv.GetAdditionInfo(packWorkbook);
-                    Dictionary<string, int> SetSumPrice = ProjectExSrv.GetAdditionSumInfo(packWorkbook);
+                    Dictionary<string, int> folderCabinetCounts = ProjectExSrv.GetAdditionSumInfo(packWorkbook);
                     Dictionary<string, double[]> SumPrice = ProjectTreeExSrv.GetFolderCabinetPrice(packWorkbook);
                     SCMData SysSCMDATA = SCMData.GetSCMDATA(packWorkbook);
                     List<ProjectTreeDTO> ProjectList = ProjectTreeExSrv.GetFolderAndCabinetDTO(packWorkbook);
@@ -117,11 +117,11 @@ namespace ExcelAddIn4Scm.Components
                     // top of the merged itemised sheet.
                     Excel.Worksheet secSheet = workbook.Worksheets[5];
 
-                    // maxSub1 counts the category sheets processed so far. Zero means the current
-                    // sheet is the first one, and that sheet receives the template header.
-                    // maxSub11 is the last column read, Q.
-                    int maxSub1 = 0;
-                    int maxSub11 = 17;
+                    // folderSheetCount counts the category sheets processed so far. Zero means the
+                    // current sheet is the first one, and that sheet receives the template header.
+                    // lastColumn is the last column read, Q.
+                    int folderSheetCount = 0;
+                    int lastColumn = 17;
                     foreach (Excel.Worksheet destSheet in userWorkbook.Worksheets)
                     {
                         string SCMPROJECTID = CommonClass.GetSCMPROJECTID(destSheet);
@@ -142,44 +142,44 @@ namespace ExcelAddIn4Scm.Components
                                 // Formulas and values are read together for the same block. For
                                 // each cabinet's data rows, every column except 8 gets its formula
                                 // replaced by its value. Column 8 keeps its formula.
-                                object[,] objtemp = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, maxSub11]].Formula;
-                                object[,] objbuild = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, maxSub11]].Value;
-                                int maxSub1cabinets = 0;
+                                object[,] cellFormulas = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, lastColumn]].Formula;
+                                object[,] cellValues = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, lastColumn]].Value;
+                                int cabinetProgress = 0;
                                 // Cabinets are walked in reverse. Progress goes from 0 to 20
                                 // percent per sheet. For example, with 4 cabinets it reports 5,
                                 // 10, 15, 20.
                                 for (int j = folder.Cabinets.Count - 1; j >= 0; j--)
                                 {
-                                    maxSub1cabinets++;
-                                    ConfigCache._ExcelHelper.SetStatusProgress(maxSub1cabinets * 20 / folder.Cabinets.Count);
+                                    cabinetProgress++;
+                                    ConfigCache._ExcelHelper.SetStatusProgress(cabinetProgress * 20 / folder.Cabinets.Count);
 
                                     Cabinet cabinet = folder.Cabinets[j];
                                     for (int i = cabinet.Data_Start; i <= cabinet.Data_End; i++)
                                     {
-                                        for (int intCol = 2; intCol <= maxSub11; intCol++)
+                                        for (int intCol = 2; intCol <= lastColumn; intCol++)
                                         {
                                             if (intCol == 8)
                                             {
                                                 continue;
                                             }
 
-                                            objtemp[i, intCol] = objbuild[i, intCol];
+                                            cellFormulas[i, intCol] = cellValues[i, intCol];
                                         }
                                     }
 
                                     // 复位公式
                                     for (int i = cabinet.Reserve_Start; i < cabinet.Reserve_End; i++)
                                     {
-                                        if (!IsRightFormula(objtemp[i, 8]))
+                                        if (!IsRightFormula(cellFormulas[i, 8]))
                                         {
-                                            objtemp[i, 8] = objbuild[i, 8];
+                                            cellFormulas[i, 8] = cellValues[i, 8];
                                         }
                                     }
                                 }
 
                                 // A single block write back to the sheet, instead of one COM call
                                 // per cell.
-                                destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, maxSub11]].Formula = objtemp;
+                                destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, lastColumn]].Formula = cellFormulas;
                             }
                         }
                     }
@@ -209,7 +209,7 @@ namespace ExcelAddIn4Scm.Components
 
                                 // Re-read after the columns moved, so the row and column indexes
                                 // below refer to the new layout.
-                                object[,] objtemp = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, maxSub11]].Formula;
+                                object[,] cellFormulas = destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, lastColumn]].Formula;
                                 string sheetName = destSheet.Name;
                                 Folder folder = SysSCMDATA.Folders[SCMID];
                                 for (int j = folder.Cabinets.Count - 1; j >= 0; j--)
@@ -238,15 +238,15 @@ namespace ExcelAddIn4Scm.Components
                                     if (!string.IsNullOrEmpty(objNumber))
                                     {
                                         objNumber = objNumber.StartsWith("=") ? objNumber.Substring(1, objNumber.Length - 1) : objNumber;
-                                        objtemp[pointCount, 7] = "=E" + pointCount + "*" + objNumber;
+                                        cellFormulas[pointCount, 7] = "=E" + pointCount + "*" + objNumber;
                                     }
                                     else
                                     {
-                                        objtemp[pointCount, 7] = "=E" + pointCount + "*G" + (pointCount - 1);
+                                        cellFormulas[pointCount, 7] = "=E" + pointCount + "*G" + (pointCount - 1);
                                     }
-                                    objtemp[pointCount, 6] = "";
-                                    objtemp[pointCount, 1] = "";
-                                    objtemp[pointCount, 2] = "总计";
+                                    cellFormulas[pointCount, 6] = "";
+                                    cellFormulas[pointCount, 1] = "";
+                                    cellFormulas[pointCount, 2] = "总计";
 
                                     // The format-type codes 0 to 4 are interpreted inside
                                     // AddCabinetFormatRow. Type 3 covers the total row and the row
@@ -263,21 +263,21 @@ namespace ExcelAddIn4Scm.Components
                                         // name, model and title row 2 rows above its data.
                                         if (j == 0)
                                         {
-                                            objtemp[cabinet.Data_Start - 3, 1] = "分类：" + pDTO.F_Name;
+                                            cellFormulas[cabinet.Data_Start - 3, 1] = "分类：" + pDTO.F_Name;
                                             AddCabinetFormatRow(sheetName, cabinet.F_ProjectTree_ID, cabinet.Data_Start - 3, cabinet.Data_Start - 1, 1);
                                         }
                                         else
                                         {
                                             AddCabinetFormatRow(sheetName, cabinet.F_ProjectTree_ID, cabinet.Data_Start - 2, cabinet.Data_Start - 1, 2);
                                         }
-                                        objtemp[cabinet.Data_Start - 2, 1] = "柜号：";
-                                        objtemp[cabinet.Data_Start - 2, 2] = " " + cabinetDTO.F_Name;
+                                        cellFormulas[cabinet.Data_Start - 2, 1] = "柜号：";
+                                        cellFormulas[cabinet.Data_Start - 2, 2] = " " + cabinetDTO.F_Name;
 
-                                        objtemp[cabinet.Data_Start - 2, 3] = "型号：";
-                                        objtemp[cabinet.Data_Start - 2, 4] = " " + cabinetDTO.F_Model;
+                                        cellFormulas[cabinet.Data_Start - 2, 3] = "型号：";
+                                        cellFormulas[cabinet.Data_Start - 2, 4] = " " + cabinetDTO.F_Model;
 
-                                        objtemp[cabinet.Data_Start - 2, 5] = "名称：";
-                                        objtemp[cabinet.Data_Start - 2, 6] = " " + cabinetDTO.F_Name2;
+                                        cellFormulas[cabinet.Data_Start - 2, 5] = "名称：";
+                                        cellFormulas[cabinet.Data_Start - 2, 6] = " " + cabinetDTO.F_Name2;
 
                                         // Rows from just after the total row to Table_End are
                                         // recorded for removal. CleanCabinetRows acts on these
@@ -326,7 +326,7 @@ namespace ExcelAddIn4Scm.Components
                                 }
 
                                 //复位公式
-                                destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, maxSub11]].Formula = objtemp;
+                                destSheet.Range[destSheet.Cells[1, 1], destSheet.Cells[destSheet.UsedRange.Rows.Count, lastColumn]].Formula = cellFormulas;
                                 // 删除无用公式
                                 destSheet.Columns["L:Q"].Delete();
 
@@ -338,7 +338,7 @@ namespace ExcelAddIn4Scm.Components
                                 // template header rows pasted over them. Every later sheet loses
                                 // its header up to Table_End completely, because it will be
                                 // appended below the first.
-                                if (maxSub1 == 0)
+                                if (folderSheetCount == 0)
                                 {
                                     int lastRow = folder.Table_End - 10;
 
@@ -367,7 +367,7 @@ namespace ExcelAddIn4Scm.Components
                                     UpdateCabinetRecord(sheetName, "0", 1, lastRow);
                                 }
 
-                                maxSub1++;
+                                folderSheetCount++;
                             }
                         }
                     }
@@ -393,7 +393,7 @@ namespace ExcelAddIn4Scm.Components
                     // Every other sheet is appended below the merged sheet and then deleted.
                     // MerageCabinetTotal receives the current row count first, so the recorded
                     // total rows can be offset by the append position.
-                    if (maxSub1 > 1)
+                    if (folderSheetCount > 1)
                     {
                         Excel.Worksheet firstSheet = userWorkbook.Worksheets[1];
                         foreach (Excel.Worksheet destSheet in userWorkbook.Worksheets)
@@ -623,9 +623,9 @@ namespace ExcelAddIn4Scm.Components
                                 // without additional rows.
                                 totalPrice += folderPrice;
 
-                                if (SetSumPrice.ContainsKey(SCMID))
+                                if (folderCabinetCounts.ContainsKey(SCMID))
                                 {
-                                    cabinetCount += SetSumPrice[SCMID];
+                                    cabinetCount += folderCabinetCounts[SCMID];
                                 }
                             }
                         }
@@ -725,11 +725,11 @@ namespace ExcelAddIn4Scm.Components
                         // These formulas depend on the summary sheet being named 屏柜汇总表 and on
                         // header being its total row.
                         userSheet.Cells[7, 2].Value = "=\"本次报价共包含箱柜\"&屏柜汇总表!F" + header + "&\"台；\"";
-                        string formula3 = "=\"报价总金额为人民币：￥\"&屏柜汇总表!C" + header +
+                        string amountFormula = "=\"报价总金额为人民币：￥\"&屏柜汇总表!C" + header +
                                       "&\"元，计：\"&Text(屏柜汇总表!H" + header +
                                       ",\"[DBNum2][$-804]G/通用格式\")&\"元整。\"";
 
-                        userSheet.Cells[8, 2].Value = formula3;
+                        userSheet.Cells[8, 2].Value = amountFormula;
                     }
                     else
                     {
@@ -748,9 +748,9 @@ namespace ExcelAddIn4Scm.Components
                                     allPrice += SumPrice[SCMID][0];
                                 }
 
-                                if (SetSumPrice.ContainsKey(SCMID))
+                                if (folderCabinetCounts.ContainsKey(SCMID))
                                 {
-                                    allCount += SetSumPrice[SCMID];
+                                    allCount += folderCabinetCounts[SCMID];
                                 }
                             }
                         }
@@ -772,9 +772,9 @@ namespace ExcelAddIn4Scm.Components
                         int sumHead = (int)Math.Round(allPrice, 0, MidpointRounding.AwayFromZero);
 
                         userSheet.Cells[7, 2].Value = "本次报价共包含箱柜" + allCount + "台；";
-                        string formula1 = "报价总金额为人民币：￥" + Velnera.Utils.StringUtils.ConvertInt4Fomat(sumHead)
+                        string amountText = "报价总金额为人民币：￥" + Velnera.Utils.StringUtils.ConvertInt4Fomat(sumHead)
                                       + "元，计：" + Velnera.Utils.StringUtils.CmycurD(sumHead.ToString()) + "。";
-                        userSheet.Cells[8, 2].Value = formula1;
+                        userSheet.Cells[8, 2].Value = amountText;
                     }
 
                     Excel.Worksheet projectSheet = CommonClass.GetProjectSheet(packWorkbook);
@@ -837,11 +837,10 @@ namespace ExcelAddIn4Scm.Components
                             if (objLogoName != "")
                             {
                                 int serialNo = 3 + logoIndex;
-                                string[] arr = objLogoName.Split('\n');
-                                int yuhao2 = arr.Length;
-                                if (yuhao2 > 1)
+                                int remarkLineCount = objLogoName.Split('\n').Length;
+                                if (remarkLineCount > 1)
                                 {
-                                    userSheet.Cells[9 + logoIndex, 2].RowHeight = 15 * (yuhao2 + 1);
+                                    userSheet.Cells[9 + logoIndex, 2].RowHeight = 15 * (remarkLineCount + 1);
                                 }
                                 userSheet.Cells[9 + logoIndex, 2].Value = destSheet.Name + ":" + objLogoName;
                                 userSheet.Cells[9 + logoIndex, 1].Value = serialNo;
@@ -865,23 +864,23 @@ namespace ExcelAddIn4Scm.Components
                     userSheet.Cells[4, 8].Value = "文件编号：" + pd.F_QuotationNumber.ToString();
 
                     conunt = 11;
-                    double[] price1 = GetTotalAndCostPrice("报价", dtBom, SetProject, packWorkbook);
-                    double ratio = price1[0];
-                    double ratioT = price1[0];
-                    double ratioC = price1[1];
+                    double[] quotePrice = GetTotalAndCostPrice("报价", dtBom, SetProject, packWorkbook);
+                    double ratio = quotePrice[0];
+                    double ratioT = quotePrice[0];
+                    double ratioC = quotePrice[1];
                     // The rows read quote total, then materials, then "其他" as quote minus
                     // materials, for both price and cost. The quote total is passed as ratio so
                     // each row can be expressed as a share of it.
-                    NewRow(userSheet, conunt++, new Price("报价", price1), null);
-                    double[] price2 = GetTotalAndCostPrice("材料", dtBom, SetProject, packWorkbook);
-                    double sumT = price2[0];
-                    double sumC = price2[1];
-                    NewRow(userSheet, conunt++, new Price("材料(元件)", price2), ratio);
-                    // price2 is reused here, so the materials Price above must already hold its
-                    // values, or this overwrites them.
-                    price2[0] = ratioT - sumT;
-                    price2[1] = ratioC - sumC;
-                    NewRow(userSheet, conunt++, new Price("其他", price2), ratio);
+                    NewRow(userSheet, conunt++, new Price("报价", quotePrice), null);
+                    double[] materialPrice = GetTotalAndCostPrice("材料", dtBom, SetProject, packWorkbook);
+                    double sumT = materialPrice[0];
+                    double sumC = materialPrice[1];
+                    NewRow(userSheet, conunt++, new Price("材料(元件)", materialPrice), ratio);
+                    // materialPrice is reused here, so the materials Price above must already hold
+                    // its values, or this overwrites them.
+                    materialPrice[0] = ratioT - sumT;
+                    materialPrice[1] = ratioC - sumC;
+                    NewRow(userSheet, conunt++, new Price("其他", materialPrice), ratio);
 
                     conunt++;
                     conunt++;

@@ -66,7 +66,6 @@ namespace ExcelAddIn4Scm.Components
             int ri = 0;
             int index;
 
-            object val;
             foreach (object[,] array in dataList)
             {
                 index = 0;
@@ -74,10 +73,9 @@ namespace ExcelAddIn4Scm.Components
                 // 2x3 source fills output cells 0..5 in row-by-row order.
                 foreach (object item in array)
                 {
-                    val = item;
                     if (index < column)
                     {
-                        dataArray[ri, index] = val;
+                        dataArray[ri, index] = item;
                     }
                     index = index + 1;
                 }
@@ -247,13 +245,13 @@ namespace ExcelAddIn4Scm.Components
                             double costtsum = 0;//每个柜子的成本总计
                             foreach (DataRow dr in drlist)
                             {
-                                BomDTO dto2 = new BomDTO(dr);
+                                BomDTO bom = new BomDTO(dr);
                                 // A missing or DBNull quote discount counts as 1, meaning no
                                 // discount.
-                                dto2.F_QuoteDiscount = dr["F_QuoteDiscount"] == null || dr["F_QuoteDiscount"] == DBNull.Value ? 1 : Convert.ToDouble(dr["F_QuoteDiscount"].ToString());
-                                currentCabinetDto.BomList.Add(dto2);
-                                tsum += dto2.F_Numbers * dto2.F_Marked_Price;
-                                costtsum += dto2.F_Numbers * dto2.F_Cost_Price;
+                                bom.F_QuoteDiscount = dr["F_QuoteDiscount"] == null || dr["F_QuoteDiscount"] == DBNull.Value ? 1 : Convert.ToDouble(dr["F_QuoteDiscount"].ToString());
+                                currentCabinetDto.BomList.Add(bom);
+                                tsum += bom.F_Numbers * bom.F_Marked_Price;
+                                costtsum += bom.F_Numbers * bom.F_Cost_Price;
                             }
                             currentCabinetDto.Price = tsum;
                             currentCabinetDto.CostPrice = costtsum;
@@ -293,7 +291,7 @@ namespace ExcelAddIn4Scm.Components
 
             DataRow[] drSerie;
             System.String seriesName;
-            int jjz;
+            int cabinetCount;
             // Only material rows count. The series key falls back from F_Series to F_Model to
             // F_Name, then to "其他" when all three are empty.
             foreach (DataRow dr in dtBom.Rows)
@@ -330,23 +328,23 @@ namespace ExcelAddIn4Scm.Components
                 // The cabinet quantity multiplies each line. It stays 1 when the cabinet is not in
                 // dtCabinet, but becomes 0 if its F_Number cannot be parsed as an int, because
                 // TryParse overwrites it on failure.
-                jjz = 1;
+                cabinetCount = 1;
                 if (dtCabinet.ContainsKey(dto.F_ProjectTree_ID))
                 {
-                    int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out jjz);
+                    int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out cabinetCount);
                 }
                 if (drSerie != null && drSerie.Length > 0)
                 {
                     // Quoted total = quantity × count × list price × discount × quote discount;
                     // e.g. 2 cabinets × 3 × 100 × 0.8 × 0.9 = 432. Cost ignores both discounts.
-                    drSerie[0]["F_SumTotalPrice"] = double.Parse(drSerie[0]["F_SumTotalPrice"].ToString()) + (jjz * dto.F_Numbers * dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount);
-                    drSerie[0]["F_SumCostPrice"] = double.Parse(drSerie[0]["F_SumCostPrice"].ToString()) + (jjz * dto.F_Numbers * dto.F_Cost_Price);
+                    drSerie[0]["F_SumTotalPrice"] = double.Parse(drSerie[0]["F_SumTotalPrice"].ToString()) + (cabinetCount * dto.F_Numbers * dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount);
+                    drSerie[0]["F_SumCostPrice"] = double.Parse(drSerie[0]["F_SumCostPrice"].ToString()) + (cabinetCount * dto.F_Numbers * dto.F_Cost_Price);
                 }
                 else
                 {
                     drNew = table.NewRow();
-                    drNew["F_SumTotalPrice"] = jjz * dto.F_Numbers * dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount;
-                    drNew["F_SumCostPrice"] = jjz * dto.F_Numbers * dto.F_Cost_Price;
+                    drNew["F_SumTotalPrice"] = cabinetCount * dto.F_Numbers * dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount;
+                    drNew["F_SumCostPrice"] = cabinetCount * dto.F_Numbers * dto.F_Cost_Price;
                     drNew["F_Series"] = seriesName;
                     table.Rows.Add(drNew);
                 }
@@ -389,7 +387,7 @@ namespace ExcelAddIn4Scm.Components
         /// <returns></returns>
         public DataSet GetDatatypePrice(DataTable dtBom, Dictionary<string, ProjectTreeDTO> dtCabinet)
         {
-            int jjz = 1;
+            int cabinetCount = 1;
             DataSet dset = new DataSet();
             DataTable table = new DataTable();
             table.Columns.Add("F_SumTotalPrice", typeof(double));
@@ -410,15 +408,15 @@ namespace ExcelAddIn4Scm.Components
                 foreach (DataRow dr in drs)
                 {
                     dto = new BomDTO(dr);
-                    jjz = 1;
+                    cabinetCount = 1;
 
                     if (dtCabinet.ContainsKey(dto.F_ProjectTree_ID))
                     {
-                        int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out jjz);
+                        int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out cabinetCount);
                     }
 
-                    Price += dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount * dto.F_Numbers * jjz;
-                    cPrice += dto.F_Numbers * dto.F_Cost_Price * jjz;
+                    Price += dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount * dto.F_Numbers * cabinetCount;
+                    cPrice += dto.F_Numbers * dto.F_Cost_Price * cabinetCount;
 
 
                 }
@@ -442,15 +440,15 @@ namespace ExcelAddIn4Scm.Components
                 foreach (DataRow dr in drs)
                 {
                     dto = new BomDTO(dr);
-                    jjz = 1;
+                    cabinetCount = 1;
 
                     if (dtCabinet.ContainsKey(dto.F_ProjectTree_ID))
                     {
-                        int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out jjz);
+                        int.TryParse(dtCabinet[dto.F_ProjectTree_ID].F_Number, out cabinetCount);
                     }
 
-                    Price += dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount * dto.F_Numbers * jjz;
-                    cPrice += dto.F_Numbers * dto.F_Cost_Price * jjz;
+                    Price += dto.F_Marked_Price * dto.F_Discount * dto.F_QuoteDiscount * dto.F_Numbers * cabinetCount;
+                    cPrice += dto.F_Numbers * dto.F_Cost_Price * cabinetCount;
 
 
                 }
@@ -492,8 +490,8 @@ namespace ExcelAddIn4Scm.Components
                     }
                     if (AdditionDATA != null)
                     {
-                        double balanceNumber;
-                        double balanceNumber2;
+                        double totalPrice;
+                        double costPrice;
                         foreach (DataRow dr in AdditionDATA.Tables["T_ProjectTree"].Rows)
                         {
                             // The "合计" summary row is skipped so additional items are not counted
@@ -501,12 +499,12 @@ namespace ExcelAddIn4Scm.Components
                             if (dr["F_Name"].ToString() == "合计") continue;
                             else
                             {
-                                balanceNumber = 0;
-                                double.TryParse(dr["F_TotalPrice"].ToString(), out balanceNumber);
-                                balanceNumber2 = 0;
-                                double.TryParse(dr["F_Price2"].ToString(), out balanceNumber2);
-                                result[0] += balanceNumber;
-                                result[1] += balanceNumber2;
+                                totalPrice = 0;
+                                double.TryParse(dr["F_TotalPrice"].ToString(), out totalPrice);
+                                costPrice = 0;
+                                double.TryParse(dr["F_Price2"].ToString(), out costPrice);
+                                result[0] += totalPrice;
+                                result[1] += costPrice;
                             }
                         }
                     }
@@ -539,8 +537,8 @@ namespace ExcelAddIn4Scm.Components
                 case "其他":
                     // Rows that are neither material nor accessory are summed straight from dtBom,
                     // with no discounts and no cabinet quantity multiplier.
-                    DataRow[] dr2 = dtBom.Select("T_DataType<>" + (int)DataType.Part + " and T_DataType<>" + (int)DataType.Accessories);
-                    foreach (DataRow dr in dr2)
+                    DataRow[] otherRows = dtBom.Select("T_DataType<>" + (int)DataType.Part + " and T_DataType<>" + (int)DataType.Accessories);
+                    foreach (DataRow dr in otherRows)
                     {
                         BomDTO dto = new BomDTO(dr);
                         result[0] += dto.F_Numbers * dto.F_Marked_Price;

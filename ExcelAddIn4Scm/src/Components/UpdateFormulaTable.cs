@@ -71,39 +71,39 @@ namespace ExcelAddIn4Scm.Components
         /// inserted later. For example, Data_Start 12 on column H gives
         /// =SUM(H11:INDEX(H:H,ROW()-1)).
         /// </summary>
-        private static void SetFormula(object[,] value2, Worksheet sheet, Cabinet cabinet)
+        private static void SetFormula(object[,] formulaTable, Worksheet sheet, Cabinet cabinet)
         {
             string columnName = CommonHelper.GetColumnName(sheet.Cells[1, sheet.UsedRange.Row].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
-            string singleColumn = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
+            string totalColumn = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
             string costColumn = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.totalCostPriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
             string letter = CommonHelper.GetColumnName(sheet.Cells[1, CabinetColumn.feePriceColumn].Address[Type.Missing, Type.Missing, XlReferenceStyle.xlA1, Type.Missing, Type.Missing]);
-            for (int i = 0; i <= value2.GetUpperBound(0); i++)
+            for (int i = 0; i <= formulaTable.GetUpperBound(0); i++)
             {
-                for (int j = 0; j <= value2.GetUpperBound(1); j++)
+                for (int j = 0; j <= formulaTable.GetUpperBound(1); j++)
                 {
-                    if (value2[i, j] != null)
+                    if (formulaTable[i, j] != null)
                     {
-                        if (value2[i, j].ToString() == "[序号]")
+                        if (formulaTable[i, j].ToString() == "[序号]")
                         {
                             // The row number counts from the row above Data_Start, so row
                             // Data_Start shows 1.
-                            value2[i, j] = "=ROW()-ROW(" + columnName + "$" + (cabinet.Data_Start - 1) + ")";
+                            formulaTable[i, j] = "=ROW()-ROW(" + columnName + "$" + (cabinet.Data_Start - 1) + ")";
                         }
-                        else if (value2[i, j].ToString() == "[总价小计]")
+                        else if (formulaTable[i, j].ToString() == "[总价小计]")
                         {
-                            value2[i, j] = "=SUM(" + singleColumn + (cabinet.Data_Start - 1) + ":INDEX(" + singleColumn + ":" + singleColumn + ",ROW()-1))";
+                            formulaTable[i, j] = "=SUM(" + totalColumn + (cabinet.Data_Start - 1) + ":INDEX(" + totalColumn + ":" + totalColumn + ",ROW()-1))";
                         }
-                        else if (value2[i, j].ToString() == "[成本总价小计]")
+                        else if (formulaTable[i, j].ToString() == "[成本总价小计]")
                         {
-                            value2[i, j] = "=SUM(" + costColumn + (cabinet.Data_Start - 1) + ":INDEX(" + costColumn + ":" + costColumn + ",ROW()-1))";
+                            formulaTable[i, j] = "=SUM(" + costColumn + (cabinet.Data_Start - 1) + ":INDEX(" + costColumn + ":" + costColumn + ",ROW()-1))";
                         }
-                        else if (value2[i, j].ToString() == "[成套费]" || value2[i, j].ToString() == "[按元件计费]")
+                        else if (formulaTable[i, j].ToString() == "[成套费]" || formulaTable[i, j].ToString() == "[按元件计费]")
                         {
-                            value2[i, j] = "=SUM(" + letter + (cabinet.Data_Start - 1) + ":INDEX(" + letter + ":" + letter + ",ROW()-1))";
+                            formulaTable[i, j] = "=SUM(" + letter + (cabinet.Data_Start - 1) + ":INDEX(" + letter + ":" + letter + ",ROW()-1))";
                         }
-                        else if (value2[i, j].ToString().Trim().StartsWith("="))
+                        else if (formulaTable[i, j].ToString().Trim().StartsWith("="))
                         {
-                            value2[i, j] = CommonHelper.FormulaIndexing(value2[i, j].ToString().Trim(), cabinet.Reserve_Start - 2);
+                            formulaTable[i, j] = CommonHelper.FormulaIndexing(formulaTable[i, j].ToString().Trim(), cabinet.Reserve_Start - 2);
                         }
                     }
                 }
@@ -113,29 +113,29 @@ namespace ExcelAddIn4Scm.Components
         /// <summary>
         /// Carries the values typed into the cabinet's reserve rows over to the template rows of the
         /// same item (the name cell, else the row's first filled cell), cell by cell by the rule
-        /// below. value2 column j is sheet column j + 1, as Update writes it.
+        /// below. formulaTable column j is sheet column j + 1, as Update writes it.
         /// </summary>
-        private static void ReplaceWithOldValue(object[,] value2, Cabinet cabinet)
+        private static void ReplaceWithOldValue(object[,] formulaTable, Cabinet cabinet)
         {
             Dictionary<string, List<string>> oldValues = GetCabinetFormula(cabinet);
-            for (int i = 0; i <= value2.GetUpperBound(0); i++)
+            for (int i = 0; i <= formulaTable.GetUpperBound(0); i++)
             {
-                object nameCell = value2[i, CabinetColumn.nameColumn - 1];
+                object nameCell = formulaTable[i, CabinetColumn.nameColumn - 1];
                 string name = nameCell == null || nameCell.ToString().Trim() == "" ? "" : nameCell.ToString();
-                for (int j = 0; name == "" && j <= value2.GetUpperBound(1); j++)
+                for (int j = 0; name == "" && j <= formulaTable.GetUpperBound(1); j++)
                 {
-                    name = value2[i, j] == null ? "" : value2[i, j].ToString().Trim();
+                    name = formulaTable[i, j] == null ? "" : formulaTable[i, j].ToString().Trim();
                 }
                 if (name == "" || !oldValues.ContainsKey(name))
                 {
                     continue;
                 }
                 List<string> old = oldValues[name];
-                for (int j = 0; j <= value2.GetUpperBound(1) && j < old.Count; j++)
+                for (int j = 0; j <= formulaTable.GetUpperBound(1) && j < old.Count; j++)
                 {
-                    object newValue = value2[i, j];
+                    object newValue = formulaTable[i, j];
                     ReplaceWithOldValue(old[j], ref newValue);
-                    value2[i, j] = newValue;
+                    formulaTable[i, j] = newValue;
                 }
             }
         }
@@ -185,26 +185,26 @@ namespace ExcelAddIn4Scm.Components
             // columns. For example, max row 3 and max column 5 give a 3x6 array, and that cell
             // goes to [2,5].
             object[,] formulas = new object[maxRow, maxColumn + 1];
-            foreach (XmlNode node2 in document.SelectSingleNode("/Spread/Data/Sheets/Sheet[1]/DataArea/Cells").SelectNodes("Cell"))
+            foreach (XmlNode node in document.SelectSingleNode("/Spread/Data/Sheets/Sheet[1]/DataArea/Cells").SelectNodes("Cell"))
             {
                 // Cells on row 0 are never copied.
-                if (node2.Attributes["row"].Value != "0")
+                if (node.Attributes["row"].Value != "0")
                 {
-                    if (int.Parse(node2.Attributes["row"].Value) > maxRow || int.Parse(node2.Attributes["column"].Value) > maxColumn)
+                    if (int.Parse(node.Attributes["row"].Value) > maxRow || int.Parse(node.Attributes["column"].Value) > maxColumn)
                     {
                         continue;
                     }
-                    if (node2.SelectSingleNode("Data").InnerText.Contains("#REF!"))
+                    if (node.SelectSingleNode("Data").InnerText.Contains("#REF!"))
                     {
                         isMistaken = true;
                         break;
                     }
-                    if (!TestValidateFormula(node2.SelectSingleNode("Data").InnerText))
+                    if (!TestValidateFormula(node.SelectSingleNode("Data").InnerText))
                     {
                         isMistaken = true;
                         break;
                     }
-                    formulas[int.Parse(node2.Attributes["row"].Value) - 1, int.Parse(node2.Attributes["column"].Value)] = node2.SelectSingleNode("Data").InnerText;
+                    formulas[int.Parse(node.Attributes["row"].Value) - 1, int.Parse(node.Attributes["column"].Value)] = node.SelectSingleNode("Data").InnerText;
                 }
             }
             return formulas;

@@ -565,7 +565,7 @@ namespace ExcelAddIn4Scm.Components
         {
             // Returns false when the catalogue control has no current product; the callers then
             // write nothing and show no message.
-            bool needRefresh = false;
+            bool hasProduct = false;
             currentT_Product = new T_Product();
             T_Class = new T_Class();
             productAppendixDictionary = new Dictionary<string, T_ProductAppendix>();
@@ -592,7 +592,7 @@ namespace ExcelAddIn4Scm.Components
                 currentDiscount = _Dq123ProductControl.CurrentProductDto.F_Purchase_Discount;
                 discountString = _Dq123ProductControl.CurrentProductDto.F_PriceDetail;
 
-                needRefresh = true;
+                hasProduct = true;
                 // Catalogue items carry no local ids, so every id field is set to empty; this
                 // keeps the Guid conversions in AddOrReplaceDq123ProductToExcel2 from running.
                 currentT_Product.F_Product_ID = "";
@@ -603,7 +603,7 @@ namespace ExcelAddIn4Scm.Components
                 T_Class.F_Name = "";
                 T_Class._manufacturerName = ((SCM.Core.DTO.BaseFactoryPrivateDTO)_Dq123ProductControl.CurrentProductDto).F_Manufacturer_Name;
             }
-            return needRefresh;
+            return hasProduct;
         }
         public void AddOrReplaceDq123ProductToExcel2(Worksheet worksheet, Range range, T_Product currentT_Product, T_Class T_Class, Dictionary<string, T_ProductAppendix> productAppendixDictionary,
             string currentSupplier, double currentDiscount, double Discount4Appendix, double quotingDiscount, double numbers, string F_Other_ID, DataType dataType, DataSourcesType dataSourcesType, string remark, RibbonScm.AddType addType, string discountStringIn, Areas areas)
@@ -620,28 +620,28 @@ namespace ExcelAddIn4Scm.Components
                     // quantity and remark override those passed in, so a replacement keeps the
                     // row's count.
                     int i = range.Row;
-                    Range newmodel = null;
+                    Range cell = null;
 
                     if (!string.IsNullOrEmpty(scmID))
-                        newmodel = worksheet.Cells[i, CabinetColumn.numbersColumn];
+                        cell = worksheet.Cells[i, CabinetColumn.numbersColumn];
                     else
-                        newmodel = worksheet.Cells[i, 5];
-                    dynamic newchangedeValue = newmodel.Value;
-                    if (newchangedeValue != null && newchangedeValue.ToString().Trim() != "")
+                        cell = worksheet.Cells[i, 5];
+                    dynamic numbersValue = cell.Value;
+                    if (numbersValue != null && numbersValue.ToString().Trim() != "")
                     {
-                        double.TryParse(newchangedeValue.ToString().Trim(), out numbers);
+                        double.TryParse(numbersValue.ToString().Trim(), out numbers);
                     }
-                    newmodel = worksheet.Cells[i, CabinetColumn.modelColumn];
+                    cell = worksheet.Cells[i, CabinetColumn.modelColumn];
                     // codename holds the existing model text and is what replace2ExcelNew and
                     // SetSummarySheetColumnValue get as the row being replaced.
-                    codename = newmodel.Text;
+                    codename = cell.Text;
                     if (string.IsNullOrEmpty(remark))
                     {
                         if (!string.IsNullOrEmpty(scmID))
-                            newmodel = worksheet.Cells[i, CabinetColumn.remarkColumn];
+                            cell = worksheet.Cells[i, CabinetColumn.remarkColumn];
                         else
-                            newmodel = worksheet.Cells[i, 13];
-                        remark = newmodel.Text;
+                            cell = worksheet.Cells[i, 13];
+                        remark = cell.Text;
                         if (string.IsNullOrEmpty(remark))
                         {
                             remark = currentT_Product.F_Reamrk;
@@ -681,38 +681,38 @@ namespace ExcelAddIn4Scm.Components
                 // model contains a tab are folded into it instead of appearing as separate formula
                 // terms.
                 var QQ_ProductPrice = currentT_Product.F_Price;
-                foreach (KeyValuePair<string, T_ProductAppendix> item2 in productAppendixDictionary.ToList())
+                foreach (KeyValuePair<string, T_ProductAppendix> appendix in productAppendixDictionary.ToList())
                 {
                     // Appendices without a price add nothing to the totals, but they can still be
                     // appended to the model text and the formula below.
-                    if (price.HasValue && item2.Value.F_Price.HasValue)
+                    if (price.HasValue && appendix.Value.F_Price.HasValue)
                     {
-                        price += item2.Value.F_Price * numbers;
-                        newPrice += item2.Value.F_Price;
-                        appendixPrice = item2.Value.F_Price.Value;
+                        price += appendix.Value.F_Price * numbers;
+                        newPrice += appendix.Value.F_Price;
+                        appendixPrice = appendix.Value.F_Price.Value;
                         discountedPrice += appendixPrice * Discount4Appendix * numbers;
                     }
 
                     if (needDiscount4Appendix)
                     {
-                        if (item2.Value.F_Model.IndexOf("\t") < 0)
-                            newModel = newModel + "+" + item2.Value.F_Model;
+                        if (appendix.Value.F_Model.IndexOf("\t") < 0)
+                            newModel = newModel + "+" + appendix.Value.F_Model;
                         // Each appendix adds a term of the form "+price*1*appendixDiscount"; with
                         // price 20 and discount 0.9 that is "+20*1*0.9".
-                        suanshi = suanshi + "+" + item2.Value.F_Price + "*1*" + Discount4Appendix;
+                        suanshi = suanshi + "+" + appendix.Value.F_Price + "*1*" + Discount4Appendix;
                     }
                     else
                     {
-                        if (item2.Value.F_Model.IndexOf("\t") < 0)
-                        {if(!string.IsNullOrEmpty(item2.Value.F_Model))
-                            newModel = newModel + "+" + item2.Value.F_Model;
+                        if (appendix.Value.F_Model.IndexOf("\t") < 0)
+                        {if(!string.IsNullOrEmpty(appendix.Value.F_Model))
+                            newModel = newModel + "+" + appendix.Value.F_Model;
                             // This formula term is added even when the appendix model is empty,
                             // because only the model concatenation sits under the IsNullOrEmpty
                             // check.
-                            suanshi = suanshi + "+" + item2.Value.F_Price + "*1*" + Discount4Appendix;
+                            suanshi = suanshi + "+" + appendix.Value.F_Price + "*1*" + Discount4Appendix;
                         }
                         else
-                            QQ_ProductPrice += item2.Value.F_Price;
+                            QQ_ProductPrice += appendix.Value.F_Price;
                     }
                 }
                 if (!string.IsNullOrEmpty(suanshi) && newPrice.HasValue)
@@ -850,14 +850,14 @@ namespace ExcelAddIn4Scm.Components
                         if (addType == RibbonScm.AddType.Add)
                         {
                             int i = range.Row;
-                            Range newmodel = null;
+                            Range cell = null;
 
-                            newmodel = worksheet.Cells[i, CabinetColumn.modelColumn];
-                            codename = newmodel.Text;
+                            cell = worksheet.Cells[i, CabinetColumn.modelColumn];
+                            codename = cell.Text;
                             if (string.IsNullOrEmpty(remark))
                             {
-                                newmodel = worksheet.Cells[i, 13];
-                                remark = newmodel.Text;
+                                cell = worksheet.Cells[i, 13];
+                                remark = cell.Text;
                                 if (string.IsNullOrEmpty(remark))
                                 {
                                     remark = currentT_Product.F_Reamrk;//重新更新，存在插入30个元件时，把备注插入到一行的情况。
@@ -868,17 +868,17 @@ namespace ExcelAddIn4Scm.Components
                         else if (addType == RibbonScm.AddType.Replace)
                         {
                             int i = range.Row;
-                            Range newmodel = null;
+                            Range cell = null;
 
-                            newmodel = worksheet.Cells[i, CabinetColumn.modelColumn];
-                            codename = newmodel.Text;
+                            cell = worksheet.Cells[i, CabinetColumn.modelColumn];
+                            codename = cell.Text;
                         }
                         // On the summary sheet the numeric effective discount is the last
                         // fallback, after the caller's discount string and the built formula.
-                        string suanshi2 = currentDiscount.ToString();
+                        string discountText = currentDiscount.ToString();
                         SetSummarySheetColumnValue(worksheet, range.Row, currentT_Product.F_Name,
                                                    newModel, currentT_Product.F_Unit, T_Class.ManufacturerName,
-                                                   quotingDiscount, newPrice.HasValue ? newPrice.Value : 0, string.IsNullOrEmpty(discountStringIn) ? string.IsNullOrEmpty(suanshi) ? suanshi2 : suanshi : discountStringIn, remark, addType, codename, areas);
+                                                   quotingDiscount, newPrice.HasValue ? newPrice.Value : 0, string.IsNullOrEmpty(discountStringIn) ? string.IsNullOrEmpty(suanshi) ? discountText : suanshi : discountStringIn, remark, addType, codename, areas);
                         return;
 
                     }
@@ -1039,46 +1039,46 @@ namespace ExcelAddIn4Scm.Components
                 }
                 if (appendixPriceDicoutArray != null && appendixPriceDicoutArray.Count > 0)
                 {
-                    foreach (string temp2 in appendixPriceDicoutArray)
+                    foreach (string priceTerm in appendixPriceDicoutArray)
                     {
-                        List<string> priceArray = new List<string>((temp2).Split(new[] { '*' }, StringSplitOptions.RemoveEmptyEntries));
+                        List<string> priceArray = new List<string>((priceTerm).Split(new[] { '*' }, StringSplitOptions.RemoveEmptyEntries));
                         // The three-factor terms are price*count*discount. Two factors default the
                         // count to 1; one factor is read as a discount with a price of 1.
                         if (priceArray.Count >= 3)
                         {
 
-                            double anArray = 0;
-                            double.TryParse(priceArray[0], out anArray);
-                            appendixPowerAndArray.Add(anArray);
+                            double termPrice = 0;
+                            double.TryParse(priceArray[0], out termPrice);
+                            appendixPowerAndArray.Add(termPrice);
 
-                            int anArray2 = 0;
-                            int.TryParse(priceArray[1], out anArray2);
-                            appendixPowerBwArray.Add(anArray2);
+                            int termCount = 0;
+                            int.TryParse(priceArray[1], out termCount);
+                            appendixPowerBwArray.Add(termCount);
 
-                            double odfArray = 0;
-                            double.TryParse(priceArray[2], out odfArray);
-                            appendixPriceArray.Add(odfArray);
+                            double termDiscount = 0;
+                            double.TryParse(priceArray[2], out termDiscount);
+                            appendixPriceArray.Add(termDiscount);
                         }
                         else if (priceArray.Count == 2)
                         {
 
-                            double anArray = 0;
-                            double.TryParse(priceArray[0], out anArray);
-                            appendixPowerAndArray.Add(anArray);
+                            double termPrice = 0;
+                            double.TryParse(priceArray[0], out termPrice);
+                            appendixPowerAndArray.Add(termPrice);
                             appendixPowerBwArray.Add(1);
 
-                            double odfArray = 0;
-                            double.TryParse(priceArray[1], out odfArray);
-                            appendixPriceArray.Add(odfArray);
+                            double termDiscount = 0;
+                            double.TryParse(priceArray[1], out termDiscount);
+                            appendixPriceArray.Add(termDiscount);
                         }
                         else if (priceArray.Count == 1)
                         {
                             appendixPowerAndArray.Add(1);
 
                             appendixPowerBwArray.Add(1);
-                            double AF = 0;
-                            double.TryParse(priceArray[0], out AF);
-                            appendixPriceArray.Add(AF);
+                            double termDiscount = 0;
+                            double.TryParse(priceArray[0], out termDiscount);
+                            appendixPriceArray.Add(termDiscount);
                         }
                         else
                         {
@@ -1096,11 +1096,10 @@ namespace ExcelAddIn4Scm.Components
                     // parsed as its discount, which leaves 0 if it is not numeric.
                     appendixPowerAndArray.Add(Convert.ToDouble(F_Price));
                     appendixPowerBwArray.Add(1);
-                    double anArray = 0;
-                    var priceDicoutDouble = discountString;
+                    double discount = 0;
 
-                    double.TryParse(priceDicoutDouble, out anArray);
-                    appendixPriceArray.Add(anArray);
+                    double.TryParse(discountString, out discount);
+                    appendixPriceArray.Add(discount);
                 }
          
                 // Entry 0 is the base product, so appendices start at 1; a model without a
@@ -1246,16 +1245,16 @@ namespace ExcelAddIn4Scm.Components
             string changeCabinetMadeby = cabinetControl.cbManufactureCpt2.Text;
             string unit = cabinetControl.txtDrawerUnit.Text;
             // An empty drawer count means 1; non-numeric text makes Int32.Parse throw.
-            int tempstringToInt32 = 1;
+            int numbers = 1;
             if (!string.IsNullOrEmpty(cabinetControl.txtDrawerNumber.Text.Trim()))
-                tempstringToInt32 = Int32.Parse(cabinetControl.txtDrawerNumber.Text.Trim());
+                numbers = Int32.Parse(cabinetControl.txtDrawerNumber.Text.Trim());
             string type = "抽屉";
 
             string codename = type;
             Worksheet worksheet = Globals.ThisAddIn.Application.ActiveWorkbook.ActiveSheet as Worksheet;
             Range range = Globals.ThisAddIn.Application.ActiveCell;
             Areas areas = (Areas)((dynamic)Globals.ThisAddIn.Application.Selection).Areas;
-            insertData2Excel(worksheet, range, type, unit, codename, Specification, newPrice, tempstringToInt32, "", changeCabinetMadeby, DataSourcesType.ExWinner, "", "", RibbonScm.AddType.Add, areas);
+            insertData2Excel(worksheet, range, type, unit, codename, Specification, newPrice, numbers, "", changeCabinetMadeby, DataSourcesType.ExWinner, "", "", RibbonScm.AddType.Add, areas);
 
         }
         private void cabinetControl1_DrawerReplaceClick(object sender, EventArgs e)
@@ -1415,13 +1414,13 @@ namespace ExcelAddIn4Scm.Components
             Range range = Globals.ThisAddIn.Application.ActiveCell;
             Areas areas = (Areas)((dynamic)Globals.ThisAddIn.Application.Selection).Areas;
             int rowIndex = range.Row;
-            Range modelcell = worksheet.Cells[rowIndex, CabinetColumn.numbersColumn] as Range;
-            dynamic value2 = modelcell.Value;
-            if (value2 != null && value2.ToString().Trim() != "")
+            Range cell = worksheet.Cells[rowIndex, CabinetColumn.numbersColumn] as Range;
+            dynamic numbersValue = cell.Value;
+            if (numbersValue != null && numbersValue.ToString().Trim() != "")
             {
-                double.TryParse(value2.ToString().Trim(), out numbers);
+                double.TryParse(numbersValue.ToString().Trim(), out numbers);
             }
-            modelcell = worksheet.Cells[rowIndex, CabinetColumn.modelColumn] as Range;
+            cell = worksheet.Cells[rowIndex, CabinetColumn.modelColumn] as Range;
             string remark = cabinetControl.dataGridViewX1.SelectedRows[0].Cells["F_Remark"].Value.ToString();
             insertData2Excel(worksheet, range, type, unit, codeName, Specification, newPrice, numbers, remark, manufacturer, DataSourcesType.ExWinner, "", "", RibbonScm.AddType.Replace, areas);
 
@@ -1560,26 +1559,26 @@ namespace ExcelAddIn4Scm.Components
                 if (addType == RibbonScm.AddType.Replace || string.IsNullOrEmpty(scmID))
                 {
                     int i = range.Row;
-                    Range newmodel = null;
+                    Range cell = null;
 
                     if (!string.IsNullOrEmpty(scmID))
-                        newmodel = worksheet.Cells[i, CabinetColumn.numbersColumn];
+                        cell = worksheet.Cells[i, CabinetColumn.numbersColumn];
                     else
-                        newmodel = worksheet.Cells[i, 5];
-                    dynamic newchangedeValue = newmodel.Value;
-                    if (newchangedeValue != null && newchangedeValue.ToString().Trim() != "")
+                        cell = worksheet.Cells[i, 5];
+                    dynamic numbersValue = cell.Value;
+                    if (numbersValue != null && numbersValue.ToString().Trim() != "")
                     {
-                        double.TryParse(newchangedeValue.ToString().Trim(), out number);
+                        double.TryParse(numbersValue.ToString().Trim(), out number);
                     }
-                    newmodel = worksheet.Cells[i, CabinetColumn.modelColumn];
-                    codename = newmodel.Text;
+                    cell = worksheet.Cells[i, CabinetColumn.modelColumn];
+                    codename = cell.Text;
                     if (string.IsNullOrEmpty(remark))
                     {
                         if (!string.IsNullOrEmpty(scmID))
-                            newmodel = worksheet.Cells[i, CabinetColumn.remarkColumn];
+                            cell = worksheet.Cells[i, CabinetColumn.remarkColumn];
                         else
-                            newmodel = worksheet.Cells[i, 13];
-                        remark = newmodel.Text;
+                            cell = worksheet.Cells[i, 13];
+                        remark = cell.Text;
                         if (string.IsNullOrEmpty(remark))
                         {
                             remark = oldremark;
@@ -1636,10 +1635,10 @@ namespace ExcelAddIn4Scm.Components
                     // Column 2 of the current row is used as the name for copper and aluminium
                     // bars, so inserting inside the reserve area or replacing keeps the existing
                     // row name.
-                    object pptvalue = worksheet.Cells[rowIndex, 2].Value;
-                    if (pptvalue != null)
+                    object nameValue = worksheet.Cells[rowIndex, 2].Value;
+                    if (nameValue != null)
                     {
-                        cellName = pptvalue.ToString();
+                        cellName = nameValue.ToString();
                     }
 
                     if (addType == RibbonScm.AddType.Add)
@@ -1702,8 +1701,8 @@ namespace ExcelAddIn4Scm.Components
                     double rebates = 0;//返点
                     double cost_Price = unit_Price * discount;
                     double extra_cost = 0;//额外费用
-                    string canshu = "";
-                    string codeName2 = "";
+                    string supplier = "";
+                    string goodsId = "";
                     Velnera.Common.DTO.DataType dataType = Velnera.Common.DTO.DataType.PumpType;
                     if (F_Other_ID == null)
                         F_Other_ID = "";
@@ -1719,7 +1718,7 @@ namespace ExcelAddIn4Scm.Components
                         isSecondaryDto = IsSecondary.No;
                     else
                         isSecondaryDto = IsSecondary.New;
-                    string canshu2 = "";
+                    string orderNo = "";
                     Guid F_Manufacturer_ID = Guid.Empty;
                     Guid F_Category_ID = Guid.Empty;
                     string Remark = remark;
@@ -1749,8 +1748,8 @@ namespace ExcelAddIn4Scm.Components
                             break;
                     }
                     BomDTO cabinetDto = new BomDTO(F_Cabinet_ID, F_Primary_ID, F_Secondary_ID, isSecondary, codeName, model2, unit, numbers, manufacturer, change,
-                                                   unit_Price, discount, unit_Price * discount, rebates, cost_Price, extra_cost, canshu, dataType, dataSourcesType, codeName2,
-                                                   F_Other_ID, F_DataTypeBom_ID, isSecondaryDto, canshu2, F_Manufacturer_ID, F_Category_ID, Remark, bomType);
+                                                   unit_Price, discount, unit_Price * discount, rebates, cost_Price, extra_cost, supplier, dataType, dataSourcesType, goodsId,
+                                                   F_Other_ID, F_DataTypeBom_ID, isSecondaryDto, orderNo, F_Manufacturer_ID, F_Category_ID, Remark, bomType);
                     if (addType == RibbonScm.AddType.Add)
                         insert2ExcelNew(cabinetDto, null, cabinet, null);
                     else if (addType == RibbonScm.AddType.Replace)
@@ -1759,7 +1758,7 @@ namespace ExcelAddIn4Scm.Components
                 else
                 {
                     int rowIndex = range.Row;
-                    string ppjtvalue = "";
+                    string rowName = "";
                     if (type.Equals("铜排") || type.Equals("铝排"))//12月24日新规格增加铜排铝排
                     {
                         try
@@ -1767,29 +1766,29 @@ namespace ExcelAddIn4Scm.Components
                             // When column 2 is empty, get_Value returns null and ToString throws;
                             // the matched message is the localized null-reference text, so only
                             // under this UI language does the name fall back to the passed name.
-                            ppjtvalue = ((worksheet.Cells[rowIndex, 2] as Range).get_Value()).ToString();
+                            rowName = ((worksheet.Cells[rowIndex, 2] as Range).get_Value()).ToString();
                         }
                         catch (Exception ex)
                         {
                             if (ex.Message.Equals("未将对象引用设置到对象的实例。"))
                             {
-                                ppjtvalue = name;
+                                rowName = name;
                             }
                         }
                     }
                     else
-                        ppjtvalue = name;
+                        rowName = name;
                     if (addType == RibbonScm.AddType.Add)
                     {
                         int i = range.Row;
-                        Range newmodel = null;
+                        Range cell = null;
 
-                        newmodel = worksheet.Cells[i, CabinetColumn.modelColumn];
-                        codename = newmodel.Text;
+                        cell = worksheet.Cells[i, CabinetColumn.modelColumn];
+                        codename = cell.Text;
                         if (string.IsNullOrEmpty(remark))
                         {
-                            newmodel = worksheet.Cells[i, 13];
-                            remark = newmodel.Text;
+                            cell = worksheet.Cells[i, 13];
+                            remark = cell.Text;
                             if (string.IsNullOrEmpty(remark))
                             {
                                 remark = oldremark;
@@ -1810,7 +1809,7 @@ namespace ExcelAddIn4Scm.Components
                                 remark = busControl.dataGridViewX1.SelectedRows[0].Cells["F_Remark"].Value.ToString();
                         }
                     }
-                    SetSummarySheetColumnValue(worksheet, range.Row, ppjtvalue,
+                    SetSummarySheetColumnValue(worksheet, range.Row, rowName,
                                        model, unit, manufacturer,
                                        1, Convert.ToDouble(newPrice), "1", remark, addType, codename, areas);
                 }
@@ -1867,7 +1866,7 @@ namespace ExcelAddIn4Scm.Components
             string MaterialFee = "";
             string MaterialOne = "";
             string MaterialType = "";
-            string MaterialCodename2 = "";
+            string MaterialLines = "";
             string MaterialFormula = "";
             const string separator = "\t\t\t\t\t";
 
@@ -1990,24 +1989,24 @@ namespace ExcelAddIn4Scm.Components
                             }
                             // Each field is followed by five tabs, so the fields land in columns
                             // spaced five apart when the text is pasted.
-                            string getstr = MaterialQuantity + separator + MaterialOne + separator + MaterialQuotePrice + separator + MaterialTotalPrice + separator + MaterialCost + separator + MaterialTotalCost + separator +
+                            string rowLine = MaterialQuantity + separator + MaterialOne + separator + MaterialQuotePrice + separator + MaterialTotalPrice + separator + MaterialCost + separator + MaterialTotalCost + separator +
                                             MaterialOne + separator + MaterialOne + separator + MaterialFeePrice + separator + MaterialFee + separator + MaterialType + separator;
-                            if (!string.IsNullOrEmpty(MaterialCodename2))
+                            if (!string.IsNullOrEmpty(MaterialLines))
                             {
-                                MaterialCodename2 = MaterialCodename2 + "\n" + getstr;
+                                MaterialLines = MaterialLines + "\n" + rowLine;
                             }
                             else
                             {
-                                MaterialCodename2 = getstr;
+                                MaterialLines = rowLine;
                             }
                         }
                     }
 
-                    MaterialCodename2 = MaterialCodename2 + "\n" + MaterialFormula;
-                    MaterialCodename2 = MaterialCodename2.TrimEnd('\n');
+                    MaterialLines = MaterialLines + "\n" + MaterialFormula;
+                    MaterialLines = MaterialLines.TrimEnd('\n');
                 }
             }
-            return MaterialCodename2;
+            return MaterialLines;
         }
         #endregion
         private void GetFactoryProductOne2(string F_Name, string F_Model, string F_Manufacturer_Name, out double currentDiscount, out double quotingDiscount)

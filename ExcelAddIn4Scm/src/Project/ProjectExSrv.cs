@@ -133,13 +133,13 @@ namespace ExcelAddIn4Scm.Project
 			// The used range is read once as a 1-based array so each placeholder lookup avoids a
 			// COM round trip; row0 and col0 are the offsets that turn a sheet address into indexes
 			// into this array.
-			var cellData2 = (object[,])Sh.UsedRange.Value2;
+			var usedRangeValues = (object[,])Sh.UsedRange.Value2;
 			var row0 = Sh.UsedRange.Row - 1;
 			var col0 = Sh.UsedRange.Column - 1;
 
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Name_Cell, ref  projectInfoDTO.F_Name, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Bidder_Cell, ref  projectInfoDTO.F_Factory_Bidder, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_QuotationNumber_Cell, ref projectExDTO.F_QuotationNumber, cellData2, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Name_Cell, ref  projectInfoDTO.F_Name, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Bidder_Cell, ref  projectInfoDTO.F_Factory_Bidder, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_QuotationNumber_Cell, ref projectExDTO.F_QuotationNumber, usedRangeValues, row0, col0);
 
 			// Only these three fields make the method return true; changes to the fields read
 			// afterwards are still copied into the DTOs but do not affect the result.
@@ -149,25 +149,25 @@ namespace ExcelAddIn4Scm.Project
 				retVal = true;
 			}
 
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_QuotationTime_Cell, ref projectInfoDTO.F_QuotationTime, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Name_Cell, ref projectInfoDTO.F_Custom_Name, cellData2, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_QuotationTime_Cell, ref projectInfoDTO.F_QuotationTime, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Name_Cell, ref projectInfoDTO.F_Custom_Name, usedRangeValues, row0, col0);
 
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Contact_Cell, ref projectInfoDTO.F_Custom_Contact, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_SellArea_Cell, ref projectInfoDTO.F_Custom_SellArea, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Fax_Cell, ref projectInfoDTO.F_Custom_Fax, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Name_Cell, ref projectInfoDTO.F_Factory_Name, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_EnglishName_Cell, ref projectInfoDTO.F_Factory_EnglishName, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Contact_Cell, ref projectInfoDTO.F_Factory_Contact, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Fax_Cell, ref projectInfoDTO.F_Factory_Fax, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Description_Cell, ref projectExDTO.F_Description, cellData2, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Contact_Cell, ref projectInfoDTO.F_Custom_Contact, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_SellArea_Cell, ref projectInfoDTO.F_Custom_SellArea, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Fax_Cell, ref projectInfoDTO.F_Custom_Fax, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Name_Cell, ref projectInfoDTO.F_Factory_Name, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_EnglishName_Cell, ref projectInfoDTO.F_Factory_EnglishName, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Contact_Cell, ref projectInfoDTO.F_Factory_Contact, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Factory_Fax_Cell, ref projectInfoDTO.F_Factory_Fax, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Description_Cell, ref projectExDTO.F_Description, usedRangeValues, row0, col0);
 
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Address_Cell, ref projectExDTO.F_Custom_Address, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_ZipCode_Cell, ref projectExDTO.F_Custom_ZipCode, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_URL_Cell, ref projectExDTO.F_Custom_URL, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Email_Cell, ref projectExDTO.F_Custom_Email, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Quotation_Auditor_Cell, ref projectExDTO.F_Quotation_Auditor, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Supervisor_Cell, ref projectExDTO.F_Supervisor, cellData2, row0, col0);
-			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Project_Type_Cell, ref projectExDTO.F_Project_Type, cellData2, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Address_Cell, ref projectExDTO.F_Custom_Address, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_ZipCode_Cell, ref projectExDTO.F_Custom_ZipCode, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_URL_Cell, ref projectExDTO.F_Custom_URL, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Custom_Email_Cell, ref projectExDTO.F_Custom_Email, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Quotation_Auditor_Cell, ref projectExDTO.F_Quotation_Auditor, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Supervisor_Cell, ref projectExDTO.F_Supervisor, usedRangeValues, row0, col0);
+			CommonHelper.GetWorksheetCellValue(Sh, projectExDTO.F_Project_Type_Cell, ref projectExDTO.F_Project_Type, usedRangeValues, row0, col0);
 			
 
 			return retVal;
@@ -387,7 +387,7 @@ namespace ExcelAddIn4Scm.Project
 
 					// The reserved block is read in one call, so i below is a 1-based index into
 					// that block, not a sheet row number.
-					var cellData2 = (object[,])projectSheet.Range[projectSheet.Cells[scmData.Reserve_Start, 1],
+					var reserveValues = (object[,])projectSheet.Range[projectSheet.Cells[scmData.Reserve_Start, 1],
 						projectSheet.Cells[scmData.Reserve_End, columnsCount]].Value2;
 
 					for (int i = 1; i <= scmData.Reserve_End - scmData.Reserve_Start + 1; i++)
@@ -395,7 +395,7 @@ namespace ExcelAddIn4Scm.Project
 						dr = dt.NewRow();
 
 						dr["F_ProjectTree_ID"] = System.Guid.NewGuid();
-						dr["F_Name"] = cellData2[i, ProjectColumn.nameColumn] != null ? cellData2[i, ProjectColumn.nameColumn].ToString() : "";
+						dr["F_Name"] = reserveValues[i, ProjectColumn.nameColumn] != null ? reserveValues[i, ProjectColumn.nameColumn].ToString() : "";
 						// The Guid constructor throws when the id text is not in a Guid format.
 						dr["F_ParentID"] = new System.Guid(projectid);
 						dr["F_isShow"] = true;
@@ -403,7 +403,7 @@ namespace ExcelAddIn4Scm.Project
 						dr["F_OrderID"] = i;
 						
 						double p = 0;
-						var p_string = cellData2[i, ProjectColumn.totalpriceColumn] != null ? cellData2[i, ProjectColumn.totalpriceColumn].ToString() : "";
+						var p_string = reserveValues[i, ProjectColumn.totalpriceColumn] != null ? reserveValues[i, ProjectColumn.totalpriceColumn].ToString() : "";
 						// A total-price cell that is empty or not numeric gives 0, because
 						// TryParse leaves the value at 0 on failure.
 						double.TryParse(p_string, out p);
@@ -418,7 +418,7 @@ namespace ExcelAddIn4Scm.Project
 						dr["F_Size"] = "";
 						dr["F_Unit"] = "";
 						p = 0;
-						p_string = cellData2[i, ProjectColumn.costpriceColumn] != null ? cellData2[i, ProjectColumn.costpriceColumn].ToString() : "";
+						p_string = reserveValues[i, ProjectColumn.costpriceColumn] != null ? reserveValues[i, ProjectColumn.costpriceColumn].ToString() : "";
 						double.TryParse(p_string, out p);
 						dr["F_Price2"] = p;
 
@@ -461,15 +461,15 @@ namespace ExcelAddIn4Scm.Project
 								dr["F_Model"] = sheet.Cells[i, FolderColumn.modelColumn] == null || sheet.Cells[i, FolderColumn.modelColumn].Value == null ? "" : sheet.Cells[i, FolderColumn.modelColumn].Value;
 								dr["F_Remark"] = sheet.Cells[i, FolderColumn.remarkColumn] == null || sheet.Cells[i, FolderColumn.remarkColumn].Value == null ? "" : sheet.Cells[i, FolderColumn.remarkColumn].Value;
 								dr["F_Unit"] = sheet.Cells[i, FolderColumn.unitColumn] == null || sheet.Cells[i, FolderColumn.unitColumn].Value == null ? "" : sheet.Cells[i, FolderColumn.unitColumn].Value;
-								int num = 1;
+								int quantity = 1;
 								// A column index of zero or less means the column is not present,
 								// and the quantity stays 1; unparsable text also leaves it 1 only
 								// if TryParse is not reached, since a failed parse sets it to 0.
 								if (FolderColumn.numColumn > 0 && sheet.Cells[i, FolderColumn.numColumn] != null && sheet.Cells[i, FolderColumn.numColumn].Value != null)
 								{
-									int.TryParse(sheet.Cells[i, FolderColumn.numColumn].Value.ToString(), out num);
+									int.TryParse(sheet.Cells[i, FolderColumn.numColumn].Value.ToString(), out quantity);
 								}
-								dr["F_Number"] = num;
+								dr["F_Number"] = quantity;
 
 								double price = 0;
 								if (FolderColumn.priceColumn > 0 && sheet.Cells[i, FolderColumn.priceColumn] != null && sheet.Cells[i, FolderColumn.priceColumn].Value != null)
@@ -574,17 +574,17 @@ namespace ExcelAddIn4Scm.Project
                         // reserved row; this assumes the range starts at column 1 so that
                         // FolderColumn indexes line up.
                         var cellData = (object[,])folder.ReserveName.RefersToRange.Value2;
-                        int num = 0;
+                        int quantity = 0;
                         if (cellData[1, FolderColumn.numColumn] != null)
                         {
-                            int.TryParse(cellData[1, FolderColumn.numColumn].ToString(), out num);
+                            int.TryParse(cellData[1, FolderColumn.numColumn].ToString(), out quantity);
                         }
 
                         // A repeated SCM id keeps the value from the first sheet found, so Add
                         // never throws on duplicates.
                         if (!dict.ContainsKey(sheetScmid))
                         {
-                            dict.Add(sheetScmid, num);
+                            dict.Add(sheetScmid, quantity);
                         }
                     }
                 }
