@@ -119,11 +119,11 @@ namespace ExcelAddIn4Scm
                         }
                         PrivUtilTools.SetApplicationCursorWait(false);
                     }
-                    catch (Exception exception1)
+                    catch (Exception ex)
                     {
-                        log.Error(exception1);
+                        log.Error(ex);
                         // The exception is also recorded through the data layer under code 15.
-                        m_DataLayer.m_DataLayer.InsertBugInfoCollect(15, exception1.ToString());
+                        m_DataLayer.m_DataLayer.InsertBugInfoCollect(15, ex.ToString());
                     }
                 }
             }

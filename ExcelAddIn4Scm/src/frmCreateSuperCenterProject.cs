@@ -589,15 +589,15 @@ namespace ExcelAddIn4Scm
                     foreach (DataRow dr in _AdditionDATA.Tables["T_ProjectTree"].Select("F_ParentID='" + drFolder["F_ProjectTree_ID"].ToString() +
                                                                  "'", "F_OrderID"))
                     {
-                        Node node2 = new Node();
-                        node2.Text = dr["F_Name"].ToString();
-                        node2.Name = dr["F_ProjectTree_ID"].ToString();
-                        node2.Tag = new ProjectTreeDTO(dr);
-                        node2.DataKeyString = "reserve";
-                        node2.CheckBoxVisible = true;
-                        node2.Cells.Add(new Cell(dr["F_Name2"].ToString()));
-                        node2.Cells.Add(new Cell());
-                        node.Nodes.Add(node2);
+                        Node reserveNode = new Node();
+                        reserveNode.Text = dr["F_Name"].ToString();
+                        reserveNode.Name = dr["F_ProjectTree_ID"].ToString();
+                        reserveNode.Tag = new ProjectTreeDTO(dr);
+                        reserveNode.DataKeyString = "reserve";
+                        reserveNode.CheckBoxVisible = true;
+                        reserveNode.Cells.Add(new Cell(dr["F_Name2"].ToString()));
+                        reserveNode.Cells.Add(new Cell());
+                        node.Nodes.Add(reserveNode);
                     }
                 }
             }
@@ -624,16 +624,16 @@ namespace ExcelAddIn4Scm
             // cascade logic skips them and CheckTreeNode never adds them.
             foreach (DataRow dr in ProjectTreeSrv.GetProjectTree(drCabinet["F_ProjectTree_ID"].ToString(), this._SCMDATA))
             {
-                Node node2 = new Node();
-                node2.Text = dr["F_Name"].ToString();
-                node2.Image = global::ExcelAddIn4Scm.Properties.Resources.drawer2.GetThumbnailImage(16, 16, null, IntPtr.Zero);
-                node2.Name = dr["F_ProjectTree_ID"].ToString();
-                node2.Tag = new ProjectTreeDTO(dr);
-                node2.DataKeyString = "drawer";
-                node2.Cells.Add(new Cell());
-                node2.Cells.Add(new Cell("共享中心不支持抽屉，请将抽屉中的元件合并至柜体"));
-                node2.Style = new ElementStyle(Color.Red);
-                node.Nodes.Add(node2);
+                Node drawerNode = new Node();
+                drawerNode.Text = dr["F_Name"].ToString();
+                drawerNode.Image = global::ExcelAddIn4Scm.Properties.Resources.drawer2.GetThumbnailImage(16, 16, null, IntPtr.Zero);
+                drawerNode.Name = dr["F_ProjectTree_ID"].ToString();
+                drawerNode.Tag = new ProjectTreeDTO(dr);
+                drawerNode.DataKeyString = "drawer";
+                drawerNode.Cells.Add(new Cell());
+                drawerNode.Cells.Add(new Cell("共享中心不支持抽屉，请将抽屉中的元件合并至柜体"));
+                drawerNode.Style = new ElementStyle(Color.Red);
+                node.Nodes.Add(drawerNode);
             }
         }
 
@@ -859,20 +859,20 @@ namespace ExcelAddIn4Scm
             projsheet.Range[_SCMDATA2.Tables["T_ProjectEx"].Rows[0]["F_Name_Cell"].ToString(), Missing.Value].Value = _projectInfo.F_Name;
 
             #region 组合待提交给listPriceCenter的dataSet
-            DataSet dt = this.InitDataSet();
+            DataSet ds = this.InitDataSet();
 
-            this.SetDtProjects(this._projectInfo, this._projectExDTO, dt.Tables["T_Projects"]);
+            this.SetDtProjects(this._projectInfo, this._projectExDTO, ds.Tables["T_Projects"]);
             // CheckTreeNode adds checked folders and cabinets and their BOM. GetFee then adds
             // priced lines and extra items to the same dataset, and sets the totals.
             foreach (Node node in this.rootNode.Nodes)
             {
-                CheckTreeNode(node, dt, this._SCMDATA2);
+                CheckTreeNode(node, ds, this._SCMDATA2);
             }
-            GetFee(dt);
+            GetFee(ds);
             #endregion
             //提交
             #region 增加提交方式
-            if (m_DataLayer.ImportBoms2(dt, messageControl1.textBoxXSendTo.Tag.ToString()) == DataLayerResult.SUCCESS)
+            if (m_DataLayer.ImportBoms2(ds, messageControl1.textBoxXSendTo.Tag.ToString()) == DataLayerResult.SUCCESS)
             {
                 e.Result = true;
             }
@@ -963,22 +963,22 @@ namespace ExcelAddIn4Scm
         /// </summary>
         private DataSet InitDataSet()
         {
-            DataSet dt = new DataSet();
+            DataSet ds = new DataSet();
             System.Data.DataTable dataTable;
 
             dataTable = new System.Data.DataTable("T_Projects");
             ProjectInfoDTO.IntDataTableColumns(dataTable);
-            dt.Tables.Add(dataTable);
+            ds.Tables.Add(dataTable);
 
             dataTable = new System.Data.DataTable("T_ProjectTree");
             ProjectTreeDTO.IntDataTableColumns(dataTable);
-            dt.Tables.Add(dataTable);
+            ds.Tables.Add(dataTable);
 
             dataTable = new System.Data.DataTable("T_BOM");
             BomDTO.IntDataTableColumns(dataTable);
-            dt.Tables.Add(dataTable);
+            ds.Tables.Add(dataTable);
 
-            return dt;
+            return ds;
         }
 
         private void SetDtProjects(ProjectInfoDTO projectInfo, ProjectExDTO projectExDTO, System.Data.DataTable dt)
@@ -1453,8 +1453,8 @@ namespace ExcelAddIn4Scm
                             {
                                 // An extra item is included only when its tree node is present and
                                 // checked.
-                                Node node2 = advTree1.FindNodeByName(dr["F_ProjectTree_ID"].ToString());
-                                if (node2 != null && node2.Checked)
+                                Node extraNode = advTree1.FindNodeByName(dr["F_ProjectTree_ID"].ToString());
+                                if (extraNode != null && extraNode.Checked)
                                 {
                                     ProjectTreeDTO child = new ProjectTreeDTO(dr);
                                     // The extra item is re-parented to the new folder ID, while
@@ -1504,10 +1504,9 @@ namespace ExcelAddIn4Scm
                             }
                         }
                     }
-                    System.Data.DataTable dataTable = ds.Tables["T_ProjectTree"];
                     // When the folder was not selected, no row exists to update, but its total
                     // still counts toward the project sum.
-                    DataRow[] rows = dataTable.Select("F_ProjectTree_ID='" + dto.F_ProjectTree_ID + "'");
+                    DataRow[] rows = ds.Tables["T_ProjectTree"].Select("F_ProjectTree_ID='" + dto.F_ProjectTree_ID + "'");
                     if (rows.Length > 0)
                     {
                         rows[0]["F_Price"] = dto.F_Price;
@@ -1531,8 +1530,8 @@ namespace ExcelAddIn4Scm
                         foreach (DataRow dr in _AdditionDATA.Tables["T_ProjectTree"].Select("F_ParentID='" + _SCMDATA.Tables["T_ProjectInfo"].Rows[0]["F_Project_ID"].ToString()
                                                 + "'", "F_OrderID"))
                         {
-                            Node node2 = advTree1.FindNodeByName(dr["F_ProjectTree_ID"].ToString());
-                            if (node2 != null && node2.Checked)
+                            Node extraNode = advTree1.FindNodeByName(dr["F_ProjectTree_ID"].ToString());
+                            if (extraNode != null && extraNode.Checked)
                             {
                                 ProjectTreeDTO child = new ProjectTreeDTO(dr);
                                 // The parent is the new project ID from the submission row, not

@@ -514,7 +514,7 @@ namespace ExcelAddIn4Scm
                             }
 
                             //处理材料顺序
-                            int F_OrderID1 = 1;
+                            int bomOrderID = 1;
                             // Only top-level BOM rows are written to the sheet. Child rows reach
                             // the sheet only through the parent they are merged into.
                             foreach (DataRow dr in sourceDataTable.Select("F_Parent_BOM_ID='' or F_Parent_BOM_ID is NULL"))
@@ -565,10 +565,10 @@ namespace ExcelAddIn4Scm
 
                                 // Material order restarts at 1 for each cabinet and follows the
                                 // order Select returns the top-level rows.
-                                baseBomextDTO.F_OrderID = F_OrderID1;
-                                F_OrderID1++;
+                                baseBomextDTO.F_OrderID = bomOrderID;
+                                bomOrderID++;
 
-                                this._frmMain.AddBOM(baseBomextDTO, SCMData.GetSCMDATA(thisWorkbook).CabinetsDic[projectTreeDTO.F_ProjectTree_ID], sheet, 1, null, F_OrderID1 - 2);
+                                this._frmMain.AddBOM(baseBomextDTO, SCMData.GetSCMDATA(thisWorkbook).CabinetsDic[projectTreeDTO.F_ProjectTree_ID], sheet, 1, null, bomOrderID - 2);
                             }
                         }
                     }
@@ -612,14 +612,14 @@ namespace ExcelAddIn4Scm
                     
 
                     F_Project_ID = new Guid(this.taskImportControl1._F_Project_ID);
-                    bool isParent1 = true;
-                    string F_Decription1 = "";
+                    bool isParent = true;
+                    string F_Decription = "";
                     // Folder order comes from the node's position among its siblings, counted from
                     // 1.
-                    int F_OrderID1 = node.Index + 1;
-                    double F_Rebate1 = 0;
-                    string F_Brand1 = "";
-                    string F_Color1 = "";
+                    int F_OrderID = node.Index + 1;
+                    double F_Rebate = 0;
+                    string F_Brand = "";
+                    string F_Color = "";
 
                     // The folder gets a fresh Guid in its tag before the recursive call. Its
                     // cabinets read that tag as their parent ID, so this must stay ahead of the
@@ -627,20 +627,20 @@ namespace ExcelAddIn4Scm
                     node.Tag = Guid.NewGuid();
 
 
-                    Guid F_TreeInfo_ID1 = (Guid)node.Tag;
-                    int F_Parent_RowIndex1 = 1;
-                    string F_CabinetModel1 = "";
-                    CabinetStyle F_CabType1 = CabinetStyle.folder;
-                    string F_ConnectrType1 = "";
-                    string F_Unit1 = "";
-                    double F_Price1 = 0;
+                    Guid F_TreeInfo_ID = (Guid)node.Tag;
+                    int F_Parent_RowIndex = 1;
+                    string F_CabinetModel = "";
+                    CabinetStyle F_CabType = CabinetStyle.folder;
+                    string F_ConnectrType = "";
+                    string F_Unit = "";
+                    double F_Price = 0;
 
 
                     //当前名称
-                    string cabinetName1 = string.IsNullOrEmpty(parentName) ? folderName : parentName + "_" + folderName;
-                    ProjectTreeDTO projectTreeDTO1 = new ProjectTreeDTO(F_TreeInfo_ID1, cabinetName1, F_Project_ID, isParent1, F_Decription1, F_OrderID1, F_Rebate1, F_CabinetModel1, F_Parent_RowIndex1.ToString(), F_Brand1, F_Color1, F_CabType1, F_ConnectrType1, F_Unit1, "", F_Price1);
+                    string fullFolderName = string.IsNullOrEmpty(parentName) ? folderName : parentName + "_" + folderName;
+                    ProjectTreeDTO folderDTO = new ProjectTreeDTO(F_TreeInfo_ID, fullFolderName, F_Project_ID, isParent, F_Decription, F_OrderID, F_Rebate, F_CabinetModel, F_Parent_RowIndex.ToString(), F_Brand, F_Color, F_CabType, F_ConnectrType, F_Unit, "", F_Price);
 
-                    this._frmMain.AddStructure(projectTreeDTO1, thisWorkbook, template, false, out Range pasteStructureRow);
+                    this._frmMain.AddStructure(folderDTO, thisWorkbook, template, false, out Range pasteStructureRow);
 
                     //打开最后一个纪录
                     sheet = (Worksheet)thisWorkbook.Worksheets[thisWorkbook.Worksheets.Count];
@@ -648,7 +648,7 @@ namespace ExcelAddIn4Scm
                     // All cabinets of a level are handled before its subfolders. This keeps the
                     // sheet variable pointing at this level's folder sheet while its cabinets are
                     // added.
-                    this.InsertDataTree(node, cabinetName1, thisWorkbook, sheet, template, projectExDTO, SCMDATA, ref templateCabinetExDTO, ref templateSheetNew);
+                    this.InsertDataTree(node, fullFolderName, thisWorkbook, sheet, template, projectExDTO, SCMDATA, ref templateCabinetExDTO, ref templateSheetNew);
                 }
             }
         }

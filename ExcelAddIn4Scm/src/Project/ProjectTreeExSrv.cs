@@ -100,22 +100,22 @@ namespace ExcelAddIn4Scm.Project
                     double[] folderPrices = new double[2];
                     folderPrices[0] = 0;
                     folderPrices[1] = 0;
-                    object[,] FormulaArray = folder.DataName.RefersToRange.Value2;
+                    object[,] values = folder.DataName.RefersToRange.Value2;
                     for (int i = 0; i < folder.Cabinets.Count; i++)
                     {
                         double price1 = 0, price2 = 0;
                         int num = 0;
-                        if (FormulaArray[i + 2, FolderColumn.priceColumn] != null)
+                        if (values[i + 2, FolderColumn.priceColumn] != null)
                         {
-                            double.TryParse(FormulaArray[i + 2, FolderColumn.priceColumn].ToString(), out price1);
+                            double.TryParse(values[i + 2, FolderColumn.priceColumn].ToString(), out price1);
                         }
-                        if (FormulaArray[i + 2, FolderColumn.price2Column] != null)
+                        if (values[i + 2, FolderColumn.price2Column] != null)
                         {
-                            double.TryParse(FormulaArray[i + 2, FolderColumn.price2Column].ToString(), out price2);
+                            double.TryParse(values[i + 2, FolderColumn.price2Column].ToString(), out price2);
                         }
-                        if (FormulaArray[i + 2, FolderColumn.numColumn] != null)
+                        if (values[i + 2, FolderColumn.numColumn] != null)
                         {
-                            int.TryParse(FormulaArray[i + 2, FolderColumn.numColumn].ToString(), out num);
+                            int.TryParse(values[i + 2, FolderColumn.numColumn].ToString(), out num);
                         }
                         folderPrices[0] += price1 * num;
                         folderPrices[1] += price2;
@@ -172,11 +172,11 @@ namespace ExcelAddIn4Scm.Project
                     folderDTO.F_Price2 = price2;
                     // Both the values and the formulas are read, because GetCabinetDTO uses the
                     // formula text to set F_isShow.
-                    object[,] FormulaArray = folder.DataName.RefersToRange.Value2;
-                    object[,] FormularArray = folder.DataName.RefersToRange.Formula;
+                    object[,] values = folder.DataName.RefersToRange.Value2;
+                    object[,] formulas = folder.DataName.RefersToRange.Formula;
                     for (int i = 0; i < folder.Cabinets.Count; i++)
                     {
-                        folderDTO.subTreeNodeList.Add(GetCabinetDTO(i, folder, FormulaArray, FormularArray));
+                        folderDTO.subTreeNodeList.Add(GetCabinetDTO(i, folder, values, formulas));
                     }
                     folderList.Add(folderDTO);
                 }

@@ -117,14 +117,14 @@ namespace TaskImportControl
                 if (_tpye == 1)
                 {
                     string path = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                    string dllFileName1 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "DataSetSurrogate.dll");
-                    string dllFileName2 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataSetSurrogate.dll");
+                    string sourceDllFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "DataSetSurrogate.dll");
+                    string targetDllFileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataSetSurrogate.dll");
                     // Copies the assembly into the application base directory only when it is
                     // missing there and present beside this assembly. An existing copy is left as
                     // it is.
-                    if (!System.IO.File.Exists(dllFileName2) && System.IO.File.Exists(dllFileName1))
+                    if (!System.IO.File.Exists(targetDllFileName) && System.IO.File.Exists(sourceDllFileName))
                     {
-                        System.IO.File.Copy(dllFileName1, dllFileName2);
+                        System.IO.File.Copy(sourceDllFileName, targetDllFileName);
                         AppDomain.CurrentDomain.Load("DataSetSurrogate, Version=1.0.1.0, Culture=neutral, PublicKeyToken=4fbddf16e3a769ae");
                     }
                 }

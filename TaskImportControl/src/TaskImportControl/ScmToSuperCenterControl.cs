@@ -297,14 +297,14 @@ namespace TaskImportControl
         private void AddFolderNode(Node parent, DataRow drTree)
         {
             int intStyle = int.Parse(drTree["F_Style"].ToString());
-            if (intStyle == 100)
+            if (intStyle == (int)CabinetStyle.folder)
             {
 
                 Node node = new Node();
                 node.Text = drTree["F_Name"].ToString();
                 node.Expanded = true;
                 node.DataKeyString = "folder";
-                if (intStyle == 100)
+                if (intStyle == (int)CabinetStyle.folder)
                 {
                     node.Image = Resource.folder.GetThumbnailImage(16, 16, null, IntPtr.Zero);
                 }
@@ -368,12 +368,12 @@ namespace TaskImportControl
                 // at the row whose F_ParentID is empty.
                 while (true)
                 {
-                    DataRow[] dr21 = _dsProjectTreeAssign.Tables[0].Select("F_ProjectTree_ID='" + drTree[0]["F_ProjectTree_ID"].ToString() + "'");
-                    if (dr21.Length > 0)
+                    DataRow[] drsAssign = _dsProjectTreeAssign.Tables[0].Select("F_ProjectTree_ID='" + drTree[0]["F_ProjectTree_ID"].ToString() + "'");
+                    if (drsAssign.Length > 0)
                     {
-                        if (dr21[0]["F_Executor"].ToString() != "")
+                        if (drsAssign[0]["F_Executor"].ToString() != "")
                         {
-                            string[] arrExecutors = dr21[0]["F_Executor"].ToString().Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] arrExecutors = drsAssign[0]["F_Executor"].ToString().Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string F_Member_ID in arrExecutors)
                             {
                                 if (!executors.Contains(F_Member_ID))
@@ -402,52 +402,52 @@ namespace TaskImportControl
                 string F_Remark = "";
                 // Plan date and remark come from the cabinet's own assignment only, not its
                 // parents'.
-                DataRow[] dr22 = _dsProjectTreeAssign.Tables[0].Select("F_ProjectTree_ID='" + drCabinet["F_ProjectTree_ID"].ToString() + "'");
-                if (dr22.Length > 0)
+                DataRow[] drsOwnAssign = _dsProjectTreeAssign.Tables[0].Select("F_ProjectTree_ID='" + drCabinet["F_ProjectTree_ID"].ToString() + "'");
+                if (drsOwnAssign.Length > 0)
                 {
-                    if (dr22[0]["F_Plan_Finish_Time"].ToString() != "")
+                    if (drsOwnAssign[0]["F_Plan_Finish_Time"].ToString() != "")
                     {
                         // DateTime.Parse uses the current culture. The date is shown as
                         // yyyy-MM-dd.
-                        DateTime PlanFinishTime = DateTime.Parse(dr22[0]["F_Plan_Finish_Time"].ToString());
+                        DateTime PlanFinishTime = DateTime.Parse(drsOwnAssign[0]["F_Plan_Finish_Time"].ToString());
                         node.Cells.Add(new Cell(PlanFinishTime.ToString("yyyy-MM-dd")));
                     }
                     else //让无计划完成日期的 右边部分背景色一样
                         node.Cells.Add(new Cell());
-                    F_Remark = dr22[0]["F_Remark"].ToString();
+                    F_Remark = drsOwnAssign[0]["F_Remark"].ToString();
                 }
                 else //让无计划完成日期的 右边部分背景色一样
                     node.Cells.Add(new Cell());
                 //比较
                 bool needAlert = false, needWarning = false;
-                DataRow[] dr23 = _dsBomListLatestVersion.Tables[0].Select("F_ProjectTree_ID='" + drCabinet["F_ProjectTree_ID"].ToString() + "'");
-                if (dr23.Length > 0)
+                DataRow[] drsLatest = _dsBomListLatestVersion.Tables[0].Select("F_ProjectTree_ID='" + drCabinet["F_ProjectTree_ID"].ToString() + "'");
+                if (drsLatest.Length > 0)
                 {
                     // Approved cabinets are not compared, so they get no version children and are
                     // submitted in full if checked.
                     if (!F_Is_Approved)
                     {
-                        SetupVersionNode(node, drCabinet["F_ProjectTree_ID"].ToString(), dr23[0], ref needAlert, ref needWarning);
+                        SetupVersionNode(node, drCabinet["F_ProjectTree_ID"].ToString(), drsLatest[0], ref needAlert, ref needWarning);
                     }
-                    string F_Submit2 = GetNickNameByMemberID(dr23[0]["F_Submit"].ToString());
-                    F_Submit2 = F_Submit2 + " " + dr23[0]["F_Submit_Time"].ToString();
-                    switch (dr23[0]["F_Submit_From"].ToString())
+                    string submitInfo = GetNickNameByMemberID(drsLatest[0]["F_Submit"].ToString());
+                    submitInfo = submitInfo + " " + drsLatest[0]["F_Submit_Time"].ToString();
+                    switch (drsLatest[0]["F_Submit_From"].ToString())
                     {
                         case "1":
-                            F_Submit2 += " 用报价";
+                            submitInfo += " 用报价";
                             break;
                         case "2":
-                            F_Submit2 += " 用料单";
+                            submitInfo += " 用料单";
                             break;
                         case "3":
-                            F_Submit2 += " 用图纸";
+                            submitInfo += " 用图纸";
                             break;
                         default:
-                            F_Submit2 += " 用未知方式";
+                            submitInfo += " 用未知方式";
                             break;
                     }
-                    F_Submit2 += "提交";
-                    node.Cells.Add(new Cell(F_Submit2));
+                    submitInfo += "提交";
+                    node.Cells.Add(new Cell(submitInfo));
                 }
                 else //让上一个版本右部分背景色一样
                 {
@@ -1062,15 +1062,15 @@ namespace TaskImportControl
                     // counts as a server addition.
                     if (_dsDelBoms != null && _dsDelBoms.Tables.Count > 0)
                     {
-                        DataRow[] dr21 = _dsDelBoms.Tables[0].Select("F_BOM_ID='" + dtBOMNet.Rows[i]["F_BOM_ID"].ToString() + "'");
-                        if (dr21.Length > 0)
+                        DataRow[] drsDeleted = _dsDelBoms.Tables[0].Select("F_BOM_ID='" + dtBOMNet.Rows[i]["F_BOM_ID"].ToString() + "'");
+                        if (drsDeleted.Length > 0)
                         {
                             // A local deletion only stands when the deleted row still matches the
                             // server's hash. If the server changed it after this client deleted
                             // it, the pair {null, server} becomes a conflict.
-                            if (dr21[0]["F_MD5"].ToString() == dtBOMNet.Rows[i]["F_MD5"].ToString())
+                            if (drsDeleted[0]["F_MD5"].ToString() == dtBOMNet.Rows[i]["F_MD5"].ToString())
                             {
-                                localDelete.Add(dr21[0]["F_BOM_ID"].ToString(), dtBOMNet.Rows[i]);
+                                localDelete.Add(drsDeleted[0]["F_BOM_ID"].ToString(), dtBOMNet.Rows[i]);
                             }
                             else
                             {
@@ -1150,27 +1150,27 @@ namespace TaskImportControl
 
         private void SetLocalAddNode(Node node, Dictionary<string, DataRow> localAdd)
         {
-            Node node1 = new Node();
-            node1.DataKeyString = "localAdd";
-            node1.Tag = localAdd;
-            node1.Visible = false;
-            node.Nodes.Add(node1);
+            Node localAddNode = new Node();
+            localAddNode.DataKeyString = "localAdd";
+            localAddNode.Tag = localAdd;
+            localAddNode.Visible = false;
+            node.Nodes.Add(localAddNode);
         }
         private void SetLocalModifyNode(Node node, Dictionary<string, DataRow> localModify)
         {
-            Node node1 = new Node();
-            node1.DataKeyString = "localModify";
-            node1.Tag = localModify;
-            node1.Visible = false;
-            node.Nodes.Add(node1);
+            Node localModifyNode = new Node();
+            localModifyNode.DataKeyString = "localModify";
+            localModifyNode.Tag = localModify;
+            localModifyNode.Visible = false;
+            node.Nodes.Add(localModifyNode);
         }
         private void SetLocalDeleteNode(Node node, Dictionary<string, DataRow> localDelete)
         {
-            Node node1 = new Node();
-            node1.DataKeyString = "localDelete";
-            node1.Tag = localDelete;
-            node1.Visible = false;
-            node.Nodes.Add(node1);
+            Node localDeleteNode = new Node();
+            localDeleteNode.DataKeyString = "localDelete";
+            localDeleteNode.Tag = localDelete;
+            localDeleteNode.Visible = false;
+            node.Nodes.Add(localDeleteNode);
         }
 
         /// <summary>
@@ -1178,62 +1178,62 @@ namespace TaskImportControl
         /// </summary>
         private void SetNetAddNode(Node node, Dictionary<string, DataRow> netAdd, DataTable dtBOMNet)
         {
-            Node node1 = new Node("上一版增加的元件");
-            node1.DataKeyString = "netAdd";
-            node1.Tag = netAdd;
+            Node netAddNode = new Node("上一版增加的元件");
+            netAddNode.DataKeyString = "netAdd";
+            netAddNode.Tag = netAdd;
             if (netAdd.Count > 0)
             {
-                AddNodesColumns(node1, false, false);
-                AddInfoNodes(node1, netAdd, dtBOMNet, false);
+                AddNodesColumns(netAddNode, false, false);
+                AddInfoNodes(netAddNode, netAdd, dtBOMNet, false);
             }
             else
             {
-                node1.Visible = false;
+                netAddNode.Visible = false;
             }
-            node.Nodes.Add(node1);
+            node.Nodes.Add(netAddNode);
         }
         private void SetNetModifyNode(Node node, Dictionary<string, DataRow> netModify, DataTable dtBOMNet)
         {
-            Node node1 = new Node("上一版变更的元件");
-            node1.DataKeyString = "netModify";
-            node1.Tag = netModify;
+            Node netModifyNode = new Node("上一版变更的元件");
+            netModifyNode.DataKeyString = "netModify";
+            netModifyNode.Tag = netModify;
             if (netModify.Count > 0)
             {
-                AddNodesColumns(node1, false, false);
-                AddInfoNodes(node1, netModify, dtBOMNet, false);
+                AddNodesColumns(netModifyNode, false, false);
+                AddInfoNodes(netModifyNode, netModify, dtBOMNet, false);
             }
             else
             {
-                node1.Visible = false;
+                netModifyNode.Visible = false;
             }
-            node.Nodes.Add(node1);
+            node.Nodes.Add(netModifyNode);
         }
         private void SetNetDeleteNode(Node node, Dictionary<string, DataRow> netDelete, DataTable dtBomLocal)
         {
-            Node node1 = new Node("上一版删除的元件");
-            node1.DataKeyString = "netDelete";
-            node1.Tag = netDelete;
+            Node netDeleteNode = new Node("上一版删除的元件");
+            netDeleteNode.DataKeyString = "netDelete";
+            netDeleteNode.Tag = netDelete;
             if (netDelete.Count > 0)
             {
-                AddNodesColumns(node1, false, false);
+                AddNodesColumns(netDeleteNode, false, false);
                 // Server-deleted rows are shown from the local table, because the server no longer
                 // has them.
-                AddInfoNodes(node1, netDelete, dtBomLocal, true);
+                AddInfoNodes(netDeleteNode, netDelete, dtBomLocal, true);
             }
             else
             {
-                node1.Visible = false;
+                netDeleteNode.Visible = false;
             }
-            node.Nodes.Add(node1);
+            node.Nodes.Add(netDeleteNode);
         }
 
         private void SetNoChangeNode(Node node, Dictionary<string, DataRow> noChange)
         {
-            Node node1 = new Node();
-            node1.DataKeyString = "noChange";
-            node1.Tag = noChange;
-            node1.Visible = false;
-            node.Nodes.Add(node1);
+            Node noChangeNode = new Node();
+            noChangeNode.DataKeyString = "noChange";
+            noChangeNode.Tag = noChange;
+            noChangeNode.Visible = false;
+            node.Nodes.Add(noChangeNode);
         }
 
         /// <summary>
@@ -1242,9 +1242,9 @@ namespace TaskImportControl
         /// </summary>
         private void SetConflictNode(Node node, Dictionary<string, List<DataRow>> conflict, DataTable dtBOMNet, DataTable dtBomLocal)
         {
-            Node node1 = new Node("编辑冲突");
-            node1.Expanded = true;
-            node1.DataKeyString = "conflict";
+            Node conflictNode = new Node("编辑冲突");
+            conflictNode.Expanded = true;
+            conflictNode.DataKeyString = "conflict";
             if (conflict.Count > 0)
             {
                 int index = 1;
@@ -1295,36 +1295,36 @@ namespace TaskImportControl
                         }
                         // index keeps counting across both passes, so the group numbers stay
                         // unique within one cabinet.
-                        Node node2 = new Node("冲突" + index);
-                        node2.Expanded = true;
-                        AddNodesColumns(node2, true, false);
+                        Node groupNode = new Node("冲突" + index);
+                        groupNode.Expanded = true;
+                        AddNodesColumns(groupNode, true, false);
                         index++;
 
-                        Node node3 = new Node("我的");
-                        node3.Tag = drsLocal2;
-                        node3.CheckBoxVisible = true;
+                        Node mineNode = new Node("我的");
+                        mineNode.Tag = drsLocal2;
+                        mineNode.CheckBoxVisible = true;
                         // "Mine" starts as the chosen side, so submitting without a choice keeps
                         // the local edits.
-                        node3.Checked = true;
-                        node3.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
+                        mineNode.Checked = true;
+                        mineNode.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
                         // Cells are red where they differ from the comparison row. For a server
                         // deletion the parent is compared with itself, so nothing is red.
                         DataRow[] drsNetParent = dtBOMNet.Select("F_BOM_ID='" + dr["F_BOM_ID"].ToString() + "'");
                         DataRow drNetParent = (isDeleteSub || drsNetParent.Length == 0) ? dr : drsNetParent[0];
-                        SetConflictNode(node3, dr, drNetParent, false, appConflict);
-                        node2.Nodes.Add(node3);
+                        SetConflictNode(mineNode, dr, drNetParent, false, appConflict);
+                        groupNode.Nodes.Add(mineNode);
 
-                        Node node4 = new Node("上一版");
+                        Node previousNode = new Node("上一版");
                         if (isDeleteSub)
                         {
-                            node4.Text = "<s>" + node4.Text + "</s>";
+                            previousNode.Text = "<s>" + previousNode.Text + "</s>";
                         }
-                        node4.Tag = drsNet2;
-                        node4.CheckBoxVisible = true;
-                        node4.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
-                        SetConflictNode(node4, drNetParent, dr, isDeleteSub, appConflict);
-                        node2.Nodes.Add(node4);
-                        node1.Nodes.Add(node2);
+                        previousNode.Tag = drsNet2;
+                        previousNode.CheckBoxVisible = true;
+                        previousNode.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
+                        SetConflictNode(previousNode, drNetParent, dr, isDeleteSub, appConflict);
+                        groupNode.Nodes.Add(previousNode);
+                        conflictNode.Nodes.Add(groupNode);
                     }
                 }
                 // The second pass walks server top-level rows and takes only conflicts whose row
@@ -1365,37 +1365,37 @@ namespace TaskImportControl
                                     drsNet2.Add(conflict[dr["F_BOM_ID"].ToString()][1]);
                                 }
                             }
-                            Node node2 = new Node("冲突" + index);
-                            node2.Expanded = true;
-                            AddNodesColumns(node2, true, false);
+                            Node groupNode = new Node("冲突" + index);
+                            groupNode.Expanded = true;
+                            AddNodesColumns(groupNode, true, false);
                             index++;
                             // "Mine" is a deletion here, so its label and cells are struck
                             // through. Both sides compare the row with itself, so no cell turns
                             // red.
-                            Node node3 = new Node("<s>我的</s>");
-                            node3.Tag = drsLocal2;
-                            node3.CheckBoxVisible = true;
-                            node3.Checked = true;
-                            node3.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
-                            SetConflictNode(node3, dr, dr, true, appConflict);
-                            node2.Nodes.Add(node3);
+                            Node mineNode = new Node("<s>我的</s>");
+                            mineNode.Tag = drsLocal2;
+                            mineNode.CheckBoxVisible = true;
+                            mineNode.Checked = true;
+                            mineNode.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
+                            SetConflictNode(mineNode, dr, dr, true, appConflict);
+                            groupNode.Nodes.Add(mineNode);
 
-                            Node node4 = new Node("上一版");
-                            node4.Tag = drsNet2;
-                            node4.CheckBoxVisible = true;
-                            node4.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
-                            SetConflictNode(node4, dr, dr, false, appConflict);
-                            node2.Nodes.Add(node4);
-                            node1.Nodes.Add(node2);
+                            Node previousNode = new Node("上一版");
+                            previousNode.Tag = drsNet2;
+                            previousNode.CheckBoxVisible = true;
+                            previousNode.CheckBoxStyle = DevComponents.DotNetBar.eCheckBoxStyle.RadioButton;
+                            SetConflictNode(previousNode, dr, dr, false, appConflict);
+                            groupNode.Nodes.Add(previousNode);
+                            conflictNode.Nodes.Add(groupNode);
                         }
                     }
                 }
             }
             else
             {
-                node1.Visible = false;
+                conflictNode.Visible = false;
             }
-            node.Nodes.Add(node1);
+            node.Nodes.Add(conflictNode);
         }
 
         /// <summary>
@@ -1450,7 +1450,7 @@ namespace TaskImportControl
             b = Compare(dr["F_Unit"].ToString(), comparison["F_Unit"].ToString());
             node.Cells.Add(new Cell((appConflict ? "<font color='red'>" : "") + (isDelete ? "<s>" : "") + (appConflict ? "有" : "") + (isDelete ? "</s>" : "") + (appConflict ? "</font>" : "")));
 
-            bool hasAttach = false;
+            bool hasOtherConflict = false;
             // The "其他冲突" cell flags differences in fields that have no column of their own.
             if (dr["F_Quotation_Factor"].ToString() != comparison["F_Quotation_Factor"].ToString() ||
                 dr["F_Market_Price"].ToString() != comparison["F_Market_Price"].ToString() ||
@@ -1461,9 +1461,9 @@ namespace TaskImportControl
                 dr["F_Manufacturer_ID"].ToString() != comparison["F_Manufacturer_ID"].ToString() ||
                 dr["F_Category_ID"].ToString() != comparison["F_Category_ID"].ToString())
             {
-                hasAttach = true;
+                hasOtherConflict = true;
             }
-            node.Cells.Add(new Cell((hasAttach ? "<font color='red'>" : "") + (isDelete ? "<s>" : "") + (hasAttach ? "有" : "") + (isDelete ? "</s>" : "") + (hasAttach ? "</font>" : "")));
+            node.Cells.Add(new Cell((hasOtherConflict ? "<font color='red'>" : "") + (isDelete ? "<s>" : "") + (hasOtherConflict ? "有" : "") + (isDelete ? "</s>" : "") + (hasOtherConflict ? "</font>" : "")));
 
             node.Cells.Add(new Cell((isDelete ? "<s>" : "") + GetNickNameByMemberID(dr["F_Last_Modify_User_Account"].ToString()) + (isDelete ? "</s>" : "")));
 
@@ -1559,9 +1559,9 @@ namespace TaskImportControl
                         // rows, with a fixed-width name column.
                         AddNodesColumns(n, false, true);
                     }
-                    foreach (Node nodesSuballs in nodesSub)
+                    foreach (Node subNode in nodesSub)
                     {
-                        n.Nodes.Add(nodesSuballs);
+                        n.Nodes.Add(subNode);
                     }
                     node.Nodes.Add(n);
                 }
@@ -2021,13 +2021,13 @@ namespace TaskImportControl
         /// </summary>
         private bool GetQueryPurchasePlanBomDTO(BomDTO bomDto)
         {
-            bool flag = true;
+            bool keep = true;
             if (!string.IsNullOrEmpty(tbConditionQ.Text))
             {
                 if (!bomDto.F_Name.ToLower().Contains(tbConditionQ.Text.ToLower()) &&
                     !bomDto.F_Model.ToLower().Contains(tbConditionQ.Text.ToLower()))
                 {
-                    flag = false;
+                    keep = false;
                 }
             }
             switch (IsSecondaryType)
@@ -2037,7 +2037,7 @@ namespace TaskImportControl
                     {
                         if (bomDto.T_DataType == DataType.Price)
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
@@ -2051,7 +2051,7 @@ namespace TaskImportControl
                         }
                         else
                         {
-                            flag = false;
+                            keep = false;
                         }
 
                     }
@@ -2059,7 +2059,7 @@ namespace TaskImportControl
                     {
                         if (bomDto.T_DataType != DataType.Product || bomDto.F_IsSecondary != IsSecondary.primary)
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
@@ -2072,14 +2072,14 @@ namespace TaskImportControl
                         }
                         else
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     else
                     {
                         if (bomDto.T_DataType != DataType.Product || (bomDto.F_IsSecondary != IsSecondary.secondary && bomDto.F_IsSecondary != IsSecondary.unknow))
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
@@ -2092,7 +2092,7 @@ namespace TaskImportControl
                         }
                         else
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     else
@@ -2100,7 +2100,7 @@ namespace TaskImportControl
                         if (bomDto.T_DataType != DataType.Bus && bomDto.T_DataType != DataType.AluminumBus &&
                             bomDto.T_DataType != DataType.CopperBus)
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
@@ -2118,14 +2118,14 @@ namespace TaskImportControl
                         }
                         else
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     else
                     {
                         if (bomDto.T_DataType != (DataType)Enum.Parse(typeof(DataType), IsSecondaryType))
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
@@ -2140,20 +2140,20 @@ namespace TaskImportControl
                         }
                         else
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     else
                     {
                         if (bomDto.T_DataType != DataType.Accessories && bomDto.T_DataType != DataType.AccessoriesProduct)
                         {
-                            flag = false;
+                            keep = false;
                         }
                     }
                     break;
             }
 
-            return flag;
+            return keep;
         }
         /// <summary>
         /// 添加tag属性，
@@ -2171,9 +2171,9 @@ namespace TaskImportControl
                 gr.Rows.Add(g);
                 foreach (BomDTO d in bom.SubBomList)
                 {
-                    GridRow g1 = GetNewGridRow(d, 2, 0, tag);
-                    g1.CellStyles.ReadOnly.TextColor = Color.Gray;
-                    gr.Rows.Add(g1);
+                    GridRow subRow = GetNewGridRow(d, 2, 0, tag);
+                    subRow.CellStyles.ReadOnly.TextColor = Color.Gray;
+                    gr.Rows.Add(subRow);
                 }
                 if (!string.IsNullOrEmpty(bom.F_Remark))
                 {
@@ -2347,11 +2347,11 @@ namespace TaskImportControl
         /// 给报价单小计加安全系数颜色
         /// </summary>
         /// <param name="Difference_Price"></param>
-        /// <param name="marketprice"></param>
+        /// <param name="costPrice"></param>
         /// <param name="cell"></param>
-        private void GetSafetyFactorColour(double Difference_Price, double marketprice, GridCell cell)
+        private void GetSafetyFactorColour(double Difference_Price, double costPrice, GridCell cell)
         {
-            if (Difference_Price > marketprice * GlobalDefines.safetyFactor)
+            if (Difference_Price > costPrice * GlobalDefines.safetyFactor)
             {
                 cell.CellStyles.Default.Background.Color1 = Color.White;
             }

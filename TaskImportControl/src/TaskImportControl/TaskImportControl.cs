@@ -152,7 +152,7 @@ namespace TaskImportControl
                     dr = (DataRow)node.Tag;
                     // Style 100 nodes are organisation folders. The method only recurses into them
                     // and never collects them, even when they are checked.
-                    if (dr["F_Style"].ToString() == 100.ToString()) //组织结构
+                    if (dr["F_Style"].ToString() == ((int)Velnera.Common.DTO.CabinetStyle.folder).ToString()) //组织结构
                     {
                         GetCheckedNodeList(node);
                     }
@@ -480,7 +480,7 @@ namespace TaskImportControl
                     double totalXiaoJiPrice; double totalcostPrice; double totalMarketPrice;
                     GridRow gridRow; 
                     string[] Remarks;
-                    double differencePrice; double non;
+                    double differencePrice; double discount;
                     #region 大项赋值
                     int xu_hao = 1;
                     string cond = "";
@@ -566,10 +566,10 @@ namespace TaskImportControl
                                 // The discount is cost divided by marked price, with 1 used when
                                 // the marked total is zero so nothing is divided by zero. Example:
                                 // cost 180 against marked 230 gives about 0.78.
-                                non = 1;
+                                discount = 1;
                                 if (totalXiaoJiPrice != 0)
-                                    non = totalcostPrice / totalXiaoJiPrice;
-                                parentGridRow.Cells["F_Discount"].Value = StringUtils.ConvertDoubleStr(non) + "  ";                 //折扣
+                                    discount = totalcostPrice / totalXiaoJiPrice;
+                                parentGridRow.Cells["F_Discount"].Value = StringUtils.ConvertDoubleStr(discount) + "  ";                 //折扣
                             }
                             #endregion
                         }

@@ -321,9 +321,9 @@ namespace Velnera.SuperDataCenter.Components
                     dt.Columns.Add("F_Last_Modify_Time", typeof(string));
                     dt.Columns.Add("F_Remark", typeof(string));
                     dt.Columns.Add("F_Market_Price", typeof(string));
-                    foreach (XmlNode xn1 in xn.SelectNodes("product"))
+                    foreach (XmlNode productNode in xn.SelectNodes("product"))
                     {
-                        AddBomDataRow(dt, xn1);
+                        AddBomDataRow(dt, productNode);
                     }
                     string filter = "";
                     if (!chkShowPrice.Checked)
@@ -342,8 +342,8 @@ namespace Velnera.SuperDataCenter.Components
                         DataRow[] drArrSun = dt.Select("F_Parent_BOM_ID='" + drItem["F_BOM_ID"].ToString().Replace("'", "''") + "'");
                         if (drArrSun.Length == 0)
                         {
-                            DevComponents.DotNetBar.SuperGrid.GridRow row1 = GetNewGridRow(drItem, index);
-                            superGridControl.PrimaryGrid.Rows.Add(row1);
+                            DevComponents.DotNetBar.SuperGrid.GridRow itemRow = GetNewGridRow(drItem, index);
+                            superGridControl.PrimaryGrid.Rows.Add(itemRow);
                         }
                         else
                         {
@@ -361,15 +361,15 @@ namespace Velnera.SuperDataCenter.Components
                             // The parent is repeated as the first gray child row, with a blank
                             // index and name. Its own price line then stays visible while the main
                             // row shows the totals.
-                            DevComponents.DotNetBar.SuperGrid.GridRow row2 = GetNewGridRow(drItem, 0);
-                            row2.CellStyles.ReadOnly.TextColor = System.Drawing.Color.Gray;
-                            mainRow.Rows.Add(row2);
-                            foreach (DataRow drItem1 in drArrSun)
+                            DevComponents.DotNetBar.SuperGrid.GridRow ownRow = GetNewGridRow(drItem, 0);
+                            ownRow.CellStyles.ReadOnly.TextColor = System.Drawing.Color.Gray;
+                            mainRow.Rows.Add(ownRow);
+                            foreach (DataRow drSub in drArrSun)
                             {
-                                F_Marked_Price = F_Marked_Price + DoubleParse(drItem1["F_Marked_Price"].ToString()) * DoubleParse(drItem1["F_Numbers"].ToString());
-                                F_Cost_Price = F_Cost_Price + DoubleParse(drItem1["F_Cost_Price"].ToString()) * DoubleParse(drItem1["F_Numbers"].ToString());
-                                F_Market_Price = F_Market_Price + DoubleParse(drItem1["F_Market_Price"].ToString()) * DoubleParse(drItem1["F_Numbers"].ToString());
-                                DevComponents.DotNetBar.SuperGrid.GridRow sunRow = GetNewGridRow(drItem1, 0);
+                                F_Marked_Price = F_Marked_Price + DoubleParse(drSub["F_Marked_Price"].ToString()) * DoubleParse(drSub["F_Numbers"].ToString());
+                                F_Cost_Price = F_Cost_Price + DoubleParse(drSub["F_Cost_Price"].ToString()) * DoubleParse(drSub["F_Numbers"].ToString());
+                                F_Market_Price = F_Market_Price + DoubleParse(drSub["F_Market_Price"].ToString()) * DoubleParse(drSub["F_Numbers"].ToString());
+                                DevComponents.DotNetBar.SuperGrid.GridRow sunRow = GetNewGridRow(drSub, 0);
                                 sunRow.CellStyles.ReadOnly.TextColor = System.Drawing.Color.Gray;
                                 mainRow.Rows.Add(sunRow);
                             }
@@ -424,12 +424,12 @@ namespace Velnera.SuperDataCenter.Components
         /// 检查报价偏离情况：差价高于安全系数时正常显示;若为负数则红色显示:设计时费用高于报价费用;否则黄色提示:设计时费用接近报价费用
         /// </summary>
         /// <param name="difference_Price"></param>
-        private void GetSafetyFactorColour(double difference_Price, double marketprice, DevComponents.DotNetBar.SuperGrid.GridCell cell)
+        private void GetSafetyFactorColour(double difference_Price, double costPrice, DevComponents.DotNetBar.SuperGrid.GridCell cell)
         {
             // Callers pass the cost price as the second argument, so the threshold is cost ×
             // safetyFactor. With a factor of 0.1 and cost 100: a margin of 15 is white, 5 is
             // yellow, and -3 is red. A zero cost with a zero margin is yellow.
-            if (difference_Price > marketprice * GlobalDefines.safetyFactor)
+            if (difference_Price > costPrice * GlobalDefines.safetyFactor)
             {
                 cell.CellStyles.Default.Background.Color1 = Color.White;
             }
@@ -594,9 +594,9 @@ namespace Velnera.SuperDataCenter.Components
 
             // The row's total margin uses the displayed quantity, including any remark override.
             double difference_TotalPrice = difference_Price * numb;
-            DevComponents.DotNetBar.SuperGrid.GridCell cell1 = new DevComponents.DotNetBar.SuperGrid.GridCell();
-            cell1.Value=StringUtils.ConvertDouble(difference_TotalPrice);
-            row.Cells.Add(cell1);
+            DevComponents.DotNetBar.SuperGrid.GridCell differenceTotalCell = new DevComponents.DotNetBar.SuperGrid.GridCell();
+            differenceTotalCell.Value=StringUtils.ConvertDouble(difference_TotalPrice);
+            row.Cells.Add(differenceTotalCell);
             return row;
         }
 
