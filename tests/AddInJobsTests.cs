@@ -124,6 +124,13 @@ namespace Tests
             Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
             Assert.DoesNotContain("分类2", Book.Worksheets.Cast<Excel.Worksheet>().Select(s => s.Name));
 
+            // Folder 1's only cabinet deleted too: the folder stays, with no cabinet.
+            Excel.Worksheet sheet1 = FolderOf("分类1").TableName.RefersToRange.Worksheet;
+            sheet1.Activate();
+            ((Excel.Range)sheet1.Cells[FolderOf("分类1").Data_Start, 2]).Select();
+            User(Answer(DialogResult.Yes));
+            Assert.True(host.Press("buttonDelCabinet"));
+
             // Excel's save.
             Book.Save();
 
@@ -148,6 +155,7 @@ namespace Tests
             Book.Close(false);
             host.Application.Workbooks.Open(file);
             Assert.Equal(new[] { "分类1", "分类3" }, FolderRows());
+            Assert.Empty(FolderOf("分类1").Cabinets);
             Assert.Single(FolderOf("分类3").Cabinets);
         }
 
