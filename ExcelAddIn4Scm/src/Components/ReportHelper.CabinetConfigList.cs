@@ -227,25 +227,7 @@ namespace ExcelAddIn4Scm.Components
                     Globals.ThisAddIn.Application.ActiveWindow.View = Office.XlWindowView.xlPageBreakPreview;
                     Globals.ThisAddIn.Application.ActiveWindow.Zoom = 100;
 
-                    if (worksheet.CustomProperties.Count != 0)
-                    {
-                        // Deleting a property while a foreach runs over the collection can skip
-                        // the next item. The outer loop repeats the sweep, at most Count times, so
-                        // that no tag is left behind.
-                        for (int i = 1, n = worksheet.CustomProperties.Count; i <= n; i++)
-                        {
-                            foreach (Office.CustomProperty customProperty2 in worksheet.CustomProperties)
-                            {
-                                if (customProperty2.Name == "SCMPROJECTID"
-                                    || customProperty2.Name == "SCMZIP"
-                                    || customProperty2.Name == "SCMDATA"
-                                    || customProperty2.Name == "SCMID")
-                                {
-                                    customProperty2.Delete();
-                                }
-                            }
-                        }
-                    }
+                    DelSheetProp(worksheet);
                 }
                 // The copy's path is dropped from the cached data dictionary, so that stale tag
                 // data for the new file is not reused.

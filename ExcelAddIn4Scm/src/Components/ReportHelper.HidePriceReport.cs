@@ -71,16 +71,7 @@ namespace ExcelAddIn4Scm.Components
                     (ws as Excel2.Worksheet).Select();
                     Globals.ThisAddIn.Application.ActiveWindow.View = XlWindowView.xlPageBreakPreview;
                     Globals.ThisAddIn.Application.ActiveWindow.Zoom = 100;
-                    if (ws.CustomProperties.Count != 0)
-                    {
-                        // The collection is walked by index from the end, so deleting a property
-                        // never shifts one that has not been checked yet.
-                        for (int i = ws.CustomProperties.Count; i >= 1; i--)
-                        {
-                            Microsoft.Office.Interop.Excel.CustomProperty pp = ws.CustomProperties[i];
-                            if (pp.Name == "SCMPROJECTID" || pp.Name == "SCMZIP" || pp.Name == "SCMDATA" || pp.Name == "SCMID") { pp.Delete(); }
-                        }
-                    }
+                    DelSheetProp(ws);
                 }
 
 
