@@ -306,7 +306,6 @@ namespace ExcelAddIn4Scm
                             aa.Formula.GetUpperBound(1)]].Formula = aa.Formula;
                     }
                     ExUndoSelectRange.Select();
-                    mInstance.IsUpdataBackground = false;
                 }
                 catch (Exception err)
                 {

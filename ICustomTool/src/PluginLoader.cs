@@ -107,7 +107,6 @@ namespace ICustomTool
                         // A file that fails is traced and skipped, so the scan goes on; tools
                         // already added stay in the list.
                         System.Diagnostics.Trace.TraceError("Plugin load failed: {0}: {1}", file, ex);
-                        continue;
                     }
                 }
             }

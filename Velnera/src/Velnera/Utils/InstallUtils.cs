@@ -309,7 +309,7 @@ namespace Velnera.Utils
                             string excelPath = valueNames.Length > 0 ? excelKey.GetValue(valueNames[0]).ToString() : "";
                             if (valueNames.Length > 0 && !File.Exists(excelPath))
                             {
-                                excelPath = Path.Combine(excelKey.GetValue(excelKey.GetValueNames()[0]).ToString(), "Excel.exe");
+                                excelPath = Path.Combine(excelKey.GetValue(valueNames[0]).ToString(), "Excel.exe");
                             }
                             if (File.Exists(excelPath))
                             {
@@ -344,7 +344,7 @@ namespace Velnera.Utils
                             string excelPath = valueNames.Length > 0 ? excelKey.GetValue(valueNames[0]).ToString() : "";
                             if (valueNames.Length > 0 && !File.Exists(excelPath))
                             {
-                                excelPath = Path.Combine(excelKey.GetValue(excelKey.GetValueNames()[0]).ToString(), "Excel.exe");
+                                excelPath = Path.Combine(excelKey.GetValue(valueNames[0]).ToString(), "Excel.exe");
                             }
                             if (File.Exists(excelPath))
                             {
