@@ -58,6 +58,43 @@ namespace Tests
             DataGridViewRow listed = Assert.Single(myParts.dataGridViewX1.Rows.Cast<DataGridViewRow>());
             Assert.Equal(model, listed.Cells["F_Model"].Value);
             Assert.Equal("正泰", listed.Cells["F_Manufacturer_Name"].Value);
+
+            // 编辑, a new price: the smart input's list of my products has it.
+            listed.Selected = true;
+            User(() =>
+            {
+                Form edit = Window("EditForm");
+                if (edit == null)
+                {
+                    return false;
+                }
+                All(edit).OfType<TextBox>().ElementAt(4).Text = "12.5";
+                All(edit).OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                return true;
+            });
+            All(myParts).OfType<Button>().Single(b => b.Text == "编辑").PerformClick();
+            DataRow cached = Assert.Single(RibbonScm.mInstance.m_DataLayer.DsFactoryProductAllModel.Tables[0].Select("F_Model='" + model + "'"));
+            Assert.Equal(12.5, Convert.ToDouble(cached["F_Price"]));
+        }
+
+        /// <summary>ExWinner元件 > 按我的产品更新价格 on a part's row: the part gets my price; 撤销调价 gives the project back as it was.</summary>
+        [Fact]
+        public void SelectedPartIsPricedFromMyProductsAndTheUndoRestoresIt()
+        {
+            SignedIn();
+            NewProject("选中更新");
+            Excel.Worksheet sheet = PartInFirstCabinet(out int row);
+            sheet.Activate();
+            ((Excel.Range)sheet.Cells[row, CabinetColumn.modelColumn]).Select();
+
+            Assert.True(host.Application.RightClick());
+            CommandBarPopup bomMenu = host.Application.CommandBars["Cell"].Controls.Cast<CommandBarControl>().OfType<CommandBarPopup>().Single(c => c.Visible && c.Caption == "ExWinner元件");
+            bomMenu.Controls.Cast<CommandBarControl>().Single(c => c.Caption == "按我的产品更新价格").Execute();
+            Assert.Equal(356.0, ((Excel.Range)sheet.Cells[row, CabinetColumn.marked_PriceColumn]).Value2);
+
+            User(Answer(DialogResult.Yes), Answer(DialogResult.OK));
+            Assert.True(host.Press("buttonUndoAdjustFee"));
+            Assert.Equal("", Cell((Excel.Worksheet)Book.Worksheets[sheet.Name], row, CabinetColumn.marked_PriceColumn));
         }
 
         /// <summary>更换头像: the avatar uploaded is the user menu's picture after signing in again on a machine without a copy of it.</summary>

@@ -109,14 +109,23 @@ namespace Tests
             Assert.Equal("010-12345678", (string)info["FactoryFax"]);
         }
 
-        /// <summary>项目修复: the repaired copy beside the project holds its folders and cabinets, with the cabinet's part.</summary>
+        /// <summary>
+        /// 项目修复: the repaired copy beside the project holds its folders and cabinets, with the cabinet's part; the
+        /// project keeps a note far to the right, and, when the user declines, its 逆调价汇总表.
+        /// </summary>
         [Fact]
         public void RepairGivesACopyWithTheProjectsFoldersAndCabinets()
         {
             SignedIn();
             string file = NewProject("修复工程");
-            PartInFirstCabinet(out int row);
+            Excel.Worksheet folderSheet = PartInFirstCabinet(out int row);
+            ((Excel.Range)folderSheet.Cells[row, 120]).Value2 = "备注";
             Book.Save();
+
+            ((Excel.Worksheet)Book.Worksheets.Add()).Name = "逆调价汇总表";
+            User(Answer(DialogResult.No));
+            Assert.True(host.Press("buttonRepair"));
+            Assert.Contains(Book.Worksheets.Cast<Excel.Worksheet>(), s => s.Name == "逆调价汇总表");
 
             string copy = Path.Combine(Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file) + "修复1.xlsx");
             List<string> seen = new List<string>();
@@ -125,6 +134,7 @@ namespace Tests
             Assert.True(host.Press("buttonRepair"));
             done = true;
             Assert.Contains(seen, s => s.Contains("项目文件修复完成"));
+            Assert.Equal("备注", Cell(folderSheet, row, 120));
 
             Excel.Workbook repaired = host.Application.Workbooks.Cast<Excel.Workbook>().Single(b => b.FullName == copy);
             repaired.Activate();

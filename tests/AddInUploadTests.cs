@@ -83,6 +83,8 @@ namespace Tests
         {
             SignedIn();
             EndUploadFiles();
+            // A request sent while no UploadFiles listens fails, and the next ones still go.
+            new Remoting().UploadFile("");
             string[] names = { "合计一" + Guid.NewGuid().ToString("N").Substring(0, 6), "合计二" + Guid.NewGuid().ToString("N").Substring(0, 6) };
             string[] models = names.Select(n => "UP-" + n.Substring(3)).ToArray();
             var books = new Excel.Workbook[2];

@@ -203,6 +203,12 @@ namespace Tests
             found = Assert.Single(dataLayer.DsFactoryProduct.Tables[0].Rows.Cast<DataRow>());
             Assert.Equal(20.0, found["F_Price"]);
             Assert.Equal(0.85, found["F_Quoting_Discount"]);
+
+            // Asked by model and manufacturer, of a manufacturer without a short name: found under "model≌manufacturer".
+            product.F_Manufacturer_Name = "德力西";
+            Assert.Equal(DataLayerResult.Success, dataLayer.UpdateFactoryProduct(product));
+            Assert.Equal(DataLayerResult.OK, dataLayer.GetMyProductAndAppendixs(new List<string> { model + "≌德力西" }, TenantId));
+            Assert.Equal(20.0, Assert.Single(dataLayer.DsProductAndAppendix.Tables[0].Select("F_Model='" + model + "≌德力西'"))["F_Price"]);
         }
 
         [Fact]

@@ -48,6 +48,9 @@ namespace ExcelAddIn4Scm
             _worker.WorkerReportsProgress = true;
             _worker.DoWork += new DoWorkEventHandler(ReadFilesProperties);
             _worker.ProgressChanged += new ProgressChangedEventHandler(ProgressChanged);
+            // Items queued after the worker's last look at the list, while IsBusy was still true,
+            // are read by a new run.
+            _worker.RunWorkerCompleted += delegate { if (_itemsToRead.Count > 0) _worker.RunWorkerAsync(); };
             SCMDATA = CommonClass.GetSCMDATA2();
             thisWorkbook = Globals.ThisAddIn.Application.ActiveWorkbook;
         }
@@ -94,7 +97,7 @@ namespace ExcelAddIn4Scm
                 // out of the tree.
                 if (node.NodeType == "root")
                 {
-                    foreach (Worksheet sheet in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
+                    foreach (Worksheet sheet in thisWorkbook.Worksheets)
                     {
                         string sc_id = CommonClass.GetSCMID(sheet);
                         if (!String.IsNullOrEmpty(sc_id))
@@ -106,7 +109,7 @@ namespace ExcelAddIn4Scm
                     }
                     // Queued before yielding so the worker sees every new item; if it is already
                     // running, its loop picks up the added entries.
-                    _itemsToRead.AddRange(itemsToRead);
+                    lock (_itemsToRead) _itemsToRead.AddRange(itemsToRead);
                     if (!_worker.IsBusy)
                         _worker.RunWorkerAsync();
                     foreach (BaseItem item in itemsToRead)
@@ -114,14 +117,14 @@ namespace ExcelAddIn4Scm
                 }
                 else if (node.NodeType == "folder")
                 {
-                    foreach (Worksheet sheet in Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets)
+                    foreach (Worksheet sheet in thisWorkbook.Worksheets)
                     {
                         if (CommonClass.GetSCMID(sheet) == node.Id)
                             break;
                     }
                     // Folder lookup is keyed by the SCM id that was stored as the folder node's
                     // Id.
-                    Project.Folder folder = SCMData.GetSCMDATA().Folders[node.Id];
+                    Project.Folder folder = SCMData.GetSCMDATA(thisWorkbook).Folders[node.Id];
                     // Value2 of a multi-cell range is a 1-based object[,] array, so cabinet i is
                     // read from array row i + 2, the second row of the named range. For example,
                     // cabinet 0 uses values[2, column].
@@ -149,7 +152,7 @@ namespace ExcelAddIn4Scm
                         itemsToRead.Add(item);
 
                     }
-                    _itemsToRead.AddRange(itemsToRead);
+                    lock (_itemsToRead) _itemsToRead.AddRange(itemsToRead);
                     if (!_worker.IsBusy)
                         _worker.RunWorkerAsync();
                     foreach (BaseItem item in itemsToRead)
@@ -167,8 +170,12 @@ namespace ExcelAddIn4Scm
         {
             while (_itemsToRead.Count > 0)
             {
-                BaseItem item = _itemsToRead[0];
-                _itemsToRead.RemoveAt(0);
+                BaseItem item;
+                lock (_itemsToRead)
+                {
+                    item = _itemsToRead[0];
+                    _itemsToRead.RemoveAt(0);
+                }
                 _worker.ReportProgress(0, item);
             }
         }

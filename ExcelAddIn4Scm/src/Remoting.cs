@@ -107,6 +107,7 @@ public class Remoting
     public void UploadFile(string file)
     {
         //客户端通道和服务端的通道虽然不是同一端口但协议名称与工作模式都一样所以通道可以共用一个类名
+        IpcChannel registeredChannel = null;
         try
         {
             IDictionary parameterOfIpcChannel = new Hashtable();
@@ -114,16 +115,24 @@ public class Remoting
             IpcChannel ipcChannel = new IpcChannel(parameterOfIpcChannel, null, null);
             // Registered without ensureSecurity, as UploadFiles registers its side: Mono's IPC channel is not securable.
             ChannelServices.RegisterChannel(ipcChannel, false);
+            registeredChannel = ipcChannel;
 
             IRemoteObject remoteObject = (IRemoteObject)Activator.GetObject(typeof(IRemoteObject),    //声明操作的类型
                                                     "ipc://ExUploadFilesChannel/RemoteObject.rem");
 
             remoteObject.UploadWinnerFile(file);
-            ChannelServices.UnregisterChannel(ipcChannel);
         }
         catch (Exception ex)
         {
             log.Error(ex);
+        }
+        finally
+        {
+            // Unregistered after a failed call too, so that the next upload can register the name again.
+            if (registeredChannel != null)
+            {
+                ChannelServices.UnregisterChannel(registeredChannel);
+            }
         }
     }
 }

@@ -95,9 +95,9 @@ namespace ExcelAddIn4Scm
             }
         }
         /// <summary>
-        /// Expects at least eight '|' fields, since index 7 is read. Fewer fields throw
-        /// IndexOutOfRangeException when no match exists. Like the new-product path, it adds a row
-        /// only when no matching row exists.
+        /// Expects at least eight '|' fields, since index 7 is read; fewer fields throw
+        /// IndexOutOfRangeException. Like the new-product path, it adds a row when no matching row
+        /// exists; a matching row is updated.
         /// </summary>
         public void myProductControl_EditMethod(string StrModel)
         {
@@ -127,6 +127,16 @@ namespace ExcelAddIn4Scm
                 NewDr["F_Quoting_Discount"] = newInfo[7];
 
                 m_DataLayer.DsFactoryProductAllModel.Tables[0].Rows.Add(NewDr);
+            }
+            else
+            {
+                // The product already listed takes the edited values.
+                dr[0]["F_Name"] = newInfo[1];
+                dr[0]["F_Unit"] = newInfo[3];
+                dr[0]["F_Price"] = newInfo[4];
+                dr[0]["F_PriceDetail"] = newInfo[5];
+                dr[0]["F_Purchase_Discount"] = newInfo[6];
+                dr[0]["F_Quoting_Discount"] = newInfo[7];
             }
         }
 
@@ -280,10 +290,13 @@ namespace ExcelAddIn4Scm
             }
         }
         /// <summary>
-        /// This path calls neither CancelESC nor UpdatePrepare, unlike the select-to-online path.
+        /// Like the select-to-online path, it leaves cell entry mode and backs the file up first.
         /// </summary>
         public void btnUpdateSelect2MyProduct_Click(IRibbonControl ribbonControl)
         {
+            if (!UpdatePrepare())
+                return;
+
             using (frmUpdateProduct frm = new frmUpdateProduct())
             {
                 // The cast fails when the selection is not a Range, for example a shape.
@@ -355,11 +368,10 @@ namespace ExcelAddIn4Scm
         public void buttonRepair_Click(IRibbonControl ribbonControl)
         {
             UserActionLog.InsertUserActionLog("项目修复", 1);
-            // Sheet prices are deleted before the user confirms, so choosing No still leaves them
-            // deleted.
-            DeleteSheetPrice();
             if (MyMessageBox.MessageBoxShowQuestion("修复完成后生成新的文件，可能需要些时间，马上开始?") == DialogResult.No)
                 return;
+            // The reverse-pricing summary goes only once the user has confirmed the repair.
+            DeleteSheetPrice();
 
             using (ExcelAddIn4Scm.Common.Repair repair = new ExcelAddIn4Scm.Common.Repair())
             {

@@ -273,9 +273,14 @@ namespace Velnera.Common
                             dsnew.Tables[0].Rows[dsnew.Tables[0].Rows.Count - 1]["F_Model"] = dsnew.Tables[0].Rows[dsnew.Tables[0].Rows.Count - 1]["F_Model"] + "≌" + dsnew.Tables[0].Rows[dsnew.Tables[0].Rows.Count - 1]["F_Manufacturer_ShortName"];
                         }
                         row["F_Model"] = row["F_Model"].ToString() + "≌" + row["F_Manufacturer_Name"].ToString().Trim();
+                        // Kept under the full name too, unless the short-name copy already has that key.
+                        if (row["F_Manufacturer_Name"].ToString().Trim() != row["F_Manufacturer_ShortName"].ToString().Trim())
+                        {
+                            dsnew.Tables[0].Rows.Add(row.ItemArray);
+                        }
                     }
-                    // The rewritten originals are dropped and only the copies collected in dsnew
-                    // are kept. dsnew was cloned from dataSet, so both share the same schema.
+                    // The rows collected in dsnew, the rewritten originals among them, replace the
+                    // server's. dsnew was cloned from dataSet, so both share the same schema.
                     dataSet.Clear();
                     dataSet.Merge(dsnew);
                 }
@@ -814,7 +819,11 @@ namespace Velnera.Common
                 return this.HandleException(ex);
             }
 
-            // If the reply was null or had an invalid length prefix, dataSet is still null here.
+            // A reply with an invalid length prefix leaves dataSet null: the service's answer is unusable.
+            if (dataSet == null)
+            {
+                return DataLayerResult.WebService_Error;
+            }
             this.DsData4ProductSelect = dataSet.Copy();
             return DataLayerResult.OK;
         }

@@ -51,16 +51,24 @@ namespace ExcelAddIn4Scm.Common
                     return;
                 }
             }
-            // A null or empty argument array invokes the delegate with no parameters.
-            if (arguments == null || arguments.Length==0)
+            try
             {
-                control.Invoke(callback);
-                return;
+                // A null or empty argument array invokes the delegate with no parameters.
+                if (arguments == null || arguments.Length==0)
+                {
+                    control.Invoke(callback);
+                    return;
+                }
+                else
+                {
+                    control.Invoke(callback, arguments);
+                    return;
+                }
             }
-            else
+            catch (Exception) when (control.Disposing || control.IsDisposed || !control.IsHandleCreated)
             {
-                control.Invoke(callback, arguments);
-                return;
+                // The window closed after the checks above: the call is skipped, as it would have
+                // been before them.
             }
         }
 

@@ -130,7 +130,7 @@ namespace ExcelAddIn4Scm.Common
             } catch { }
 
 
-            //清理空列 超过100的直接忽略，
+            //清理空列
             foreach (Worksheet sheet in workbook.Worksheets) {
 
 				if (sheet.UsedRange.Rows.Count > 1 && sheet.UsedRange.Columns.Count > CabinetColumn.ColumnsCount) {
@@ -142,10 +142,10 @@ namespace ExcelAddIn4Scm.Common
                             // the absolute last used column; endY does the same for rows.
                             int end = sheet.UsedRange.Columns.Count + sheet.UsedRange.Column - 1;
                             int endY = sheet.UsedRange.Rows.Count + sheet.UsedRange.Row - 1;
-                            // Only columns up to 100 are scanned. start ends up one past the last
-                            // column that holds any formula or value, so columns with content are
-                            // never deleted.
-                            for (int i = CabinetColumn.ColumnsCount + 1; i <= 100; i++) {
+                            // Every column up to the last used one is scanned. start ends up one
+                            // past the last column that holds any formula or value, so columns with
+                            // content are never deleted.
+                            for (int i = CabinetColumn.ColumnsCount + 1; i <= end; i++) {
 
                                 dynamic array = sheet.Range[sheet.Cells[1, i], sheet.Cells[endY, i]].Formula;
 

@@ -93,9 +93,10 @@ namespace ExcelAddIn4Scm.Components {
                             }
                             // If p2 is 0, the division gives Infinity or NaN rather than throwing.
                             discount1 = avg / p2;
+                        } else {
+                            // A plain discount is taken as it is.
+                            double.TryParse(parserMode, out discount1);
                         }
-                        // When the value is not a formula, discount1 stays 0, so both the unit
-                        // price and the cost price become 0.
                         QuotingDiscount1 = double.Parse(_selectedRow.Cells[4].Value.ToString());
                         // Unit price = list price × discount × quote factor, and cost = list price
                         // × discount. For example, 100 × 0.7 × 1.2 gives a price of 84 and a cost
